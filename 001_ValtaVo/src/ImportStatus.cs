@@ -1,0 +1,23 @@
+namespace Rallatro.Plugins.ValtaVo
+{
+    /// <summary>
+    /// Статус результата импорта
+    /// </summary>
+    public enum ImportStatus
+    {
+        /// <summary>
+        /// Статус не определен
+        /// </summary>
+        None = 0,
+
+        /// <summary>
+        /// Успешно
+        /// </summary>
+        Success = 1,
+
+        /// <summary>
+        /// Ошибка
+        /// </summary>
+        Error = 2
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Rallatro.Plugins.ValtaVo
+{
+    class UserException : Exception
+    {
+        internal UserException(string message) : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Rallatro.Poll;
+
+public enum TimeCorrectionType
+{
+    Set,
+    Correct
+}

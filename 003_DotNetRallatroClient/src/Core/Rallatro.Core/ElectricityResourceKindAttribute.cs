@@ -1,0 +1,8 @@
+namespace Rallatro.Core
+{
+    public class ElectricityResourceKindAttribute : SystemTypesAttribute
+    {
+        public ElectricityResourceKindAttribute()
+            : base(SystemType.Electricity) { }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Rallatro.Core
+{
+    public class GasResourceKindAttribute : SystemTypesAttribute
+    {
+        public GasResourceKindAttribute()
+            : base(SystemType.Gas) { }
+    }
+}

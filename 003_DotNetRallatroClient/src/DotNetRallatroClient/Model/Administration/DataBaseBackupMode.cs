@@ -1,0 +1,9 @@
+namespace Rallatro.Administration
+{
+    public enum DataBaseBackupMode : byte
+    {
+        Disabled,
+        Always,
+        Demand
+    }
+}

@@ -1,0 +1,9 @@
+namespace Rallatro.Analysis
+{
+    public enum ContractConsumptionType : byte
+    {
+        Contract = 0,
+        Limit,
+        EnergoContract
+    }
+}

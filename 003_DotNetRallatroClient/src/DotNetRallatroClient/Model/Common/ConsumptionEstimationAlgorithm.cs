@@ -1,0 +1,10 @@
+namespace Rallatro.Common
+{
+    public enum ConsumptionEstimationAlgorithm : byte
+    {
+        None,
+        AvgDay,
+        AvgHour,
+        Average
+    }
+}

@@ -1,0 +1,10 @@
+namespace Rallatro
+{
+    public enum PermissionClaimMode
+    {
+        Any,
+        All,
+        MustBeAdmin,
+        MustBePollService
+    }
+}

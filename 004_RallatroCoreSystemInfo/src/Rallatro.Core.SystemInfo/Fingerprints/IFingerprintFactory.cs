@@ -1,0 +1,7 @@
+namespace Rallatro.Fingerprints
+{
+    public interface IFingerprintFactory
+    {
+        byte[] Get();
+    }
+}

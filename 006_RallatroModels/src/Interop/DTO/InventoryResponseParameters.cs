@@ -1,0 +1,18 @@
+using Rallatro.Models;
+using System.Text.Json.Serialization;
+using System.ComponentModel.DataAnnotations;
+using Rallatro.Activation;
+using Rallatro.Models.Inventory.Files;
+using Rallatro.Models.Annotations;
+using Rallatro.Utils;
+using Rallatro.Core;
+
+namespace Rallatro.Interop
+{
+    public class GetNodeRoomCountersResponseParameters
+    {
+        public Sensor[] RoomCounters { get; set; }
+
+        public MeasurePoint[] RoomMeasurePoints { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Rallatro.Interop
+{
+    public class GeneratePollServiceTokenResponseParameters
+    {
+        public string Token;
+    }
+}

@@ -1,0 +1,11 @@
+using System.Text.Json.Serialization;
+
+namespace Rallatro.Interop
+{
+    public class GetActivationInfoResponseParameters
+    {
+        public byte[] Fingerprint { get; set; }
+
+        public bool InContainer { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Rallatro.Models.Data
+{
+    public class MeasurePointLastTotals : TotalsRecord
+    {
+    }
+}

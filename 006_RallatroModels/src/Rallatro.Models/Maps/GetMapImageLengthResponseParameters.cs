@@ -1,0 +1,6 @@
+namespace Rallatro.Interop;
+
+public class GetMapImageLengthResponseParameters
+{
+    public int ImageLength { get; set; }
+}

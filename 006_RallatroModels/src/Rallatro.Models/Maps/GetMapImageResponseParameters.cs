@@ -1,0 +1,6 @@
+namespace Rallatro.Interop;
+
+public class GetMapImageResponseParameters
+{
+    public byte[]? Image { get; set; }
+}

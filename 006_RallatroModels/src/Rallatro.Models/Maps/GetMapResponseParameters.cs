@@ -1,0 +1,6 @@
+namespace Rallatro.Interop;
+
+public class GetMapResponseParameters
+{
+    public MapInfoObject[]? MapList { get; set; }
+}

@@ -1,0 +1,8 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace Rallatro.Interop;
+
+public class RegisterTokenRequest
+{
+    [Required] [MinLength(1)] public string Token { get; set; }
+}

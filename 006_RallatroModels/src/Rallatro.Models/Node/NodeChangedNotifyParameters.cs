@@ -1,0 +1,6 @@
+namespace Rallatro.Interop;
+
+public class NodeChangedNotifyParameters
+{
+    public GetNodeResponse? NodeParameters { get; set; }
+}

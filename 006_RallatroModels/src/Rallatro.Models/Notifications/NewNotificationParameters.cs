@@ -1,0 +1,13 @@
+using Rallatro.Models;
+
+namespace Rallatro.Interop;
+
+public class NewNotificationParameters
+{
+    public Notification? Notification;
+
+    /// <summary>
+    ///     Указывает, стоит ли показывать оповещение во всплывающем окне
+    /// </summary>
+    public bool ShowPopup;
+}

@@ -1,0 +1,7 @@
+namespace Rallatro.Interop
+{
+    public class BaseGenerateReportRequestParameters: BaseReportRequestParameters
+    {
+        public int ReportId { get; set; }
+    }
+}

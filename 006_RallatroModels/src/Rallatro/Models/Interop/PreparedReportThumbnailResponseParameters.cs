@@ -1,0 +1,7 @@
+namespace Rallatro.Interop
+{
+    public class PreparedReportThumbnailResponseParameters
+    {
+        public byte[] Thumbnail { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Rallatro.Interop
+{
+    public class SubscribeEventResponseParameters
+    {
+        public bool Result;
+    }
+}

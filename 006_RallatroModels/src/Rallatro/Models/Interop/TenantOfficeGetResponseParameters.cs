@@ -1,0 +1,9 @@
+using Rallatro.Models;
+
+namespace Rallatro.Interop
+{
+    public class TenantOfficeGetResponseParameters
+    {
+        public Room[] Rooms;
+    }
+}

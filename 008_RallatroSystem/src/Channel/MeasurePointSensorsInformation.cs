@@ -1,0 +1,172 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using Rallatro.Data;
+
+namespace Rallatro.Core
+{
+	/// <summary>
+	/// Представляет информацию о датчиках точки учета.
+	/// </summary>
+	public class MeasurePointSensorsInformation
+	{
+		private MeasurePoint measurePoint;
+		private Sensor[] returnChannel;
+
+		/// <summary>
+		/// Инициализирует новый экземпляр класса <see cref="MeasurePointSensorsInformation"/>.
+		/// </summary>
+		/// <param name="measurePoint">Точка учета.</param>
+		/// <exception cref="ArgumentNullException"><paramref name="measurePoint"/> - это <see langword="null"/>.</exception>
+		internal MeasurePointSensorsInformation(MeasurePoint measurePoint)
+		{
+			this.measurePoint = measurePoint ?? throw new ArgumentNullException("measurePoint");
+
+			if (measurePoint.SystemType == SystemType.Pulse) {
+				SupplyChannel = new[] {
+					new Sensor(DataParameter.PulseCounter1),
+					new Sensor(DataParameter.PulseConstant1),
+					new Sensor(DataParameter.PulseWeight1),
+					new Sensor(DataParameter.PulseInitialValue1),
+
+					new Sensor(DataParameter.PulseCounter2),
+					new Sensor(DataParameter.PulseConstant2),
+					new Sensor(DataParameter.PulseWeight2),
+					new Sensor(DataParameter.PulseInitialValue2)
+				};
+			}
+			else if (measurePoint.SystemType == SystemType.Electricity) {
+				SupplyChannel = new[] {
+					new Sensor(DataParameter.TemperatureIn),
+					new Sensor(DataParameter.PressureIn),
+					new Sensor(DataParameter.VolumeIn),
+					new Sensor(DataParameter.VoltageBattery)
+				};
+			}
+			else {
+				SupplyChannel = new[] {
+					new Sensor(DataParameter.TemperatureIn),
+					new Sensor(DataParameter.PressureIn),
+					new Sensor(DataParameter.VolumeIn)
+				};
+			}
+
+			if (measurePoint.IsTwoChannels) {
+				ReturnChannel = new[] {
+					new Sensor(DataParameter.TemperatureOut),
+					new Sensor(DataParameter.PressureOut),
+					new Sensor(DataParameter.VolumeOut)
+				};
+			}
+		}
+
+		/// <summary>
+		/// Инициализирует новый экземпляр класса <see cref="MeasurePointSensorsInformation"/>.
+		/// </summary>
+		/// <param name="measurePoint">Точка учета.</param>
+		/// <param name="sensors">Коллекция датчиков.</param>
+		/// <exception cref="ArgumentNullException"><paramref name="measurePoint"/> - это <see langword="null"/>.</exception>
+		internal MeasurePointSensorsInformation(MeasurePoint measurePoint, Sensor[] sensors)
+		{
+			this.measurePoint = measurePoint ?? throw new ArgumentNullException("measurePoint");
+
+			if (measurePoint.SystemType == SystemType.Pulse) {
+				SupplyChannel = new[] {
+					GetSensor(sensors, DataParameter.PulseCounter1),
+					GetSensor(sensors, DataParameter.PulseConstant1),
+					GetSensor(sensors, DataParameter.PulseWeight1),
+					GetSensor(sensors, DataParameter.PulseInitialValue1),
+
+					GetSensor(sensors, DataParameter.PulseCounter2),
+					GetSensor(sensors, DataParameter.PulseConstant2),
+					GetSensor(sensors, DataParameter.PulseWeight2),
+					GetSensor(sensors, DataParameter.PulseInitialValue2)
+				};
+			}
+			else if (measurePoint.SystemType == SystemType.Electricity) {
+				SupplyChannel = new[] {
+					GetSensor(sensors, DataParameter.TemperatureIn),
+					GetSensor(sensors, DataParameter.PressureIn),
+					GetSensor(sensors, DataParameter.VolumeIn),
+					GetSensor(sensors, DataParameter.VoltageBattery)
+				};
+			}
+			else {
+				SupplyChannel = new[] {
+					GetSensor(sensors, DataParameter.TemperatureIn),
+					GetSensor(sensors, DataParameter.PressureIn),
+					GetSensor(sensors, DataParameter.VolumeIn)
+				};
+			}
+
+			if (measurePoint.IsTwoChannels) {
+				ReturnChannel = new[] {
+					GetSensor(sensors, DataParameter.TemperatureOut),
+					GetSensor(sensors, DataParameter.PressureOut),
+					GetSensor(sensors, DataParameter.VolumeOut)
+				};
+			}
+		}
+
+		private static Sensor GetSensor(IEnumerable<Sensor> sensors, DataParameter sensorParameter)
+		{
+			return sensors.FirstOrDefault(x => x.Parameter == sensorParameter) ?? new Sensor(sensorParameter);
+		}
+
+		/// <summary>
+		/// Возвращает или задает информацию о датчиках подающей магистрали.
+		/// </summary>
+		/// <value>Коллекция <see cref="Rallatro.Core.Sensor"/> объектов, представляющие информацию о датчиках подающей магистрали.</value>
+		public Sensor[] SupplyChannel { get; private set; }
+
+		internal bool IsModified {
+			get {
+				if (SupplyChannel.Any(x => x.IsModified) ||
+					(measurePoint.IsTwoChannels) && ReturnChannel.Any(x => x.IsModified)) {
+					return true;
+				}
+
+				return false;
+			}
+		}
+
+		/// <summary>
+		/// Возвращает или задает информацию о датчиках обратной магистрали.
+		/// </summary>
+		/// <value>Коллекция <see cref="Rallatro.Core.Sensor"/> объектов, представляющие информацию о датчиках обратной магистрали.</value>
+		public Sensor[] ReturnChannel {
+			get {
+				if (!measurePoint.IsTwoChannels) {
+					throw new InvalidOperationException("У точки учета отсутствует обратная магистраль.");
+				}
+
+				if (returnChannel == null) {
+					returnChannel = new[] {
+						new Sensor(DataParameter.TemperatureOut),
+						new Sensor(DataParameter.PressureOut),
+						new Sensor(DataParameter.VolumeOut)
+					};
+				}
+
+				return returnChannel;
+			}
+			private set {
+				returnChannel = value;
+			}
+		}
+
+		/// <summary>
+		/// Возвращает массив всех датчиков.
+		/// </summary>
+		/// <returns>Массив всех датчиков точки учета.</returns>
+		public Sensor[] GetAllSensors()
+		{
+			var sensors = new List<Sensor>(SupplyChannel);
+			if (measurePoint.IsTwoChannels) {
+				sensors.AddRange(ReturnChannel);
+			}
+			return sensors.ToArray();
+		}
+	}
+}

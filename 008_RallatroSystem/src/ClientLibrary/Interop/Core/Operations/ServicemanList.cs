@@ -1,0 +1,27 @@
+using Rallatro.Networking;
+using Rallatro.Common;
+using Rallatro.Serialization;
+using Rallatro.Interop;
+
+namespace Rallatro.Core
+{
+	/// <summary>
+	/// Представляет объект, описывающий операцию получения списка сотрудников обслуживающей организации.
+	/// </summary>
+	public class GetServicemanListAsyncOperation : AsyncOperation
+	{
+		internal GetServicemanListAsyncOperation(AsyncOperationCallback callback, object userState, System.ComponentModel.ISynchronizeInvoke synchronizeInvoke)
+			: base(callback, userState, synchronizeInvoke)
+		{
+		}
+		
+		/// <summary>
+		/// Ожидает завершения операции, выбрасывает исключение, если это потребуется, и возвращает
+		/// получившийся результат.
+		/// </summary>
+		public Serviceman[] EndGetList()
+		{
+			return (Serviceman[])GetResult();
+		}
+	}
+}

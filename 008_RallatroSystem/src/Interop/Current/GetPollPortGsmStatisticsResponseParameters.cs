@@ -1,0 +1,12 @@
+using Rallatro.Serialization;
+
+namespace Rallatro.Interop
+{
+    [RallatroSerializable]
+    public class GetPollPortGsmStatisticsResponseParameters
+    {
+        public PollPortStatisticsObject[] Statistics;
+        public PollSessionObject[] PollSessions;
+        public NodeObject[] Nodes;
+    }
+}

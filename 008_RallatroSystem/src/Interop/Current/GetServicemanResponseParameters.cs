@@ -1,0 +1,10 @@
+using Rallatro.Serialization;
+
+namespace Rallatro.Interop
+{
+    [RallatroSerializable]
+    public class GetServicemanResponseParameters 
+    {
+        public ServicemanObject Serviceman;
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+using Rallatro.Serialization;
+
+namespace Rallatro.Interop
+{
+    /// <summary>
+    /// Represents a shared info about plugin.
+    /// </summary>
+    [RallatroSerializable]
+    public class PluginInfoObject
+    {
+        public Guid Identifier { get; set; }
+        public string FileName { get; set; }
+        public DateTime FileDate { get; set; }
+        public string Title { get; set; }
+        public string Description { get; set; }
+        public string Version { get; set; }
+        public string Author { get; set; }
+        public string Email { get; set; }
+        public string WebSite { get; set; }
+        public bool IsEnabled { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using Rallatro.Serialization;
+using Rallatro.Utils;
+
+namespace Rallatro.Interop
+{
+    [RallatroSerializable]
+    public class PluginListResponseParameters
+    {
+        public PluginInfoObject[] PluginList;
+    }
+}

@@ -1,0 +1,7 @@
+namespace Rallatro.Networking
+{
+    public class AuthenticationInfo
+    {
+        internal AuthenticationInfo() { }
+    }
+}

@@ -1,0 +1,25 @@
+using Rallatro.Core;
+using Rallatro.Communal;
+using Rallatro.Models;
+using Rallatro.Models.Diagrams;
+using Rallatro.Interop;
+
+namespace Rallatro.Administration
+{
+    public class AccountAdditionalInfo
+    {
+        public PermissionInfoExCollection PermissionsEx;
+        public PermissionInfoExCollection InheritedPermissionsEx;
+        public MeasurePoint[] MeasurePointList;
+        public Room[] RoomList;
+        public int[] AllowedRooms;
+        public Node[] NodeList;
+        public AccessRightInfoCollection AccessRights { get; set; }
+        public Diagram[] MapList { get; set; }
+        public TrusteeAllowedEntities AllowedEntities { get; set; }
+        public AccountGroupCollection AccountGroups { get; set; }
+        public AccountGroupMembership[] AccountGroupMembership;
+        public Account.AccountIpAddress[] IpAddressList;
+        public AccountNotificationParameters NotificationParameters { get; set; }
+    }
+}

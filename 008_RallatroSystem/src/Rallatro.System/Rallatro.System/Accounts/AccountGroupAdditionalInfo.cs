@@ -1,0 +1,15 @@
+using Rallatro.Core;
+using Rallatro.Communal;
+using Rallatro.Models;
+using Rallatro.Interop;
+
+namespace Rallatro.Administration
+{
+    public class AccountGroupAdditionalInfo
+    {
+        public MeasurePoint[] MeasurePointList;
+        public Node[] NodeList;
+        public TrusteeAllowedEntities AllowedEntities { get; set; }
+        public bool AllowAllNodes { get; set; }
+    }
+}

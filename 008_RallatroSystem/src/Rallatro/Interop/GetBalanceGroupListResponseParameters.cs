@@ -1,0 +1,11 @@
+using Rallatro.Serialization;
+
+namespace Rallatro.Interop
+{
+   [RallatroSerializable]
+   public class GetBalanceGroupListResponseParameters
+   {
+      public BalanceGroupObject[] BalanceGroups;
+      public NodeObject[] NodesList;
+   }
+}

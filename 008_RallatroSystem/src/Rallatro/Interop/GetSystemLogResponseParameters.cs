@@ -1,0 +1,10 @@
+using Rallatro.Serialization;
+
+namespace Rallatro.Interop
+{
+   [RallatroSerializable]
+   public class GetSystemLogResponseParameters
+   {
+      public SystemLogObject[] SystemLog;
+   }
+}

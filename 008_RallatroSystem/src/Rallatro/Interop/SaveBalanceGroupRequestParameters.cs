@@ -1,0 +1,12 @@
+using System;
+using Rallatro.Serialization;
+
+namespace Rallatro.Interop
+{
+   [RallatroSerializable]
+   public class SaveBalanceGroupRequestParameters
+   {
+      public EditAction Action;
+      public BalanceGroupObject BalanceGroup;
+   }
+}

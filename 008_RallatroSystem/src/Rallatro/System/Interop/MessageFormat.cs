@@ -1,0 +1,17 @@
+namespace Rallatro.Interop
+{
+	/// <summary>
+	/// Формат сообщения электронной почты.
+	/// </summary>
+	internal enum MessageFormat
+	{
+		/// <summary>
+		/// Простой текст.
+		/// </summary>
+		Plain = 0,
+		/// <summary>
+		/// HTML.
+		/// </summary>
+		Html = 1
+	}
+}

@@ -1,0 +1,13 @@
+using Rallatro.Serialization;
+
+namespace Rallatro.Interop
+{
+    [RallatroSerializable]
+    public class GetMeasurePointLastConsumptionRequestParameters
+    {
+        /// <summary>
+        /// Идентификатор точки учета
+        /// </summary>
+        public int? MeasurePointId;
+    }
+}

@@ -1,0 +1,12 @@
+using Rallatro.Serialization;
+
+namespace Rallatro.Interop
+{
+    [RallatroSerializable]
+    public class TaskObject
+    {
+        public int Id;
+        public string Title;
+        public ScheduleObject Schedule;
+    };
+}

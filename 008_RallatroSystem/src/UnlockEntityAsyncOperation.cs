@@ -1,0 +1,29 @@
+using System.ComponentModel;
+
+namespace Rallatro
+{
+    /// <summary>
+    /// Асинхронная операция для разблокировки объекта на сервере
+    /// </summary>
+    public class UnlockEntityAsyncOperation : AsyncOperation
+    {
+        /// <summary>
+        /// Получает параметры.
+        /// </summary>
+        /// <param name="callback">Способ, которым будет информироваться о завершении операции.</param>
+        /// <param name="userState">Определенный приложением объект, который отличает эту операцию от других запущенных операций.</param>
+        /// <param name="synchronizeInvoke">Объект, представляющий контекст выполнения.</param>
+        internal UnlockEntityAsyncOperation(AsyncOperationCallback callback, object userState, ISynchronizeInvoke synchronizeInvoke)
+            : base(callback, userState, synchronizeInvoke)
+        {
+        }
+
+        /// <summary>
+        /// Вызывается клиентом, когда вызывающий его поток обрабатывает обратный вызов <see cref="UnlockEntityAsyncOperation"/>.
+        /// </summary>
+        public void EndUnlock()
+        {
+            GetResult();
+        }
+    }
+}

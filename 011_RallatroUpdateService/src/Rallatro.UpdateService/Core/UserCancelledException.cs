@@ -1,0 +1,9 @@
+using System;
+
+namespace Rallatro.UpdateService.Core
+{
+    internal class UserCancelledException : Exception
+    {
+        public UserCancelledException() : base("Отменено пользователем.") { }
+    }
+}

@@ -1,0 +1,11 @@
+using System.Xml.Serialization;
+
+namespace Rallatro.UpdateService.Xsd.Config
+{
+	[XmlRoot("configuration")]
+	public class ServerConfiguration
+	{
+		[XmlElement("dataBase")]
+		public ServerConfigurationDataBase DataBase { get; set; }
+	}
+}

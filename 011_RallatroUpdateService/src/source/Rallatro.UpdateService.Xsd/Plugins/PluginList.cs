@@ -1,0 +1,11 @@
+using System.Xml.Serialization;
+
+namespace Rallatro.UpdateService.Xsd.Plugins
+{
+	[XmlType]
+	public class PluginList
+	{
+		[XmlElement("plugin")]
+		public Plugin[] List { get; set; }
+	}
+}

@@ -1,0 +1,11 @@
+using System.Xml.Serialization;
+
+namespace Rallatro.UpdateService.Xsd.Product
+{
+	[XmlType]
+	public class DataBase
+	{
+		[XmlElement("script")]
+		public Script[] Scripts { get; set; }
+	}
+}

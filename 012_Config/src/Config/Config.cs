@@ -1,0 +1,18 @@
+namespace Rallatro.Config
+{
+    /// <summary>
+    /// Провайдер базы данных.
+    /// </summary>
+    public enum DatabaseProvider
+    {
+        /// <summary>
+        /// SqlServer.
+        /// </summary>
+        SqlServer,
+
+        /// <summary>
+        /// PostgreSQL.
+        /// </summary>
+        Postgres
+    }
+}
