@@ -36,6 +36,7 @@ namespace Rallatro.Fingerprints
             {
                 FileName = "hostid",
                 RedirectStandardOutput = true,
+                UseShellExecute = false,
             };
 
             using var process = Process.Start(start);
