@@ -313,7 +313,7 @@ namespace Rallatro.Data
                 new DataParameterDescriptor(DataParameter.M_in, DataParameterCategory.Mass, waterValue: WaterRecordValues.M_in, waterPipe: WaterPipe.Flow, reportFieldName: "M1"),
                 new DataParameterDescriptor(DataParameter.M_out, DataParameterCategory.Mass, waterValue: WaterRecordValues.M_out, waterPipe: WaterPipe.Return, reportFieldName: "M2"),
                 new DataParameterDescriptor(DataParameter.M_delta, DataParameterCategory.Mass, waterValue: WaterRecordValues.M_delta, reportFieldName: "M"),
-                new DataParameterDescriptor(DataParameter.M_imbalance, DataParameterCategory.Mass, isEav: true, isAdditive: false, validUnits: Array.Empty<Unit>(), systemTypes: defaultSystemType),
+                new DataParameterDescriptor(DataParameter.M_balance, DataParameterCategory.Mass, isEav: true, isAdditive: false, validUnits: Array.Empty<Unit>(), systemTypes: defaultSystemType),
                 new DataParameterDescriptor(DataParameter.M, DataParameterCategory.Mass, gasValue: GasRecordValues.M, reportFieldName: "M_gas"),
 
                 new DataParameterDescriptor(DataParameter.V_in, DataParameterCategory.Volume, waterValue: WaterRecordValues.V_in, waterPipe: WaterPipe.Flow, reportFieldName: "V1"),
@@ -323,9 +323,9 @@ namespace Rallatro.Data
                 new DataParameterDescriptor(DataParameter.V_std, DataParameterCategory.Volume, gasValue: GasRecordValues.V_std),
                 new DataParameterDescriptor(DataParameter.V_NoCount, DataParameterCategory.Volume, gasValue: GasRecordValues.V_NoCount),
 
-                new DataParameterDescriptor(DataParameter.Q_in, DataParameterCategory.ThermalEnergy, waterValue: WaterRecordValues.Q_in, waterPipe: WaterPipe.Flow, reportFieldName: "Q1", systemTypes: defaultSystemType),
-                new DataParameterDescriptor(DataParameter.Q_out, DataParameterCategory.ThermalEnergy, waterValue: WaterRecordValues.Q_out, waterPipe: WaterPipe.Return, reportFieldName: "Q2", systemTypes: defaultSystemType),
-                new DataParameterDescriptor(DataParameter.Q_delta, DataParameterCategory.ThermalEnergy, waterValue: WaterRecordValues.Q_delta, reportFieldName: "Q", systemTypes: defaultSystemType),
+                new DataParameterDescriptor(DataParameter.Q_in, DataParameterCategory.Heat, waterValue: WaterRecordValues.Q_in, waterPipe: WaterPipe.Flow, reportFieldName: "Q1", systemTypes: defaultSystemType),
+                new DataParameterDescriptor(DataParameter.Q_out, DataParameterCategory.Heat, waterValue: WaterRecordValues.Q_out, waterPipe: WaterPipe.Return, reportFieldName: "Q2", systemTypes: defaultSystemType),
+                new DataParameterDescriptor(DataParameter.Q_delta, DataParameterCategory.Heat, waterValue: WaterRecordValues.Q_delta, reportFieldName: "Q", systemTypes: defaultSystemType),
 
                  new DataParameterDescriptor(DataParameter.Ap1, DataParameterCategory.ActiveElectricalEnergy, electricValue: ElectricRecordValues.Ap1),
                  new DataParameterDescriptor(DataParameter.Ap2, DataParameterCategory.ActiveElectricalEnergy, electricValue: ElectricRecordValues.Ap2),
@@ -348,7 +348,7 @@ namespace Rallatro.Data
                  new DataParameterDescriptor(DataParameter.Rp, DataParameterCategory.ReactiveElectricalEnergy, electricValue: ElectricRecordValues.Rp),
                  new DataParameterDescriptor(DataParameter.Rn, DataParameterCategory.ReactiveElectricalEnergy, electricValue: ElectricRecordValues.Rn),
 
-                 new DataParameterDescriptor(DataParameter.NormalOperationDuration, DataParameterCategory.Time, waterValue: WaterRecordValues.NormalOperationDuration, gasValue: GasRecordValues.NormalOperationDuration, electricValue: ElectricRecordValues.NormalOperationDuration, reportFieldName: "WorkTime"),
+                 new DataParameterDescriptor(DataParameter.NormalOperationDuration, DataParameterCategory.Time, waterValue: WaterRecordValues.WorkTime, gasValue: GasRecordValues.NormalOperationDuration, electricValue: ElectricRecordValues.NormalOperationDuration, reportFieldName: "WorkTime"),
                  new DataParameterDescriptor(DataParameter.StopDuration, DataParameterCategory.Time, waterValue: WaterRecordValues.StopDuration, gasValue: GasRecordValues.StopDuration),
                  new DataParameterDescriptor(DataParameter.FlowUnderrunDuration, DataParameterCategory.Time, waterValue: WaterRecordValues.FlowUnderrunDuration, gasValue: GasRecordValues.FlowUnderrunDuration),
                  new DataParameterDescriptor(DataParameter.FlowOverrunDuration, DataParameterCategory.Time, waterValue: WaterRecordValues.FlowOverrunDuration, gasValue: GasRecordValues.FlowOverrunDuration),

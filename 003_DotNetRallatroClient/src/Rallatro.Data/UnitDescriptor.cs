@@ -61,7 +61,7 @@ namespace Rallatro.Data
 				new UnitDescriptor(Unit.VarHour, OneKilo),
 
 				new UnitDescriptor(Unit.Percent, 1E-4, 10000),
-				new UnitDescriptor(Unit.Ppm, 1.0, 1.0),
+				new UnitDescriptor(Unit.Ppm, 1.0, 1.0m),
 				new UnitDescriptor(Unit.Second, 3600),
 				new UnitDescriptor(Unit.Minute, 60),
 				new UnitDescriptor(Unit.Hour),

@@ -791,5 +791,12 @@ public enum DataParameter
     /// </summary>
     [Description("Время недопустимого физического состояния газа")]
     [ShortDescription("Tunacc")]
-    UnacceptablePhysicalStateDuration
+    UnacceptablePhysicalStateDuration,
+
+    /// <summary>
+    /// Калорийность (система регулирования).
+    /// </summary>
+    [Description("Калорийность")]
+    [ShortDescription("Калл")]
+    CalorificValueControl
 }

@@ -151,7 +151,7 @@ namespace Rallatro.Utils
 
 			switch (mode)
 			{
-				case ReportingHourMode.EndOfDay:
+				case ReportingHourMode.Default:
 					if (reportingHour != 0)
 					{
 						if (reportingHour < MiddleDayHour)

@@ -192,6 +192,71 @@ namespace Rallatro.Data
         /// Килоджоуль (1 кДж = 10^3 Дж).
         /// </summary>
         [Description("кДж")]
-        KiloJoule = 36
+        KiloJoule = 36,
+        /// <summary>
+        /// Процент.
+        /// </summary>
+        [Description("%")]
+        Percent = 37,
+        /// <summary>
+        /// Миллионная доля.
+        /// </summary>
+        [Description("ppm")]
+        Ppm = 38,
+        /// <summary>
+        /// Вольт-ампер.
+        /// </summary>
+        [Description("В*А")]
+        VA = 39,
+        /// <summary>
+        /// Секунда.
+        /// </summary>
+        [Description("с")]
+        Second = 40,
+        /// <summary>
+        /// Минута.
+        /// </summary>
+        [Description("мин")]
+        Minute = 41,
+        /// <summary>
+        /// Метр.
+        /// </summary>
+        [Description("м")]
+        Meter = 42,
+        /// <summary>
+        /// Килограмм на кубический метр.
+        /// </summary>
+        [Description("кг/м³")]
+        KilogramPerCubicMeter = 43,
+        /// <summary>
+        /// Кельвин.
+        /// </summary>
+        [Description("K")]
+        Kelvin = 44,
+        /// <summary>
+        /// Киловольт-ампер.
+        /// </summary>
+        [Description("кВ*А")]
+        KiloVoltAmper = 45,
+        /// <summary>
+        /// Вольт.
+        /// </summary>
+        [Description("В")]
+        Volt = 46,
+        /// <summary>
+        /// Герц.
+        /// </summary>
+        [Description("Гц")]
+        Herz = 47,
+        /// <summary>
+        /// Градус (угол).
+        /// </summary>
+        [Description("°")]
+        Degree = 48,
+        /// <summary>
+        /// Ампер.
+        /// </summary>
+        [Description("А")]
+        Amper = 49
 	}
 }
