@@ -49,6 +49,6 @@ namespace Rallatro.Models
         /// </summary>
         public TemperatureComplianceAnalysisType AnalysisType { get; set; }
 
-        public override string ToString() => $"{MaxTemp} / {MinTemp} для tнв = {MinOutdoorTemp}{Unit.гр.GetDescription()}";
+        public override string ToString() => $"{MaxTemp} / {MinTemp} для tнв = {MinOutdoorTemp}{Unit.CelsiusDegree.GetDescription()}";
     }
 }

@@ -130,17 +130,17 @@ namespace Rallatro.Models
         {
             get
             {
-                if (SystemType == SystemType.Electric)
+                if (SystemType == SystemType.Electricity)
                 {
                     return ResourceKind.Electricity;
                 }
-                else if (SystemType == SystemType.WaterCold)
+                else if (SystemType == SystemType.ColdWater)
                 {
-                    return ResourceKind.ColdWater;
+                    return ResourceKind.Water;
                 }
                 else if (SystemType != SystemType.None)
                 {
-                    return ResourceKind.HotWater;
+                    return ResourceKind.Water;
                 }
                 else
                 {
@@ -399,19 +399,19 @@ namespace Rallatro.Models
         /// Определяет, включен ли расчет недостающего часового потребления
         /// </summary>
         [DisplayName("Определяет, включен ли расчет недостающего часового потребления")]
-        public MissingConsumptionCalculationMode CalculateMissingHourConsumption { get; set; } = MissingConsumptionCalculationMode.Full;
+        public MissingConsumptionCalculationMode CalculateMissingHourConsumption { get; set; } = MissingConsumptionCalculationMode.Sum;
 
         /// <summary>
         /// Определяет режим расчета недостающего суточного потребления
         /// </summary>
         [DisplayName("Определяет режим расчета недостающего суточного потребления")]
-        public MissingConsumptionCalculationMode CalculateMissingDayConsumption { get; set; } = MissingConsumptionCalculationMode.BySuppliedTotals;
+        public MissingConsumptionCalculationMode CalculateMissingDayConsumption { get; set; } = MissingConsumptionCalculationMode.ByTotals;
 
         /// <summary>
         /// Определяет режим расчета недостающего месячного потребления
         /// </summary>
         [DisplayName("Определяет режим расчета недостающего месячного потребления")]
-        public MissingConsumptionCalculationMode CalculateMissingMonthConsumption { get; set; } = MissingConsumptionCalculationMode.BySuppliedTotals;
+        public MissingConsumptionCalculationMode CalculateMissingMonthConsumption { get; set; } = MissingConsumptionCalculationMode.ByTotals;
 
         /// <summary>
         /// Определяет, включен ли расчет недостающих значений во всех архивах

@@ -39,7 +39,7 @@ namespace Rallatro.Models
         /// <summary>
         /// Расчётная величина, интервал усреднения мощности для экспорта
         /// </summary>
-        public ElectricPowerAveraging AveragingInterval { get; set; } = ElectricPowerAveraging.Minute30;
+        public ElectricPowerAveraging AveragingInterval { get; set; } = ElectricPowerAveraging.HalfHourly;
 
         /// <summary>
         /// Код атрибута договора

@@ -89,7 +89,7 @@ namespace Rallatro.Models
         /// <summary>
         /// Выравнивание текста
         /// </summary>
-        public StringAlignment TextAlignment { get; set; }
+        public System.Drawing.StringAlignment TextAlignment { get; set; }
 
         /// <summary>
         /// Шрифт
@@ -349,7 +349,7 @@ namespace Rallatro.Models
         /// <summary>
         /// Тип информационного запроса
         /// </summary>
-        public DeviceDataType DataType { get; set; } = DeviceDataType.Consumption;
+        public DeviceDataType DataType { get; set; } = DeviceDataType.Hour;
 
         DiagramItemObjectAppearance IDiagramObjectWithObjectAppearance.Appearance => Appearance;
 

@@ -43,6 +43,11 @@ namespace Rallatro.Models
         public bool AllowAllNodes { get; set; }
 
         /// <summary>
+        /// Доступ ко всем панелям (дашбордам)
+        /// </summary>
+        public bool AllowAllDashboards { get; set; }
+
+        /// <summary>
         /// Признак системной записи.
         /// </summary>
         public bool IsSystem { get; set; }

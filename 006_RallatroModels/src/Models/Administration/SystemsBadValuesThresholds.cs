@@ -30,7 +30,7 @@ namespace Rallatro.Models
                 case SystemType.HotWater: return HotWaterBadValuesThreshold;
                 case SystemType.Sewage: return SewageBadValuesThreshold;
                 case SystemType.Steam: return SteamBadValuesThreshold;
-                case SystemType.ControlDevices: return ControlBadValuesThreshold;
+                case SystemType.Control: return ControlBadValuesThreshold;
                 default: throw new ArgumentOutOfRangeException(nameof(systemType));
             }
         }
@@ -46,7 +46,7 @@ namespace Rallatro.Models
                 case SystemType.HotWater: HotWaterBadValuesThreshold = threshods; break;
                 case SystemType.Sewage: SewageBadValuesThreshold = threshods; break;
                 case SystemType.Steam: SteamBadValuesThreshold = threshods; break;
-                case SystemType.ControlDevices: ControlBadValuesThreshold = threshods; break;
+                case SystemType.Control: ControlBadValuesThreshold = threshods; break;
                 default: throw new ArgumentOutOfRangeException(nameof(systemType));
             }
         }

@@ -32,8 +32,8 @@ namespace Rallatro.Models
         public ReportType ReportType { get; set; }
 
         [NotMapped]
-        public bool IsAct => ReportType == ReportType.Diag ||
-                             (ReportType >= ReportType.DiagDevice && ReportType <= ReportType.Celtech);
+        public bool IsAct => ReportType == ReportType.Act ||
+                             (ReportType >= ReportType.RaisingOn && ReportType <= ReportType.RepeatedPermitForNode);
 
         /// <summary>
         /// Foreign key to <see cref="ReportTemplate.Id" /> of record of type <see cref="ReportTemplate" />

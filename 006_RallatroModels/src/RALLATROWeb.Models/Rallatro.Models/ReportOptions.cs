@@ -12,7 +12,7 @@ namespace Rallatro.Models
         public DateTime? EndDate_FirstPeriod { get; set; }
         public DateTime? StartDate_SecondPeriod { get; set; }
         public DateTime? EndDate_SecondPeriod { get; set; }
-        public ReportSortMode ReportSorting { get; set; } = ReportSortMode.None;
+        public ReportSortMode ReportSorting { get; set; } = ReportSortMode.Default;
         public byte? NodeSectionOrderNumber { get; set; }
         public List<NodeSectionWithInfoResponseParameter> NodeSectionsInfo { get; set; }
     }

@@ -27,8 +27,8 @@ namespace Rallatro.Models
         public ReportEntity ReportEntity { get; set; }
 
         public bool IsAct =>
-            (ReportType == ReportType.Diag ||
-             (ReportType >= ReportType.DiagDevice && ReportType <= ReportType.Celtech));
+            (ReportType == ReportType.Act ||
+             (ReportType >= ReportType.RaisingOn && ReportType <= ReportType.RepeatedPermitForNode));
 
         /// <summary>
         /// Определяет возможность редактирования шаблона в интерактивном графическом редакторе

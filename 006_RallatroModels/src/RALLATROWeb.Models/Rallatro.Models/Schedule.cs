@@ -18,7 +18,7 @@ namespace Rallatro.Models
         /// <summary>
         /// Gets or sets the value that defines the type of the frequency used by this schedule.
         /// </summary>
-        public FrequencyType FreqType { get; set; } = FrequencyType.Daily;
+        public FrequencyType FreqType { get; set; } = FrequencyType.EveryDay;
 
         /// <summary>
         /// Gets or sets the value that defines the interval used by this schedule.
@@ -46,7 +46,7 @@ namespace Rallatro.Models
 
             switch (FreqType)
             {
-                case FrequencyType.Daily:
+                case FrequencyType.EveryDay:
                     if (FreqInterval == 1)
                     {
                         frequencyString.Append("Каждый день");
@@ -58,11 +58,11 @@ namespace Rallatro.Models
 
                     break;
 
-                case FrequencyType.Monthly:
+                case FrequencyType.EveryMonth:
                     frequencyString.Append(string.Format("Раз в месяц {0} числа", FreqInterval));
                     break;
 
-                case FrequencyType.Weekly:
+                case FrequencyType.EveryWeek:
                     frequencyString.Append("Еженедельно (" + FormatDaysOfWeek(FreqInterval) + ")");
                     break;
 

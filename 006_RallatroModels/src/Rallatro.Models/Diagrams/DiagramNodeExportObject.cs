@@ -10,7 +10,7 @@ namespace Rallatro.Models.Diagrams
         public KeyValuePair<double, double>[] Points { get; set; }
 
         public bool Locked { get; set; }
-        public DeviceDataType DataType { get; set; } = DeviceDataType.Power;
+        public DeviceDataType DataType { get; set; } = DeviceDataType.PowerProfile;
         public int MaxTableSize { get; set; } = 1000;
         public DiagramItemObjectAppearanceText Appearance { get; set; } = new DiagramItemObjectAppearanceText();
         public DiagramTextObjectConditionalFormatting[] ConditionalFormatting { get; set; }

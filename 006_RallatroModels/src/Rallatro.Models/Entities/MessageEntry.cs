@@ -32,7 +32,7 @@ namespace Rallatro.Models
 
         public string Message { get; set; }
 
-        public MessageType MessageType { get; set; }
+        public Rallatro.Messaging.MessageType MessageType { get; set; }
 
         public string? SendResult { get; set; }
 

@@ -1,4 +1,3 @@
-using Rallatro.Utils.Types;
 using System.ComponentModel.DataAnnotations;
 
 namespace Rallatro.Models

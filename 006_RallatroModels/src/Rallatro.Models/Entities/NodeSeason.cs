@@ -30,7 +30,7 @@ namespace Rallatro.Models
         {
             get
             {
-                return IsHeatingSeason ? Season.Heating : Season.NoHeating;
+                return IsHeatingSeason ? Season.Winter : Season.Summer;
             }
         }
     }

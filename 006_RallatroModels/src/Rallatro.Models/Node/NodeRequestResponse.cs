@@ -1,5 +1,4 @@
 using System.ComponentModel.DataAnnotations;
-using Rallatro.Core.Extensions;
 
 namespace Rallatro.Interop;
 

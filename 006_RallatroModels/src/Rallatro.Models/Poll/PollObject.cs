@@ -1,6 +1,7 @@
 using System.ComponentModel.DataAnnotations;
 using Rallatro.Core;
 using Rallatro.Models;
+using Rallatro.Data;
 
 namespace Rallatro.Interop;
 

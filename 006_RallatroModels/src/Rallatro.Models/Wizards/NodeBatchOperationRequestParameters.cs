@@ -13,7 +13,7 @@ public class NodeBatchOperationRequestParameters
 
     public string ProgressConnectionId { get; set; } = string.Empty;
 
-    public ContractTemperature? ContractTemperature { get; set; }
+    public Models.ContractTemperature? ContractTemperature { get; set; }
 
     public NodeSeason? SeasonParameters { get; set; }
 

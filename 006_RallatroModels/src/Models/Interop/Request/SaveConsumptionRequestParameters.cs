@@ -29,12 +29,12 @@ namespace Rallatro.Interop {
         /// Тип данных в коллекции.
         /// </summary>
         [Required]
-        [DeviceDataTypes (DeviceDataType.HourArchive, DeviceDataType.DayArchive, DeviceDataType.MonthArchive, DeviceDataType.Incident)]
+        [DeviceDataTypes (DeviceDataType.Hour, DeviceDataType.Day, DeviceDataType.Month, DeviceDataType.Events)]
         public DeviceDataType DataType { get; set; }
         /// <summary>
         /// Тип давления для данных холодного/горячего водоснабжения.
         /// </summary>
-        public PressureType PressureType { get; set; } = PressureType.Unknown;
+        public PressureType PressureType { get; set; } = PressureType.None;
     }
 
     /// <summary>

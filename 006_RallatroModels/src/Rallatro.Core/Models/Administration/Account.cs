@@ -44,7 +44,7 @@ namespace Rallatro.Models
         /// <summary>
         /// Способ аутентификации
         /// </summary>
-        public AccountAuthenticationMode AuthenticationModes { get; set; } = AccountAuthenticationMode.WithSystemLogin;
+        public AccountAuthenticationMode AuthenticationModes { get; set; } = AccountAuthenticationMode.Basic;
         /// <summary>
         /// Режим доступа к точкам учета
         /// </summary>
@@ -86,6 +86,10 @@ namespace Rallatro.Models
         /// Доступ ко всем узлам учета.
         /// </summary>
         public bool AllowAllNodes { get; set; }
+        /// <summary>
+        /// Доступ ко всем панелям (дашбордам).
+        /// </summary>
+        public bool AllowAllDashboards { get; set; }
         /// <summary>
         /// Доступные отчетные системы (битовое поле)
         /// </summary>

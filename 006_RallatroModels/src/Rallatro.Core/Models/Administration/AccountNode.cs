@@ -33,7 +33,7 @@ namespace Rallatro.Models
         public AccountNode(int nodeId, SystemType? systemTypeFlags)
         {
             NodeId = nodeId;
-            AllowedSystemTypes = systemTypeFlags?.DeconstructFlags(x => x != SystemType.Unknown).ToArray();
+            AllowedSystemTypes = systemTypeFlags?.DeconstructFlags(x => x != SystemType.None).ToArray();
         }
 
         /// <summary>

@@ -140,7 +140,7 @@ namespace Rallatro.Models
                     case SystemType.Gas: parameters = this.GasParameters; break;
                     case SystemType.Electricity: parameters = this.ElectricityParameters; break;
                     case SystemType.Sewage: parameters = this.SewageParameters; break;
-                    case SystemType.ControlDevices: parameters = this.ControlParameters; break;
+                    case SystemType.Control: parameters = this.ControlParameters; break;
                     default: throw new System.ArgumentOutOfRangeException(nameof(systemType), systemType, "Значение типа системы должно быть задано");
                 }
 
@@ -158,7 +158,7 @@ namespace Rallatro.Models
                     case SystemType.Gas: GasParameters = value; break;
                     case SystemType.Electricity: ElectricityParameters = (ElectricityDefaultMeasurePointParameters)value; break;
                     case SystemType.Sewage: SewageParameters = value; break;
-                    case SystemType.ControlDevices: ControlParameters = value; break;
+                    case SystemType.Control: ControlParameters = value; break;
                     default: throw new System.ArgumentOutOfRangeException(nameof(systemType), systemType, "Значение типа системы должно быть задано");
                 }
             }

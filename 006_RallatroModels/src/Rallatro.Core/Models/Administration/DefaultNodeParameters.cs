@@ -13,7 +13,7 @@ namespace Rallatro.Models
         /// <summary>
         /// Тип отопительного сезона.
         /// </summary>
-        public Season Season { get; set; } = Season.OneSeason;
+        public Season Season { get; set; } = Season.None;
 
         /// <summary>
         /// Отчеты точки поставки по умолчанию

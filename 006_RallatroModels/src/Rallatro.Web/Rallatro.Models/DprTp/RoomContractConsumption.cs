@@ -22,9 +22,9 @@ public static class RoomContractConsumptionExtensions
     {
         switch (systemType)
         {
-            case SystemType.HotWaterSupply: return consumptionObject.HotWaterValue; 
-            case SystemType.HeatingSupply: return consumptionObject.HeatValue;
-            case SystemType.ColdWaterSupply: return consumptionObject.ColdWaterValue;
+            case SystemType.HotWater: return consumptionObject.HotWaterValue; 
+            case SystemType.Heat: return consumptionObject.HeatValue;
+            case SystemType.ColdWater: return consumptionObject.ColdWaterValue;
             case SystemType.Electricity: return consumptionObject.ElectricityValue;
             default: throw new ArgumentOutOfRangeException(nameof(systemType), systemType, "Не поддерживаемое значение инженерной системы.");
         }

@@ -6,10 +6,7 @@ namespace Rallatro.Interop
     {
         public DeviceDataType[] RequestedDataTypes { get; set; } = new DeviceDataType[]
         {
-            DeviceDataType.PowerP,
-            DeviceDataType.PowerN,
-            DeviceDataType.HalfHourPowerP,
-            DeviceDataType.HalfHourPowerN,
+            DeviceDataType.PowerProfile,
         };
 
         public bool AbsentDataOnly { get; set; }

@@ -10,7 +10,7 @@ namespace Rallatro.Interop
 
         public bool AbsentDataOnly { get; set; }
 
-        public Data.DeviceDataType RequestedData { get; set; } = Data.DeviceDataType.PowerArchives;
+        public Data.DeviceDataType RequestedData { get; set; } = Data.DeviceDataType.PowerProfile;
 
         public string ProgressConnectionId { get; set; }
 

@@ -133,7 +133,7 @@ namespace Rallatro.Interop
         /// </summary>
         public ModbusSignalBinding[] ModbusSignalBindings { get; set; }
 
-        public DeviceConfigParam[] ConfigParameters { get; set; }
+        public Models.DeviceConfigParam[] ConfigParameters { get; set; }
 
         /// <summary>
         /// Интервалы дат.

@@ -1,7 +1,6 @@
 using System.ComponentModel.DataAnnotations;
 using Rallatro.Common;
 using Rallatro.Core;
-using Rallatro.Core.Extensions;
 using Rallatro.Poll;
 
 namespace Rallatro.Interop;

@@ -3,7 +3,7 @@ namespace Rallatro.Interop
 	/// <summary>
 	/// Формат сообщения электронной почты.
 	/// </summary>
-	internal enum MessageFormat
+	public enum MessageFormat
 	{
 		/// <summary>
 		/// Простой текст.
