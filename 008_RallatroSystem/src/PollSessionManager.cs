@@ -10,6 +10,8 @@ using Rallatro.Administration;
 using Rallatro.Models;
 using Rallatro.Serialization.Extensions;
 using Rallatro.Utils;
+using Equipment = Rallatro.Core.Equipment;
+using Node = Rallatro.Core.Node;
 
 namespace Rallatro.Poll
 {

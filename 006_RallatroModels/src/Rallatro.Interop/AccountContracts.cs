@@ -9,6 +9,12 @@ using Rallatro.Diag;
 using Rallatro.Activation;
 using Rallatro.Administration;
 using System.ComponentModel.DataAnnotations;
+using Account = Rallatro.Models.Account;
+using AccountGroup = Rallatro.Models.AccountGroup;
+using BalanceGroup = Rallatro.Models.BalanceGroup;
+using MeasurePoint = Rallatro.Models.MeasurePoint;
+using Node = Rallatro.Models.Node;
+using SystemParameters = Rallatro.Models.SystemParameters;
 
 namespace Rallatro.Interop
 {

@@ -7,6 +7,7 @@ using Rallatro.Administration;
 using Rallatro.Core;
 using Rallatro.Core.Reporting;
 using Rallatro.Diag;
+using Schedule = Rallatro.Models.Schedule;
 
 namespace Rallatro.Interop
 {

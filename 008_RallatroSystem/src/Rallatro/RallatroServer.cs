@@ -22,6 +22,7 @@ using Rallatro.Interop;
 using Rallatro.Inventory.Files;
 using Rallatro.Networking;
 using Rallatro.Poll;
+using License = Rallatro.Administration.License;
 
 namespace Rallatro
 {

@@ -4,6 +4,7 @@ using Rallatro.Diag;
 using Rallatro.Models;
 using Rallatro.Models.Annotations;
 using Rallatro.Utils;
+using Incident = Rallatro.Models.Incident;
 
 namespace Rallatro.Interop
 {

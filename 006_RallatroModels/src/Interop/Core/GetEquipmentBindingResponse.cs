@@ -1,6 +1,7 @@
 using Rallatro.Core;
 using Rallatro.Models;
 using System.Collections.Generic;
+using MeasurePoint = Rallatro.Models.MeasurePoint;
 
 namespace Rallatro.Interop.Core.Hardware
 {

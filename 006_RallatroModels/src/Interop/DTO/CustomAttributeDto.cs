@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Text.Json.Serialization;
+using CustomAttribute = Rallatro.Models.CustomAttribute;
 
 namespace Rallatro.Interop
 {

@@ -6,6 +6,7 @@ using Rallatro.Models.Annotations;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.Text.Json.Serialization;
+using Incident = Rallatro.Models.Incident;
 
 namespace Rallatro.Interop
 {

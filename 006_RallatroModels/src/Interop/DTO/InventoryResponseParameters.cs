@@ -6,6 +6,8 @@ using Rallatro.Models.Inventory.Files;
 using Rallatro.Models.Annotations;
 using Rallatro.Utils;
 using Rallatro.Core;
+using MeasurePoint = Rallatro.Models.MeasurePoint;
+using Sensor = Rallatro.Models.Sensor;
 
 namespace Rallatro.Interop
 {

@@ -1,6 +1,7 @@
 using Rallatro.Models;
 using Rallatro.Core;
 using System.Text.Json.Serialization;
+using MeasurePoint = Rallatro.Models.MeasurePoint;
 
 namespace Rallatro.Interop
 {

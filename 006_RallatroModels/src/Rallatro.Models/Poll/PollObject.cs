@@ -2,6 +2,7 @@ using System.ComponentModel.DataAnnotations;
 using Rallatro.Core;
 using Rallatro.Models;
 using Rallatro.Data;
+using EquipmentModel = Rallatro.Models.EquipmentModel;
 
 namespace Rallatro.Interop;
 

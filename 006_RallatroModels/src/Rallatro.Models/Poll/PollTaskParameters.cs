@@ -3,6 +3,7 @@ using System.ComponentModel.DataAnnotations;
 using Rallatro.Common;
 using Rallatro.Models;
 using Rallatro.Poll;
+using PollTask = Rallatro.Models.PollTask;
 
 namespace Rallatro.Interop;
 

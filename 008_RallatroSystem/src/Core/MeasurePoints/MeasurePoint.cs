@@ -17,6 +17,8 @@ using System.ComponentModel;
 using System.Linq;
 using System.Threading.Tasks;
 using ContractAnalysisDataRecord = Rallatro.Analysis.ContractAnalysisDataRecord;
+using Incident = Rallatro.Diag.Incident;
+using PollTask = Rallatro.Models.PollTask;
 
 namespace Rallatro.Core
 {

@@ -64,9 +64,9 @@ namespace Rallatro.Http.Api
         /// <summary>
         /// Сравнивает потребление точки учета с договорным за период.
         /// </summary>
-        public Task<ICollection<ContractAnalysisDataObject>> AnalyseMeasurePointContractAsync(int measurePointId, DeviceDataType dataType, DateTime startDate, DateTime endDate, bool includeSummer)
+        public Task<ICollection<Models.Analysis.ContractAnalysisDataObject>> AnalyseMeasurePointContractAsync(int measurePointId, DeviceDataType dataType, DateTime startDate, DateTime endDate, bool includeSummer)
         {
-            return GetJsonAsync<ICollection<ContractAnalysisDataObject>>(Route("Core/ContractConsumption/MeasurePoint").AddRoute(measurePointId).AddRoute("Analysis").AddRoute(dataType).AddDateInterval(startDate, endDate).AddParameter("includeSummer", includeSummer));
+            return GetJsonAsync<ICollection<Models.Analysis.ContractAnalysisDataObject>>(Route("Core/ContractConsumption/MeasurePoint").AddRoute(measurePointId).AddRoute("Analysis").AddRoute(dataType).AddDateInterval(startDate, endDate).AddParameter("includeSummer", includeSummer));
         }
 
         /// <summary>

@@ -32,9 +32,9 @@ namespace Rallatro.Http.Api
         /// <summary>
         /// Получает потребителя.
         /// </summary>
-        public Task<Customer> GetCustomerAsync(int id)
+        public Task<Models.Customer> GetCustomerAsync(int id)
         {
-            return GetJsonAsync<Customer>(Route("Inventory/Customers").AddRoute(id));
+            return GetJsonAsync<Models.Customer>(Route("Inventory/Customers").AddRoute(id));
         }
     }
 }

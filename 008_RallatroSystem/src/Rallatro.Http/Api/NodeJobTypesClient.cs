@@ -32,9 +32,9 @@ namespace Rallatro.Http.Api
         /// <summary>
         /// Получает виды работ.
         /// </summary>
-        public Task<ICollection<NodeJobType>> GetListAsync()
+        public Task<ICollection<Models.NodeJobType>> GetListAsync()
         {
-            return GetJsonAsync<ICollection<NodeJobType>>(Route("Core/NodeJobTypes"));
+            return GetJsonAsync<ICollection<Models.NodeJobType>>(Route("Core/NodeJobTypes"));
         }
     }
 }

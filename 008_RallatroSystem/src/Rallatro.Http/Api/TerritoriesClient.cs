@@ -32,9 +32,9 @@ namespace Rallatro.Http.Api
         /// <summary>
         /// Получает список территорий.
         /// </summary>
-        public Task<ICollection<Territory>> GetListAsync()
+        public Task<ICollection<Models.Territory>> GetListAsync()
         {
-            return GetJsonAsync<ICollection<Territory>>(Route("Core/Territories"));
+            return GetJsonAsync<ICollection<Models.Territory>>(Route("Core/Territories"));
         }
     }
 }

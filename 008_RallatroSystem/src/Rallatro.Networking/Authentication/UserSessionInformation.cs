@@ -1,6 +1,8 @@
 using System;
 using Rallatro.Administration;
 using Rallatro.Models;
+using Account = Rallatro.Models.Account;
+using AccountGroup = Rallatro.Models.AccountGroup;
 
 namespace Rallatro.Networking
 {

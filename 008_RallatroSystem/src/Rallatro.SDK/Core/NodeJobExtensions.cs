@@ -2,6 +2,7 @@ using Rallatro.Core;
 using Rallatro.Interop;
 using Rallatro.Models;
 using System.Threading.Tasks;
+using NodeJob = Rallatro.Models.NodeJob;
 
 namespace Rallatro.Http.Core
 {

@@ -9,6 +9,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using PollConnection = Rallatro.Models.PollConnection;
+using PollTask = Rallatro.Models.PollTask;
 
 namespace Rallatro.Core
 {

@@ -4,6 +4,7 @@ using Rallatro.Administration;
 using Rallatro.Data;
 using Rallatro.Interop;
 using Rallatro.Serialization;
+using CounterReportingMonthTotals = Rallatro.Data.CounterReportingMonthTotals;
 
 namespace Rallatro.Core {
 	public class NodeEquipment : ServerUniqueObject {

@@ -4,6 +4,7 @@ using System.Linq;
 using Rallatro.Core;
 using Rallatro.Models;
 using Rallatro.Poll;
+using EquipmentReadParameters = Rallatro.Models.EquipmentReadParameters;
 
 namespace Rallatro.Interop
 {

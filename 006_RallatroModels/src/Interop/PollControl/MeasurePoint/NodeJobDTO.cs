@@ -1,6 +1,8 @@
 using System;
 using Rallatro.Core;
 using Rallatro.Models;
+using NodeJobResolution = Rallatro.Models.NodeJobResolution;
+using NodeJobType = Rallatro.Models.NodeJobType;
 
 namespace Rallatro.Interop
 {

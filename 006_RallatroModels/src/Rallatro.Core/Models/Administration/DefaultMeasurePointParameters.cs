@@ -4,6 +4,7 @@ using Rallatro.Interop;
 using Rallatro.Models;
 using System.Collections.Generic;
 using System.Text.Json.Serialization;
+using MeasurePointReport = Rallatro.Interop.MeasurePointReport;
 
 namespace Rallatro.Models
 {

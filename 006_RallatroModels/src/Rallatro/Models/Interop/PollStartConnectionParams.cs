@@ -2,6 +2,7 @@ using System;
 using Rallatro.Core;
 using Rallatro.Models;
 using Rallatro.Poll;
+using Equipment = Rallatro.Models.Equipment;
 
 namespace Rallatro.Interop
 {

@@ -2,6 +2,8 @@ using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using Rallatro.Core;
 using Rallatro.Models;
+using Node = Rallatro.Models.Node;
+using NodeGroup = Rallatro.Models.NodeGroup;
 
 namespace Rallatro.Interop
 {

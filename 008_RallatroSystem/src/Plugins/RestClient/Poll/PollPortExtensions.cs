@@ -4,6 +4,7 @@ using Rallatro.Common;
 using Rallatro.Interop;
 using Rallatro.Models;
 using Rallatro.Poll;
+using PollPort = Rallatro.Models.PollPort;
 
 namespace Rallatro.Http.Poll
 {

@@ -4,6 +4,7 @@ using Rallatro.Common;
 using Rallatro.Interop;
 using Rallatro.Models;
 using Rallatro.Reports;
+using ReportParameterProperty = Rallatro.Models.ReportParameterProperty;
 
 namespace Rallatro.Http.Reporting
 {

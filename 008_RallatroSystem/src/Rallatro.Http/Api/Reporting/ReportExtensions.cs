@@ -3,6 +3,7 @@ using Rallatro.Models;
 using Rallatro.Reports;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using Report = Rallatro.Models.Report;
 
 namespace Rallatro.Http
 {

@@ -2,6 +2,7 @@ using Rallatro.Interop;
 using Rallatro.Models;
 using Rallatro.Reports;
 using System.Threading.Tasks;
+using ReportTemplate = Rallatro.Models.ReportTemplate;
 
 namespace Rallatro.Http
 {

@@ -3,6 +3,9 @@ using Rallatro.Communal;
 using Rallatro.Models;
 using Rallatro.Models.Diagrams;
 using Rallatro.Interop;
+using MeasurePoint = Rallatro.Core.MeasurePoint;
+using Node = Rallatro.Core.Node;
+using Room = Rallatro.Communal.Room;
 
 namespace Rallatro.Administration
 {

@@ -2,6 +2,8 @@ using Rallatro.Core;
 using Rallatro.Communal;
 using Rallatro.Models;
 using Rallatro.Interop;
+using MeasurePoint = Rallatro.Core.MeasurePoint;
+using Node = Rallatro.Core.Node;
 
 namespace Rallatro.Administration
 {

@@ -25,6 +25,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using File = Rallatro.Inventory.Files.File;
 using NodeContractConsumption = Rallatro.Core.Nodes.ContractConsumption.NodeContractConsumption;
+using Incident = Rallatro.Diag.Incident;
 
 namespace Rallatro.Core
 {
