@@ -561,9 +561,6 @@ namespace Rallatro
         /// <summary>База данных сервера (резервные копии).</summary>
         public Database Database => GetManager(() => new Database(this));
 
-        /// <summary>Личный кабинет абонента.</summary>
-        public TenantOffice TenantOffice => GetManager(() => new TenantOffice(this));
-
         #endregion
     }
 
