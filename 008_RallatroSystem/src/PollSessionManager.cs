@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Rallatro.Core;
-using Rallatro.Exceptions;
 using Rallatro.Http.Api;
 using Rallatro.Http.Poll;
 using Rallatro.Administration;

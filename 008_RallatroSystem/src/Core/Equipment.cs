@@ -1,6 +1,5 @@
 using Rallatro.Administration;
 using Rallatro.Common;
-using Rallatro.Core.Backup;
 using Rallatro.Core.Hardware;
 using Rallatro.Data;
 using Rallatro.Http;

@@ -1,8 +1,6 @@
-using Rallatro.Client;
 using Rallatro.Data;
 using Rallatro.Http;
 using Rallatro.Http.Data;
-using Rallatro.Http.Localizers;
 using Rallatro.Interop;
 using Rallatro.Models;
 using Rallatro.Utils;

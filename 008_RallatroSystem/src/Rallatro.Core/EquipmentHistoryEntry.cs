@@ -1,4 +1,3 @@
-using Rallatro.Localizers;
 using Rallatro.Data;
 using Rallatro.Models;
 using System;

@@ -526,10 +526,10 @@ namespace Rallatro
         public BalanceGroupManager BalanceGroups => GetManager(() => new BalanceGroupManager(this));
 
         /// <summary>Температурный график.</summary>
-        public TemperatureChart TemperatureChart => GetManager(() => new TemperatureChart(this));
+        internal TemperatureChart TemperatureChart => GetManager(() => new TemperatureChart(this));
 
         /// <summary>Анализ договорных величин.</summary>
-        public ContractAnalysis ContractAnalysis => GetManager(() => new ContractAnalysis(this));
+        internal ContractAnalysis ContractAnalysis => GetManager(() => new ContractAnalysis(this));
 
         /// <summary>Объявления.</summary>
         public AnnouncementManager Announcements => GetManager(() => new AnnouncementManager(this));

@@ -9,7 +9,6 @@ using Rallatro.Serialization;
 using Rallatro.Serialization.Extensions;
 using Rallatro.Common;
 using System.Net.Http;
-using Rallatro.Http.Exceptions;
 using Rallatro.Http.Api;
 using Rallatro.Http.Inventory;
 using Newtonsoft.Json;

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Rallatro.Administration;
 using Rallatro.Common;
-using Rallatro.ComponentModel;
 using Rallatro.Core.Hardware;
 using Rallatro.Data;
 using Rallatro.Http;

@@ -1,5 +1,4 @@
 using Rallatro.Core.ServicingStatus;
-using Rallatro.Exceptions;
 using Rallatro.Interop;
 using Rallatro.Utils;
 using System;

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using Rallatro.Core;
 using Rallatro.Interop;
 using static Rallatro.EntityChangedEventArgs;
-using Rallatro.Common.Extensions;
 using System.Linq;
 using Rallatro.Serialization.Extensions;
 using System.Collections.Generic;

@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using System.Threading.Tasks;
-using Rallatro.Core.Utils;
 using Rallatro.Data;
 using Rallatro.Http;
 using Rallatro.Http.Api;

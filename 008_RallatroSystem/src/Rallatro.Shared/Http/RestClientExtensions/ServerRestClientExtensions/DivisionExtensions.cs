@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using Rallatro.Http.Exceptions;
 using Rallatro.Interop;
 using Rallatro.Models;
 
