@@ -25,7 +25,7 @@ namespace Rallatro.Networking
 
         [SuppressMessage("Microsoft.Reliability", "CA2001:AvoidCallingProblematicMethods", MessageId = "System.Runtime.InteropServices.Marshal.PtrToStringBSTR")]
         [SuppressMessage("Microsoft.Reliability", "CA2001:AvoidCallingProblematicMethods", MessageId = "System.Runtime.InteropServices.Marshal.ZeroFreeBSTR")]
-        internal static string ConvertToUnsecureString(SecureString secureString)
+        internal static string ConvertToUnsecureString(this SecureString secureString)
         {
             if (secureString == null)
                 throw new ArgumentNullException(nameof(secureString));

@@ -104,7 +104,7 @@ namespace Rallatro.Data
         /// <summary>
         /// Единицы измерения интеграторов и значений в записях по единицам измерения их категорий.
         /// </summary>
-        public System.Collections.ObjectModel.ReadOnlyDictionary<DataParameterCategory, Core.Unit> DataParameterCategoryUnit { get ; internal set; }
+        public System.Collections.ObjectModel.ReadOnlyDictionary<DataParameterCategory, Unit> DataParameterCategoryUnit { get ; internal set; }
 
         /// <summary>
         /// Пустая коллекция.
