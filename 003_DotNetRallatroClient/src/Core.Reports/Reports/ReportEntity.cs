@@ -59,5 +59,11 @@ public enum ReportEntity : byte
     /// Работы на объекте учета.
     /// </summary>
     [Description("Работы на объекте учета")]
-    NodeJob
+    NodeJob,
+
+    /// <summary>
+    /// Все (без отбора; используется в запросах списков).
+    /// </summary>
+    [Description("Все")]
+    All = byte.MaxValue
 }

@@ -221,5 +221,11 @@ public enum ReportType : byte
     /// Сводный отчет по действиям пользователей
     /// </summary>
     [Description("Сводный отчет по действиям пользователей")]
-    AccountSummaryActivity = 35
+    AccountSummaryActivity = 35,
+
+    /// <summary>
+    /// Все (без отбора; используется в запросах списков).
+    /// </summary>
+    [Description("Все")]
+    All = byte.MaxValue
 }

@@ -1,4 +1,5 @@
 using Rallatro.Data;
+using Rallatro.Models.Data;
 using JetBrains.Annotations;
 using System.Collections.ObjectModel;
 using System.ComponentModel;

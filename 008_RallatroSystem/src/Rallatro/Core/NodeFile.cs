@@ -1,4 +1,5 @@
 using System;
+using Rallatro.Inventory.Files;
 
 namespace Rallatro.Core
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using Rallatro.Models;
+using Rallatro.Interop;
 
 namespace Rallatro.Administration
 {

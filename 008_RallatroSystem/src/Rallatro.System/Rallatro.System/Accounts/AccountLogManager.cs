@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using Rallatro.Http.Api;
 using Rallatro.Interop;
 using Rallatro.Models;
+using Rallatro.Common;
 
 namespace Rallatro.Administration
 {

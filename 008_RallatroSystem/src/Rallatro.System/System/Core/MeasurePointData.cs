@@ -373,7 +373,7 @@ namespace Rallatro.Core
         {
             return GetTotalsAsync(startDate, endDate, new MeasurePointGetTotalsOptions()
             {
-                ElectricDataKind = ElectricDataKind.MainMetering,
+                ElectricDataKind = ElectricDataKind.Real,
                 IncludeCalculatedRecords = true
             });
         }
@@ -504,10 +504,10 @@ namespace Rallatro.Core
         /// </summary>
         /// <param name="startDate">Дата начала выборки.</param>
         /// <param name="endDate">Дата окончания выборки.</param>
-        /// <param name="dataKind">Вид данных по электроэнергии, значение по умолчанию - <see cref="ElectricDataKind.MainMetering"/>.</param>
+        /// <param name="dataKind">Вид данных по электроэнергии, значение по умолчанию - <see cref="ElectricDataKind.Real"/>.</param>
         /// <param name="averagingInterval">Интервал осреднения.</param>
         /// <returns>Коллекция записей.</returns>
-        public MeasurePointElectricPowerRecordCollection GetElectricPower(DateTime startDate, DateTime endDate, ElectricDataKind dataKind = ElectricDataKind.MainMetering, ElectricPowerAveraging averagingInterval = ElectricPowerAveraging.Default)
+        public MeasurePointElectricPowerRecordCollection GetElectricPower(DateTime startDate, DateTime endDate, ElectricDataKind dataKind = ElectricDataKind.Real, ElectricPowerAveraging averagingInterval = ElectricPowerAveraging.Default)
         {
             return GetElectricPowerAsync(startDate, endDate, dataKind, averagingInterval).GetAwaiter().GetResult();
         }
@@ -517,11 +517,11 @@ namespace Rallatro.Core
         /// </summary>
         /// <param name="startDate">Дата начала выборки.</param>
         /// <param name="endDate">Дата окончания выборки.</param>
-        /// <param name="dataKind">Вид данных по электроэнергии, значение по умолчанию - <see cref="ElectricDataKind.MainMetering"/>.</param>
+        /// <param name="dataKind">Вид данных по электроэнергии, значение по умолчанию - <see cref="ElectricDataKind.Real"/>.</param>
         /// <param name="averagingInterval">Интервал осреднения.</param>
         /// <returns>Коллекция записей.</returns>
         /// <exception cref="ArgumentOutOfRangeException"><paramref name="dataKind"/> задан неверно.</exception>
-        public async Task<MeasurePointElectricPowerRecordCollection> GetElectricPowerAsync(DateTime startDate, DateTime endDate, ElectricDataKind dataKind = ElectricDataKind.MainMetering, ElectricPowerAveraging averagingInterval = ElectricPowerAveraging.Default)
+        public async Task<MeasurePointElectricPowerRecordCollection> GetElectricPowerAsync(DateTime startDate, DateTime endDate, ElectricDataKind dataKind = ElectricDataKind.Real, ElectricPowerAveraging averagingInterval = ElectricPowerAveraging.Default)
         {
             if (measurePoint.SystemType != SystemType.Electricity)
                 throw new InvalidOperationException("Получить электрическую мощность можно только для точки учета с системой Электроснабжение.");
@@ -529,7 +529,7 @@ namespace Rallatro.Core
             if (startDate > endDate)
                 ThrowHelper.ThrowStartDateIsGreaterThanEndDateException(startDate, endDate);
 
-            if (dataKind != ElectricDataKind.CurrentMetering && dataKind != ElectricDataKind.MainMetering)
+            if (dataKind != ElectricDataKind.CurrentMetering && dataKind != ElectricDataKind.Real)
                 throw new ArgumentOutOfRangeException(nameof(dataKind), dataKind, "Вид данных электроэнергии задан неверно.");
 
             if (averagingInterval != ElectricPowerAveraging.Default &&
@@ -813,7 +813,7 @@ namespace Rallatro.Core
             if (consumption.DataType != DeviceDataType.Current && consumption.DataType != DeviceDataType.Hour && consumption.DataType != DeviceDataType.Day && consumption.DataType != DeviceDataType.Month)
                 throw new ArgumentException("Тип данных должен иметь значения Current, Hour, Day или Month.", "consumption.dataType");
 
-            if (options.ElectricDataKind != ElectricDataKind.CurrentMetering && options.ElectricDataKind != ElectricDataKind.MainMetering)
+            if (options.ElectricDataKind != ElectricDataKind.CurrentMetering && options.ElectricDataKind != ElectricDataKind.Real)
                 throw new ArgumentException("Вид данных по электроэнергии задан неверно.", nameof(options));
 
             if (options.PressureType != PressureType.Atmosphere && options.PressureType != PressureType.Absolute)
@@ -861,7 +861,7 @@ namespace Rallatro.Core
             if (options == null)
                 throw new ArgumentNullException(nameof(options));
 
-            if (options.ElectricDataKind != ElectricDataKind.CurrentMetering && options.ElectricDataKind != ElectricDataKind.MainMetering)
+            if (options.ElectricDataKind != ElectricDataKind.CurrentMetering && options.ElectricDataKind != ElectricDataKind.Real)
                 throw new ArgumentException("Вид данных по электроэнергии задан неверно.", nameof(options));
 
             if (options.PressureType != PressureType.Atmosphere && options.PressureType != PressureType.Absolute)
@@ -1029,7 +1029,7 @@ namespace Rallatro.Core
             if (consumption.DataType != DeviceDataType.Current && consumption.DataType != DeviceDataType.Hour && consumption.DataType != DeviceDataType.Day && consumption.DataType != DeviceDataType.Month)
                 throw new ArgumentException("Тип данных должен иметь значения Current, Hour, Day или Month.", "DataType");
 
-            if (options.ElectricDataKind != ElectricDataKind.CurrentMetering && options.ElectricDataKind != ElectricDataKind.MainMetering)
+            if (options.ElectricDataKind != ElectricDataKind.CurrentMetering && options.ElectricDataKind != ElectricDataKind.Real)
                 throw new ArgumentException("Вид данных по электроэнергии задан неверно.", nameof(options));
 
             if (options.PressureType != PressureType.Atmosphere && options.PressureType != PressureType.Absolute)
@@ -1446,9 +1446,9 @@ namespace Rallatro.Core
 
             var response = await new MeasurePointDeviceErrorsClient(measurePoint.Client).GetMeasurePointErrorsAsync(measurePoint.Id, startDate, endDate, dataTypes.DeconstructFlags(x => x != DeviceDataType.None)).ConfigureAwait(false);
 
-            Rallatro.Data.MeasurePointDeviceErrorRecord[] monthRecords = null;
-            Rallatro.Data.MeasurePointDeviceErrorRecord[] dayRecords = null;
-            Rallatro.Data.MeasurePointDeviceErrorRecord[] hourRecords = null;
+            Rallatro.Models.Data.MeasurePointDeviceErrorRecord[] monthRecords = null;
+            Rallatro.Models.Data.MeasurePointDeviceErrorRecord[] dayRecords = null;
+            Rallatro.Models.Data.MeasurePointDeviceErrorRecord[] hourRecords = null;
 
             if (response.MonthArchive != null)
             {
@@ -1469,15 +1469,15 @@ namespace Rallatro.Core
 
         }
 
-        private Rallatro.Data.MeasurePointDeviceErrorRecord[] MeasurePointDeviceErrorRecordArray(Models.Data.MeasurePointDeviceErrorRecord[] objArray)
+        private Rallatro.Models.Data.MeasurePointDeviceErrorRecord[] MeasurePointDeviceErrorRecordArray(Models.Data.MeasurePointDeviceErrorRecord[] objArray)
         {
             if (objArray == null)
                 throw new ArgumentNullException(nameof(objArray));
 
-            var rv = new Rallatro.Data.MeasurePointDeviceErrorRecord[objArray.Length];
+            var rv = new Rallatro.Models.Data.MeasurePointDeviceErrorRecord[objArray.Length];
             for (int i = 0; i < objArray.Length; i++)
             {
-                rv[i] = new Rallatro.Data.MeasurePointDeviceErrorRecord(
+                rv[i] = new Rallatro.Models.Data.MeasurePointDeviceErrorRecord(
                     objArray[i].ArchiveType,
                     objArray[i].ChannelNumber,
                     objArray[i].DateTime,

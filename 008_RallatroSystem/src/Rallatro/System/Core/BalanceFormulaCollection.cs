@@ -1,6 +1,6 @@
 namespace Rallatro.Core
 {
-    using Diag;
+    using Rallatro.Diag;
     using System.Collections;
     using System.Collections.Generic;
 

@@ -1,6 +1,5 @@
 namespace Rallatro.Core
 {
-    using Models.Devices;
     using Interop;
 
     /// <summary>
