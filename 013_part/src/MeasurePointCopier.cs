@@ -27,7 +27,7 @@ namespace ServerCopy
             {
                 System.Console.WriteLine($"Копируется точка учёта {mp}");
                 var sourceMp = await _sourceMp.GetByIdAsync(mp.Id, true, true, true, false, true, false, true, false, false, false, false);
-                var supplyCN = sourceMp.Channels?.FirstOrDefault(x => x.Pipe == WaterPipe.Supply && x.MeasurePointId == mp.Id);
+                var supplyCN = sourceMp.Channels?.FirstOrDefault(x => x.Pipe == WaterPipe.Flow && x.MeasurePointId == mp.Id);
                 var returnCN = sourceMp.Channels?.FirstOrDefault(x => x.Pipe == WaterPipe.Return && x.MeasurePointId == mp.Id);
                 try
                 {

@@ -30,6 +30,12 @@ namespace Rallatro.Interop
         public WaterPipe Pipe { get; set; }
 
         /// <summary>
+        /// Признак подающего трубопровода.
+        /// </summary>
+        [NotMapped]
+        public bool IsSupply => Pipe == WaterPipe.Flow;
+
+        /// <summary>
         /// Идентификатор измерительной точки.
         /// </summary>
         public int MeasurePointId { get; set; }

@@ -473,11 +473,11 @@ namespace Rallatro.Core
             if (!bindings.Any())
                 return;
             DeviceBinding.Channels.HeatSystemNumber = bindings.First().HeatLeadIn;
-            if (bindings.Any(x => x.Pipe == WaterPipe.FlowChannel))
-                DeviceBinding.Channels.FlowChannelNumber = bindings.First(x => x.Pipe == WaterPipe.FlowChannel).ChannelNumber;
+            if (bindings.Any(x => x.Pipe == WaterPipe.Flow))
+                DeviceBinding.Channels.FlowChannelNumber = bindings.First(x => x.Pipe == WaterPipe.Flow).ChannelNumber;
 
-            if (bindings.Any(x => x.Pipe == WaterPipe.ReturnChannel))
-                DeviceBinding.Channels.ReturnChannelNumber = bindings.First(x => x.Pipe == WaterPipe.ReturnChannel).ChannelNumber;
+            if (bindings.Any(x => x.Pipe == WaterPipe.Return))
+                DeviceBinding.Channels.ReturnChannelNumber = bindings.First(x => x.Pipe == WaterPipe.Return).ChannelNumber;
         }
 
         private void SetCellBinding(DeviceCellObject[] cellBindings)

@@ -902,7 +902,7 @@ namespace Rallatro.Core
         {
             get
             {
-                return Server.IsPermissionGranted(AccessRight.EditDevice);
+                return Server.IsPermissionGranted(AccessRight.EditEquipment);
             }
         }
 
@@ -913,7 +913,7 @@ namespace Rallatro.Core
         {
             get
             {
-                return Server.IsPermissionGranted(AccessRight.EditDevice);
+                return Server.IsPermissionGranted(AccessRight.EditEquipment);
             }
         }
 
@@ -924,7 +924,7 @@ namespace Rallatro.Core
         {
             get
             {
-                return Server.IsPermissionGranted(AccessRight.EditDevice);
+                return Server.IsPermissionGranted(AccessRight.EditEquipment);
             }
         }
 
