@@ -51,7 +51,7 @@ namespace Rallatro.Poll
         /// </summary>
         public bool IsAutoPoll
         {
-            get { return Type == PollTaskType.Auto_Fast || Type == PollTaskType.Auto_General; }
+            get { return Type == PollTaskType.Auto || Type == PollTaskType.Auto; }
         }
 
         /// <summary>
@@ -261,7 +261,7 @@ namespace Rallatro.Poll
         /// <exception cref="InvalidOperationException">Задание имеет состояние, отличное от состояния "Выполняется опрос".</exception>
         public Task StopAsync()
         {
-            if (State != PollTaskState.InProgress)
+            if (State != PollTaskState.Executing)
                 throw new InvalidOperationException("Задание не находится в состоянии выполнения.");
             return Client.StopPollTask(Id.ToId());
         }

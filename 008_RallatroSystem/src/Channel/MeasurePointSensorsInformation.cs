@@ -38,25 +38,25 @@ namespace Rallatro.Core
 			}
 			else if (measurePoint.SystemType == SystemType.Electricity) {
 				SupplyChannel = new[] {
-					new Sensor(DataParameter.TemperatureIn),
-					new Sensor(DataParameter.PressureIn),
-					new Sensor(DataParameter.VolumeIn),
+					new Sensor(DataParameter.T_in),
+					new Sensor(DataParameter.P_in),
+					new Sensor(DataParameter.V_in),
 					new Sensor(DataParameter.VoltageBattery)
 				};
 			}
 			else {
 				SupplyChannel = new[] {
-					new Sensor(DataParameter.TemperatureIn),
-					new Sensor(DataParameter.PressureIn),
-					new Sensor(DataParameter.VolumeIn)
+					new Sensor(DataParameter.T_in),
+					new Sensor(DataParameter.P_in),
+					new Sensor(DataParameter.V_in)
 				};
 			}
 
 			if (measurePoint.IsTwoChannels) {
 				ReturnChannel = new[] {
-					new Sensor(DataParameter.TemperatureOut),
-					new Sensor(DataParameter.PressureOut),
-					new Sensor(DataParameter.VolumeOut)
+					new Sensor(DataParameter.T_out),
+					new Sensor(DataParameter.P_out),
+					new Sensor(DataParameter.V_out)
 				};
 			}
 		}
@@ -86,25 +86,25 @@ namespace Rallatro.Core
 			}
 			else if (measurePoint.SystemType == SystemType.Electricity) {
 				SupplyChannel = new[] {
-					GetSensor(sensors, DataParameter.TemperatureIn),
-					GetSensor(sensors, DataParameter.PressureIn),
-					GetSensor(sensors, DataParameter.VolumeIn),
+					GetSensor(sensors, DataParameter.T_in),
+					GetSensor(sensors, DataParameter.P_in),
+					GetSensor(sensors, DataParameter.V_in),
 					GetSensor(sensors, DataParameter.VoltageBattery)
 				};
 			}
 			else {
 				SupplyChannel = new[] {
-					GetSensor(sensors, DataParameter.TemperatureIn),
-					GetSensor(sensors, DataParameter.PressureIn),
-					GetSensor(sensors, DataParameter.VolumeIn)
+					GetSensor(sensors, DataParameter.T_in),
+					GetSensor(sensors, DataParameter.P_in),
+					GetSensor(sensors, DataParameter.V_in)
 				};
 			}
 
 			if (measurePoint.IsTwoChannels) {
 				ReturnChannel = new[] {
-					GetSensor(sensors, DataParameter.TemperatureOut),
-					GetSensor(sensors, DataParameter.PressureOut),
-					GetSensor(sensors, DataParameter.VolumeOut)
+					GetSensor(sensors, DataParameter.T_out),
+					GetSensor(sensors, DataParameter.P_out),
+					GetSensor(sensors, DataParameter.V_out)
 				};
 			}
 		}
@@ -143,9 +143,9 @@ namespace Rallatro.Core
 
 				if (returnChannel == null) {
 					returnChannel = new[] {
-						new Sensor(DataParameter.TemperatureOut),
-						new Sensor(DataParameter.PressureOut),
-						new Sensor(DataParameter.VolumeOut)
+						new Sensor(DataParameter.T_out),
+						new Sensor(DataParameter.P_out),
+						new Sensor(DataParameter.V_out)
 					};
 				}
 

@@ -110,7 +110,7 @@ namespace Rallatro.Core
 
         private EntityChangedEventArgs<CustomAttribute> OnCustomAttributeChanged(Interop.EntityChangedNotifyParameters notifyData)
         {
-            if (notifyData.Operation == Common.EntityOperationType.Delete)
+            if (notifyData.Operation == Common.EntityOperationType.Deleted)
                 return EntityChangedEventArgs.Create<CustomAttribute>(notifyData.Operation, notifyData.EntityId, null);
             var customAttribute = new CustomAttribute(notifyData.Entity.Deserialize<Models.CustomAttribute>(), Server);
             return EntityChangedEventArgs.Create(notifyData.Operation, notifyData.EntityId, customAttribute);

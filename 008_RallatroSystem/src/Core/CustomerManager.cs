@@ -29,7 +29,7 @@ namespace Rallatro.Core
         private CustomerChangedEventArgs CustomerChangedCallback(EntityChangedNotifyParameters notifyData)
         {
             Customer customer = null;
-            if (notifyData.Operation != Common.EntityOperationType.Delete)
+            if (notifyData.Operation != Common.EntityOperationType.Deleted)
             {
                 var customerObject = notifyData.Entity.Deserialize<Models.Customer>();
                 customer = CreateCustomerFromInteropObject(customerObject);
@@ -52,7 +52,7 @@ namespace Rallatro.Core
         /// Возвращает значение, определяющее, поддерживает ли система создание и редактирование потребителей.
         /// Когда возвращается False, создание новых потребителей, их изменение и удаление невозможно.
         /// </summary>
-        public bool IsEditAllowed => Server.IsPermissionGranted(AccessRight.CustomerModify);
+        public bool IsEditAllowed => Server.IsPermissionGranted(AccessRight.EditCustomer);
 
         /// <summary>
         /// Возвращает новый объект <see cref="Customer"/>.

@@ -557,7 +557,7 @@ namespace Rallatro.Core
             if (model.IsCommunicationDevice)
             {
                 baseModel.Modem = new Models.EquipmentModem();
-                if (model.SupportedCommLinks.HasFlag(CommunicationLink.GSMModem) || model.SupportedCommLinks.HasFlag(CommunicationLink.NBIoT))
+                if (model.SupportedCommLinks.HasFlag(CommunicationLink.Gsm) || model.SupportedCommLinks.HasFlag(CommunicationLink.NBIoT))
                 {
                     baseModel.Modem.Identifier = CommDevice.Identifier;
                 }
@@ -749,7 +749,7 @@ namespace Rallatro.Core
                 throw new RallatroException("Показания могут быть введены только для счетчика.");
             }
 
-            if (Server.IsPermissionGranted(AccessRight.ManualTotalsInput) == false)
+            if (Server.IsPermissionGranted(AccessRight.ManualInputCounterTotals) == false)
             {
                 throw new PermissionDeniedException("Ручной ввод показаний запрещен для текущего пользователя.");
             }

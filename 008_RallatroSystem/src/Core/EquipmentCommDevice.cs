@@ -137,7 +137,7 @@ namespace Rallatro.Core
 
         public Task GprsCallAsync()
         {
-            if (equipment.Model.SupportedCommLinks.HasFlag(CommunicationLink.GSMModem) == false)
+            if (equipment.Model.SupportedCommLinks.HasFlag(CommunicationLink.Gsm) == false)
             {
                 throw new NotSupportedException("Вызов возможен только для GPRS-модемов.");
             }
@@ -157,7 +157,7 @@ namespace Rallatro.Core
 
         public Task GprsDisconnectAsync()
         {
-            if (equipment.Model.SupportedCommLinks.HasFlag(CommunicationLink.GSMModem) == false)
+            if (equipment.Model.SupportedCommLinks.HasFlag(CommunicationLink.Gsm) == false)
             {
                 throw new NotSupportedException("Отключение возможно только для GPRS-модемов.");
             }

@@ -88,7 +88,7 @@ namespace Rallatro.Data
         {
             get
             {
-                return DataRecordType.Electricity;
+                return DataRecordType.ElectricPowerRecord;
             }
         }
 

@@ -24,65 +24,65 @@ namespace Rallatro.Data
 
         #region Последнее ТС
 
-        public double? T_in { get { return GetValue(DataParameter.T1); } }
+        public double? T_in { get { return GetValue(DataParameter.T_in); } }
 
-        public double? T_out { get { return GetValue(DataParameter.T2); } }
+        public double? T_out { get { return GetValue(DataParameter.T_out); } }
 
-        public double? T_delta { get { return GetValue(DataParameter.T1Delta); } }
+        public double? T_delta { get { return GetValue(DataParameter.T_delta); } }
 
-        public double? T_cw { get { return GetValue(DataParameter.TCW); } }
+        public double? T_cw { get { return GetValue(DataParameter.T_cw); } }
 
-        public double? T_outdoor { get { return GetValue(DataParameter.TOutDoor); } }
+        public double? T_outdoor { get { return GetValue(DataParameter.T_outdoor); } }
 
-        public double? T_indoor { get { return GetValue(DataParameter.TInDoor); } }
+        public double? T_indoor { get { return GetValue(DataParameter.T_indoor); } }
 
         #endregion
 
         #region Последнее ТС2
 
-        public double? P_in { get { return GetValue(DataParameter.P1); } }
+        public double? P_in { get { return GetValue(DataParameter.P_in); } }
 
-        public double? P_out { get { return GetValue(DataParameter.P2); } }
+        public double? P_out { get { return GetValue(DataParameter.P_out); } }
 
-        public double? P_delta { get { return GetValue(DataParameter.P1Delta); } }
+        public double? P_delta { get { return GetValue(DataParameter.P_delta); } }
 
         #endregion
 
         #region Последнее ТС3
 
-        public double? M_in { get { return GetValue(DataParameter.M1); } }
+        public double? M_in { get { return GetValue(DataParameter.M_in); } }
 
-        public double? M_out { get { return GetValue(DataParameter.M2); } }
+        public double? M_out { get { return GetValue(DataParameter.M_out); } }
 
-        public double? M_delta { get { return GetValue(DataParameter.M1Delta); } }
+        public double? M_delta { get { return GetValue(DataParameter.M_delta); } }
 
         #endregion
 
         #region Последнее ТСВ
 
-        public double? V_in { get { return GetValue(DataParameter.V1); } }
+        public double? V_in { get { return GetValue(DataParameter.V_in); } }
 
-        public double? V_out { get { return GetValue(DataParameter.V2); } }
+        public double? V_out { get { return GetValue(DataParameter.V_out); } }
 
-        public double? V_delta { get { return GetValue(DataParameter.V12Delta); } }
+        public double? V_delta { get { return GetValue(DataParameter.V_delta); } }
 
         #endregion
 
         #region Последнее количество теплоты
 
-        public double? Q_in { get { return GetValue(DataParameter.Q1); } }
+        public double? Q_in { get { return GetValue(DataParameter.Q_in); } }
 
-        public double? Q_out { get { return GetValue(DataParameter.Q2); } }
+        public double? Q_out { get { return GetValue(DataParameter.Q_out); } }
 
-        public double? Q_delta { get { return GetValue(DataParameter.Q12Delta); } }
+        public double? Q_delta { get { return GetValue(DataParameter.Q_delta); } }
 
         #endregion
 
         #region Прочее последние значения
 
-        public double? T_control { get { return GetValue(DataParameter.TControl); } }
+        public double? T_control { get { return GetValue(DataParameter.T_control); } }
 
-        public double? T_base { get { return GetValue(DataParameter.TBase); } }
+        public double? T_base { get { return GetValue(DataParameter.T_base); } }
 
         public double? ValvePercent { get { return GetValue(DataParameter.ValvePercent); } }
 
@@ -108,14 +108,14 @@ namespace Rallatro.Data
         /// <summary>
         /// Приведенный объем ГВ.
         /// </summary>
-        public double? V_std { get { return GetValue(DataParameter.VStd); } }
+        public double? V_std { get { return GetValue(DataParameter.V_std); } }
 
         /// <summary>
         /// Масса по ГВ.
         /// </summary>
         public double? M { get { return GetValue(DataParameter.M); } }
 
-        public double? CorrectionCoeff { get { return GetValue(DataParameter.CorrectingCoeff); } }
+        public double? CorrectionCoeff { get { return GetValue(DataParameter.CorrectionCoeff); } }
 
         #endregion
 
@@ -237,7 +237,7 @@ namespace Rallatro.Data
 
         #region Системный параметр
 
-        public double? T_internal { get { return GetValue(DataParameter.TInternal); } }
+        public double? T_internal { get { return GetValue(DataParameter.T_internal); } }
 
         #endregion
 

@@ -403,7 +403,7 @@ namespace Rallatro.Poll
                 return PollPortState.Disabled;
             }
 
-            if (CommLinkType == CommunicationLink.Tcp || CommLinkType == CommunicationLink.Udp)
+            if (CommLinkType == CommunicationLink.Ip || CommLinkType == CommunicationLink.Ip)
             {
                 if (MaxConnectionsCount != 0 && PollSessionCount == MaxConnectionsCount)
                 {
@@ -492,12 +492,12 @@ namespace Rallatro.Poll
                 _model.Id = (int?)Id;
             }
 
-            if (CommLinkType == CommunicationLink.Udp)
+            if (CommLinkType == CommunicationLink.Ip)
             {
                 _model.ModemModel = ModemModel.Other;
             }
 
-            if (CommLinkType == CommunicationLink.Tcp)
+            if (CommLinkType == CommunicationLink.Ip)
             {
                 if (gprsListenIPAddress == null || gprsListenIPAddress == IPAddress.None || gprsListenIPAddress == IPAddress.IPv6None)
                 {
@@ -539,7 +539,7 @@ namespace Rallatro.Poll
                 ThrowHelper.ThrowStartDateIsGreaterThanEndDateException(startDate, endDate);
             }
 
-            if (CommLinkType != CommunicationLink.GSM)
+            if (CommLinkType != CommunicationLink.Gsm)
             {
                 throw new NotSupportedException("Статистика по GSM-вызовам может быть получена только для порта опроса с каналом связи GSM.");
             }

@@ -22,7 +22,7 @@ namespace Rallatro.Poll
 
         public bool IsEditAllowed
         {
-            get { return Server.IsPermissionGranted(AccessRight.PIEditPollPorts); }
+            get { return Server.IsPermissionGranted(AccessRight.EditPollPort); }
         }
 
         public event EventHandler<PollPortChangedEventArgs> PollPortChanged
@@ -50,7 +50,7 @@ namespace Rallatro.Poll
         {
             PollPort pollPort;
 
-            if (notifyData.Operation == EntityOperationType.Remove)
+            if (notifyData.Operation == EntityOperationType.Deleted)
             {
                 pollPort = null;
             }
@@ -71,7 +71,7 @@ namespace Rallatro.Poll
         {
             PollService pollService;
 
-            if (notifyData.Operation == EntityOperationType.Remove)
+            if (notifyData.Operation == EntityOperationType.Deleted)
             {
                 pollService = null;
             }

@@ -35,7 +35,7 @@ namespace Rallatro.Poll
         public void Subscribe(int pollSessionId = -1)
         {
             Unsubscribe();
-            Server.AddNotification(Responses.Operation.LogNotify, Responses.EntityType.PollSession, pollSessionId, PollLogMessageEventHandler);
+            Server.AddNotification(Responses.Operation.NOTIFY_POLL_LOG_MESSAGE, Responses.EntityType.PollSession, pollSessionId, PollLogMessageEventHandler);
         }
 
         /// <summary>

@@ -9,7 +9,7 @@ namespace Rallatro.Data
     public sealed class MeasurePointConsumptionRecordElectricity : MeasurePointConsumptionRecord
     {
         /// <inheritdoc />
-        protected override DataRecordType RecordType => DataRecordType.Electricity;
+        protected override DataRecordType RecordType => DataRecordType.ElectricConsumptionRecord;
 
         /// <summary>
         /// Инициализирует пустую запись за указанную дату/время.

@@ -9,7 +9,7 @@ namespace Rallatro.Data
     public sealed class MeasurePointConsumptionRecordGas : MeasurePointConsumptionRecord
     {
         /// <inheritdoc />
-        protected override DataRecordType RecordType => DataRecordType.Gas;
+        protected override DataRecordType RecordType => DataRecordType.GasConsumptionRecord;
 
         /// <summary>
         /// Инициализирует пустую запись за указанную дату/время.

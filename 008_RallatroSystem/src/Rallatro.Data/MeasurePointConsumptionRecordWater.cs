@@ -9,7 +9,7 @@ namespace Rallatro.Data
     public sealed class MeasurePointConsumptionRecordWater : MeasurePointConsumptionRecord
     {
         /// <inheritdoc />
-        protected override DataRecordType RecordType => DataRecordType.Water;
+        protected override DataRecordType RecordType => DataRecordType.WaterConsumptionRecord;
 
         /// <summary>
         /// Возвращает значения записи вместе с их признаками.

@@ -9,7 +9,7 @@ namespace Rallatro.Data
     public sealed class MeasurePointCurrentRecordElectricity : MeasurePointConsumptionRecord
     {
         /// <inheritdoc />
-        protected override DataRecordType RecordType => DataRecordType.Electricity;
+        protected override DataRecordType RecordType => DataRecordType.ElectricCurrentsRecord;
 
         /// <summary>
         /// Ток.

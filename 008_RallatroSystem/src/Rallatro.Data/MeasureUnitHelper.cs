@@ -6,7 +6,7 @@ namespace Rallatro.Data
    {
       public static Unit[] GetValidUnitsForDataParameter (DataParameter dataParameter)
       {
-         if (dataParameter == DataParameter.Undefined)
+         if (dataParameter == DataParameter.None)
          {
             throw new ArgumentException ("Параметр данных должен быть задан.", "dataParameter");
          }
@@ -41,7 +41,7 @@ namespace Rallatro.Data
             case DataParameter.P:
                return new Unit[] { Unit.TechnicalAt, Unit.MegaPascal, Unit.KiloPascal, Unit.KilogramSquareMeter, Unit.Bar };
 
-            case DataParameter.WorkTime:
+            case DataParameter.NormalOperationDuration:
                return new Unit[] { Unit.Hour };
 
             case DataParameter.Ap1:

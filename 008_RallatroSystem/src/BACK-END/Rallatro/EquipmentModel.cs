@@ -432,13 +432,13 @@ public sealed class EquipmentModel : EditableRecord
     /// <summary>
     /// Возвращает значение, определяющее, требуется ли выбор порта опроса для устройства.
     /// </summary>
-    public bool RequiresPollPort => CommDeviceFeatures.HasFlag(ControllerFeatures.PollPortSettings);
+    public bool RequiresPollPort => CommDeviceFeatures.HasFlag(ControllerFeatures.RequiresPollPort);
 
     /// <summary>
     /// Возвращает значение, определяющее, использует ли модель устройства идентификатор.
     /// </summary>
-    public bool RequiresIdentifier => SupportedCommLinks.HasFlag(Poll.CommunicationLink.Ethernet)
-        || SupportedCommLinks.HasFlag(Poll.CommunicationLink.Ethernet2);
+    public bool RequiresIdentifier => SupportedCommLinks.HasFlag(Poll.CommunicationLink.Ip)
+        || SupportedCommLinks.HasFlag(Poll.CommunicationLink.Ip);
 
     /// <summary>
     /// Возвращает или задает количество сухих контактов, доступных для подключения к двоично-числовому выходу модема.
@@ -469,12 +469,12 @@ public sealed class EquipmentModel : EditableRecord
     /// <summary>
     /// Является ли модель коммуникационным устройством.
     /// </summary>
-    public bool IsCommunicationDevice => Capabilities.HasFlag(EquipmentCapabilities.Modem);
+    public bool IsCommunicationDevice => Capabilities.HasFlag(EquipmentCapabilities.CommunicationDevice);
 
     /// <summary>
     /// Является ли модель системой телемеханики.
     /// </summary>
-    public bool IsSignaling => Capabilities.HasFlag(EquipmentCapabilities.DctSignaling);
+    public bool IsSignaling => Capabilities.HasFlag(EquipmentCapabilities.Dct);
 
     /// <summary>
     /// Является ли модель регулятором.
@@ -569,7 +569,7 @@ public sealed class EquipmentModel : EditableRecord
 
     protected override async Task<BaseSaveResponseParameters> SaveCore(SaveOptions options)
     {
-        if (!Server.IsPermissionGranted(AccessRight.EditingEquipmentModels))
+        if (!Server.IsPermissionGranted(AccessRight.EditEquipmentModel))
         {
             throw new PermissionDeniedException("Редактирование моделей оборудования запрещено для текущего пользователя.");
         }
@@ -664,7 +664,7 @@ public sealed class EquipmentModel : EditableRecord
 
     protected override Task DeleteCore(bool force)
     {
-        if (!Server.IsPermissionGranted(AccessRight.EditingEquipmentModels))
+        if (!Server.IsPermissionGranted(AccessRight.EditEquipmentModel))
         {
             throw new PermissionDeniedException("Редактирование моделей оборудования запрещено для текущего пользователя.");
         }

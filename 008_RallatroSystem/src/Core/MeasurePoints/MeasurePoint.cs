@@ -722,7 +722,7 @@ namespace Rallatro.Core
                 Title = "Рабочий",
                 DisableAutoPoll = false,
                 DisableDiag = false,
-                State = MeasurePointState.Working
+                State = MeasurePointState.Normal
             }, Server);
         }
 
@@ -1002,7 +1002,7 @@ namespace Rallatro.Core
             {
                 settingsList.Add(new Models.MeasurePointDataCopySettings
                 {
-                    DataParameter = DataParameter.Pin,
+                    DataParameter = DataParameter.P_in,
                     SourceMeasurePointId = copySettings.ColdWaterMeasurePointId,
                 });
             }
@@ -1010,7 +1010,7 @@ namespace Rallatro.Core
             {
                 settingsList.Add(new Models.MeasurePointDataCopySettings
                 {
-                    DataParameter = DataParameter.Tout,
+                    DataParameter = DataParameter.T_out,
                     SourceMeasurePointId = copySettings.OutdoorMeasurePointId,
                 });
             }
@@ -1032,7 +1032,7 @@ namespace Rallatro.Core
         {
             foreach (var item in collection)
             {
-                if (item.ContractDataParameter == DataParameter.NoData)
+                if (item.ContractDataParameter == DataParameter.None)
                     throw new ArgumentException("Измеряемый параметр для договорного или лимитного потребления должен быть задан.");
                 if (item.Year < 1998 || item.Year > 2050)
                     throw new ArgumentOutOfRangeException("Год в договорном или лимитном потреблении не может быть меньше 1998 и больше 2050.");
@@ -1145,9 +1145,9 @@ namespace Rallatro.Core
 
         private void CheckSaveIsAllowed()
         {
-            if (!Server.IsPermissionGranted(AccessRight.MeasurePointRead))
+            if (!Server.IsPermissionGranted(AccessRight.ViewData))
                 throw new PermissionDeniedException("Редактирование точек учета запрещено для текущего пользователя.");
-            if (SystemType != SystemType.Electric && CalculateOptions.CalculateMissingHourConsumption == MissingConsumptionCalculationMode.ByEnergyProfile)
+            if (SystemType != SystemType.Electric && CalculateOptions.CalculateMissingHourConsumption == MissingConsumptionCalculationMode.ByPowerProfile)
                 throw new InvalidOperationException("Расчет часового архива по профилю мощности возможен только для систем электроснабжения.");
             if (IsReversibleFlow && SystemType != SystemType.Water && SystemType != SystemType.HeatSupply && SystemType != SystemType.HotWater)
                 throw new InvalidOperationException("Свойство IsReversibleFlow может иметь значение true только для систем ХВС, ГВС и Теплоснабжения.");
@@ -1240,7 +1240,7 @@ namespace Rallatro.Core
 
         protected override async Task DeleteCore(bool force)
         {
-            if (!Server.IsPermissionGranted(AccessRight.MeasurePointDelete))
+            if (!Server.IsPermissionGranted(AccessRight.DeleteMeasurePoint))
                 throw new PermissionDeniedException("Удаление точек учета запрещено для текущего пользователя.");
 
             await new MeasurePointsClient(Client).DeleteAsync(Id, force);
@@ -1338,7 +1338,7 @@ namespace Rallatro.Core
                     RequestedDataMask = measurePoint.RequestedDataMask,
                     PerformTimeCorrection = measurePoint.PerformTimeCorrection,
                     IsDefault = measurePoint.IsDefault,
-                    IsGprsControllerStarted = pollTask.Type == PollTaskType.GprsControllerForced,
+                    IsGprsControllerStarted = pollTask.Type == PollTaskType.GprsControllerStarted,
                     MaxAttempts = pollTask.MaxAttempts,
                     AttemptsWindowMinutes = pollTask.AttemptsWindowMinutes,
                     NextAttemptDelay = pollTask.NextAttemptDelay,

@@ -36,7 +36,7 @@ namespace Rallatro.Core
             try
             {
                 MeasurePoint measurePoint = null;
-                if (notifyData.Operation != EntityOperationType.Deletion)
+                if (notifyData.Operation != EntityOperationType.Deleted)
                 {
                     measurePoint = await  GetByIdAsync(notifyData.EntityId, MeasurePointInfoFlags.Equipment | MeasurePointInfoFlags.AutoPoll | MeasurePointInfoFlags.Attributes);
                     if (measurePoint is Communal.CommunalMeasurePoint commMeasurePoint)
@@ -117,7 +117,7 @@ namespace Rallatro.Core
         {
             get
             {
-                return Server.IsPermissionGranted(AccessRight.MeasurePointsEdit);
+                return Server.IsPermissionGranted(AccessRight.EditMeasurePoint);
             }
         }
 
@@ -126,7 +126,7 @@ namespace Rallatro.Core
             get
             {
                 
-                return Server.IsPermissionGranted(AccessRight.MeasurePointsDelete);
+                return Server.IsPermissionGranted(AccessRight.DeleteMeasurePoint);
             }
         }
         #endregion
@@ -323,7 +323,7 @@ namespace Rallatro.Core
             if (copySetting != null)
                 measurePoint.CopySettings.ColdWaterMeasurePointId = copySetting.SourceMeasurePointId;
 
-            copySetting = dataCopySettings.FirstOrDefault(r => r.DataParameter == DataParameter.Temperature);
+            copySetting = dataCopySettings.FirstOrDefault(r => r.DataParameter == DataParameter.T);
             if (copySetting != null)
             {
                 measurePoint.CopySettings.CopyOutdoorTemperature = true;

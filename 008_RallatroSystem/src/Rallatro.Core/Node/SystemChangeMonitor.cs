@@ -42,21 +42,21 @@ namespace Rallatro.Core.Nodes
 
             switch (e.Operation)
             {
-                case Common.EntityOperationType.Edit:
+                case Common.EntityOperationType.Updated:
                     if (e.MeasurePoint is RegularMeasurePoint)
                     {
                         ProcessUpdatedMeasurePoint((RegularMeasurePoint)e.MeasurePoint);
                     }
                     break;
 
-                case Common.EntityOperationType.Create:
+                case Common.EntityOperationType.New:
                     if (e.MeasurePoint is RegularMeasurePoint)
                     {
                         ProcessNewMeasurePoint((RegularMeasurePoint)e.MeasurePoint);
                     }
                     break;
 
-                case Common.EntityOperationType.Delete:
+                case Common.EntityOperationType.Deleted:
                     ProcessDeletedMeasurePoint(e.MeasurePointId);
                     break;
             }

@@ -29,7 +29,7 @@ namespace Rallatro.Core.ServicingStatus
         private ServicingStatusChangedEventArgs OnServicingStatusChanged(EntityChangedNotifyParameters notifyData)
         {
             ServicingStatus serviceCompany;
-            if (notifyData.Operation == Common.EntityOperationType.Delete)
+            if (notifyData.Operation == Common.EntityOperationType.Deleted)
             {
                 // В случае удаления, notifyData.Entity == null, т.к. в БД таблица записей, соответствующих этой сущности, будет пуста.
                 serviceCompany = null;
@@ -79,7 +79,7 @@ namespace Rallatro.Core.ServicingStatus
         /// <summary>
         /// Возвращает значение, показывающее, что текущему пользователю разрешено создавать и редактировать режимы обслуживания
         /// </summary>
-        public Boolean IsEditAllowed => Server.IsPermissionGranted(AccessRight.ServicingStatusEdit);
+        public Boolean IsEditAllowed => Server.IsPermissionGranted(AccessRight.EditServicingStatuses);
 
         internal ServicingStatusManager(RallatroServer server) :
             base(server)

@@ -49,8 +49,8 @@ namespace Rallatro.Core
 
                 switch (value)
                 {
-                    case MissingConsumptionCalculationMode.Disabled:
-                    case MissingConsumptionCalculationMode.ByIndications:
+                    case MissingConsumptionCalculationMode.None:
+                    case MissingConsumptionCalculationMode.ByTotals:
                     case MissingConsumptionCalculationMode.ByFlow:
                         break;
 
@@ -74,8 +74,8 @@ namespace Rallatro.Core
 
                 switch (value)
                 {
-                    case MissingConsumptionCalculationMode.Disabled:
-                    case MissingConsumptionCalculationMode.ByIndications:
+                    case MissingConsumptionCalculationMode.None:
+                    case MissingConsumptionCalculationMode.ByTotals:
                     case MissingConsumptionCalculationMode.ByFlow:
                         break;
 
@@ -114,7 +114,7 @@ namespace Rallatro.Core
             get { return Model.CalculatedValuesAveragingMode; }
             set
             {
-                if (value != ValueAveragingMode.Arithmetic && value != ValueAveragingMode.Geometric)
+                if (value != ValueAveragingMode.ArithmeticalMean && value != ValueAveragingMode.WeightedMean)
                     throw new InvalidEnumArgumentException("value", (Int32)value, typeof(ValueAveragingMode));
 
                 Model.CalculatedValuesAveragingMode = value;
@@ -139,7 +139,7 @@ namespace Rallatro.Core
             get { return Model.DevicePressureType; }
             set
             {
-                if (value != PressureType.Absolute && value != PressureType.Manometric)
+                if (value != PressureType.Absolute && value != PressureType.Gauge)
                     throw new ArgumentException("Тип давления задан неверно.", "value");
 
                 Model.DevicePressureType = value;

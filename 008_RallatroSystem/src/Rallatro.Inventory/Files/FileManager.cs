@@ -34,7 +34,7 @@ namespace Rallatro.Inventory.Files
 		private FileChangedEventArgs FileChangedCallback(EntityChangedNotifyParameters notifyData)
 		{
 			File file = null;
-			if (notifyData.Operation != EntityOperationType.Remove)
+			if (notifyData.Operation != EntityOperationType.Deleted)
 			{
 				var model = notifyData.Entity.Deserialize<Rallatro.Models.File>();
 				var tags = notifyData.AdditionalData.Deserialize<Rallatro.Models.Inventory.Files.FileTag[]>();

@@ -17,7 +17,7 @@ namespace Rallatro.Core
         /// </summary>
         public bool IsEditAllowed
         {
-            get { return Server.IsPermissionGranted(AccessRight.InspectorManage); }
+            get { return Server.IsPermissionGranted(AccessRight.EditInspector); }
         }
 
         /// <summary>

@@ -225,10 +225,10 @@ namespace Rallatro.Networking
 
         private static bool IsAuthenticationException(RallatroServerException exc)
         {
-            return (exc.Error == ErrorCode.RestClient_Unauthorized ||
-                exc.Error == ErrorCode.RestClient_UnauthorizedWrongCredentials ||
-                exc.Error == ErrorCode.RestClient_UnauthorizedInvalidAccount ||
-                exc.Error == ErrorCode.RestClient_UnauthorizedAccessDenied);
+            return (exc.Error == ErrorCode.AccessDenied ||
+                exc.Error == ErrorCode.InvalidPassword ||
+                exc.Error == ErrorCode.InvalidLogin ||
+                exc.Error == ErrorCode.AccessDenied);
         }
 
         public async Task CloseAsync(int logoutTimeout, bool removeToken)
@@ -308,9 +308,9 @@ namespace Rallatro.Networking
                 disconnectionCode = DisconnectionCode.ProtocolViolation;
             }
             else if (exception is RallatroServerException serverException &&
-                serverException.ErrorCode == (int)ErrorCode.RestClient_UnauthorizedAccessDenied)
+                serverException.ErrorCode == (int)ErrorCode.AccessDenied)
             {
-                disconnectionCode = DisconnectionCode.UnauthorizedAccessDenied;
+                disconnectionCode = DisconnectionCode.InvalidToken;
             }
 
             if (_sessionClosedSemaphore.CurrentCount != MaxSemaphoreRequestCount)

@@ -7,7 +7,7 @@ namespace Rallatro.Data
         public bool UseInnFromAttribute { get; set; } = false;
         public string AttributeCode { get; set; }
         public string CodeAttributeCode { get; set; }
-        public ElectricPowerAveraging AveragingInterval { get; set; } = ElectricPowerAveraging.FixedInterval;
+        public ElectricPowerAveraging AveragingInterval { get; set; } = ElectricPowerAveraging.Default;
         public int DigitCount { get; set; } = 4;
         public ElectricDataKind ElectricDataKind { get; set; } = ElectricDataKind.Consumption;
         public DecimalSeparator DecimalSeparator { get; set; }

@@ -23,7 +23,7 @@ namespace Rallatro.Diag
         private IncidentChangedEventArgs IncidentChangedCallback(EntityChangedNotifyParameters notifyParam)
         {
             Incident incident;
-            if (notifyParam.Operation == EntityOperationType.Delete)
+            if (notifyParam.Operation == EntityOperationType.Deleted)
                 incident = null;
             else
             {
@@ -41,17 +41,17 @@ namespace Rallatro.Diag
 
         public bool IsGetAllowed
         {
-            get { return Server.IsPermissionGranted(AccessRight.IncidentsDiag); }
+            get { return Server.IsPermissionGranted(AccessRight.ViewIncident); }
         }
 
         public bool IsCloseAllowed
         {
-            get { return Server.IsPermissionGranted(AccessRight.IncidentDiagClose); }
+            get { return Server.IsPermissionGranted(AccessRight.CloseIncident); }
         }
 
         public bool IsDeleteAllowed
         {
-            get { return Server.IsPermissionGranted(AccessRight.IncidentDiagDelete); }
+            get { return Server.IsPermissionGranted(AccessRight.DeleteIncident); }
         }
 
         internal IncidentManager(RallatroServer server) : base(server)

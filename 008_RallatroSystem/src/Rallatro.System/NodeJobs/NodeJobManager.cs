@@ -32,8 +32,8 @@ namespace Rallatro.Core
 				try
 				{
 					Server.AddNotification(
-						Operation.OP_TYPE_ACTION_EVENT,
-						EntityType.ENTITY_TYPE_NODE_JOB,
+						Operation.ENTITY_CHANGED,
+						EntityType.NodeJob,
 						-1,
 						NodeJobChangedCallback);
 				}
@@ -108,7 +108,7 @@ namespace Rallatro.Core
 		{
 			get
 			{
-				return Server.IsPermissionGranted(AccessRight.ACCESS_RIGHT_EDIT_NODE_JOB);
+				return Server.IsPermissionGranted(AccessRight.EditNodeJob);
 			}
 		}
 

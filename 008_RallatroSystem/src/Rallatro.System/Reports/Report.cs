@@ -235,7 +235,7 @@ namespace Rallatro.Reports
 
         protected override Task<Interop.BaseSaveResponseParameters> SaveCore(SaveOptions options)
         {
-            if (!Server.IsPermissionGranted(AccessRight.ReportsControl))
+            if (!Server.IsPermissionGranted(AccessRight.EditReport))
             {
                 throw new PermissionDeniedException(
                     "Редактирование отчетов запрещено для текущего пользователя.");
@@ -266,7 +266,7 @@ namespace Rallatro.Reports
 
         protected override Task DeleteCore(bool force)
         {
-            if (!Server.IsPermissionGranted(AccessRight.ReportsControl))
+            if (!Server.IsPermissionGranted(AccessRight.EditReport))
             {
                 throw new PermissionDeniedException(
                     "Редактирование отчетов запрещено для текущего пользователя.");
@@ -314,15 +314,15 @@ namespace Rallatro.Reports
 
         public static string GeDataDateFormat(DeviceDataType dataType)
         {
-            if(dataType == DeviceDataType.IntradayHalfHour)
+            if(dataType == DeviceDataType.PowerProfile)
             {
                 return "{0:dd.MM.yyyy HH mm}";
             }
-            else if (dataType == DeviceDataType.MonthlyCumulative)
+            else if (dataType == DeviceDataType.Month)
             {
                 return "{0:dd.MM.yyyy}";
             }
-            else if (dataType == DeviceDataType.DailyCumulative)
+            else if (dataType == DeviceDataType.Day)
             {
                 return "{0:dd.MM.yyyy}";
             }

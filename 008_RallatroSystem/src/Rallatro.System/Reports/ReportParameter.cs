@@ -87,7 +87,7 @@ namespace Rallatro.Reports
         {
             EnsureNotDeleted();
 
-            if (!Server.IsPermissionGranted(AccessRight.ReportsControl))
+            if (!Server.IsPermissionGranted(AccessRight.EditReport))
             {
                 throw new PermissionDeniedException(
                     "Редактирование параметров отчета запрещено для текущего пользователя.");
@@ -107,7 +107,7 @@ namespace Rallatro.Reports
 
         protected override Task DeleteCore(bool force)
         {
-            if (!Server.IsPermissionGranted(AccessRight.ReportsControl))
+            if (!Server.IsPermissionGranted(AccessRight.EditReport))
             {
                 throw new PermissionDeniedException(
                     "Редактирование параметров отчета запрещено для текущего пользователя.");

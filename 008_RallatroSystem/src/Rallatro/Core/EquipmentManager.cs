@@ -46,14 +46,14 @@ namespace Rallatro.Core
         /// <summary>
         /// Получает значение, указывающее, разрешено ли редактирование оборудования.
         /// </summary>
-        public bool IsEditAllowed => Server.IsPermissionGranted(AccessRight.EquipmentEdit);
+        public bool IsEditAllowed => Server.IsPermissionGranted(AccessRight.EditEquipment);
 
         /// <summary>
         /// Получает значение, указывающее, разрешено ли удаление оборудования.
         /// </summary>
-        public bool IsDeleteAllowed => Server.IsPermissionGranted(AccessRight.EquipmentDelete);
+        public bool IsDeleteAllowed => Server.IsPermissionGranted(AccessRight.DeleteEquipment);
 
-        public bool IsModelEditAllowed => Server.IsPermissionGranted(AccessRight.EquipmentModelEdit);
+        public bool IsModelEditAllowed => Server.IsPermissionGranted(AccessRight.EditEquipmentModel);
 
         #endregion Access
 
@@ -78,7 +78,7 @@ namespace Rallatro.Core
         private EquipmentChangedEventArgs OnEquipmentChanged(EntityChangedNotifyParameters notifyData)
         {
             Equipment eq;
-            if (notifyData.Operation == EntityOperationType.Delete)
+            if (notifyData.Operation == EntityOperationType.Deleted)
             {
                 eq = null;
             }
@@ -93,13 +93,13 @@ namespace Rallatro.Core
 
         internal EquipmentManager(RallatroServer server) : base(server)
         {
-            equipmentChanged = new EntityChangedEventHandler<EquipmentChangedEventArgs>(server, EntityType.Equipment, OnEquipmentChanged, this);
+            equipmentChanged = new EntityChangedEventHandler<EquipmentChangedEventArgs>(server, EntityType.Device, OnEquipmentChanged, this);
         }
 
         /// <inheritdoc />
         public void SubscribeEvents()
         {
-            _notification = Server.AddNotification<NotifyTimeDifferenceParameters>(Operation.CalculateTimeDifference, EntityType.Equipment, -1, DeviceTimeDifferenceNotify);
+            _notification = Server.AddNotification<NotifyTimeDifferenceParameters>(Operation.CalculateTimeDifference, EntityType.Device, -1, DeviceTimeDifferenceNotify);
         }
 
         /// <inheritdoc />
@@ -211,7 +211,7 @@ namespace Rallatro.Core
                         mp,
                         eqResp.CellBind[i].Parameter,
                         eqResp.CellBind[i].PulseRatio,
-                        eqResp.CellBind[i].UnitId == null ? Unit.Undefined : (Unit)eqResp.CellBind[i].UnitId);
+                        eqResp.CellBind[i].UnitId == null ? Unit.None : (Unit)eqResp.CellBind[i].UnitId);
                     }
                 }
 

@@ -38,7 +38,7 @@ namespace Rallatro.Core
         /// </summary>
         public bool IsEditAllowed
         {
-            get { return this.Server.IsPermissionGranted(AccessRight.NodesEditionAccess); }
+            get { return this.Server.IsPermissionGranted(AccessRight.EditNode); }
         }
 
         /// <summary>
@@ -50,7 +50,7 @@ namespace Rallatro.Core
         {
             NodeGroup nodeGroup = null;
 
-            if (notifyData.Operation != EntityOperationType.Delete)
+            if (notifyData.Operation != EntityOperationType.Deleted)
             {
                 var nodeGroupModel = notifyData.Entity.Deserialize<Models.NodeGroup>();
                 var additionalData = notifyData.AdditionalData.Deserialize<NodeGroupChangedParameters>();

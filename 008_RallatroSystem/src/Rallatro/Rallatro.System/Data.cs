@@ -47,7 +47,7 @@ namespace Rallatro.Data
 			{
 				ThrowHelper.ThrowStartDateIsGreaterThanEndDateException( startDate, endDate );
 			}
-			if( options.AveragingInterval != ElectricPowerAveraging.Hours && options.AveragingInterval != ElectricPowerAveraging.HalfHours )
+			if( options.AveragingInterval != ElectricPowerAveraging.Hourly && options.AveragingInterval != ElectricPowerAveraging.HalfHourly )
 			{
 				throw new ArgumentException( "Экспорт данных в формате Xml80020 возможен только для часового или получасового осреднения.", "options.AveragingInterval" );
 			}
@@ -275,7 +275,7 @@ namespace Rallatro.Data
 		{
 			if( (dataType & DeviceDataType.Current) <= 0 &&
 				(dataType & DeviceDataType.Month) <= 0 &&
-				(dataType & DeviceDataType.Integrator) <= 0 &&
+				(dataType & DeviceDataType.Totals) <= 0 &&
 				(dataType & DeviceDataType.Hour) <= 0 &&
 				(dataType & DeviceDataType.Day) <= 0 &&
 				(dataType & DeviceDataType.Events) <= 0 )

@@ -67,7 +67,7 @@ namespace Rallatro.Data
 		private TariffScheduleChangedEventArgs TariffScheduleChangedCallback( EntityChangedNotifyParameters notifyData )
 		{
 			TariffSchedule schedule = null;
-			if( notifyData.Operation != EntityOperationType.Delete )
+			if( notifyData.Operation != EntityOperationType.Deleted )
 			{
 				schedule = notifyData.Entity.Deserialize<TariffSchedule>();
 			}

@@ -105,7 +105,7 @@ namespace Rallatro.Data
 			{
 				throw new ArgumentException( "Величина должна быть задана.", nameof( category ) );
 			}
-			if( unit == Unit.Unspecified )
+			if( unit == Unit.None )
 			{
 				throw new ArgumentException( "Единица измерения должна быть задана.", nameof( unit ) );
 			}

@@ -76,7 +76,7 @@ namespace Rallatro.Poll {
             await _eventSemaphore.WaitAsync();
 
             try {
-                if (notifyParam.Operation == Common.EntityOperationType.Delete) {
+                if (notifyParam.Operation == Common.EntityOperationType.Deleted) {
                     taskChangedHandler.Raise(EntityChangedEventArgs.Create<PollTask>(notifyParam.Operation, notifyParam.EntityId));
                     return;
                 } else {
@@ -95,7 +95,7 @@ namespace Rallatro.Poll {
                                 var pollTask = new PollTask(model, node, Server);
                                 var args = EntityChangedEventArgs.Create(notifyParam.Operation, notifyParam.EntityId, pollTask);
                                 taskChangedHandler?.Raise(args);
-                            } catch (RallatroServerException lex) when (lex.ErrorCategory == Core.ErrorCategory.Server || lex.ErrorCategory == Core.ErrorCategory.NotFound) {
+                            } catch (RallatroServerException lex) when (lex.ErrorCategory == Core.ErrorCategory.System || lex.ErrorCategory == Core.ErrorCategory.ItemNotFound) {
                             }
                         }
                     }
@@ -116,7 +116,7 @@ namespace Rallatro.Poll {
         public event EventHandler<TaskStateChangedEventArgs> TaskStateChanged {
             add {
                 try {
-                    Server.AddNotification(Operation.InsertOrUpdateOrDelete, EntityType.PollTask, -1, TaskStateChangedHandler);
+                    Server.AddNotification(Operation.UPDATE_POLLTASK_EXECUTION_STATE, EntityType.PollTask, -1, TaskStateChangedHandler);
                 } catch {
                 }
 

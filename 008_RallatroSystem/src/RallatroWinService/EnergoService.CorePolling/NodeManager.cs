@@ -48,7 +48,7 @@ namespace Rallatro.Core
 			Node node;
 			try
 			{
-				if (notifyData.Operation == EntityOperationType.Delete)
+				if (notifyData.Operation == EntityOperationType.Deleted)
 				{
 					node = null;
 				}
@@ -83,7 +83,7 @@ namespace Rallatro.Core
 		{
 			get
 			{
-				return Server.IsPermissionGranted(AccessRight.EditNodeAttributes);
+				return Server.IsPermissionGranted(AccessRight.EditNode);
 			}
 		}
 
@@ -94,7 +94,7 @@ namespace Rallatro.Core
 		{
 			get
 			{
-				return Server.IsPermissionGranted(AccessRight.EditNodeDescription);
+				return Server.IsPermissionGranted(AccessRight.EditNode);
 			}
 		}
 
@@ -413,7 +413,7 @@ namespace Rallatro.Core
 				node.Signaling = new NodeSignalCollection(node, signaling);
 			}
 
-			if (flags.HasFlag(NodeInfoFlags.Rooms) && node.Type == NodeType.Communal)
+			if (flags.HasFlag(NodeInfoFlags.Rooms) && node.Type == NodeType.House)
 			{
 				var rooms = server.Rooms.RoomObjectArrayToRoomArray(response.Rooms);
 				var house = ((House)node);
@@ -688,10 +688,10 @@ namespace Rallatro.Core
             Node node;
             switch (nodeObject.Type)
             {
-                case NodeType.Commercial:
+                case NodeType.Node:
                     node = new Node(nodeObject, server);
                     break;
-                case NodeType.Communal:
+                case NodeType.House:
                     node = new House(nodeObject, server);
                     break;
                 case NodeType.PowerSource:

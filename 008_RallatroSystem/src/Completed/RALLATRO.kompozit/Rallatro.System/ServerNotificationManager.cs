@@ -29,7 +29,7 @@ namespace Rallatro
         public NotificationEntry AddEntityChanged<TEntity>(EntityType entityType, int entityId,
             Action<EntityOperationType, int, TEntity> handler)
         {
-            return Add<EntityChangedNotifyParameters>(Operation.EntityChanged, entityType, entityId,
+            return Add<EntityChangedNotifyParameters>(Operation.ENTITY_CHANGED, entityType, entityId,
                 (EntityChangedNotifyParameters parameters) =>
                 {
                     TEntity entity = default(TEntity);

@@ -635,7 +635,7 @@ namespace Rallatro.Administration
             if (opt.RequestParameters == null)
                 throw new ArgumentNullException(nameof(opt.RequestParameters));
 
-            Server.AssertGranted(AccessRight.ManageAccounts);
+            Server.AssertGranted(AccessRight.EditAccount);
 
             Model.Id = Id;
             opt.RequestParameters.Account = Model;
@@ -671,7 +671,7 @@ namespace Rallatro.Administration
 
         protected override Task DeleteCore(bool force)
         {
-            if (!Server.IsPermissionGranted(AccessRight.ManageAccounts))
+            if (!Server.IsPermissionGranted(AccessRight.EditAccount))
                 throw new PermissionDeniedException("Редактирование учетных записей запрещено для текущего пользователя.");
 
             return new AccountsClient(Client).DeleteAsync(Id);

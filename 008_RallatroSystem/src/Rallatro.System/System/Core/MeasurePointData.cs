@@ -48,7 +48,7 @@ namespace Rallatro.Core
         /// <param name="pollSessionId">Идентификатор сеанса опроса.</param>
         public static void SubscribeSaveCurrents(RallatroServer server, int pollSessionId = -1)
         {
-            server.AddNotification(Operation.Update, Rallatro.Interop.EntityType.MeasurePointData, pollSessionId, CurrentDataReceived);
+            server.AddNotification(Operation.SAVE_CURRENT_DATA, Rallatro.Interop.EntityType.CurrentData, pollSessionId, CurrentDataReceived);
         }
 
         /// <summary>
@@ -71,10 +71,10 @@ namespace Rallatro.Core
                     case ResourceKind.Water:
                         currentObj = ConvertToWaterConsumptionRecord(data.Consumption);
                         break;
-                    case ResourceKind.GasNatural:
+                    case ResourceKind.Gas:
                         currentObj = ConvertToGasConsumptionRecord(data.Consumption);
                         break;
-                    case ResourceKind.ElectricityOnecircuit:
+                    case ResourceKind.Electricity:
                         currentObj = ConvertToElectricCurrentsRecord(data.Consumption);
                         break;
                     default:
@@ -110,8 +110,8 @@ namespace Rallatro.Core
 
             switch (averagingInterval)
             {
-                case ElectricPowerAveraging.HalfHour:
-                case ElectricPowerAveraging.Hour:
+                case ElectricPowerAveraging.HalfHourly:
+                case ElectricPowerAveraging.Hourly:
                     var exportRequest = new ExportToXml80020RequestParameters()
                     {
                         MeasurePointIds = new int[] { measurePoint.Id },
@@ -150,8 +150,8 @@ namespace Rallatro.Core
 
             switch (averagingInterval)
             {
-                case ElectricPowerAveraging.HalfHour:
-                case ElectricPowerAveraging.Hour:
+                case ElectricPowerAveraging.HalfHourly:
+                case ElectricPowerAveraging.Hourly:
                 var exportRequest = new ExportToXml80020RequestParameters
                 {
                         MeasurePointIds = new int[] { measurePoint.Id },
@@ -529,11 +529,11 @@ namespace Rallatro.Core
             if (startDate > endDate)
                 ThrowHelper.ThrowStartDateIsGreaterThanEndDateException(startDate, endDate);
 
-            if (dataKind != ElectricDataKind.CurrentMetering && dataKind != ElectricDataKind.Real)
+            if (dataKind != ElectricDataKind.Real && dataKind != ElectricDataKind.Real)
                 throw new ArgumentOutOfRangeException(nameof(dataKind), dataKind, "Вид данных электроэнергии задан неверно.");
 
             if (averagingInterval != ElectricPowerAveraging.Default &&
-                averagingInterval != ElectricPowerAveraging.HalfHour && averagingInterval != ElectricPowerAveraging.Hour && averagingInterval != ElectricPowerAveraging.Month)
+                averagingInterval != ElectricPowerAveraging.HalfHourly && averagingInterval != ElectricPowerAveraging.Hourly && averagingInterval != ElectricPowerAveraging.Month)
                 throw new ArgumentOutOfRangeException(nameof(averagingInterval), averagingInterval, "Интервал осреднения задан неверно.");
 
             var response = await new MeasurePointElectricPowerClient(measurePoint.Client).GetElectricPowerAsync(measurePoint.Id, startDate, endDate, dataKind, averagingInterval).ConfigureAwait(false);
@@ -813,10 +813,10 @@ namespace Rallatro.Core
             if (consumption.DataType != DeviceDataType.Current && consumption.DataType != DeviceDataType.Hour && consumption.DataType != DeviceDataType.Day && consumption.DataType != DeviceDataType.Month)
                 throw new ArgumentException("Тип данных должен иметь значения Current, Hour, Day или Month.", "consumption.dataType");
 
-            if (options.ElectricDataKind != ElectricDataKind.CurrentMetering && options.ElectricDataKind != ElectricDataKind.Real)
+            if (options.ElectricDataKind != ElectricDataKind.Real && options.ElectricDataKind != ElectricDataKind.Real)
                 throw new ArgumentException("Вид данных по электроэнергии задан неверно.", nameof(options));
 
-            if (options.PressureType != PressureType.Atmosphere && options.PressureType != PressureType.Absolute)
+            if (options.PressureType != PressureType.Absolute && options.PressureType != PressureType.Absolute)
                 throw new ArgumentException("Тип давления задан неверно.", nameof(options));
 
             if (consumption.Count == 0)
@@ -861,10 +861,10 @@ namespace Rallatro.Core
             if (options == null)
                 throw new ArgumentNullException(nameof(options));
 
-            if (options.ElectricDataKind != ElectricDataKind.CurrentMetering && options.ElectricDataKind != ElectricDataKind.Real)
+            if (options.ElectricDataKind != ElectricDataKind.Real && options.ElectricDataKind != ElectricDataKind.Real)
                 throw new ArgumentException("Вид данных по электроэнергии задан неверно.", nameof(options));
 
-            if (options.PressureType != PressureType.Atmosphere && options.PressureType != PressureType.Absolute)
+            if (options.PressureType != PressureType.Absolute && options.PressureType != PressureType.Absolute)
                 throw new ArgumentException("Тип давления задан неверно.", nameof(options));
 
             if (currentConsumptionList.Count() == 0)
@@ -1029,10 +1029,10 @@ namespace Rallatro.Core
             if (consumption.DataType != DeviceDataType.Current && consumption.DataType != DeviceDataType.Hour && consumption.DataType != DeviceDataType.Day && consumption.DataType != DeviceDataType.Month)
                 throw new ArgumentException("Тип данных должен иметь значения Current, Hour, Day или Month.", "DataType");
 
-            if (options.ElectricDataKind != ElectricDataKind.CurrentMetering && options.ElectricDataKind != ElectricDataKind.Real)
+            if (options.ElectricDataKind != ElectricDataKind.Real && options.ElectricDataKind != ElectricDataKind.Real)
                 throw new ArgumentException("Вид данных по электроэнергии задан неверно.", nameof(options));
 
-            if (options.PressureType != PressureType.Atmosphere && options.PressureType != PressureType.Absolute)
+            if (options.PressureType != PressureType.Absolute && options.PressureType != PressureType.Absolute)
                 throw new ArgumentException("Тип давления задан неверно.", nameof(options));
 
             if (totals == null)
@@ -1134,7 +1134,7 @@ namespace Rallatro.Core
                     DateTime = item.DateTime,
                     Attributes = item.Attributes.DeconstructFlags((TotalsRecordAttributes x) =>
                     {
-                        return x != TotalsRecordAttributes.Default;
+                        return x != TotalsRecordAttributes.None;
                     }).ToArray(),
                     ResourceKind = measurePoint.ResourceKind,
                     Values = item.Where(x =>
@@ -1302,10 +1302,10 @@ namespace Rallatro.Core
                     case ResourceKind.Water:
                         currentRecord = ConvertToWaterConsumptionRecord(record);
                         break;
-                    case ResourceKind.GasNatural:
+                    case ResourceKind.Gas:
                         currentRecord = ConvertToGasConsumptionRecord(record);
                         break;
-                    case ResourceKind.ElectricityOnecircuit:
+                    case ResourceKind.Electricity:
                         if (dataType == DeviceDataType.Current)
                             currentRecord = ConvertToElectricCurrentsRecord(record);
                         else
@@ -1361,10 +1361,10 @@ namespace Rallatro.Core
                     case ResourceKind.Water:
                         currentRecord = new MeasurePointTotalsRecordWater(record.DateTime);
                         break;
-                    case ResourceKind.GasNatural:
+                    case ResourceKind.Gas:
                         currentRecord = new MeasurePointTotalsRecordGas(record.DateTime);
                         break;
-                    case ResourceKind.ElectricityOnecircuit:
+                    case ResourceKind.Electricity:
                         currentRecord = new MeasurePointTotalsRecordElectricity(record.DateTime);
                         break;
                     default:
@@ -1390,16 +1390,16 @@ namespace Rallatro.Core
             record.Interval = obj.Interval;
 
             if (obj.Pp.HasValue)
-                record.SetValueEx(DataParameter.ElectricPowerCombinedActiveDirect, obj.Pp.Value, obj.BadValues.HasFlag(ElectricPowerRecordValues.Pp), false, false, false);
+                record.SetValueEx(DataParameter.PowerProfile_Pp, obj.Pp.Value, obj.BadValues.HasFlag(ElectricPowerRecordValues.Pp), false, false, false);
 
             if (obj.Pn.HasValue)
-                record.SetValueEx(DataParameter.ElectricPowerCombinedActiveReverse, obj.Pn.Value, obj.BadValues.HasFlag(ElectricPowerRecordValues.Pn), false, false, false);
+                record.SetValueEx(DataParameter.PowerProfile_Pn, obj.Pn.Value, obj.BadValues.HasFlag(ElectricPowerRecordValues.Pn), false, false, false);
 
             if (obj.Qp.HasValue)
-                record.SetValueEx(DataParameter.ElectricPowerCombinedReactiveDirect, obj.Qp.Value, obj.BadValues.HasFlag(ElectricPowerRecordValues.Qp), false, false, false);
+                record.SetValueEx(DataParameter.PowerProfile_Qp, obj.Qp.Value, obj.BadValues.HasFlag(ElectricPowerRecordValues.Qp), false, false, false);
 
             if (obj.Qn.HasValue)
-                record.SetValueEx(DataParameter.ElectricPowerCombinedReactiveReverse, obj.Qn.Value, obj.BadValues.HasFlag(ElectricPowerRecordValues.Qn), false, false, false);
+                record.SetValueEx(DataParameter.PowerProfile_Qn, obj.Qn.Value, obj.BadValues.HasFlag(ElectricPowerRecordValues.Qn), false, false, false);
 
             return record;
         }

@@ -20,7 +20,7 @@ namespace Rallatro.Administration
         {
             get
             {
-                return Server.IsPermissionGranted(AccessRight.ManageTasks);
+                return Server.IsPermissionGranted(AccessRight.EditReportGeneratingTask);
             }
         }
 

@@ -13,7 +13,7 @@ namespace Rallatro.Core
     /// </summary>
     public class BalanceGroupManager : ServerObject
     {
-        public bool IsEditAllowed => Server.IsPermissionGranted(AccessRight.EditBalanceGroups);
+        public bool IsEditAllowed => Server.IsPermissionGranted(AccessRight.EditBalanceGroup);
 
         #region Constructors
 

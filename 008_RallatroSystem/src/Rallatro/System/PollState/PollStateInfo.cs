@@ -106,8 +106,8 @@ namespace Rallatro.Data.PollState
                 int pollLength = 0;
                 foreach (var pollPeriod in this.PollPeriods)
                 {
-                    if (pollPeriod.DataStatus == DataStatus.NoDataInServer ||
-                    pollPeriod.DataStatus == DataStatus.NoDataInDevice)
+                    if (pollPeriod.DataStatus == DataStatus.Lost ||
+                    pollPeriod.DataStatus == DataStatus.Lost)
                     {
                         pollLength += pollPeriod.Length;
                     }
@@ -125,10 +125,10 @@ namespace Rallatro.Data.PollState
             get
             {
                 return this.PollState.PollIntervalLength -
-                (this.PollPeriods.GetSummaryLength(DataStatus.NoDataInServer) +
-                this.PollPeriods.GetSummaryLength(DataStatus.NotComplete) +
-                this.PollPeriods.GetSummaryLength(DataStatus.HaveDataInServer) +
-                this.PollPeriods.GetSummaryLength(DataStatus.NoDataInDevice));
+                (this.PollPeriods.GetSummaryLength(DataStatus.Lost) +
+                this.PollPeriods.GetSummaryLength(DataStatus.CalculatedAndAbsent) +
+                this.PollPeriods.GetSummaryLength(DataStatus.Valid) +
+                this.PollPeriods.GetSummaryLength(DataStatus.Lost));
             }
         }
 
@@ -208,7 +208,7 @@ namespace Rallatro.Data.PollState
             if (!this.IsProblem)
             {
                 var result = PollStateStatusDescription.AllData;
-                if (this.PollPeriods.Any(x => x.DataStatus == DataStatus.NoDataInDevice))
+                if (this.PollPeriods.Any(x => x.DataStatus == DataStatus.Lost))
                 {
                     result += "/" + PollStateStatusDescription.DataMissingInDivece;
                 }

@@ -270,7 +270,7 @@ namespace Rallatro.Core
             if (serviceCompanyChanged == null) return;
             if (serviceCompanyId <= 0) return;
             ServiceCompany serviceCompany = null;
-            if (operation != Common.EntityOperationType.Delete)
+            if (operation != Common.EntityOperationType.Deleted)
             {
                 serviceCompany = new ServiceCompany(serviceCompanyModel, Server);
             }
@@ -285,7 +285,7 @@ namespace Rallatro.Core
         {
             get
             {
-                return Server.IsPermissionGranted(Administration.AccessRight.ServiceCompanies);
+                return Server.IsPermissionGranted(Administration.AccessRight.EditServiceCompany);
             }
         }
 

@@ -151,7 +151,7 @@ namespace Rallatro.Core
 
         protected override Task<Interop.BaseSaveResponseParameters> SaveCore(SaveOptions options)
         {
-            Server.AssertGranted(Administration.AccessRight.DefaultManagement);
+            Server.AssertGranted(Administration.AccessRight.EditSupplier);
             if (this.SystemTypes == 0)
                 throw new ArgumentException("Необходимо задать системы, для которых эта РСО может поставлять ресурсы.", "this.SystemTypes");
             _model.Id = this.Id;
@@ -232,7 +232,7 @@ namespace Rallatro.Core
             {
                 try
                 {
-                    Server.AddNotification(Interop.Operation.SupplierChanged, Interop.EntityType.Supplier, -1, SupplierChangedCallback);
+                    Server.AddNotification(Interop.Operation.ENTITY_CHANGED, Interop.EntityType.Supplier, -1, SupplierChangedCallback);
                 }
                 catch { }
                 supplierChanged += value;
@@ -263,7 +263,7 @@ namespace Rallatro.Core
 
             Supplier supplier;
 
-            if (md.Operation == Common.EntityOperationType.Delete)
+            if (md.Operation == Common.EntityOperationType.Deleted)
                 supplier = null;
             else
             {
@@ -281,7 +281,7 @@ namespace Rallatro.Core
         {
             get
             {
-                return Server.IsPermissionGranted(Administration.AccessRight.DefaultManagement);
+                return Server.IsPermissionGranted(Administration.AccessRight.EditSupplier);
             }
         }
 

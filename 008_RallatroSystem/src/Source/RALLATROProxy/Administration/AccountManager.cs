@@ -69,7 +69,7 @@ namespace Rallatro.Administration
 		{
 			Account account;
 
-			if (notifyData.Operation == Common.EntityOperationType.Delete)
+			if (notifyData.Operation == Common.EntityOperationType.Deleted)
 				account = null;
 			else
 				account = new Account(notifyData.Entity.Deserialize<Rallatro.Models.Account>(), Server);

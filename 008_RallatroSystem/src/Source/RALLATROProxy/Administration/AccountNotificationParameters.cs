@@ -74,10 +74,10 @@ namespace Rallatro.Administration
 			var result = new NotificationTypeParameters() { Type = type, Method = NotificationMethod.None };
 
 			if (type == NotificationType.CompletedJobReceived || type == NotificationType.NewIncidentCreated)
-				result.Method |= NotificationMethod.ByEmail;
+				result.Method |= NotificationMethod.Email;
 
 			if (type == NotificationType.AccountAssignment)
-				result.Method = NotificationMethod.Immediate;
+				result.Method = NotificationMethod.Popup;
 
 			return result;
 		}

@@ -127,7 +127,7 @@ namespace Rallatro.Administration
 					ExpiredDate = this.ExpiredDate,
 					Message = this.Message,
 					Type = NotificationType.Announcement,
-					Importance = Importance.Normal,
+					Importance = Importance.Info,
 				}
 			};
 

@@ -218,7 +218,7 @@ namespace Rallatro.Communal
 			_model.Id = Id;
 
 			Models.RoomContractConsumption[] roomContractConsumption = null;
-			if (ContractConsumption.Type == RoomContractConsumptionType.ByDay)
+			if (ContractConsumption.Type == RoomContractConsumptionType.Day)
 			{
 				if (_contractConsumption.Day.IsModified)
 				{

@@ -35,7 +35,7 @@ namespace Rallatro.Communal
 		{
 			Room room = null;
 
-			if (notifyData.Operation != EntityOperationType.Delete)
+			if (notifyData.Operation != EntityOperationType.Deleted)
 			{
 				var r = notifyData.Entity.Deserialize<Models.Room>();
 				room = CreateRoomFromInteropObject(r);
@@ -48,12 +48,12 @@ namespace Rallatro.Communal
 
 		public bool IsEditAllowed
 		{
-			get { return Server.IsPermissionGranted(AccessRight.RoomMain); }
+			get { return Server.IsPermissionGranted(AccessRight.EditRoom); }
 		}
 
 		public bool IsDeleteAllowed
 		{
-			get { return Server.IsPermissionGranted(AccessRight.RoomDelete); }
+			get { return Server.IsPermissionGranted(AccessRight.DeleteRoom); }
 		}
 
 		internal RoomManager(RallatroServer server) : base(server)
@@ -152,7 +152,7 @@ namespace Rallatro.Communal
 		private void SetContractConsumptionRoom(Room room, Models.Room roomObject, Models.RoomContractConsumption[] contractConsumption)
 		{
 			room.ContractConsumption.Type = roomObject.ContractConsumptionType;
-			if (roomObject.ContractConsumptionType == RoomContractConsumptionType.ByDay)
+			if (roomObject.ContractConsumptionType == RoomContractConsumptionType.Day)
 			{
 				room.ContractConsumption.Day.HotWater = roomObject.ContractHotWater;
 				room.ContractConsumption.Day.ColdWater = roomObject.ContractColdWater;

@@ -342,7 +342,7 @@ namespace Rallatro.Core
 		/// <summary>
 		/// Возвращает тип объекта учета.
 		/// </summary>
-		public virtual NodeType Type => NodeType.Commercial;
+		public virtual NodeType Type => NodeType.Node;
 		/// <summary>
 		/// Возвращает гео-позицию объекта учета.
 		/// </summary>
@@ -831,18 +831,18 @@ namespace Rallatro.Core
 			var nodeOptions = options as SaveNodeOptions;
 
 			BaseSaveResponseParameters response = null;
-			if (Server.IsPermissionGranted(AccessRight.Edit))
+			if (Server.IsPermissionGranted(AccessRight.EditNode))
 			{
 				response = await SaveNode(nodeOptions).ConfigureAwait(false);
 			}
 			else if (!IsNewRecord)
 			{
-				if (Server.IsPermissionGranted(AccessRight.EditObjectEquip))
+				if (Server.IsPermissionGranted(AccessRight.EditEquipment))
 				{
 					response = await SaveNodeEquipment(nodeOptions).ConfigureAwait(false);
 				}
 
-				if (Server.IsPermissionGranted(AccessRight.EditObjectResponsiblePerson))
+				if (Server.IsPermissionGranted(AccessRight.EditResponsiblePerson))
 				{
 					response = await new NodesClient(Client)
 						.UpdateResponsiblePersonAsync(Id, ResponsibleName, ResponsiblePhone);
@@ -1195,7 +1195,7 @@ namespace Rallatro.Core
 		/// <exception cref="TimeoutException"> Удаление объекта учёта заняло более 300 секунд.</exception>
 		public Task DeleteAsync(bool force, bool deleteEquipment)
 		{
-			if (!Server.IsPermissionGranted(AccessRight.Edit))
+			if (!Server.IsPermissionGranted(AccessRight.EditNode))
 				throw new PermissionDeniedException("Редактирование объектов учета запрещено для текущего пользователя.");
 
 			return Client.DeleteNode(Id.ToId(), force, deleteEquipment, TimeSpan.FromSeconds(300));

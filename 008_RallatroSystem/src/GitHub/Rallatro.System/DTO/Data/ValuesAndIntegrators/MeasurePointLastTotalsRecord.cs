@@ -30,7 +30,7 @@ namespace Rallatro.Data
         {
             get
             {
-                return GetValue(DataParameter.WorkTime);
+                return GetValue(DataParameter.NormalOperationDuration);
             }
         }
 

@@ -12,10 +12,10 @@ namespace Rallatro.Data
     public abstract class MeasurePointTotalsRecord : MeasurePointDataRecord
     {
         /// <inheritdoc />
-        public override bool IsExternalData => Attributes.HasFlag(TotalsRecordAttributes.External);
+        public override bool IsExternalData => Attributes.HasFlag(TotalsRecordAttributes.ExternalData);
 
         /// <inheritdoc />
-        public override bool IsTenantData => Attributes.HasFlag(TotalsRecordAttributes.Tenant);
+        public override bool IsTenantData => Attributes.HasFlag(TotalsRecordAttributes.TenantInput);
 
         /// <summary>
         /// Признаки получения данных для точки учета из внешних источников и данных потребителя.

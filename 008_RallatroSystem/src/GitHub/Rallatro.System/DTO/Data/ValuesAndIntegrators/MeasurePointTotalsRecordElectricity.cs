@@ -11,7 +11,7 @@ namespace Rallatro.Data
 		/// <summary>
 		/// Тип записи.
 		/// </summary>
-		protected override DataRecordType RecordType { get { return DataRecordType.Electricity; } }
+		protected override DataRecordType RecordType { get { return DataRecordType.ElectricTotalsRecord; } }
 
 		/// <summary>
 		/// Активная положительная энергия, тариф 1.
@@ -320,11 +320,11 @@ namespace Rallatro.Data
 		{
 			get
 			{
-				return GetValue(DataParameter.WorkTime);
+				return GetValue(DataParameter.NormalOperationDuration);
 			}
 			set
 			{
-				SetValue(DataParameter.WorkTime, value);
+				SetValue(DataParameter.NormalOperationDuration, value);
 			}
 		}
 		

@@ -11,7 +11,7 @@ namespace Rallatro.Data
 		/// <summary>
 		/// Тип записи.
 		/// </summary>
-		protected override DataRecordType RecordType { get { return DataRecordType.Gas; } }
+		protected override DataRecordType RecordType { get { return DataRecordType.GasTotalsRecord; } }
 
 		/// <summary>
 		/// Фактический объем.
@@ -81,11 +81,11 @@ namespace Rallatro.Data
 		{
 			get
 			{
-				return GetValue(DataParameter.WorkTime);
+				return GetValue(DataParameter.NormalOperationDuration);
 			}
 			set
 			{
-				SetValue(DataParameter.WorkTime, value);
+				SetValue(DataParameter.NormalOperationDuration, value);
 			}
 		}
 		

@@ -11,7 +11,7 @@ namespace Rallatro.Data
 		/// <summary>
 		/// Тип записи.
 		/// </summary>
-		protected override DataRecordType RecordType { get { return DataRecordType.Water; } }
+		protected override DataRecordType RecordType { get { return DataRecordType.WaterTotalsRecord; } }
 
 		/// <summary>
 		/// Интеграторы и значения по типам.
@@ -176,11 +176,11 @@ namespace Rallatro.Data
 		{
 			get
 			{
-				return GetValue(DataParameter.WorkTime);
+				return GetValue(DataParameter.NormalOperationDuration);
 			}
 			set
 			{
-				SetValue(DataParameter.WorkTime, value);
+				SetValue(DataParameter.NormalOperationDuration, value);
 			}
 		}
 		

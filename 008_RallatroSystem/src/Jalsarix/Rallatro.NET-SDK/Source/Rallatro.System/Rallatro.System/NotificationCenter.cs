@@ -34,8 +34,8 @@ namespace Rallatro
         /// </summary>
         public void SubscribeEvents()
         {
-            Server.AddNotification(Operation.NotificationCenterNewItemNotify, EntityType.None, -1, NotificationCenterNewItemNotify);
-            Server.AddNotification(Operation.NotificationCenterDelItemNotify, EntityType.None, -1, NotificationCenterDelItemNotify);
+            Server.AddNotification(Operation.NOTIFICATION_CENTER_NEW_ITEM, EntityType.Empty, -1, NotificationCenterNewItemNotify);
+            Server.AddNotification(Operation.NOTIFICATION_CENTER_DEL_ITEM, EntityType.Empty, -1, NotificationCenterDelItemNotify);
         }
 
         /// <summary>
