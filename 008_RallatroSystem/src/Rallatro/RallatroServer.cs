@@ -22,6 +22,7 @@ using Rallatro.Interop;
 using Rallatro.Inventory.Files;
 using Rallatro.Networking;
 using Rallatro.Poll;
+using Rallatro.Utils;
 using License = Rallatro.Administration.License;
 
 namespace Rallatro
@@ -199,7 +200,7 @@ namespace Rallatro
                 throw;
             }
 
-            return new ServerConnectSuccessResult(info.RestoreSessionToken?.Token, info.RestoreSessionToken?.ExpireDate ?? DateTime.MaxValue);
+            return new ServerConnectSuccessResult(info.RestoreSessionToken?.Token, info.RestoreSessionToken?.ExpirationDate ?? DateTime.MaxValue);
         }
 
         /// <summary>
@@ -265,7 +266,7 @@ namespace Rallatro
             {
                 session.CloseForce();
             }
-            ReleaseSession(session, null, DisconnectionCode.ConnectionUninitialized);
+            ReleaseSession(session, null, DisconnectionCode.Normal);
         }
 
         /// <summary>
@@ -332,7 +333,7 @@ namespace Rallatro
             if (session != null)
             {
                 session.CloseForce();
-                ReleaseSession(session, null, DisconnectionCode.ConnectionUninitialized);
+                ReleaseSession(session, null, DisconnectionCode.Normal);
             }
         }
 

@@ -68,5 +68,61 @@ namespace Rallatro.Http.Api
         {
             return PutJsonAsync(Route("Admin/Accounts/Password"), request);
         }
+
+        /// <summary>
+        /// Задает пароль учетной записи.
+        /// </summary>
+        public Task SetAccountPasswordAsync(int id, SetAccountPasswordRequestParameters request)
+        {
+            return PutJsonAsync(Route("Admin/Accounts").AddRoute(id).AddRoute("Password"), request);
+        }
+
+        /// <summary>
+        /// Задает настройки уведомлений своей учетной записи.
+        /// </summary>
+        public Task SetAccountNotificationSettingsAsync(EditOwnNotificationSettingsRequestParameters request)
+        {
+            return PutJsonAsync(Route("Admin/Accounts/Own/Notifications"), request);
+        }
+
+        /// <summary>
+        /// Получает настройки уведомлений своей учетной записи.
+        /// </summary>
+        public Task<AccountNotificationSettingsResponseParameters> GetOwnNotificationSettingsAsync()
+        {
+            return GetJsonAsync<AccountNotificationSettingsResponseParameters>(Route("Admin/Accounts/Own/Notifications"));
+        }
+
+        /// <summary>
+        /// Получает учетную запись.
+        /// </summary>
+        public Task<AccountGetResponseParameters> GetByIdAsync(int id, bool withAdditionalInfo)
+        {
+            return GetJsonAsync<AccountGetResponseParameters>(Route("Admin/Accounts").AddRoute(id).AddParameter("withAdditionalInfo", withAdditionalInfo));
+        }
+
+        /// <summary>
+        /// Получает учетные записи.
+        /// </summary>
+        public Task<ICollection<Models.Account>> GetListAsync()
+        {
+            return GetJsonAsync<ICollection<Models.Account>>(Route("Admin/Accounts"));
+        }
+
+        /// <summary>
+        /// Получает общедоступные сведения об учетных записях (с доступом к объекту учета, если задан).
+        /// </summary>
+        public Task<ICollection<PublicAccount>> GetPublicListAsync(int? nodeId = null)
+        {
+            return GetJsonAsync<ICollection<PublicAccount>>(AddOptional(Route("Admin/Accounts/Public"), "nodeId", nodeId));
+        }
+
+        /// <summary>
+        /// Получает учетные записи с доступом к объекту учета через группы.
+        /// </summary>
+        public Task<ICollection<PublicAccount>> GetPublicListWithAccessToNodeViaGroupsAsync(int nodeId)
+        {
+            return GetJsonAsync<ICollection<PublicAccount>>(Route("Admin/Accounts/Public/NodeViaGroups").AddRoute(nodeId));
+        }
     }
 }

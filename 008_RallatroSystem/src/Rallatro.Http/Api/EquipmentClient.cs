@@ -92,5 +92,13 @@ namespace Rallatro.Http.Api
         {
             return PutJsonAsync(AddOptional(Route("Core/Equipment/Node").AddRoute(nodeId).AddRoute("Connections"), "force", force), connections?.ToArray());
         }
+
+        /// <summary>
+        /// Получает оборудование с моделью, объектами учета и привязками.
+        /// </summary>
+        public Task<Interop.Core.Hardware.GetEquipmentBindingResponse> GetEquipmentAsync(int id, bool withBindings, bool showDeleted)
+        {
+            return GetJsonAsync<Interop.Core.Hardware.GetEquipmentBindingResponse>(Route("Core/Equipment").AddRoute(id).AddParameter("withBindings", withBindings).AddParameter("showDeleted", showDeleted));
+        }
     }
 }

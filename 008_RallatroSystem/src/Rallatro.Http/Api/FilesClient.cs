@@ -36,5 +36,13 @@ namespace Rallatro.Http.Api
         {
             return GetJsonAsync<GetFilesResponseParameters>(Route("Inventory/Files"));
         }
+
+        /// <summary>
+        /// Получает ключ загрузки файла.
+        /// </summary>
+        public Task<DownloadFileResponseParameters> DownloadAsync(int id)
+        {
+            return GetJsonAsync<DownloadFileResponseParameters>(Route("Inventory/Files").AddRoute(id).AddRoute("Download"));
+        }
     }
 }

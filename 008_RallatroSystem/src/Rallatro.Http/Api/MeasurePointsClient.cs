@@ -68,5 +68,13 @@ namespace Rallatro.Http.Api
         {
             return GetJsonAsync<GetEquipmentRelatedMeasurePointsResponseParameters>(AddOptional(Route("Core/MeasurePoints/Equipment"), "equipmentId", equipmentId));
         }
+
+        /// <summary>
+        /// Получает точки учета по списку идентификаторов (все, если список пуст) или группы объектов учета.
+        /// </summary>
+        public Task<GetMeasurePointListResponseParameters> PutGetMeasurePointsAsync(bool? withEquipment = null, bool? withAttributes = null, bool? withCustomer = null, bool? withLastInterval = null, MeasurePointType? type = null, int? nodeGroupId = null, IEnumerable<int> id = null)
+        {
+            return PutJsonAsync<GetMeasurePointListResponseParameters>(AddOptional(AddOptional(AddOptional(AddOptional(AddOptional(AddOptional(Route("Core/MeasurePoints"), "withEquipment", withEquipment), "withAttributes", withAttributes), "withCustomer", withCustomer), "withLastInterval", withLastInterval), "type", type), "nodeGroupId", nodeGroupId), (id ?? Enumerable.Empty<int>()).ToArray());
+        }
     }
 }

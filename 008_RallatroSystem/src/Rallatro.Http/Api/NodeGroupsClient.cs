@@ -52,5 +52,29 @@ namespace Rallatro.Http.Api
         {
             return DeleteJsonAsync(Route("Core/NodeGroups").AddRoute(id));
         }
+
+        /// <summary>
+        /// Получает группу объектов учета.
+        /// </summary>
+        public Task<Models.NodeGroupWithMembers> GetByIdAsync(int id)
+        {
+            return GetJsonAsync<Models.NodeGroupWithMembers>(Route("Core/NodeGroups").AddRoute(id));
+        }
+
+        /// <summary>
+        /// Получает группы объектов учета.
+        /// </summary>
+        public Task<Models.NodeGroupWithMembers[]> GetListAsync()
+        {
+            return GetJsonAsync<Models.NodeGroupWithMembers[]>(Route("Core/NodeGroups"));
+        }
+
+        /// <summary>
+        /// Получает иерархические группы объектов учета.
+        /// </summary>
+        public Task<Models.NodeGroupWithMembers[]> GetTreeGroupsAsync()
+        {
+            return GetJsonAsync<Models.NodeGroupWithMembers[]>(Route("Core/NodeGroups/Tree"));
+        }
     }
 }

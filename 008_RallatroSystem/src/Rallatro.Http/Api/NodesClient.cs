@@ -68,5 +68,29 @@ namespace Rallatro.Http.Api
         {
             return PostJsonAsync(Route("Core/Nodes").AddRoute(id).AddRoute("Seasons"), season);
         }
+
+        /// <summary>
+        /// Получает объекты учета по списку идентификаторов (все, если список пуст) или группы объектов учета.
+        /// </summary>
+        public Task<GetNodeListResponseParameters> PutGetNodesAsync(bool? withSystem = null, bool? withServicemen = null, bool? withServiceCompanies = null, bool? withSignaling = null, bool? withCustomer = null, bool? withSuppliers = null, bool? withAttributes = null, int? nodeGroupId = null, IEnumerable<int> id = null)
+        {
+            return PutJsonAsync<GetNodeListResponseParameters>(AddOptional(AddOptional(AddOptional(AddOptional(AddOptional(AddOptional(AddOptional(AddOptional(Route("Core/Nodes/List"), "withSystem", withSystem), "withServicemen", withServicemen), "withServiceCompanies", withServiceCompanies), "withSignaling", withSignaling), "withCustomer", withCustomer), "withSuppliers", withSuppliers), "withAttributes", withAttributes), "nodeGroupId", nodeGroupId), (id ?? Enumerable.Empty<int>()).ToArray());
+        }
+
+        /// <summary>
+        /// Получает объект учета по идентификатору.
+        /// </summary>
+        public Task<GetNodeResponse> GetNodeByIdAsync(int id, bool? withSystem = null, bool? withCustomer = null, bool? withSerivceman = null, bool? withServiceCompany = null, bool? withNodeGroups = null, bool? withBalanceFormulae = null, bool? withDiagSettings = null, bool? withReports = null, bool? withSuppliers = null, bool? withRooms = null, bool? withSignaling = null, bool? withContractTemperature = null, bool? withAttributes = null, bool? withEquipment = null, bool? withConnectionPolls = null, bool? withPowerSources = null)
+        {
+            return GetJsonAsync<GetNodeResponse>(AddOptional(AddOptional(AddOptional(AddOptional(AddOptional(AddOptional(AddOptional(AddOptional(AddOptional(AddOptional(AddOptional(AddOptional(AddOptional(AddOptional(AddOptional(AddOptional(Route("Core/Nodes").AddRoute(id), "withSystem", withSystem), "withCustomer", withCustomer), "withSerivceman", withSerivceman), "withServiceCompany", withServiceCompany), "withNodeGroups", withNodeGroups), "withBalanceFormulae", withBalanceFormulae), "withDiagSettings", withDiagSettings), "withReports", withReports), "withSuppliers", withSuppliers), "withRooms", withRooms), "withSignaling", withSignaling), "withContractTemperature", withContractTemperature), "withAttributes", withAttributes), "withEquipment", withEquipment), "withConnectionPolls", withConnectionPolls), "withPowerSources", withPowerSources));
+        }
+
+        /// <summary>
+        /// Получает объект учета по номеру.
+        /// </summary>
+        public Task<GetNodeResponse> GetNodeByNumberAsync(int number, bool? withSystem = null, bool? withCustomer = null, bool? withSerivceman = null, bool? withServiceCompany = null, bool? withNodeGroups = null, bool? withBalanceFormulae = null, bool? withDiagSettings = null, bool? withReports = null, bool? withSuppliers = null, bool? withRooms = null, bool? withSignaling = null, bool? withContractTemperature = null, bool? withAttributes = null, bool? withEquipment = null, bool? withConnectionPolls = null, bool? withPowerSources = null)
+        {
+            return GetJsonAsync<GetNodeResponse>(AddOptional(AddOptional(AddOptional(AddOptional(AddOptional(AddOptional(AddOptional(AddOptional(AddOptional(AddOptional(AddOptional(AddOptional(AddOptional(AddOptional(AddOptional(AddOptional(Route("Core/Nodes/Number").AddRoute(number), "withSystem", withSystem), "withCustomer", withCustomer), "withSerivceman", withSerivceman), "withServiceCompany", withServiceCompany), "withNodeGroups", withNodeGroups), "withBalanceFormulae", withBalanceFormulae), "withDiagSettings", withDiagSettings), "withReports", withReports), "withSuppliers", withSuppliers), "withRooms", withRooms), "withSignaling", withSignaling), "withContractTemperature", withContractTemperature), "withAttributes", withAttributes), "withEquipment", withEquipment), "withConnectionPolls", withConnectionPolls), "withPowerSources", withPowerSources));
+        }
     }
 }

@@ -44,5 +44,29 @@ namespace Rallatro.Http.Api
         {
             return GetJsonAsync<ICollection<Room>>(Route("Communal/Rooms"));
         }
+
+        /// <summary>
+        /// Создает помещение.
+        /// </summary>
+        public Task<BaseSaveResponseParameters> CreateRoomAsync(Interop.Communal.SaveRoomRequestParameters request)
+        {
+            return PostJsonAsync<BaseSaveResponseParameters>(Route("Communal/Rooms"), request);
+        }
+
+        /// <summary>
+        /// Изменяет помещение.
+        /// </summary>
+        public Task<BaseSaveResponseParameters> UpdateRoomAsync(int id, Interop.Communal.SaveRoomRequestParameters request)
+        {
+            return PutJsonAsync<BaseSaveResponseParameters>(Route("Communal/Rooms").AddRoute(id), request);
+        }
+
+        /// <summary>
+        /// Удаляет помещение.
+        /// </summary>
+        public Task DeleteRoomAsync(int id, bool force = false)
+        {
+            return DeleteJsonAsync(Route("Communal/Rooms").AddRoute(id).AddParameter("force", force));
+        }
     }
 }

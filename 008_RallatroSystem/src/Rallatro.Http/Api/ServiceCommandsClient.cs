@@ -52,5 +52,45 @@ namespace Rallatro.Http.Api
         {
             return PutJsonAsync(Route("Poll/ServiceCommands/Online").AddRoute(gprsClientId), request);
         }
+
+        /// <summary>
+        /// Сохраняет текущие данные, полученные в сеансе опроса.
+        /// </summary>
+        public Task SaveCurrentsAsync(int pollSessionId, SaveCurrentsRequestParameters request)
+        {
+            return PostJsonAsync(Route("Poll/ServiceCommands/PollSessions").AddRoute(pollSessionId).AddRoute("Currents"), request);
+        }
+
+        /// <summary>
+        /// Сохраняет данные IoT-устройства; возвращает идентификатор сеанса опроса.
+        /// </summary>
+        public Task<int> SaveIotDataAsync(SaveIotDataRequestParams request)
+        {
+            return PostJsonAsync<int>(Route("Poll/ServiceCommands/IotData"), request);
+        }
+
+        /// <summary>
+        /// Получает порты опроса сервиса опроса по маркеру.
+        /// </summary>
+        public Task<GetMyPollPortInfoResponseParameters> GetMyPollPortsAsync(GetMyPollPortInfoRequestParameters request)
+        {
+            return PostJsonAsync<GetMyPollPortInfoResponseParameters>(Route("Poll/ServiceCommands/MyPollPorts"), request);
+        }
+
+        /// <summary>
+        /// Активирует порт опроса.
+        /// </summary>
+        public Task ActivatePollPortAsync(int portId)
+        {
+            return PostJsonAsync(Route("Poll/ServiceCommands/PollPorts").AddRoute(portId).AddRoute("Activate"), null);
+        }
+
+        /// <summary>
+        /// Отключает порт от опроса.
+        /// </summary>
+        public Task DeactivatePollPortAsync(int portId)
+        {
+            return PostJsonAsync(Route("Poll/ServiceCommands/PollPorts").AddRoute(portId).AddRoute("Deactivate"), null);
+        }
     }
 }

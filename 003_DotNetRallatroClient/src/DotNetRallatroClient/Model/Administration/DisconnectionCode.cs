@@ -66,6 +66,18 @@ namespace Rallatro.Administration
         /// клиентского приложения
         /// </summary>
         [Description("Не удалось восстановить сеанс. Войдите в систему заново")]
-        InvalidToken
+        InvalidToken,
+
+        /// <summary>
+        /// Соединение еще не установлено (причина по умолчанию до завершения входа)
+        /// </summary>
+        [Description("Соединение не установлено")]
+        ConnectionUninitialized,
+
+        /// <summary>
+        /// Сервер не подтвердил завершение сеанса за отведенное время
+        /// </summary>
+        [Description("Не удалось завершить сеанс")]
+        LogoutFailed
     }
 }
