@@ -60,6 +60,17 @@ namespace Rallatro.Tests.Sdk
         }
 
         [Fact]
+        public async Task CanceledRequest_IsTimeoutWithTheResourceText()
+        {
+            var handler = new SdkTestHandler(r => throw new TaskCanceledException());
+            var client = SdkTestHandler.CreateClient(handler);
+
+            var ex = await Assert.ThrowsAsync<TimeoutException>(() => client.GetAsync("api/v0.1/Core/Nodes"));
+
+            Assert.Equal("Истекло время ожидания ответа от сервера.", ex.Message);
+        }
+
+        [Fact]
         public async Task Unauthorized_WithoutExtendedError_IsAuthorizationFailed()
         {
             var answer = new HttpResponseMessage(HttpStatusCode.Unauthorized) { Content = new StringContent("no") };
