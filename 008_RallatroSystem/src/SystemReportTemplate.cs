@@ -207,5 +207,131 @@ public enum SystemReportTemplate
 	/// Планируемые работы
 	/// </summary>
 	[DescriptionAttribute("Планируемые работы")] 
-	PlannedNodeJob
+	PlannedNodeJob,
+
+	/// <summary>
+	/// Метрология мощности
+	/// </summary>
+	[DescriptionAttribute("Метрология мощности")] 
+	PowerMetrology,
+
+	/// <summary>
+	/// Коэффициенты энергии
+	/// </summary>
+	[DescriptionAttribute("Коэффициенты энергии")] 
+	EnergyCoefficients,
+
+	/// <summary>
+	/// Средние нормы по помещениям
+	/// </summary>
+	[DescriptionAttribute("Средние нормы по помещениям")] 
+	RoomAverageNorm,
+
+	/// <summary>
+	/// Метрология энергии
+	/// </summary>
+	[DescriptionAttribute("Метрология энергии")] 
+	EnergyMetrology,
+
+	/// <summary>
+	/// Метрология энергии за сутки
+	/// </summary>
+	[DescriptionAttribute("Метрология энергии за сутки")] 
+	EnergyMetrologyDay,
+
+	/// <summary>
+	/// Метрология мощности за сутки
+	/// </summary>
+	[DescriptionAttribute("Метрология мощности за сутки")] 
+	PowerMetrologyDay,
+
+	/// <summary>
+	/// Метрология энергии за сутки по ступеням
+	/// </summary>
+	[DescriptionAttribute("Метрология энергии за сутки по ступеням")] 
+	EnergyMetrologyDayGraduated,
+
+	/// <summary>
+	/// Метрология мощности за сутки по ступеням
+	/// </summary>
+	[DescriptionAttribute("Метрология мощности за сутки по ступеням")] 
+	PowerMetrologyDayGraduated,
+
+	/// <summary>
+	/// Ведомость параметров закрытой системы теплоснабжения
+	/// </summary>
+	[DescriptionAttribute("Ведомость параметров закрытой системы теплоснабжения")] 
+	ParameterSheetTcs,
+
+	/// <summary>
+	/// Ведомость параметров открытой системы теплоснабжения с ГВС
+	/// </summary>
+	[DescriptionAttribute("Ведомость параметров открытой системы теплоснабжения с ГВС")] 
+	ParameterSheetTosGvs,
+
+	/// <summary>
+	/// Ведомость параметров открытой системы теплоснабжения без ГВС
+	/// </summary>
+	[DescriptionAttribute("Ведомость параметров открытой системы теплоснабжения без ГВС")] 
+	ParameterSheetTosNoGvs,
+
+	/// <summary>
+	/// Ведомость параметров открытой системы теплоснабжения без ГВС по независимой схеме
+	/// </summary>
+	[DescriptionAttribute("Ведомость параметров открытой системы теплоснабжения без ГВС по независимой схеме")] 
+	ParameterSheetTosNoGvsIso,
+
+	/// <summary>
+	/// Ведомость параметров холодного водоснабжения
+	/// </summary>
+	[DescriptionAttribute("Ведомость параметров холодного водоснабжения")] 
+	ParameterSheetCws,
+
+	/// <summary>
+	/// Ведомость параметров электроснабжения
+	/// </summary>
+	[DescriptionAttribute("Ведомость параметров электроснабжения")] 
+	ParameterSheetEs,
+
+	/// <summary>
+	/// Ведомость параметров импульсной системы
+	/// </summary>
+	[DescriptionAttribute("Ведомость параметров импульсной системы")] 
+	ParameterSheetPs,
+
+	/// <summary>
+	/// Ведомость параметров газоснабжения
+	/// </summary>
+	[DescriptionAttribute("Ведомость параметров газоснабжения")] 
+	ParameterSheetGas,
+
+	/// <summary>
+	/// Суточный отчет Zalvitor
+	/// </summary>
+	[DescriptionAttribute("Суточный отчет Zalvitor")] 
+	ZalvitorDaily,
+
+	/// <summary>
+	/// Месячный отчет Zalvitor
+	/// </summary>
+	[DescriptionAttribute("Месячный отчет Zalvitor")] 
+	ZalvitorMonthly,
+
+	/// <summary>
+	/// Полный суточный отчет Zalvitor
+	/// </summary>
+	[DescriptionAttribute("Полный суточный отчет Zalvitor")] 
+	ZalvitorDailyFull,
+
+	/// <summary>
+	/// Полный месячный отчет Zalvitor
+	/// </summary>
+	[DescriptionAttribute("Полный месячный отчет Zalvitor")] 
+	ZalvitorMonthlyFull,
+
+	/// <summary>
+	/// Регистрационный отчет Zalvitor
+	/// </summary>
+	[DescriptionAttribute("Регистрационный отчет Zalvitor")] 
+	ZalvitorRegistration
 }

@@ -29,7 +29,7 @@ namespace Rallatro.Core
         /// Когда возвращается <b>False</b>, создание новых атрибутов, изменение существующих,
         /// подключение и отключения атрибутов к объектам системы невозможно.
         /// </summary>
-        public bool IsEditAllowed => Server.IsPermissionGranted(AccessRight.CustomAttributesModify);
+        public bool IsEditAllowed => Server.IsPermissionGranted(AccessRight.EditCustomAttributes);
 
         internal CustomAttributeManager(RallatroServer server) : base(server)
 		{

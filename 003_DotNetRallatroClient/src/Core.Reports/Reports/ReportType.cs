@@ -224,6 +224,48 @@ public enum ReportType : byte
     AccountSummaryActivity = 35,
 
     /// <summary>
+    /// Данные отчета в формате JSON.
+    /// </summary>
+    [Description("Данные отчета в формате JSON")]
+    Json = 36,
+
+    /// <summary>
+    /// Сводка по драйверам приборов.
+    /// </summary>
+    [Description("Сводка по драйверам приборов")]
+    DriversSummary = 37,
+
+    /// <summary>
+    /// Отчет по энергоресурсам.
+    /// </summary>
+    [Description("Отчет по энергоресурсам")]
+    Energy = 38,
+
+    /// <summary>
+    /// Отчет по исполнителям работ.
+    /// </summary>
+    [Description("Отчет по исполнителям работ")]
+    Doer = 39,
+
+    /// <summary>
+    /// Отчет по жалобам.
+    /// </summary>
+    [Description("Отчет по жалобам")]
+    Complaint = 40,
+
+    /// <summary>
+    /// Сводка по квартирным приборам учета.
+    /// </summary>
+    [Description("Сводка по квартирным приборам учета")]
+    FlatDeviceSummary = 41,
+
+    /// <summary>
+    /// Отчет по событиям журнала.
+    /// </summary>
+    [Description("Отчет по событиям журнала")]
+    LogEvents = 42,
+
+    /// <summary>
     /// Все (без отбора; используется в запросах списков).
     /// </summary>
     [Description("Все")]

@@ -46,5 +46,8 @@ namespace Rallatro
 
         [Description("Не удалось автоматически сформировать отчёт")]
         ReportAutoGenerationFailed = 14,
+
+        [Description("Получена выполненная работа")]
+        CompletedJobReceived = 15,
     }
 }

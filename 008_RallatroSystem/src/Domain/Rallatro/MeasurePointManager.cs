@@ -69,7 +69,7 @@ namespace Rallatro.Core
             {
                 try
                 {
-                    Server.AddNotification(Operation.MeasurePointLastDataChangedNotify, EntityType.MeasurePoint, -1,
+                    Server.AddNotification(Operation.NotifyMeasurePointLastDataChanged, EntityType.MeasurePoint, -1,
                         MeasurePointLastDataChangedCallback);
                 }
                 catch

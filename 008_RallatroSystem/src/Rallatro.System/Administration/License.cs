@@ -18,7 +18,7 @@ namespace Rallatro.Administration
         /// <summary>
         /// Возвращает или задает признак того, что сервер активирован.
         /// </summary>
-        public bool IsActivated => LicenseType != RallatroLicenseType.Invalid;
+        public bool IsActivated => LicenseType != RallatroLicenseType.None;
 
         /// <summary>
         /// Возвращает или задает серийный номер лицензии.
@@ -72,8 +72,8 @@ namespace Rallatro.Administration
             RallatroServer server) :
             base(server)
         {
-            if (!(licenseType == RallatroLicenseType.Educational || licenseType == RallatroLicenseType.Trial ||
-                  licenseType == RallatroLicenseType.Standard || licenseType == RallatroLicenseType.AppStore ||
+            if (!(licenseType == RallatroLicenseType.Personal || licenseType == RallatroLicenseType.Trial ||
+                  licenseType == RallatroLicenseType.Commercial || licenseType == RallatroLicenseType.AppStore ||
                   licenseType == RallatroLicenseType.GooglePlay))
                 throw new ArgumentOutOfRangeException(nameof(licenseType));
 

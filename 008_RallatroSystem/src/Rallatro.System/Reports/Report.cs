@@ -109,7 +109,7 @@ namespace Rallatro.Reports
             {
                 EnsureNotDeleted();
 
-                if (!Enum.IsDefined(typeof(ReportType), value) || value == ReportType.Undefined)
+                if (!Enum.IsDefined(typeof(ReportType), value) || value == ReportType.None)
                 {
                     throw new ArgumentOutOfRangeException("value", value, "Тип отчета задан неверно.");
                 }

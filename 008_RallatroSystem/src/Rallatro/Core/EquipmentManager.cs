@@ -99,7 +99,7 @@ namespace Rallatro.Core
         /// <inheritdoc />
         public void SubscribeEvents()
         {
-            _notification = Server.AddNotification<NotifyTimeDifferenceParameters>(Operation.CalculateTimeDifference, EntityType.Device, -1, DeviceTimeDifferenceNotify);
+            _notification = Server.AddNotification<NotifyTimeDifferenceParameters>(Operation.NotifyDeviceTimeDifference, EntityType.Device, -1, DeviceTimeDifferenceNotify);
         }
 
         /// <inheritdoc />

@@ -458,6 +458,10 @@ namespace Rallatro.Interop
         SaveNodeJob = 20382, 
         [Description("Удаление уведомления из центра уведомлений пользователя")]
         DeleteMyNotification = 20383, 
+        [Description("Рассылка о расхождении часов оборудования и сервера")]
+        NotifyDeviceTimeDifference = 20384, 
+        [Description("Рассылка об изменении последних данных точек учета")]
+        NotifyMeasurePointLastDataChanged = 20385, 
     }
     public enum UpdateSystemAction
     {

@@ -18,6 +18,15 @@ namespace Rallatro.Activation
         Cloud,
 
         [Description("Корпоративная")]
-        Corporate
+        Corporate,
+
+        [Description("Пробная")]
+        Trial,
+
+        [Description("App Store")]
+        AppStore,
+
+        [Description("Google Play")]
+        GooglePlay
     }
 }

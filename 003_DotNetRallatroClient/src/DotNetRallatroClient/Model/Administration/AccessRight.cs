@@ -509,6 +509,12 @@ namespace Rallatro.Administration
         /// Редактирование ответственного лица объекта.
         /// </summary>
         [Description("Редактирование ответственного лица объекта."), AccessRightScope(AccessRightScope.EditObjects)]
-        EditResponsiblePerson
+        EditResponsiblePerson,
+
+        /// <summary>
+        /// Редактирование дополнительных атрибутов.
+        /// </summary>
+        [Description("Редактирование дополнительных атрибутов."), AccessRightScope(AccessRightScope.EditObjects)]
+        EditCustomAttributes
     }
 }

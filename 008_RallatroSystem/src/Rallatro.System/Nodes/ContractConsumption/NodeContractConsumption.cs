@@ -18,14 +18,14 @@ namespace Rallatro.Core.Nodes.ContractConsumption
 		private Dictionary<SystemType, SystemContractConsumption> _internalDictionary { get; } =
 			new Dictionary<SystemType, SystemContractConsumption>()
 			{
-				{ SystemType.EnergySystem, new SystemContractConsumption(SystemType.EnergySystem) },
+				{ SystemType.Electricity, new SystemContractConsumption(SystemType.Electricity) },
 				{ SystemType.WaterSystem, new SystemContractConsumption(SystemType.WaterSystem) },
-				{ SystemType.ColdWaterSystem, new SystemContractConsumption(SystemType.ColdWaterSystem) },
-				{ SystemType.HotWaterSystem, new SystemContractConsumption(SystemType.HotWaterSystem) },
+				{ SystemType.ColdWater, new SystemContractConsumption(SystemType.ColdWater) },
+				{ SystemType.HotWater, new SystemContractConsumption(SystemType.HotWater) },
 				{ SystemType.PressureSystem, new SystemContractConsumption(SystemType.PressureSystem) },
 				{ SystemType.OilSystem, new SystemContractConsumption(SystemType.OilSystem) },
 				{ SystemType.OilProductSystem, new SystemContractConsumption(SystemType.OilProductSystem) },
-				{ SystemType.GasSystem, new SystemContractConsumption(SystemType.GasSystem) }
+				{ SystemType.Gas, new SystemContractConsumption(SystemType.Gas) }
 			};
 
 		public SystemContractConsumption this[SystemType key] => this._internalDictionary[key];

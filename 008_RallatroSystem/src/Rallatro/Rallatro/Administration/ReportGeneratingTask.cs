@@ -148,19 +148,19 @@ namespace Rallatro.Administration
                 EnsureNotDeleted();
                 if (value == null)
                     throw new ArgumentNullException(nameof(value));
-                if (value.Type != ReportType.ParameterList &&
+                if (value.Type != ReportType.ParametersSheet &&
                     value.Type != ReportType.DriversSummary &&
-                    value.Type != ReportType.FixedSet &&
-                    value.Type != ReportType.MeasurePoints &&
+                    value.Type != ReportType.FixedNodes &&
+                    value.Type != ReportType.MeasurePointConsumptionParameters &&
                     value.Type != ReportType.Energy &&
                     value.Type != ReportType.Doer &&
-                    value.Type != ReportType.Work &&
+                    value.Type != ReportType.WorkOrder &&
                     value.Type != ReportType.Complaint &&
-                    value.Type != ReportType.Registration &&
+                    value.Type != ReportType.Register &&
                     value.Type != ReportType.FlatDeviceSummary &&
                     value.Type != ReportType.LogEvents &&
-                    value.Type != ReportType.System &&
-                    value.Type != ReportType.ElectricityBalance &&
+                    value.Type != ReportType.SystemState &&
+                    value.Type != ReportType.Balance &&
                     value.Type != ReportType.Summary)
                     throw new ArgumentException("Этот отчет не поддерживается. Задайте отчет с типом Ведомость параметров, Сводный, Отчет с фиксированным набором объектов учета, Работы на объектах учёта, Состояние системы или Сводный по квартирным точкам учета.", nameof(value));
 
@@ -543,11 +543,11 @@ namespace Rallatro.Administration
                 throw new PermissionDeniedException("Редактирование задания формирование отчетов запрещено для текущего пользователя.");
 
             if (Report.Type == ReportType.Complaint ||
-                Report.Type == ReportType.Work ||
-                Report.Type == ReportType.FixedSet ||
-                Report.Type == ReportType.ParameterList ||
+                Report.Type == ReportType.WorkOrder ||
+                Report.Type == ReportType.FixedNodes ||
+                Report.Type == ReportType.ParametersSheet ||
                 Report.Type == ReportType.Doer ||
-                Report.Type == ReportType.Registration ||
+                Report.Type == ReportType.Register ||
                 Report.Type == ReportType.LogEvents)
             {
                 if (_nodes == null ||
@@ -618,12 +618,12 @@ namespace Rallatro.Administration
             }
             parameters.Task.Period = _period;
 
-            if (_report.Type == ReportType.ElectricityBalance)
+            if (_report.Type == ReportType.Balance)
             {
                 parameters.Task.BalanceGroupIds = _balanceGroupIds;
             }
 
-            if (_report.Type == ReportType.ParameterList && _report.Entity == ReportEntity.House)
+            if (_report.Type == ReportType.ParametersSheet && _report.Entity == ReportEntity.House)
             {
                 parameters.Task.ReportingSettings.RegisterTemplateId = _registerTemplateId;
             }

@@ -173,6 +173,30 @@ namespace Rallatro.Interop
 		/// <summary>
 		/// Работа с узлом учета.
 		/// </summary>
-		NodeJob = 47
+		NodeJob = 47,
+		/// <summary>
+		/// Файл.
+		/// </summary>
+		File = 48,
+		/// <summary>
+		/// Очередь сообщений.
+		/// </summary>
+		MessagesStorage = 49,
+		/// <summary>
+		/// Сервис опроса.
+		/// </summary>
+		PollService = 50,
+		/// <summary>
+		/// Режим обслуживания.
+		/// </summary>
+		ServicingStatus = 51,
+		/// <summary>
+		/// Системный журнал.
+		/// </summary>
+		SystemLog = 52,
+		/// <summary>
+		/// Тарифное расписание.
+		/// </summary>
+		TariffSchedule = 53
 	}
 }

@@ -73,10 +73,10 @@ namespace Rallatro.Administration
 		{
 			var result = new NotificationTypeParameters() { Type = type, Method = NotificationMethod.None };
 
-			if (type == NotificationType.CompletedJobReceived || type == NotificationType.NewIncidentCreated)
+			if (type == NotificationType.CompletedJobReceived || type == NotificationType.Incident)
 				result.Method |= NotificationMethod.Email;
 
-			if (type == NotificationType.AccountAssignment)
+			if (type == NotificationType.NodeJobAssigned)
 				result.Method = NotificationMethod.Popup;
 
 			return result;
