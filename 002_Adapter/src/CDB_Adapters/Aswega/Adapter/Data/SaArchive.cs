@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Rallatro.Plugins.Attributes;
 using System.ComponentModel;
 using Rallatro.Data;
 using Rallatro.Plugins;
