@@ -30,7 +30,7 @@ namespace Rallatro.UpdateService
 
 			if (fileContents != null)
 			{
-				var content = Utils.XmlParser.Parse<SourceList>(fileContents);
+				var content = Rallatro.Utils.XmlParser.Parse<SourceList>(fileContents);
 				if (content.Sources != null)
 					return content.Sources;
 			}

@@ -72,12 +72,12 @@ namespace Rallatro.UpdateService
 		protected override void OnStart(string[] args)
 		{
 			this.RequestAdditionalTime(60000);
-			logger.Info($"Версия операционной системы: {Environment.OSVersion} {Utils.OSVersion.GetProcessorArchitecture()}");
+			logger.Info($"Версия операционной системы: {Environment.OSVersion} {Rallatro.Utils.OSVersion.GetProcessorArchitecture()}");
 			logger.Info($"Версия службы обновления: {InstalledProduct.GetUpdateServiceVersion()} ({InstalledProduct.GetUpdaterProcessorArchitecture()})");
 			logger.Info($"Версия среды CLR: " + Environment.Version);
 
 			// Данная версия операционной системы не поддерживается
-			if (!Utils.OSVersion.IsGreaterOrEqual(6, 1, 1))
+			if (!Rallatro.Utils.OSVersion.IsGreaterOrEqual(6, 1, 1))
 			{
 				this.WriteEventLogError("Данная версия операционной системы не поддерживается. Для запуска ЛЭРС УЧЕТ требуется Microsoft Windows 7 с пакетом обновления 1 (SP1) или выше.");
 				throw new ServiceInitializationException("Данная версия операционной системы не поддерживается.");

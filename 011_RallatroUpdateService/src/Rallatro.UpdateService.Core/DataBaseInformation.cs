@@ -55,7 +55,7 @@ namespace Rallatro.UpdateService.Core
                 throw new ArgumentNullException(nameof(dataBaseName));
             if (version is null)
                 throw new ArgumentNullException(nameof(version));
-            if(backupMode != Administration.DataBaseBackupMode.Never && backupMode != Administration.DataBaseBackupMode.Always && backupMode != Administration.DataBaseBackupMode.Demand)
+            if(backupMode != Administration.DataBaseBackupMode.Disabled && backupMode != Administration.DataBaseBackupMode.Always && backupMode != Administration.DataBaseBackupMode.Demand)
                 throw new InvalidEnumArgumentException(nameof(backupMode), (int)backupMode, typeof(Administration.DataBaseBackupMode));
             if(backupDirectory is null)
                 throw new ArgumentNullException(nameof(backupDirectory));

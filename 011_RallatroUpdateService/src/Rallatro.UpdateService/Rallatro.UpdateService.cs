@@ -119,7 +119,7 @@ namespace Rallatro.UpdateService
 				}
 				sources.Add(updateSource);
 			}
-			else if (_settings.SourceMode == UpdateSourceMode.Rallatro)
+			else if (_settings.SourceMode == UpdateSourceMode.RallatroServers)
 			{
 				string[] sourceList = await _rallatroSourceList.GetAsync(proxy);
 				if (sourceList.Length != 0)

@@ -18,8 +18,6 @@ using Rallatro.UpdateService.Xsd.Product;
 using Rallatro.UpdateService.Xsd.Updater;
 using Rallatro.Utils;
 using SevenZip;
-using CheckResult = Rallatro.UpdateService.Utils.CheckResult;
-using CheckResultCode = Rallatro.UpdateService.Utils.CheckResultCode;
 
 namespace Rallatro.UpdateService.Core
 {
@@ -389,7 +387,7 @@ namespace Rallatro.UpdateService.Core
                         // Если тип лицензии задан, но нет баз данных с таким типом лицензии, то предупреждение пропускается.
                         if (!string.IsNullOrEmpty(entry.WarningLicenseType))
                         {
-                            var licenseType = RallatroLicenseType.Unknown;
+                            var licenseType = RallatroLicenseType.None;
                             if (Enum.TryParse(entry.WarningLicenseType, true, out licenseType))
                             {
                                 if (!InstalledProduct.DataBases.Any((DataBaseInformation x) =>

@@ -114,7 +114,7 @@ namespace Rallatro.UpdateService
 
                 logger.Info("Версия установленного продукта: " + product.Version.ToString());
                 logger.Info("Директория установки продукта: " + product.RootDirectory);
-                logger.Info("Установленные компоненты: " + product.InstalledComponents.JoinToString(", "));
+                logger.Info("Установленные компоненты: " + ArrayUtils.JoinToString(product.InstalledComponents, ", "));
                 logger.Info("Версия агента обновления: " + (product.UpdateAgentVersion?.ToString() ?? "<не удалось определить>"));
 
                 // Если сервер активирован персональной лицензией, обновления берутся с серверов ЛЭРС УЧЁТ.
@@ -339,7 +339,7 @@ namespace Rallatro.UpdateService
 
             try
             {
-                int pid = await selfUpdate.Install(checkResult.Distribution, checkResult.InstallerSignature, checkResult.Source);
+                var pid = await selfUpdate.Install(checkResult.Distribution, checkResult.InstallerSignature, checkResult.Source);
 
                 return new InstallSelfUpdateResult(pid);
             }
@@ -611,7 +611,7 @@ namespace Rallatro.UpdateService
                 {
                     foreach (var db in context.InstalledProduct.DataBases)
                     {
-                        if (db.BackupMode == DataBaseBackupMode.Never)
+                        if (db.BackupMode == DataBaseBackupMode.Disabled)
                         {
                             logger.Info(db.ServerInstanceName + ": Резервное копирование базы данных отключено.");
                             db.DoBackup = false;

@@ -3,7 +3,6 @@ namespace Rallatro.UpdateService.Core
     using System.Reflection;
 
     using Rallatro.UpdateService.Xsd.Product;
-    using Rallatro.UpdateService.Xsd.Update;
 
 
     /// <summary>

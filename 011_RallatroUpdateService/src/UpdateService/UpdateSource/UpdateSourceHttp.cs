@@ -10,7 +10,6 @@ using Rallatro.UpdateService.Xsd.Misc;
 
 namespace Rallatro.UpdateService.Core
 {
-	using ProxySettings = Xsd.Misc.Proxy;
 
 	/// <summary>
     /// Источник обновлений через HTTP

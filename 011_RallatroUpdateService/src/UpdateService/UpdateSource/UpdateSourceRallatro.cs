@@ -11,7 +11,6 @@ using System.Net.Http.Headers;
 
 namespace Rallatro.UpdateService.Core
 {
-    using ProxySettings = Xsd.Misc.Proxy;
     using RallatroLicenseType = Activation.RallatroLicenseType;
 
     /// <summary>

@@ -227,6 +227,9 @@ namespace Rallatro.UpdateService.Control
 
         private NamedPipeServerStream CreatePipe(int bufferSize, PipeSecurity pipeSecurity)
         {
+            // Вне Windows (Mono) режим сообщений и ACL канала не поддерживаются: канал работает в байтовом режиме.
+            if (!System.Runtime.InteropServices.RuntimeInformation.IsOSPlatform(System.Runtime.InteropServices.OSPlatform.Windows))
+                return new NamedPipeServerStream(pipeName, PipeDirection.InOut, maxInstanceCount, PipeTransmissionMode.Byte, PipeOptions.Asynchronous, bufferSize, bufferSize);
             return new NamedPipeServerStream(pipeName, PipeDirection.InOut, maxInstanceCount, PipeTransmissionMode.Message, PipeOptions.Asynchronous, bufferSize, bufferSize, pipeSecurity);
         }
 

@@ -128,7 +128,7 @@ namespace Rallatro.UpdateService.Control
                     if (count == 0)
                         return null;
                     ms.Write(buffer, 0, count);
-                } while (!pipe.IsMessageComplete);
+                } while (pipe.ReadMode == PipeTransmissionMode.Message && !pipe.IsMessageComplete); // в байтовом режиме сообщение приходит одним чтением
 
                 return ms.ToArray();
             }

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace Rallatro.UpdateService.Control
 {
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
-    class MessageHeader
+    public class MessageHeader
     {
         /// <summary>
         /// Сигнатура сообщения, используется для определения правильности фрейма данных.

@@ -1,5 +1,4 @@
 using System;
-using Rallatro.UpdateService.Xsd.Update;
 
 namespace Rallatro.UpdateService.Core
 {
@@ -29,7 +28,7 @@ namespace Rallatro.UpdateService.Core
     internal class CheckResultNoUpdates : CheckResult
     {
         public CheckResultNoUpdates()
-            : base(CheckResultCode.NoUpdates)
+            : base(CheckResultCode.NoUpdatesFound)
         {
         }
     }
