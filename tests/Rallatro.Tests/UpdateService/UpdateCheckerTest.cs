@@ -46,6 +46,9 @@ namespace Rallatro.Tests.UpdateService
 		public void Dispose()
 		{
 			Registry.LocalMachine.DeleteSubKeyTree(ProductKey, false);
+			using (var vendor = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\RALLATRO"))
+				if (vendor != null && vendor.SubKeyCount == 0 && vendor.ValueCount == 0)
+					Registry.LocalMachine.DeleteSubKey(@"SOFTWARE\RALLATRO", false);
 			Directory.Delete(root, true);
 			Directory.Delete(source, true);
 		}
