@@ -4,9 +4,9 @@ using System.ComponentModel;
 namespace Rallatro.UpdateService
 {
 	/// <summary>
-	/// Методы расширения службы обновления: описание значения перечисления и приведение типа.
+	/// Методы расширения службы обновления и агента: описание значения перечисления и приведение типа.
 	/// </summary>
-	internal static class Extensions
+	public static class Extensions
 	{
 		/// <summary>
 		/// Возвращает текст атрибута <see cref="DescriptionAttribute"/> значения перечисления, а если его нет, имя значения.
