@@ -12,6 +12,6 @@ namespace Rallatro.Environment
 		/// <summary>
 		/// Название приложения по умолчанию.
 		/// </summary>
-		public const string DefaultAppName = "ЛЭРС УЧЕТ";
+		public const string DefaultAppName = "RALLATRO УЧЕТ";
 	}
 }
