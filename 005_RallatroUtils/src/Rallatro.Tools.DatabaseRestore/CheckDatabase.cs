@@ -3,7 +3,6 @@ using System.Data;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Data.SqlClient;
-using Rallatro.Utils.Updater;
 
 namespace Rallatro.Tools.DatabaseRestore
 {

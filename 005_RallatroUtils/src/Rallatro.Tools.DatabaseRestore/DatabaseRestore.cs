@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 using System.ComponentModel;
-using Rallatro.Utils.Updater;
 using System.IO;
 
 namespace Rallatro.Tools.DatabaseRestore

@@ -15,11 +15,11 @@ namespace Rallatro.Tools.DatabaseRestore
     /// </summary>
     internal static class RallatroServerDetector
     {
-        public static DatabaseSettings GetLocalServerConfig()
+        public static Config.DatabaseSettings GetLocalServerConfig()
         {
             var configFile = FindServerConfigFile();
 
-            DatabaseSettings settings = null;
+            Config.DatabaseSettings settings = null;
 
             if (!string.IsNullOrEmpty(configFile))
             {
@@ -32,7 +32,7 @@ namespace Rallatro.Tools.DatabaseRestore
             }
 
             if (settings == null)
-                settings = new DatabaseSettings();
+                settings = new Config.DatabaseSettings();
 
             CreateConnectionString(settings);
 
@@ -60,7 +60,7 @@ namespace Rallatro.Tools.DatabaseRestore
         /// Прочитать настройки доступа к серверу базы данных нз конфигурационного файла.
         /// </summary>
         /// <param name="configFileName">Имя конфигурационного файла.</param>
-        public static DatabaseSettings Read(string configFileName)
+        public static Config.DatabaseSettings Read(string configFileName)
         {
             return LoadXml<ServerConfiguration>(configFileName)?.Database;
         }
@@ -68,7 +68,7 @@ namespace Rallatro.Tools.DatabaseRestore
         /// <summary>
         /// Если в BDSetup.@ECE-частности конфига не заполнено ConnectionString (основной случай), то сгенерим её согласно SQLServer и DataBaseName. 
         /// </summary>
-        public static void CreateConnectionString(DatabaseSettings dbParameters)
+        public static void CreateConnectionString(Config.DatabaseSettings dbParameters)
         {
             if (!string.IsNullOrEmpty(dbParameters.ConnectionString))
                 return;
