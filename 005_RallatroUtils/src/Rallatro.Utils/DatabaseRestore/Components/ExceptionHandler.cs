@@ -44,7 +44,7 @@ namespace Rallatro.Tools.DatabaseRestore
             var telemetryclient = new TelemetryClient(new Telemetry.Channel.DirectChannel(TelemetryUtils.ServerEndPointAddress));
             var token = TelemetryUtils.GenerateToken(string.Empty);
             telemetryclient.Context.Initialize(token, "Rallatro.DatabaseRestore", "00000000-0000-0000-0000-000000000000", Assembly.GetEntryAssembly().GetName().Version.GetRallatroBuildNumber().ToString());
-            telemetryclient.Context.License.Type = RallatroLicenseType.Free.ToString();
+            telemetryclient.Context.License.Type = RallatroLicenseType.None.ToString();
             telemetryClient = telemetryclient;
             BugReportForm.TelemetryClient = telemetryclient;
         }
@@ -71,7 +71,7 @@ namespace Rallatro.Tools.DatabaseRestore
                 }
                 else
                 {
-                    var bugReport = new BugReport(telemetryClient, caption, ex);
+                    var bugReport = new BugReport(telemetryClient, caption, ex, null);
                     await bugReport.SendReportAsync();
                 }
             }
@@ -109,7 +109,7 @@ namespace Rallatro.Tools.DatabaseRestore
                     }
                     else
                     {
-                        var bugReport = new BugReport(telemetryClient, caption, ex);
+                        var bugReport = new BugReport(telemetryClient, caption, ex, null);
                         await bugReport.SendReportAsync();
                     }
                 }
@@ -122,7 +122,7 @@ namespace Rallatro.Tools.DatabaseRestore
                     }
                     else
                     {
-                        var bugReport = new BugReport(telemetryClient, caption, new Exception(e.ExceptionObject.ToString()));
+                        var bugReport = new BugReport(telemetryClient, caption, new Exception(e.ExceptionObject.ToString()), null);
                         await bugReport.SendReportAsync();
                     }
                 }
