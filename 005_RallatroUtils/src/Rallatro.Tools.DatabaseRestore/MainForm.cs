@@ -243,7 +243,7 @@ namespace Rallatro.Tools.DatabaseRestore
             if (e.Error != null)
             {
                 SignalLogger.LogError(e.Error.Message);
-                statusLabel.Text = "Ошибка: " + e.Error.Message.Replace("\r\n\r\n", " ").Replace("\r\n", " ");
+                statusLabel.Text = "Ошибка: " + e.Error.Message.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries)[0];
                 if (e.Error is RallatroException)
                     MessageBox.Show(this, e.Error.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 else

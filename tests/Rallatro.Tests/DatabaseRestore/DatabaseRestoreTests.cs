@@ -1,0 +1,124 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data.SqlClient;
+using System.IO;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using Rallatro.Tools.DatabaseRestore;
+using Xunit;
+
+namespace Rallatro.Tests.DatabaseRestore
+{
+    public class DatabaseRestoreTests
+    {
+        [Fact]
+        public void Restore_WithoutSqlServer_CompletesWithConnectionError()
+        {
+            TestDisplay.Ensure();
+            var messages = new List<string>();
+            SignalLogger.ReceiveMessageEventHandler handler = m => { lock (messages) messages.Add(m); };
+            SignalLogger.ReceiveMessage += handler;
+            try
+            {
+                using (var owner = new Control())
+                using (var restore = new Rallatro.Tools.DatabaseRestore.DatabaseRestore(owner))
+                {
+                    var done = new ManualResetEventSlim();
+                    RunWorkerCompletedEventArgs result = null;
+                    restore.Completed += (s, e) => { result = e; done.Set(); };
+                    var settings = new RestoreSettings
+                    {
+                        Server = "localhost,1",
+                        DatabaseName = "RALLATRO",
+                        User = "sa",
+                        Password = "пароль",
+                        BackupFile = @"C:\Backup\RALLATRO.bak",
+                        AccessMode = RallatroServerAccess.None
+                    };
+                    // запуск из потока без контекста синхронизации окна: завершение приходит в пул потоков
+                    Task.Run(() => restore.Restore(settings)).Wait();
+
+                    Assert.True(done.Wait(TimeSpan.FromSeconds(90)));
+                    Assert.IsType<RallatroException>(result.Error);
+                    Assert.StartsWith("Не удалось установить подключение.", result.Error.Message);
+                    lock (messages)
+                        Assert.Contains(messages, m => m.Contains("Сервер: \"localhost,1\"") && m.Contains("Пользователь: \"sa\""));
+                }
+            }
+            finally
+            {
+                SignalLogger.ReceiveMessage -= handler;
+            }
+        }
+
+        [Fact]
+        public void StartServer_WithoutService_CompletesWithServiceNotFound()
+        {
+            TestDisplay.Ensure();
+            using (var owner = new Control())
+            {
+                var starter = new RallatroServerStarter(owner);
+                var done = new ManualResetEventSlim();
+                RunWorkerCompletedEventArgs result = null;
+                starter.Completed += (s, e) => { result = e; done.Set(); };
+                Task.Run(() => starter.Start()).Wait();
+
+                Assert.True(done.Wait(TimeSpan.FromSeconds(30)));
+                Assert.IsType<RallatroException>(result.Error);
+                Assert.Contains("не найдена", result.Error.Message);
+            }
+        }
+
+        [Fact]
+        public void Detector_ReadsServerConfigFile_AndBuildsConnectionString()
+        {
+            var file = WriteConfig(
+                "<provider>SqlServer</provider><sqlServer>db-host\\LERS</sqlServer><dataBaseName>RALLATRO_TEST</dataBaseName><commandTimeout>30</commandTimeout>");
+            try
+            {
+                var settings = RallatroServerDetector.Read(file);
+                RallatroServerDetector.CreateConnectionString(settings);
+
+                var connection = new SqlConnectionStringBuilder(settings.ConnectionString);
+                Assert.Equal("db-host\\LERS", connection.DataSource);
+                Assert.Equal("RALLATRO_TEST", connection.InitialCatalog);
+                Assert.Equal(30, connection.ConnectTimeout);
+                Assert.True(connection.IntegratedSecurity);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void Detector_KeepsConnectionStringOfServerConfig()
+        {
+            var file = WriteConfig(
+                "<provider>SqlServer</provider><connectionString>Data Source=db-host;Initial Catalog=RALLATRO;User ID=rallatro;Password=secret</connectionString>");
+            try
+            {
+                var settings = RallatroServerDetector.Read(file);
+                RallatroServerDetector.CreateConnectionString(settings);
+
+                var connection = new SqlConnectionStringBuilder(settings.ConnectionString);
+                Assert.False(connection.IntegratedSecurity);
+                Assert.Equal("rallatro", connection.UserID);
+                Assert.Equal(@"(local)\LERS", settings.SqlServer);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        private static string WriteConfig(string dataBase)
+        {
+            var file = Path.Combine(Path.GetTempPath(), "Rallatro.Server." + Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(file, "<?xml version=\"1.0\" encoding=\"utf-8\"?>\r\n<configuration><dataBase>" + dataBase + "</dataBase></configuration>");
+            return file;
+        }
+    }
+}
