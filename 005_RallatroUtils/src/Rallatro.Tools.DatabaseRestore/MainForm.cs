@@ -136,6 +136,8 @@ namespace Rallatro.Tools.DatabaseRestore
                 error = "Укажите файл резервной копии базы данных.";
             if (error == null && settings.AccessMode != RallatroServerAccess.None && string.IsNullOrEmpty(settings.serverSqlLogin))
                 error = "Укажите учетную запись сервера ЛЭРС УЧЕТ.";
+            if (error == null && settings.AccessMode == RallatroServerAccess.Local && !(RallatroServerService.Exist && RallatroUpdateService.Exist))
+                error = "Службы сервера и обновления ЛЭРС УЧЕТ не найдены на этом компьютере. Выберите другой способ доступа.";
             if (error != null)
             {
                 MessageBox.Show(this, error, Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
