@@ -95,7 +95,7 @@ namespace Rallatro.Tools.DatabaseRestore
         /// <summary>
         /// Параметры восстановления по значениям, указанным в окне.
         /// </summary>
-        private RestoreSettings GetRestoreSettings()
+        internal RestoreSettings GetRestoreSettings()
         {
             var accessMode = (RallatroServerAccess)accessModeComboBox.SelectedIndex;
             return new RestoreSettings

@@ -54,6 +54,43 @@ namespace Rallatro.Tests.DatabaseRestore
         }
 
         [Fact]
+        public void MainForm_PrefillsDefaults_AndMakesSettingsFromChoices()
+        {
+            TestDisplay.Ensure();
+            using (var form = new MainForm())
+            {
+                form.Show();
+                try
+                {
+                    // на этой машине нет сервера ЛЭРС УЧЕТ: значения по умолчанию из RallatroServerDetector
+                    Assert.Equal(@"(local)\LERS", Find<TextBox>(form, "serverTextBox").Text);
+                    Assert.Equal("RALLATRO", Find<TextBox>(form, "databaseTextBox").Text);
+
+                    Find<RadioButton>(form, "sqlAuthRadioButton").Checked = true;
+                    Find<TextBox>(form, "userTextBox").Text = "sa";
+                    Find<TextBox>(form, "passwordTextBox").Text = "пароль";
+                    Find<TextBox>(form, "backupFileTextBox").Text = "\"D:\\Backup\\RALLATRO.bak\"";
+                    Find<ComboBox>(form, "accessModeComboBox").SelectedIndex = (int)RallatroServerAccess.SqlLogin;
+                    Find<TextBox>(form, "serverLoginTextBox").Text = "rallatro";
+                    Find<TextBox>(form, "serverPasswordTextBox").Text = "secret";
+
+                    var settings = form.GetRestoreSettings();
+                    Assert.False(settings.WinAuth);
+                    Assert.Equal("sa", settings.User);
+                    Assert.Equal("пароль", settings.Password);
+                    Assert.Equal(@"D:\Backup\RALLATRO.bak", settings.BackupFile);
+                    Assert.Equal(RallatroServerAccess.SqlLogin, settings.AccessMode);
+                    Assert.Equal("rallatro", settings.serverSqlLogin);
+                    Assert.Equal("secret", settings.ServerSqlPassword);
+                }
+                finally
+                {
+                    form.Close();
+                }
+            }
+        }
+
+        [Fact]
         public void StartServer_WithoutService_CompletesWithServiceNotFound()
         {
             TestDisplay.Ensure();
@@ -112,6 +149,11 @@ namespace Rallatro.Tests.DatabaseRestore
             {
                 File.Delete(file);
             }
+        }
+
+        private static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true)[0];
         }
 
         private static string WriteConfig(string dataBase)
