@@ -56,7 +56,14 @@ namespace Rallatro.Telemetry.Utils
 
         public static void FillGuiResources(IDictionary<string, string> properties)
         {
-            properties["guiResources"] = string.Format("Объектов USER:{0} GDI:{1}", SystemInfo.GetGuiResourcesUserCount(), SystemInfo.GetGuiResourcesGDICount());
+            try
+            {
+                properties["guiResources"] = string.Format("Объектов USER:{0} GDI:{1}", SystemInfo.GetGuiResourcesUserCount(), SystemInfo.GetGuiResourcesGDICount());
+            }
+            catch (EntryPointNotFoundException)
+            {
+                // user32 GetGuiResources есть только в Windows
+            }
         }
 
         public static void AddByteArrayProperty(IDictionary<string, string> properties, byte[] array, string propertyName)

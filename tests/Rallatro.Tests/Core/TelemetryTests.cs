@@ -16,7 +16,7 @@ namespace Rallatro.Tests.Core
     public class TelemetryTests
     {
         [Fact]
-        public async Task TrackException_PostsReportWithContextToChannelUrl()
+        public async Task BugReport_PostsReportWithContextToChannelUrl()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -32,10 +32,10 @@ namespace Rallatro.Tests.Core
                 var client = new TelemetryClient(new DirectChannel($"http://127.0.0.1:{port}/track/"));
                 client.Context.Initialize("token1", "Rallatro.Test", "id1", "1.2.3");
                 client.Context.License.Type = "Free";
-                var properties = new Dictionary<string, string>();
-                TelemetryUtils.FillAttachmentProperties(properties, new byte[] { 1, 2, 3 }, "log.txt");
+                // Отчёт об ошибке так, как его отправляет ExceptionHandler программ (005, 007).
+                var report = new Rallatro.Common.BugReport(client, "Необрабатываемое исключение", new InvalidOperationException("сбой"), null);
 
-                var sending = client.TrackException(new InvalidOperationException("сбой"), "Необрабатываемое исключение", properties);
+                var sending = report.SendReportAsync();
                 var context = await received;
                 string body;
                 using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
@@ -53,7 +53,7 @@ namespace Rallatro.Tests.Core
                 Assert.Equal("Rallatro.Test", (string)json["context"]["Component"]["Name"]);
                 Assert.Equal("Free", (string)json["context"]["License"]["Type"]);
                 Assert.False(string.IsNullOrEmpty((string)json["context"]["Device"]["Id"]));
-                Assert.Equal("AQID", (string)json["properties"]["attachment"]);
+                Assert.Equal("no", (string)json["properties"]["IsTrackedByUser"]);
             }
             finally
             {
