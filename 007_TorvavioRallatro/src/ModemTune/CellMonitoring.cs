@@ -110,7 +110,7 @@ namespace Rallatro.Tools.ModemTune
                 }
                 catch (ExecuteCommandException error)
                 {
-                    OnSignalQualityReceived(new GsmSignal(0.0f));
+                    OnSignalQualityReceived(new GsmSignal(0.0f, null));
                     AppLogger.LogError(error.Message);
                 }
             }
@@ -158,10 +158,10 @@ namespace Rallatro.Tools.ModemTune
             }
             catch (ExecuteCommandException error)
             {
-                OnSignalQualityReceived(new GsmSignal(0.0f));
+                OnSignalQualityReceived(new GsmSignal(0.0f, null));
                 AppLogger.LogError(error.Message);
             }
-            GsmSignal signal = new GsmSignal(0.0f);
+            GsmSignal signal = new GsmSignal(0.0f, null);
             if( rawValue.Contains("+CSQ") )
                 signal = CommandResponseParser.ParseSignalQualityAnswer( rawValue );
             

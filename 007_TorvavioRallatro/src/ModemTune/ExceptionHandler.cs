@@ -40,7 +40,7 @@ namespace Rallatro.Tools.ModemTune
 			var token = TelemetryUtils.GenerateToken(string.Empty);
 			client.Context.Initialize(token, "Rallatro.ModemTune", "YOUR-TELEMETRY-APPLICATION-ID",
 							VersionExtensions.GetRallatroBuildNumber(Assembly.GetEntryAssembly().GetName().Version).ToString());
-			client.Context.License.Type = RallatroLicenseType.Full.ToString();
+			client.Context.License.Type = RallatroLicenseType.Commercial.ToString();
 			telemetryClient = client;
 
 			BugReportForm.TelemetryClient = client;

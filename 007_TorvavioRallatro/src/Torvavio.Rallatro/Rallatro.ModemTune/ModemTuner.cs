@@ -192,6 +192,8 @@ namespace Rallatro.Tools.ModemTune
             this.isTuneDeviceModem = false;
 
             this.TuneModemInternal();
+            if (modemTuneWorker.CancellationPending)
+                throw new ModemTuneException("Настройка модема прервана из-за ошибки выполнения команды.", ModemAutoTuneResultCode.TuneError);
         }
 
         private void modemTuneWorker_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
@@ -304,7 +306,7 @@ namespace Rallatro.Tools.ModemTune
 
                 modem.ShowCurrentSettings();
             }
-            catch (Exception e)
+            catch (Exception e) when (!(e is ModemTuneException))
             {
                 AppLogger.LogError(e.Message);
                 throw new ModemTuneException(

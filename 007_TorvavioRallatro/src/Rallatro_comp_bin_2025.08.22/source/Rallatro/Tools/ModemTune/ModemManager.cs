@@ -1,5 +1,6 @@
 using System;
 using System.IO.Ports;
+using Rallatro.Poll;
 
 namespace Rallatro.Tools.ModemTune
 {
