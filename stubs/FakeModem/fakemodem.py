@@ -114,7 +114,8 @@ def answer(cmd):
     if re.match(r'^AT\+CLCK="SC",0,"\d{4}"$', up) and state["sim"] == "ready":
         return result("OK")
     if up == "AT+CREG?":
-        return info(["+CREG: 0," + args.creg]) + result("OK")
+        # пока SIM-карта не готова, модем не регистрируется в сети
+        return info(["+CREG: 0," + (args.creg if state["sim"] == "ready" else "0")]) + result("OK")
     m = re.match(r'^AT\+CUSD=1,"([^"]*)",15$', up)
     if m:
         request = m.group(1)

@@ -52,6 +52,18 @@ namespace Rallatro.Tests.ModemTune
         }
 
         [Fact]
+        public void Auto_SimPin_NoWindowToEnterIt_ExitsWithModemIsNotRegistered()
+        {
+            using (var modem = new FakeModem("--sim", "pin"))
+            {
+                int code = FakeModem.RunModemTune($"/auto {modem.PortName} \"SIMCom SIM900\"", out string output);
+
+                Assert.Equal((int)ModemAutoTuneResultCode.ModemIsNotRegisteredInTheNetwork, code);
+                Assert.Contains("необходимо ввести PIN-код", output);
+            }
+        }
+
+        [Fact]
         public void Auto_NotRegisteredInNetwork_ExitsWithModemIsNotRegistered()
         {
             using (var modem = new FakeModem("--creg", "2"))

@@ -283,11 +283,11 @@ namespace Rallatro.Tools.ModemTune
 		/// <summary> Возвращает код состояния SIM-карты. </summary>
 		private string GetCpinErrorCode(string response)
 		{
-			Regex r = new Regex(@"^\+CPIN:\s\w+", RegexOptions.Multiline);
+			Regex r = new Regex(@"^\+CPIN:\s(?<state>\w+( \w+)?)", RegexOptions.Multiline);
 			Match m = r.Match(response);
 			if (m.Success)
 			{
-				return m.Value.Split(' ')[1];
+				return m.Groups["state"].Value;
 			}
 
 			throw new ModemTuneException(@"Ответ модема не содержит кода состояния SIM-карты.", ModemAutoTuneResultCode.SimCardCheckError);
