@@ -70,6 +70,7 @@ namespace Rallatro.Tests.ModemTune
                     if (gcc.ExitCode != 0)
                         throw new InvalidOperationException("gcc не собрал ptyshim.c");
                 }
+                AppDomain.CurrentDomain.ProcessExit += (sender, e) => File.Delete(path);
                 return shimPath = path;
             }
         }
