@@ -33,7 +33,7 @@ namespace Rallatro.Tools.ModemTune
 			// 
 			this.label1.Location = new System.Drawing.Point(12, 9);
 			this.label1.Name = "label1";
-			this.label1.Size = new System.Drawing.Size(260, 30);
+			this.label1.Size = new System.Drawing.Size(300, 30);
 			this.label1.TabIndex = 0;
 			this.label1.Text = "SIM-карта требует PIN-код. Введите PIN-код (4 цифры):";
 			// 
@@ -51,7 +51,7 @@ namespace Rallatro.Tools.ModemTune
 			// okButton
 			// 
 			this.okButton.Enabled = false;
-			this.okButton.Location = new System.Drawing.Point(116, 75);
+			this.okButton.Location = new System.Drawing.Point(156, 75);
 			this.okButton.Name = "okButton";
 			this.okButton.Size = new System.Drawing.Size(75, 23);
 			this.okButton.TabIndex = 2;
@@ -62,7 +62,7 @@ namespace Rallatro.Tools.ModemTune
 			// cancelButton
 			// 
 			this.cancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-			this.cancelButton.Location = new System.Drawing.Point(197, 75);
+			this.cancelButton.Location = new System.Drawing.Point(237, 75);
 			this.cancelButton.Name = "cancelButton";
 			this.cancelButton.Size = new System.Drawing.Size(75, 23);
 			this.cancelButton.TabIndex = 3;
@@ -76,7 +76,7 @@ namespace Rallatro.Tools.ModemTune
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.CancelButton = this.cancelButton;
-			this.ClientSize = new System.Drawing.Size(284, 110);
+			this.ClientSize = new System.Drawing.Size(324, 110);
 			this.Controls.Add(this.cancelButton);
 			this.Controls.Add(this.okButton);
 			this.Controls.Add(this.pinCodeTextBox);
