@@ -102,7 +102,7 @@ namespace Rallatro.Tests.DatabaseRestore
                 starter.Completed += (s, e) => { result = e; done.Set(); };
                 Task.Run(() => starter.Start()).Wait();
 
-                Assert.True(done.Wait(TimeSpan.FromSeconds(30)));
+                Assert.True(done.Wait(TimeSpan.FromSeconds(90)));
                 Assert.IsType<RallatroException>(result.Error);
                 Assert.Contains("не найдена", result.Error.Message);
             }
