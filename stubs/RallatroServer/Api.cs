@@ -1,0 +1,548 @@
+using System.Globalization;
+using System.Runtime.InteropServices;
+using Microsoft.AspNetCore.SignalR;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace Rallatro.Stubs.RallatroServer;
+
+/// <summary>Ответ с ошибкой в форме, которую читает RestClient SDK: заголовок X-Rallatro-Has-extended-error и {ErrorCode, ErrorMessage, Data}.</summary>
+public sealed record Fail(int Status, int Code, string Message);
+
+/// <summary>Запрос к маршруту: сегменты пути после api/v0.1/, параметры маршрута и строки запроса, тело JSON и сеанс.</summary>
+public sealed class Req
+{
+    public HttpContext Http;
+    public string Method;
+    public string[] Seg;
+    public Dictionary<string, string> P = new(StringComparer.OrdinalIgnoreCase);
+    public JToken Body;
+    public Session Session;
+
+    public JObject B => Body as JObject ?? new JObject();
+    public JArray A => Body as JArray ?? new JArray();
+    public int Id(string name = "id") => int.Parse(P[name], CultureInfo.InvariantCulture);
+    public DateTime Date(string name) => DateTime.Parse(P[name], CultureInfo.InvariantCulture);
+    public string Q(string name) => Http.Request.Query[name].FirstOrDefault();
+    public string[] Qs(string name) => Http.Request.Query[name].Where(x => x != null).ToArray();
+}
+
+/// <summary>Маршруты REST заменителя: таблица маршрутов ROUTES.md и общее хранилище для путей вида Раздел/Вид[/id].</summary>
+public sealed class Api
+{
+    private readonly Store _s;
+    private readonly List<(string Method, string[] Pattern, Func<Req, object> Handler)> _routes = new();
+
+    private static readonly Dictionary<string, int> DataTypes = new(StringComparer.OrdinalIgnoreCase)
+    { ["Current"] = 4, ["Interval"] = 16, ["Month"] = 32, ["Day"] = 64, ["Hour"] = 128, ["PowerProfile"] = 256, ["Totals"] = 512 };
+
+    public Api(Store store)
+    {
+        _s = store;
+
+        // Вход, выход, сведения о сервере, восстановление пароля.
+        R("POST Login", Login);
+        R("POST Login/Domain", r => new Fail(401, 2, "Вход с учетной записью Windows заменителем сервера не поддерживается"));
+        R("GET Login/Current", r => { var a = _s.Find("admin/accounts", r.Session.AccountId);
+            return O("Account", a["Account"], "Permissions", a["Permissions"] ?? new JArray(), "AccountGroups", new JArray()); });
+        R("GET Login/ExtraInfo", r => O("License", null, "LocalTimeZoneOffset", LocalOffset(), "DefaultTerritory", _s.Entities("core/territories").FirstOrDefault(),
+            "GuiParameters", null, "TimeZones", new JArray(O("Offset", LocalOffset(), "Title", TimeZoneInfo.Local.DisplayName))));
+        R("GET ServerInfo", r => O("Type", "RallatroServer (stand-in)", "Build", 0, "Version", "0.1", "FullVersion", "0.1.0.0", "FileVersion", "0.1.0.0",
+            "ServerTime", DateTime.UtcNow, "OsDescription", RuntimeInformation.OSDescription, "ReportingEngine", ""));
+        R("PUT Logout/CurrentToken", r => { _s.Sessions.TryRemove(r.Session.Token, out _); return null; });
+        R("PUT Logout/{accountId}", r => { Kick(r.Id("accountId")); return null; });
+        R("POST LoginRecovery/Request/{login}", RecoveryRequest);
+        R("POST LoginRecovery/Check", r => _s.Value("recovery/" + (string)r.B["Token"]) == null ? new Fail(400, 6, "Маркер восстановления пароля недействителен") : null);
+        R("POST LoginRecovery/Reset", r => { var login = (string)_s.Value("recovery/" + (string)r.B["Token"]);
+            var a = login == null ? null : Account(login);
+            if (a == null) { return new Fail(400, 6, "Маркер восстановления пароля недействителен"); }
+            a["Password"] = r.B["NewPassword"]; _s.SetValue("recovery/" + (string)r.B["Token"], null); return null; });
+
+        // Учетные записи и администрирование.
+        R("GET Admin/Accounts/{id}/Sessions", r => new JArray(_s.Sessions.Values.Where(x => x.AccountId == r.Id()).Select(x =>
+            O("AccountId", x.AccountId, "OriginalIpAddress", "127.0.0.1", "CreationDate", x.Created, "LastActivityDate", DateTime.UtcNow,
+              "ExpireDate", x.Created.AddDays(1), "Application", x.Application))));
+        R("PUT Admin/Accounts/Password", r => { var a = _s.Find("admin/accounts", r.Session.AccountId);
+            if ((string)a["Password"] != (string)r.B["CurrentPassword"]) { return new Fail(400, 3, "Имя входа или пароль указаны неверно"); }
+            a["Password"] = r.B["NewPassword"]; return null; });
+        R("GET Admin/AccountLog/{start}/{end}", r => Period("admin/accountlog", "Date", r, r.Q("accountId") == null ? null : Eq("AccountId", r.Q("accountId"))));
+        R("GET Admin/SystemLog/{start}/{end}", r => Period("admin/systemlog", "DateTime", r));
+        R("GET Admin/Messages/{start}/{end}", r => Period("admin/messages", "Date", r));
+        R("PUT Admin/Messages/{id}/{command}", r => _s.Patch("admin/messages", r.Id(), O("LastCommand", r.P["command"])) == null ? NotFound("admin/messages", r.Id()) : null);
+        R("GET Admin/SystemParameters", r => _s.Value("admin/systemparameters") ?? new JObject());
+        R("PUT Admin/SystemParameters", r => { _s.SetValue("admin/systemparameters", r.Body); return null; });
+        R("POST Admin/SystemParameters/TestSmtp", r => null);
+        R("POST Admin/BackupDatabase", r => O("FileName", (string)r.B["FileName"] ?? "rallatro.bak"));
+
+        // Объекты учета, группы, секции, точки учета.
+        R("POST Core/Nodes", r => { int id = Create(r, "core/nodes"); SetGroups(id, r.B["NodeGroups"]); return Saved(id, "Number", Number("core/nodes", "Number", id)); });
+        R("PUT Core/Nodes/{id}", r => { if (!_s.Replace("core/nodes", r.Id(), r.B)) { return NotFound("core/nodes", r.Id()); }
+            SetGroups(r.Id(), r.B["NodeGroups"]); return Saved(r.Id(), "Number", Number("core/nodes", "Number", r.Id())); });
+        R("PUT Core/Nodes/{id}/Equipment", r => Find("core/nodes", r.Id()) ?? Each(r.B["Equipment"], e => _s.Patch("core/equipment", e, O("NodeId", r.Id()))) ?? Saved(r.Id()));
+        R("PUT Core/Nodes/{id}/ResponsiblePerson", r => _s.Patch("core/nodes", r.Id(), r.B) == null ? NotFound("core/nodes", r.Id()) : Saved(r.Id()));
+        R("POST Core/Nodes/{id}/Seasons", r => Find("core/nodes", r.Id()) ?? Append("core/nodes/seasons/" + r.Id(), r.Body));
+        R("GET Core/Nodes/{id}/Seasons", r => _s.Value("core/nodes/seasons/" + r.Id()) ?? new JArray());
+        R("GET Core/Nodes/{nodeId}/UserDiagParams", r => _s.Value("core/nodes/userdiagparams/" + r.P["nodeId"]) ?? new JArray());
+        R("PUT Core/Nodes/{nodeId}/UserDiagParams", r => Set("core/nodes/userdiagparams/" + r.P["nodeId"], r.Body));
+        R("GET Core/NodeGroups", r => new JArray(_s.Records("core/nodegroups").Select(Members)));
+        R("GET Core/NodeGroups/{id}", r => Find("core/nodegroups", r.Id()) ?? Members(_s.Find("core/nodegroups", r.Id())));
+        R("POST Core/NodeSections/Node/{nodeId}", r => Saved(Create(r, "core/nodesections", O("NodeId", r.Id("nodeId")))));
+        R("GET Core/NodeSections/Node/{nodeId}", r => L("core/nodesections", Eq("NodeId", r.P["nodeId"])));
+        R("GET Core/NodeSections/{id}/Info", r => { var e = _s.Find("core/nodesections", r.Id());
+            return e == null ? NotFound("core/nodesections", r.Id()) : O("Id", r.Id(), "NodeSection", e, "Node", Store.Entity("core/nodes", _s.Find("core/nodes", (int?)e["NodeId"] ?? 0))); });
+        R("POST Core/MeasurePoints", r => { int id = Create(r, "core/measurepoints"); return Saved(id, "Number", Number("core/measurepoints", "ServiceNumber", id)); });
+        R("PUT Core/MeasurePoints/{id}", r => _s.Replace("core/measurepoints", r.Id(), r.B) ? Saved(r.Id()) : NotFound("core/measurepoints", r.Id()));
+        R("GET Core/MeasurePoints/Node/{nodeId}", r => MeasurePoints(Eq("NodeId", r.P["nodeId"])));
+        R("GET Core/MeasurePoints/Room/{roomId}", r => MeasurePoints(Eq("RoomId", r.P["roomId"])));
+        R("GET Core/MeasurePoints/PollConnection/{pollConnectionId}", r => MeasurePoints(Eq("PollConnectionId", r.P["pollConnectionId"])));
+        R("GET Core/MeasurePoints/Number/{number}", r => (object)_s.Entities("core/measurepoints").FirstOrDefault(Eq("ServiceNumber", r.P["number"])) ?? new Fail(404, 1000, "Точка учета не найдена"));
+        R("GET Core/MeasurePoints/Equipment", r => O("MeasurePoints", L("core/measurepoints", e => Eq("DeviceId", r.Q("equipmentId"))(e) || Eq("CounterId", r.Q("equipmentId"))(e)), "EquipmentUsage", new JArray()));
+        R("PUT Core/MeasurePoints/{id}/Sensors", r => Find("core/measurepoints", r.Id()) ?? Set("core/measurepoints/sensors/" + r.Id(), r.Body));
+        R("GET Core/DetailedState/Nodes/{nodeId}", r => new JArray(L("core/nodes", Eq("Id", r.P["nodeId"])).Select(n => O("State", n["State"] ?? 0, "MeasurePointServicingStatusStates", new JArray()))));
+        R("GET Core/DetailedState/Rooms/{roomId}", r => O("State", Store.Entity("communal/rooms", _s.Find("communal/rooms", r.Id("roomId")))?["State"] ?? 0, "MeasurePointServicingStatusStates", new JArray()));
+        R("GET Core/ContractConsumption/Node/{id}", r => _s.Value("core/contractconsumption/node/" + r.Id()) ?? new JObject());
+        R("PUT Core/ContractConsumption/Node/{id}", r => Set("core/contractconsumption/node/" + r.Id(), r.Body));
+        R("GET Core/ContractConsumption/MeasurePoint/{id}", r => _s.Value("core/contractconsumption/measurepoint/" + r.Id()) ?? new JObject());
+        R("PUT Core/ContractConsumption/MeasurePoint/{id}", r => Set("core/contractconsumption/measurepoint/" + r.Id(), r.Body));
+        R("GET Core/ContractConsumption/MeasurePoint/{id}/Analysis/{dataType}/{start}/{end}", r => new JArray());
+        R("GET Core/ContractConsumption/Node/{id}/Analysis/{dataType}/{start}/{end}", r => O("SystemContractAnalysis", new JObject()));
+
+        // Оборудование.
+        R("POST Core/Equipment", r => Saved(Create(r, "core/equipment", r.Q("nodeId") == null ? null : O("NodeId", int.Parse(r.Q("nodeId"))))));
+        R("GET Core/Equipment", r => EquipmentList(_ => true, r));
+        R("GET Core/Equipment/Node/{nodeId}", r => EquipmentList(Eq("NodeId", r.P["nodeId"]), r));
+        R("GET Core/Equipment/NodeGroup/{id}", r => { var nodes = (_s.Find("core/nodegroups", r.Id())?["Nodes"] as JArray)?.Select(x => x.ToString()).ToHashSet() ?? new HashSet<string>();
+            return EquipmentList(e => nodes.Contains(e["NodeId"]?.ToString() ?? ""), r); });
+        R("GET Core/Equipment/View", r => L("core/equipment"));
+        R("GET Core/Equipment/Comm", r => L("core/equipment", e => e["Modem"] is JObject));
+        R("PUT Core/Equipment/Node/{nodeId}/Connections", r => Set("core/equipment/connections/" + r.P["nodeId"], r.Body));
+        R("GET Core/GprsModems", r => new JArray());
+        R("GET Core/GprsModems/{id}/Sessions/{start}/{end}", r => new JArray());
+        R("POST Core/GprsModems/{id}/Disconnect", r => Find("core/equipment", r.Id()));
+        R("POST Core/GprsModems/{id}/Call", r => Find("core/equipment", r.Id()));
+
+        // Работы на объектах и комментарии к ним.
+        R("GET Core/NodeJobs", r => NodeJobs(L("core/nodejobs", e => r.Q("getNotCompleted") != "true" || e["FactEndDate"] == null || e["FactEndDate"].Type == JTokenType.Null)));
+        R("GET Core/NodeJobs/{id}", r => Find("core/nodejobs", r.Id()) ?? NodeJobs(L("core/nodejobs", Eq("Id", r.P["id"]))));
+        R("GET Core/NodeJobs/Incident/{incidentId}", r => NodeJobs(L("core/nodejobs", Eq("IncidentId", r.P["incidentId"]))));
+        R("PUT Core/NodeJobs/{id}/State", r => _s.Patch("core/nodejobs", r.Id(), r.B) == null ? NotFound("core/nodejobs", r.Id()) : null);
+        R("POST Core/Comments/NodeJob/{nodeJobId}", r => Find("core/nodejobs", r.Id("nodeJobId"))
+            ?? Saved(Create(r, "core/comments", O("NodeJobId", r.Id("nodeJobId"), "AccountId", r.Session.AccountId, "Date", DateTime.UtcNow))));
+        R("GET Core/Comments/NodeJob/{nodeJobId}", r => L("core/comments", Eq("NodeJobId", r.P["nodeJobId"])));
+        R("POST Core/NodeFiles/Node/{nodeId}", UploadFile);
+        R("GET Core/NodeFiles/Node/{nodeId}", r => L("core/nodefiles", Eq("NodeId", r.P["nodeId"])));
+
+        // Данные точек учета.
+        R("PUT Data/MeasurePoints/{id}", r => Find("core/measurepoints", r.Id()) ?? SaveConsumption(r.Id(), r.B["Consumption"], r) ?? SaveTotals(r.Id(), r.B["Totals"], r));
+        R("PUT Data/MeasurePoints/{id}/Consumption", r => Find("core/measurepoints", r.Id()) ?? SaveConsumption(r.Id(), r.B["Data"], r));
+        R("PUT Data/MeasurePoints/{id}/Consumption/CurrentArchive", r => Find("core/measurepoints", r.Id()) ?? SaveConsumption(r.Id(), r.B["Data"], r, 4));
+        R("PUT Data/MeasurePoints/{id}/Consumption/Get", GetConsumption);
+        R("PUT Data/MeasurePoints/{id}/Consumption/Delete/{dataType}", r => DeleteDated("data/" + r.Id() + "/" + DataType(r.P["dataType"]), r.A));
+        R("PUT Data/MeasurePoints/{id}/Totals", r => Find("core/measurepoints", r.Id()) ?? SaveTotals(r.Id(), r.B["TotalsRecordObjects"], r));
+        R("PUT Data/MeasurePoints/{id}/Totals/Get", r => Find("core/measurepoints", r.Id())
+            ?? O("Totals", InPeriod(_s.Dated("data/" + r.Id() + "/512"), (DateTime)r.B["StartDate"], (DateTime)r.B["EndDate"]), "DataParametersUnit", new JArray()));
+        R("PUT Data/MeasurePoints/{id}/Totals/Delete", r => DeleteDated("data/" + r.Id() + "/512", r.A));
+        R("GET Data/LastData/MeasurePoint/{id}", r => Find("core/measurepoints", r.Id()) ?? O("LastData", new JArray(LastData(r.Id()))));
+        R("GET Data/LastData/MeasurePoint/{id}/Info", r => Find("core/measurepoints", r.Id()) ?? O("Archives", new JObject()));
+        R("GET Data/LastData", r => O("LastData", new JArray(r.Qs("id").Select(int.Parse).Where(id => _s.Find("core/measurepoints", id) != null).Select(LastData))));
+        R("GET Data/LastData/House/{houseId}", r => O("LastData", new JArray(L("core/measurepoints", e => RoomsOf(r.P["houseId"]).Contains(e["RoomId"]?.ToString() ?? "")).Select(e => LastData((int)e["Id"])))));
+        R("GET Data/DataStatus/MeasurePoint/{id}/{start}/{end}", r => O("MonthDataStatus", new JArray(), "DayDataStatus", new JArray(), "HourDataStatus", new JArray()));
+        R("GET Data/DataStatus/House/{houseId}/{dataType}/{start}/{end}", r => O("MeasurePointsPollState", new JObject(), "ParentObjectsPollState", new JObject()));
+        R("GET Data/DataStatus/{dataType}/{start}/{end}", r => O("MeasurePointsPollState", new JObject(), "ParentObjectsPollState", new JObject()));
+        R("GET Data/MeasurePointElectricPower/{id}/{start}/{end}", r => new JArray());
+        R("GET Data/MeasurePoints/{id}/DeviceErrors/{start}/{end}", r => O("MonthArchive", new JArray(), "DayArchive", new JArray(), "HourArchive", new JArray()));
+        R("POST Data/Import", r => O("MeasurePointResultList", new JArray(), "EquipmentDataResultList", new JArray()));
+        R("POST Data/Import/Preview", r => O("DataCollection", new JArray()));
+        R("PUT Data/Export/{start}/{end}", r => O("FileData", "", "FileName", "export.xml"));
+        R("PUT Data/Export/All", r => O("FileData", "", "FileName", "export.xml"));
+        R("PUT Data/Territories/Weather", r => { foreach (JObject t in r.A) { _s.Add("data/territories/weather", t); } return null; });
+        R("GET Data/Territories/Weather", r => L("data/territories/weather"));
+
+        // Происшествия, уведомления, анализ, сводки.
+        R("PUT Incidents/{id}/Close", r => _s.Patch("incidents", r.Id(), O("IsClosed", true)) == null ? NotFound("incidents", r.Id()) : null);
+        R("GET Incidents/{id}/Data", r => Find("incidents", r.Id()) ?? new JArray());
+        R("GET Incidents/Active", r => L("incidents", Active));
+        R("GET Incidents/Active/NodeGroup/{id}", r => L("incidents", Active));
+        R("GET Incidents/Active/MeasurePoint/{id}", r => L("incidents", e => Active(e) && Eq("MeasurePointId", r.P["id"])(e)));
+        R("GET Incidents/Active/Node/{id}", r => L("incidents", e => Active(e) && Eq("NodeId", r.P["id"])(e)));
+        R("GET Incidents/{start}/{end}", r => Period("incidents", "Date", r));
+        R("GET Incidents/NodeGroup/{id}/{start}/{end}", r => Period("incidents", "Date", r));
+        R("GET Incidents/Log/MeasurePoint/{id}/{start}/{end}", r => new JArray());
+        R("GET Notifications", r => O("Notifications", L("notifications", Eq("AccountId", r.Session.AccountId)), "Incidents", new JArray()));
+        R("GET Notifications/{start}/{end}", r => O("Notifications", Period("notifications", "Date", r, Eq("AccountId", r.Session.AccountId)), "Incidents", new JArray()));
+        R("GET Notifications/Unread/Count", r => L("notifications", Eq("AccountId", r.Session.AccountId)).Count);
+        R("POST Announcements", r => { int id = Create(r, "announcements"); foreach (var a in r.B["AccountIds"] ?? new JArray())
+            { _s.Add("notifications", O("AccountId", a, "Date", DateTime.UtcNow, "AnnouncementId", id, "Text", Store.Entity("announcements", r.B).ToString(Formatting.None))); }
+            return Saved(id); });
+        R("GET Analysis/TemperatureChart/{entity}/{id}/{dataType}/{start}/{end}", r => O("MeasurePoint", Store.Entity("core/measurepoints", _s.Find("core/measurepoints", r.Id())),
+            "NormT1", 0, "NormT2", 0, "NormToutdoor", 0, "Data", new JArray()));
+        R("GET Communal/Houses/{id}/Summary", r => O("MeasurePointStateSummary", new JArray(), "IncidentTypeSummary", new JArray(), "MeasurePointPollStateSummary", new JArray(), "ConsumptionCompareSummary", new JObject()));
+        R("GET Communal/Rooms/{id}", r => Find("communal/rooms", r.Id()) ?? O("Room", _s.Find("communal/rooms", r.Id()), "MeasurePoints", L("core/measurepoints", Eq("RoomId", r.P["id"])),
+            "ContractConsumption", new JArray(), "DiagParams", new JArray()));
+        R("GET Inventory/Files", r => O("Files", L("inventory/files"), "Tags", new JArray()));
+        R("GET Poll/SummaryCurrentsMonitor/{profileId}", r => O("MeasurePointParameters", new JArray(), "MaxTimeDiff", 0));
+
+        // Опрос: сеансы, порты, задания, служебные команды служб опроса.
+        R("GET Poll/PollSessions/{start}/{end}", r => Period("poll/pollsessions", "StartDateTime", r));
+        R("GET Poll/PollSessions/MeasurePoint/{id}/{start}/{end}", r => Period("poll/pollsessions", "StartDateTime", r,
+            Eq("NodeId", Store.Entity("core/measurepoints", _s.Find("core/measurepoints", r.Id()))?["NodeId"])));
+        R("GET Poll/PollSessions/Equipment/{id}/{start}/{end}", r => Period("poll/pollsessions", "StartDateTime", r, Eq("CommEquipmentId", r.P["id"])));
+        R("GET Poll/PollSessions/PollPort/{id}", r => L("poll/pollsessions", Eq("PollPortId", r.P["id"])));
+        R("GET Poll/PollSessions/Task/{id}", r => L("poll/pollsessions", Eq("TaskId", r.P["id"])));
+        R("GET Poll/PollSessions/{id}/Log", r => Find("poll/pollsessions", r.Id()) ?? new JArray());
+        R("POST Poll/PollTasks/{id}/Start", r => StartPoll(r, r.Id()));
+        R("POST Poll/PollTasks/{id}/Stop", r => Find("poll/polltasks", r.Id()));
+        R("GET Poll/PollTasks/Node/{nodeId}", r => L("poll/polltasks", Eq("NodeId", r.P["nodeId"])));
+        R("GET Poll/PollPorts/Statistics", r => new JArray());
+        R("GET Poll/PollPorts/Status", r => new JArray());
+        R("GET Poll/PollPorts/{id}/Statistics/{start}/{end}", r => O("Statistics", new JArray(), "PollSessions", Period("poll/pollsessions", "StartDateTime", r, Eq("PollPortId", r.P["id"])), "Nodes", new JArray()));
+        R("GET Poll/EquipmentPollStatistics", r => new JArray());
+        R("POST Poll/ServiceCommands/Authorize", r => O("ErrorCode", 0, "ErrorMessage", null, "Data", null));
+        R("POST Poll/ServiceCommands/Online", r => O("Found", false, "GprsClientId", r.B["GprsClientId"] ?? Guid.Empty, "Equipment", null));
+        R("PUT Poll/ServiceCommands/Online/{gprsClientId}", r => Set("poll/servicecommands/online/" + r.P["gprsClientId"], r.Body));
+
+        // Отчеты и задания рассылки отчетов.
+        R("POST Reporting/ReportTemplates", r => { int id = Create(r, "reporting/reporttemplates"); return Saved(id, "ReportTemplate", r.B); });
+        R("PUT Reporting/ReportTemplates/{id}", r => _s.Replace("reporting/reporttemplates", r.Id(), r.B) ? Saved(r.Id(), "ReportTemplate", r.B) : NotFound("reporting/reporttemplates", r.Id()));
+        R("GET Tasks/AutoReportingTasks/{id}", r => { var t = _s.Find("tasks/autoreportingtasks", r.Id());
+            return t == null ? NotFound("tasks/autoreportingtasks", r.Id()) : O("Task", t["Task"], "Report", null, "Nodes", L("core/nodes", e => (t["NodeIds"] as JArray)?.Any(x => x.ToString() == e["Id"].ToString()) == true),
+                "EmailAccounts", new JArray(), "TelegramAccounts", new JArray(), "NodeGroups", new JArray()); });
+    }
+
+    private void R(string spec, Func<Req, object> handler)
+    {
+        var parts = spec.Split(' ', 2);
+        _routes.Add((parts[0], parts[1].Split('/'), handler));
+    }
+
+    private static string Rel(string path)
+    {
+        path = path.Trim('/');
+        foreach (var prefix in new[] { "api/v0.1/", "api/v1/" })
+        {
+            if (path.StartsWith(prefix, StringComparison.OrdinalIgnoreCase)) { return path.Substring(prefix.Length); }
+        }
+        return path.Equals("api/v0.1", StringComparison.OrdinalIgnoreCase) ? "" : null;
+    }
+
+    /// <summary>Проверяет маркер (заголовок Authorization: Bearer или access_token хаба); без маркера доступны только вход и сведения о сервере.</summary>
+    public async Task AuthorizeAsync(HttpContext ctx, Func<Task> next)
+    {
+        string token = null;
+        var header = ctx.Request.Headers.Authorization.ToString();
+        if (header.StartsWith("Bearer ", StringComparison.OrdinalIgnoreCase)) { token = header.Substring(7).Trim(); }
+        token ??= ctx.Request.Query["access_token"].FirstOrDefault();
+        var rel = Rel(ctx.Request.Path.Value ?? "") ?? "";
+        bool open = rel.Equals("Login", StringComparison.OrdinalIgnoreCase) || rel.Equals("Login/Domain", StringComparison.OrdinalIgnoreCase)
+            || rel.Equals("ServerInfo", StringComparison.OrdinalIgnoreCase) || rel.StartsWith("LoginRecovery/", StringComparison.OrdinalIgnoreCase);
+        if (token != null && _s.Sessions.ContainsKey(token)) { ctx.Items["token"] = token; }
+        else if (!open) { await WriteAsync(ctx, new Fail(401, 6, "Не удалось восстановить сеанс. Войдите в систему заново")); return; }
+        await next();
+    }
+
+    /// <summary>Обрабатывает запрос REST: маршрут из таблицы или общее хранилище.</summary>
+    public async Task HandleAsync(HttpContext ctx)
+    {
+        var rel = Rel(ctx.Request.Path.Value ?? "");
+        if (rel == null) { await WriteAsync(ctx, new Fail(404, 1000, "Неизвестный адрес " + ctx.Request.Path)); return; }
+        var r = new Req { Http = ctx, Method = ctx.Request.Method, Seg = rel.Split('/', StringSplitOptions.RemoveEmptyEntries) };
+        if (ctx.Items["token"] is string token) { _s.Sessions.TryGetValue(token, out r.Session); }
+        if (ctx.Request.ContentType?.StartsWith("application/json", StringComparison.OrdinalIgnoreCase) == true)
+        {
+            var text = await new StreamReader(ctx.Request.Body).ReadToEndAsync();
+            r.Body = string.IsNullOrWhiteSpace(text) ? null : JToken.Parse(text);
+        }
+        if (r.Method != "GET" && r.Session != null)
+        {
+            _s.Add("admin/systemlog", O("DateTime", DateTime.UtcNow, "Importance", 4, "Message", Login(r.Session) + ": " + r.Method + " " + rel + ctx.Request.QueryString));
+        }
+        object result;
+        try { result = (Match(r) ?? Generic)(r); }
+        catch (Exception ex) when (ex is FormatException || ex is KeyNotFoundException || ex is InvalidCastException || ex is ArgumentException)
+        {
+            result = new Fail(400, 1, "Неверный запрос: " + ex.Message);
+        }
+        await WriteAsync(ctx, result);
+    }
+
+    private Func<Req, object> Match(Req r)
+    {
+        foreach (var (method, pattern, handler) in _routes)
+        {
+            if (method != r.Method || pattern.Length != r.Seg.Length) { continue; }
+            var values = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            bool ok = true;
+            for (int i = 0; i < pattern.Length && ok; i++)
+            {
+                if (pattern[i].StartsWith('{')) { values[pattern[i].Trim('{', '}')] = r.Seg[i]; }
+                else { ok = pattern[i].Equals(r.Seg[i], StringComparison.OrdinalIgnoreCase); }
+            }
+            if (ok) { r.P = values; return handler; }
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// Общее хранилище для путей вне таблицы: Вид (без чисел) - GET список (?id= фильтрует), POST создание, PUT значение;
+    /// Вид/id - GET, PUT, DELETE сущности (404, если ее нет). Прочие пути записываются и получают пустой ответ.
+    /// </summary>
+    private object Generic(Req r)
+    {
+        int last = r.Seg.Length - 1;
+        bool hasId = last > 0 && int.TryParse(r.Seg[last], out _);
+        if (r.Seg.Take(hasId ? last : last + 1).Any(x => int.TryParse(x, out _)) || r.Seg.Length == 0)
+        {
+            return r.Method == "GET" ? new JArray() : null;
+        }
+        var kind = string.Join("/", r.Seg.Take(hasId ? last : last + 1)).ToLowerInvariant();
+        if (hasId)
+        {
+            int id = int.Parse(r.Seg[last]);
+            switch (r.Method)
+            {
+                case "GET": return (object)Store.Entity(kind, _s.Find(kind, id)) ?? NotFound(kind, id);
+                case "PUT": return _s.Replace(kind, id, r.B) ? Saved(id) : NotFound(kind, id);
+                case "DELETE": return _s.Remove(kind, id) ? null : NotFound(kind, id);
+                default: return Find(kind, id);
+            }
+        }
+        switch (r.Method)
+        {
+            case "GET": return _s.Value(kind) ?? L(kind, r.Qs("id").Length == 0 ? null : e => r.Qs("id").Contains(e["Id"]?.ToString()));
+            case "POST": return Saved(Create(r, kind));
+            case "PUT": return Set(kind, r.Body);
+            default: return null;
+        }
+    }
+
+    private static async Task WriteAsync(HttpContext ctx, object result)
+    {
+        if (result is Fail f)
+        {
+            ctx.Response.StatusCode = f.Status;
+            ctx.Response.Headers["X-Rallatro-Has-extended-error"] = "true";
+            result = O("ErrorCode", f.Code, "ErrorMessage", f.Message, "Data", null);
+        }
+        if (result == null) { return; }
+        ctx.Response.ContentType = "application/json; charset=utf-8";
+        await ctx.Response.WriteAsync(JToken.FromObject(result).ToString(Formatting.None));
+    }
+
+    // ---- Помощники ----
+
+    private static JObject O(params object[] pairs)
+    {
+        var o = new JObject();
+        for (int i = 0; i < pairs.Length; i += 2) { o[(string)pairs[i]] = pairs[i + 1] == null ? JValue.CreateNull() : JToken.FromObject(pairs[i + 1]); }
+        return o;
+    }
+
+    private static Func<JObject, bool> Eq(string field, object value) => e => value != null && string.Equals(e[field]?.ToString(), value.ToString(), StringComparison.OrdinalIgnoreCase);
+
+    private JArray L(string kind, Func<JObject, bool> filter = null) => new(_s.Entities(kind).Where(filter ?? (_ => true)));
+
+    private JArray Period(string kind, string field, Req r, Func<JObject, bool> filter = null)
+    {
+        DateTime start = r.Date("start"), end = r.Date("end");
+        return L(kind, e => (filter == null || filter(e)) && e[field] != null && e[field].Type != JTokenType.Null && (DateTime)e[field] >= start && (DateTime)e[field] <= end);
+    }
+
+    private static Fail NotFound(string kind, int id) => new(404, 1000, "Объект не найден: " + kind + "/" + id);
+
+    private object Find(string kind, int id) => _s.Find(kind, id) == null ? NotFound(kind, id) : null;
+
+    private static JObject Saved(int id, params object[] more) => O(new object[] { "Id", id, "DateTime", DateTime.UtcNow }.Concat(more).ToArray());
+
+    private int Create(Req r, string kind, JObject fill = null)
+    {
+        var record = r.B;
+        if (fill != null) { Store.Entity(kind, record).Merge(fill); }
+        return _s.Add(kind, record);
+    }
+
+    private object Set(string key, JToken value) { _s.SetValue(key, value); return null; }
+
+    private object Append(string key, JToken value)
+    {
+        lock (this) { _s.SetValue(key, new JArray(((_s.Value(key) as JArray) ?? new JArray()).Append(value))); }
+        return null;
+    }
+
+    private static object Each(JToken ids, Func<int, JObject> action)
+    {
+        foreach (var id in ids ?? new JArray()) { action((int)id); }
+        return null;
+    }
+
+    private static short LocalOffset() => (short)TimeZoneInfo.Local.BaseUtcOffset.TotalMinutes;
+
+    private JObject Account(string login) => _s.Records("admin/accounts").FirstOrDefault(a => string.Equals((string)a["Account"]?["Login"], login, StringComparison.OrdinalIgnoreCase));
+
+    private string Login(Session session) => (string)_s.Find("admin/accounts", session.AccountId)?["Account"]?["Login"] ?? "?";
+
+    private object Login(Req r)
+    {
+        var a = Account((string)r.B["Login"]);
+        if (a == null) { return new Fail(401, 2, "Учетная запись не существует"); }
+        if ((string)a["Password"] != (string)r.B["Password"]) { return new Fail(401, 3, "Имя входа или пароль указаны неверно"); }
+        var s = new Session { Token = Guid.NewGuid().ToString("N"), AccountId = (int)a["Account"]["Id"], Application = (string)r.B["Application"] };
+        _s.Sessions[s.Token] = s;
+        _s.Add("admin/accountlog", O("Date", DateTime.UtcNow, "AccountId", s.AccountId, "Application", s.Application, "Login", a["Account"]["Login"],
+            "DisplayName", a["Account"]["DisplayName"], "Importance", 4, "Message", "Вход в систему"));
+        return O("OneTimePasswordRequired", false, "Token", s.Token, "TokenExpiration", DateTime.UtcNow.AddDays(1));
+    }
+
+    /// <summary>Завершает все сеансы учетной записи: маркеры удаляются, соединениям хаба уходит Disconnected(ByAdmin).</summary>
+    private void Kick(int accountId)
+    {
+        foreach (var s in _s.Sessions.Values.Where(x => x.AccountId == accountId).ToList()) { _s.Sessions.TryRemove(s.Token, out _); }
+        foreach (var c in _s.Connections.Where(x => x.Value.Session.AccountId == accountId))
+        {
+            _ = _s.Hub.Clients.Client(c.Key).SendAsync("Disconnected", "ByAdmin");
+        }
+    }
+
+    /// <summary>Запрос восстановления пароля: настоящий сервер шлет письмо с маркером; здесь письмо попадает в журнал сообщений.</summary>
+    private object RecoveryRequest(Req r)
+    {
+        var a = Account(r.P["login"]);
+        if (a == null) { return new Fail(404, 2, "Учетная запись не существует"); }
+        var token = Guid.NewGuid().ToString("N");
+        _s.SetValue("recovery/" + token, (string)a["Account"]["Login"]);
+        _s.Add("admin/messages", O("Date", DateTime.UtcNow, "SendScheduleDate", DateTime.UtcNow, "RecipientName", a["Account"]["DisplayName"],
+            "RecipientAddress", a["Account"]["EMail"], "Subject", "Восстановление пароля", "Message", token));
+        return null;
+    }
+
+    /// <summary>Номер объекта учета (точки учета): присланный или, если он не задан, равный идентификатору.</summary>
+    private int Number(string kind, string field, int id)
+    {
+        var e = Store.Entity(kind, _s.Find(kind, id));
+        if (e[field]?.Type != JTokenType.Integer || (int)e[field] <= 0) { e[field] = id; }
+        return (int)e[field];
+    }
+
+    private JObject Members(JObject record) => O("NodeGroup", Store.Entity("core/nodegroups", record), "Members", record["Nodes"] ?? new JArray());
+
+    /// <summary>Вносит объект учета в группы из запроса (NodeGroups) и убирает из прочих.</summary>
+    private void SetGroups(int nodeId, JToken groups)
+    {
+        if (groups is not JArray ids) { return; }
+        foreach (var g in _s.Records("core/nodegroups"))
+        {
+            var members = (g["Nodes"] as JArray)?.Select(x => (int)x).Where(x => x != nodeId).ToList() ?? new List<int>();
+            if (ids.Any(x => (int)x == (int)Store.Entity("core/nodegroups", g)["Id"])) { members.Add(nodeId); }
+            g["Nodes"] = new JArray(members);
+        }
+    }
+
+    private JObject MeasurePoints(Func<JObject, bool> filter) => O("MeasurePoints", L("core/measurepoints", filter), "LastConsumption", new JArray(),
+        "Equipment", new JArray(), "EquipmentModels", new JArray(), "Customers", new JArray());
+
+    private JObject EquipmentList(Func<JObject, bool> filter, Req r) => O("List", L("core/equipment", e => filter(e) && (r.Qs("id").Length == 0 || r.Qs("id").Contains(e["Id"].ToString()))),
+        "ModelList", L("core/equipmentmodels"), "Nodes", new JArray(), "NodeEquipment", new JArray());
+
+    private JObject NodeJobs(JArray jobs) => O("NodeJobList", jobs, "AccountList", new JArray(), "ResolutionList", new JArray(), "NodeJobTypeList", L("core/nodejobtypes"),
+        "IncidentList", new JArray(), "Nodes", new JObject(), "Metadata", new JArray());
+
+    private static bool Active(JObject incident) => incident["IsClosed"]?.Type != JTokenType.Boolean || !(bool)incident["IsClosed"];
+
+    private HashSet<string> RoomsOf(string houseId) => _s.Entities("communal/rooms").Where(Eq("HouseId", houseId)).Select(x => x["Id"].ToString()).ToHashSet();
+
+    /// <summary>Запуск опроса: настоящий сервер опрашивает прибор; здесь запуск записывается как сеанс опроса без данных.</summary>
+    private object StartPoll(Req r, int taskId)
+    {
+        var task = Store.Entity("poll/polltasks", _s.Find("poll/polltasks", taskId));
+        _s.Add("poll/pollsessions", O("StartDateTime", DateTime.UtcNow, "EndDateTime", DateTime.UtcNow, "TaskId", taskId, "NodeId", task?["NodeId"],
+            "OriginatorAccountId", r.Session.AccountId, "TaskTitle", task?["Title"] ?? ""));
+        return null;
+    }
+
+    private object UploadFile(Req r)
+    {
+        var form = r.Http.Request.ReadFormAsync().GetAwaiter().GetResult();
+        var file = form.Files.GetFile("file");
+        var record = O("NodeId", r.Id("nodeId"), "PublicFile", form["isPublic"].ToString() == "true", "IsShared", false,
+            "File", O("FileName", form["fileName"].ToString(), "Length", file?.Length ?? 0, "CreationTime", DateTime.UtcNow));
+        int id = _s.Add("core/nodefiles", record);
+        record["FileId"] = id;
+        return record;
+    }
+
+    // ---- Данные точек учета: записи по типу данных (4, 32, 64, 128; 512 - итоговые), ключ - дата записи ----
+
+    private static int DataType(object value) => value is JToken t && t.Type == JTokenType.Integer ? (int)t
+        : int.TryParse(value?.ToString(), out var n) ? n : DataTypes[value?.ToString() ?? ""];
+
+    private static string Key(JToken date) => ((DateTime)date).ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture);
+
+    private void Save(string key, JToken records, Req r)
+    {
+        var dated = _s.Dated(key);
+        bool overwrite = !string.Equals(r.Q("OverwriteExisting") ?? r.Q("overwriteExisting"), "false", StringComparison.OrdinalIgnoreCase);
+        lock (dated)
+        {
+            foreach (var rec in records ?? new JArray())
+            {
+                if (overwrite || dated[Key(rec["DateTime"])] == null) { dated[Key(rec["DateTime"])] = rec; }
+            }
+        }
+    }
+
+    private object SaveConsumption(int id, JToken data, Req r, int? dataType = null)
+    {
+        if (data is JObject d) { Save("data/" + id + "/" + (dataType ?? DataType(d["DataType"])), d["Consumption"], r); }
+        return null;
+    }
+
+    private object SaveTotals(int id, JToken totals, Req r)
+    {
+        Save("data/" + id + "/512", totals, r);
+        return null;
+    }
+
+    private static JArray InPeriod(JObject dated, DateTime start, DateTime end)
+    {
+        lock (dated)
+        {
+            return new JArray(dated.Properties().Select(p => p.Value).Where(x => (DateTime)x["DateTime"] >= start && (DateTime)x["DateTime"] <= end).OrderBy(x => (DateTime)x["DateTime"]));
+        }
+    }
+
+    private object DeleteDated(string key, JArray intervals)
+    {
+        var dated = _s.Dated(key);
+        lock (dated)
+        {
+            foreach (var p in dated.Properties().ToList())
+            {
+                var date = (DateTime)p.Value["DateTime"];
+                if (intervals.Any(i => date >= (DateTime)i["StartDate"] && date <= (DateTime)i["EndDate"])) { p.Remove(); }
+            }
+        }
+        return null;
+    }
+
+    private object GetConsumption(Req r)
+    {
+        int id = r.Id();
+        if (Find("core/measurepoints", id) is Fail f) { return f; }
+        DateTime start = (DateTime)r.B["StartDate"], end = (DateTime)r.B["EndDate"];
+        var types = (r.B["DataTypes"] as JArray)?.Select(t => DataType(t)).ToHashSet();
+        JArray Of(int type) => types != null && !types.Contains(type) ? new JArray() : InPeriod(_s.Dated("data/" + id + "/" + type), start, end);
+        return O("PressureType", 0, "MonthConsumption", Of(32), "DayConsumption", Of(64), "HourConsumption", Of(128), "CurrentConsumption", Of(4),
+            "DataParametersUnit", new JArray(), "Summary", null);
+    }
+
+    /// <summary>Последние данные точки учета: последняя запись потребления (любого типа) и последняя итоговая.</summary>
+    private JObject LastData(int id)
+    {
+        var mp = Store.Entity("core/measurepoints", _s.Find("core/measurepoints", id));
+        JToken Last(int type) { var d = _s.Dated("data/" + id + "/" + type); lock (d) { return d.Properties().Select(p => p.Value).OrderBy(x => (DateTime)x["DateTime"]).LastOrDefault(); } }
+        var consumption = new[] { 4, 128, 64, 32 }.Select(t => (Type: t, Rec: Last(t) as JObject)).Where(x => x.Rec != null).OrderBy(x => (DateTime)x.Rec["DateTime"]).LastOrDefault();
+        JObject c = null;
+        if (consumption.Rec != null) { c = (JObject)consumption.Rec.DeepClone(); c["DataType"] = consumption.Type; }
+        return O("MeasurePointId", id, "ResourceKind", mp?["ResourceKind"] ?? 0, "VoltageRatio", mp?["VoltageRatio"] ?? 1, "CurrentRatio", mp?["CurrentRatio"] ?? 1,
+            "Consumption", c, "Totals", Last(512));
+    }
+}

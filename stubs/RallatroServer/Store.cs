@@ -1,0 +1,169 @@
+using System.Collections.Concurrent;
+using Microsoft.AspNetCore.SignalR;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace Rallatro.Stubs.RallatroServer;
+
+/// <summary>Сеанс входа: маркер и учетная запись.</summary>
+public sealed class Session
+{
+    public string Token;
+    public int AccountId;
+    public string Application;
+    public DateTime Created = DateTime.UtcNow;
+}
+
+/// <summary>Подписка соединения хаба: операция (как ее прислал клиент), тип сущности и ее идентификатор (-1 - все).</summary>
+public sealed record Subscription(JToken Operation, string EntityType, int EntityId);
+
+/// <summary>
+/// Хранилище в памяти: по виду ресурса (например, "core/nodes") - записи JSON по идентификатору, плюс значения по ключу
+/// (договорное потребление узла, данные точки учета), сеансы и подписки хаба.
+/// </summary>
+public sealed class Store
+{
+    /// <summary>Тип сущности (имя EntityType для рассылки) и свойство запроса, в котором лежит сама сущность.</summary>
+    private static readonly Dictionary<string, (string EntityType, string Wrap)> Kinds = new(StringComparer.OrdinalIgnoreCase)
+    {
+        ["core/nodes"] = ("Node", "Node"), ["core/nodegroups"] = ("NodeGroup", "NodeGroup"),
+        ["core/measurepoints"] = ("MeasurePoint", "MeasurePoint"), ["admin/accounts"] = ("Account", "Account"),
+        ["tasks/autoreportingtasks"] = ("ReportGeneratingTask", "Task"), ["announcements"] = ("Announcement", "Announcement"),
+        ["core/equipment"] = ("Device", null), ["core/equipmentmodels"] = ("EquipmentModel", null),
+        ["reporting/reporttemplates"] = ("ReportTemplate", null), ["reporting/reports"] = ("Report", null),
+        ["inventory/suppliers"] = ("Supplier", null), ["inventory/servicecompanies"] = ("ServiceCompany", null),
+        ["inventory/customers"] = ("Customer", null), ["inventory/customattributes"] = ("CustomAttribute", null),
+        ["communal/rooms"] = ("Room", null), ["communal/houses"] = ("House", null), ["core/nodejobs"] = ("NodeJob", null),
+        ["poll/pollports"] = ("PollPort", null), ["poll/pollportgroups"] = ("PollPortGroup", null),
+        ["poll/pollsessions"] = ("PollSession", null), ["poll/polltasks"] = ("PollTask", null), ["incidents"] = ("Incident", null),
+        ["core/balancegroups"] = ("BalanceGroup", null), ["admin/accountgroups"] = ("AccountGroup", null),
+    };
+
+    private readonly object _sync = new();
+    private readonly Dictionary<string, SortedDictionary<int, JObject>> _records = new(StringComparer.OrdinalIgnoreCase);
+    private readonly Dictionary<string, int> _lastId = new(StringComparer.OrdinalIgnoreCase);
+    private readonly Dictionary<string, JToken> _values = new(StringComparer.OrdinalIgnoreCase);
+
+    public readonly ConcurrentDictionary<string, Session> Sessions = new();
+    public readonly ConcurrentDictionary<string, (Session Session, List<Subscription> Subscriptions)> Connections = new();
+    public IHubContext<ServerHub> Hub;
+
+    /// <summary>Загружает учетные записи из файла настроек: { "Accounts": [ { Id, Login, Password, DisplayName, IsAdmin, EMail, Permissions: [имена AccessRight] } ] }.</summary>
+    public Store(string accountsFile)
+    {
+        foreach (JObject a in JObject.Parse(File.ReadAllText(accountsFile))["Accounts"])
+        {
+            var account = new JObject { ["Id"] = a["Id"], ["Login"] = a["Login"], ["DisplayName"] = a["DisplayName"],
+                ["IsAdmin"] = a["IsAdmin"] ?? false, ["EMail"] = a["EMail"] };
+            Put("admin/accounts", (int)a["Id"], new JObject { ["Account"] = account, ["Password"] = a["Password"], ["Permissions"] = a["Permissions"] ?? new JArray() });
+        }
+    }
+
+    public static JObject Entity(string kind, JObject record)
+    {
+        if (record == null || !Kinds.TryGetValue(kind, out var k) || k.Wrap == null) { return record; }
+        if (record[k.Wrap] is not JObject e) { record[k.Wrap] = e = new JObject(); }
+        return e;
+    }
+
+    private SortedDictionary<int, JObject> Of(string kind)
+    {
+        if (!_records.TryGetValue(kind, out var d)) { _records[kind] = d = new SortedDictionary<int, JObject>(); }
+        return d;
+    }
+
+    public List<JObject> Records(string kind) { lock (_sync) { return Of(kind).Values.ToList(); } }
+
+    public IEnumerable<JObject> Entities(string kind) => Records(kind).Select(r => Entity(kind, r));
+
+    public JObject Find(string kind, int id) { lock (_sync) { return Of(kind).TryGetValue(id, out var r) ? r : null; } }
+
+    private void Put(string kind, int id, JObject record)
+    {
+        Entity(kind, record)["Id"] = id;
+        lock (_sync)
+        {
+            Of(kind)[id] = record;
+            _lastId[kind] = Math.Max(id, _lastId.GetValueOrDefault(kind));
+        }
+    }
+
+    /// <summary>Сохраняет новую запись, присваивая ей следующий идентификатор вида.</summary>
+    public int Add(string kind, JObject record)
+    {
+        int id;
+        lock (_sync) { id = _lastId.GetValueOrDefault(kind) + 1; Put(kind, id, record); }
+        Notify(kind, id, "New", Entity(kind, record));
+        return id;
+    }
+
+    public bool Replace(string kind, int id, JObject record)
+    {
+        lock (_sync)
+        {
+            if (!Of(kind).ContainsKey(id)) { return false; }
+            Put(kind, id, record);
+        }
+        Notify(kind, id, "Updated", Entity(kind, record));
+        return true;
+    }
+
+    public bool Remove(string kind, int id)
+    {
+        JObject record;
+        lock (_sync)
+        {
+            if (!Of(kind).Remove(id, out record)) { return false; }
+        }
+        Notify(kind, id, "Deleted", Entity(kind, record));
+        return true;
+    }
+
+    /// <summary>Изменяет поля сохраненной сущности и рассылает изменение.</summary>
+    public JObject Patch(string kind, int id, JObject values)
+    {
+        JObject e;
+        lock (_sync)
+        {
+            e = Entity(kind, Find(kind, id));
+            if (e == null) { return null; }
+            foreach (var p in values.Properties()) { e[p.Name] = p.Value; }
+        }
+        Notify(kind, id, "Updated", e);
+        return e;
+    }
+
+    public JToken Value(string key) { lock (_sync) { return _values.GetValueOrDefault(key); } }
+
+    public void SetValue(string key, JToken value) { lock (_sync) { _values[key] = value; } }
+
+    /// <summary>Записи с датой по ключу (данные точки учета): дата записи - ее ключ.</summary>
+    public JObject Dated(string key)
+    {
+        lock (_sync)
+        {
+            if (_values.GetValueOrDefault(key) is not JObject d) { _values[key] = d = new JObject(); }
+            return d;
+        }
+    }
+
+    /// <summary>Рассылает Notify подписчикам типа сущности вида; для операции EntityChanged - EntityChangedNotifyParameters.</summary>
+    public void Notify(string kind, int id, string operation, JObject entity)
+    {
+        if (Hub == null || !Kinds.TryGetValue(kind, out var k)) { return; }
+        foreach (var c in Connections)
+        {
+            Subscription[] subs;
+            lock (c.Value.Subscriptions) { subs = c.Value.Subscriptions.ToArray(); }
+            foreach (var s in subs.Where(s => string.Equals(s.EntityType, k.EntityType, StringComparison.OrdinalIgnoreCase) && (s.EntityId == -1 || s.EntityId == id)))
+            {
+                var json = entity?.ToString(Formatting.None);
+                if (s.Operation.ToString() == "EntityChanged")
+                {
+                    json = new JObject { ["EntityType"] = k.EntityType, ["EntityId"] = id, ["Operation"] = operation, ["Entity"] = json }.ToString(Formatting.None);
+                }
+                _ = Hub.Clients.Client(c.Key).SendAsync("Notify", s.Operation, new JObject { ["EntityType"] = k.EntityType, ["EntityId"] = id, ["JsonData"] = json });
+            }
+        }
+    }
+}
