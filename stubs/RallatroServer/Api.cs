@@ -44,7 +44,9 @@ public sealed class Api
         R("POST Login", Login);
         R("POST Login/Domain", r => new Fail(401, 2, "Вход с учетной записью Windows заменителем сервера не поддерживается"));
         R("GET Login/Current", r => { var a = _s.Find("admin/accounts", r.Session.AccountId);
-            return O("Account", a["Account"], "Permissions", a["Permissions"] ?? new JArray(), "AccountGroups", new JArray()); });
+            var rights = (a["Permissions"] ?? new JArray()).Where(x => x.Type == JTokenType.String || x["IsDenied"]?.Type != JTokenType.Boolean || !(bool)x["IsDenied"])
+                .Select(x => x.Type == JTokenType.Object ? x["AccessRight"]?.ToString() : x.ToString());
+            return O("Account", a["Account"], "Permissions", new JArray(rights), "AccountGroups", new JArray()); });
         R("GET Login/ExtraInfo", r => O("License", null, "LocalTimeZoneOffset", LocalOffset(), "DefaultTerritory", _s.Entities("core/territories").FirstOrDefault(),
             "GuiParameters", null, "TimeZones", new JArray(O("Offset", LocalOffset(), "Title", TimeZoneInfo.Local.DisplayName))));
         R("GET ServerInfo", r => O("Type", "RallatroServer (stand-in)", "Build", 0, "Version", "0.1", "FullVersion", "0.1.0.0", "FileVersion", "0.1.0.0",
@@ -65,6 +67,9 @@ public sealed class Api
         R("PUT Admin/Accounts/Password", r => { var a = _s.Find("admin/accounts", r.Session.AccountId);
             if ((string)a["Password"] != (string)r.B["CurrentPassword"]) { return new Fail(400, 3, "Имя входа или пароль указаны неверно"); }
             a["Password"] = r.B["NewPassword"]; return null; });
+        R("PUT Admin/Accounts/{id}", r => { var old = _s.Find("admin/accounts", r.Id()); var b = r.B;
+            if (old != null && b["Password"]?.Type is null or JTokenType.Null) { b["Password"] = old["Password"]; }
+            return _s.Replace("admin/accounts", r.Id(), b) ? Saved(r.Id()) : NotFound("admin/accounts", r.Id()); });
         R("GET Admin/AccountLog/{start}/{end}", r => Period("admin/accountlog", "Date", r, r.Q("accountId") == null ? null : Eq("AccountId", r.Q("accountId"))));
         R("GET Admin/SystemLog/{start}/{end}", r => Period("admin/systemlog", "DateTime", r));
         R("GET Admin/Messages/{start}/{end}", r => Period("admin/messages", "Date", r));

@@ -29,7 +29,7 @@ public sealed class Store
         ["core/nodes"] = ("Node", "Node"), ["core/nodegroups"] = ("NodeGroup", "NodeGroup"),
         ["core/measurepoints"] = ("MeasurePoint", "MeasurePoint"), ["admin/accounts"] = ("Account", "Account"),
         ["tasks/autoreportingtasks"] = ("ReportGeneratingTask", "Task"), ["announcements"] = ("Announcement", "Announcement"),
-        ["core/equipment"] = ("Device", null), ["core/equipmentmodels"] = ("EquipmentModel", null),
+        ["core/equipment"] = ("Device|Equipment", null), ["core/equipmentmodels"] = ("EquipmentModel", null),
         ["reporting/reporttemplates"] = ("ReportTemplate", null), ["reporting/reports"] = ("Report", null),
         ["inventory/suppliers"] = ("Supplier", null), ["inventory/servicecompanies"] = ("ServiceCompany", null),
         ["inventory/customers"] = ("Customer", null), ["inventory/customattributes"] = ("CustomAttribute", null),
@@ -37,6 +37,8 @@ public sealed class Store
         ["poll/pollports"] = ("PollPort", null), ["poll/pollportgroups"] = ("PollPortGroup", null),
         ["poll/pollsessions"] = ("PollSession", null), ["poll/polltasks"] = ("PollTask", null), ["incidents"] = ("Incident", null),
         ["core/balancegroups"] = ("BalanceGroup", null), ["admin/accountgroups"] = ("AccountGroup", null),
+        ["admin/accountlog"] = ("AccountLog", null), ["admin/messages"] = ("MessagesStorage", null), ["admin/systemlog"] = ("SystemLog", null),
+        ["notifications"] = ("None", null),
     };
 
     private readonly object _sync = new();
@@ -155,14 +157,14 @@ public sealed class Store
         {
             Subscription[] subs;
             lock (c.Value.Subscriptions) { subs = c.Value.Subscriptions.ToArray(); }
-            foreach (var s in subs.Where(s => string.Equals(s.EntityType, k.EntityType, StringComparison.OrdinalIgnoreCase) && (s.EntityId == -1 || s.EntityId == id)))
+            foreach (var s in subs.Where(s => k.EntityType.Split('|').Contains(s.EntityType, StringComparer.OrdinalIgnoreCase) && (s.EntityId == -1 || s.EntityId == id)))
             {
                 var json = entity?.ToString(Formatting.None);
                 if (s.Operation.ToString() == "EntityChanged")
                 {
-                    json = new JObject { ["EntityType"] = k.EntityType, ["EntityId"] = id, ["Operation"] = operation, ["Entity"] = json }.ToString(Formatting.None);
+                    json = new JObject { ["EntityType"] = s.EntityType, ["EntityId"] = id, ["Operation"] = operation, ["Entity"] = json }.ToString(Formatting.None);
                 }
-                _ = Hub.Clients.Client(c.Key).SendAsync("Notify", s.Operation, new JObject { ["EntityType"] = k.EntityType, ["EntityId"] = id, ["JsonData"] = json });
+                _ = Hub.Clients.Client(c.Key).SendAsync("Notify", s.Operation, new JObject { ["EntityType"] = s.EntityType, ["EntityId"] = id, ["JsonData"] = json });
             }
         }
     }
