@@ -208,6 +208,7 @@ public sealed class Api
 
         // Отчеты и задания рассылки отчетов.
         R("POST Reporting/ReportTemplates", r => { int id = Create(r, "reporting/reporttemplates"); return Saved(id, "ReportTemplate", r.B); });
+        R("PUT Reporting/ReportTemplates/New", r => new JObject());
         R("PUT Reporting/ReportTemplates/{id}", r => _s.Replace("reporting/reporttemplates", r.Id(), r.B) ? Saved(r.Id(), "ReportTemplate", r.B) : NotFound("reporting/reporttemplates", r.Id()));
         R("GET Tasks/AutoReportingTasks/{id}", r => { var t = _s.Find("tasks/autoreportingtasks", r.Id());
             return t == null ? NotFound("tasks/autoreportingtasks", r.Id()) : O("Task", t["Task"], "Report", null, "Nodes", L("core/nodes", e => (t["NodeIds"] as JArray)?.Any(x => x.ToString() == e["Id"].ToString()) == true),
@@ -270,21 +271,25 @@ public sealed class Api
         await WriteAsync(ctx, result);
     }
 
+    /// <summary>Ищет маршрут таблицы; из подходящих берется тот, у которого больше постоянных сегментов.</summary>
     private Func<Req, object> Match(Req r)
     {
+        Func<Req, object> best = null;
+        int bestLiterals = -1;
         foreach (var (method, pattern, handler) in _routes)
         {
             if (method != r.Method || pattern.Length != r.Seg.Length) { continue; }
             var values = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            int literals = 0;
             bool ok = true;
             for (int i = 0; i < pattern.Length && ok; i++)
             {
                 if (pattern[i].StartsWith('{')) { values[pattern[i].Trim('{', '}')] = r.Seg[i]; }
-                else { ok = pattern[i].Equals(r.Seg[i], StringComparison.OrdinalIgnoreCase); }
+                else { ok = pattern[i].Equals(r.Seg[i], StringComparison.OrdinalIgnoreCase); literals++; }
             }
-            if (ok) { r.P = values; return handler; }
+            if (ok && literals > bestLiterals) { best = handler; bestLiterals = literals; r.P = values; }
         }
-        return null;
+        return best;
     }
 
     /// <summary>
