@@ -38,7 +38,7 @@ public sealed class Store
         ["poll/pollsessions"] = ("PollSession", null), ["poll/polltasks"] = ("PollTask", null), ["incidents"] = ("Incident", null),
         ["core/balancegroups"] = ("BalanceGroup", null), ["admin/accountgroups"] = ("AccountGroup", null),
         ["admin/accountlog"] = ("AccountLog", null), ["admin/messages"] = ("MessagesStorage", null), ["admin/systemlog"] = ("SystemLog", null),
-        ["notifications"] = ("None", null),
+        ["notifications"] = ("Empty|None", null),
     };
 
     private readonly object _sync = new();
@@ -149,7 +149,7 @@ public sealed class Store
         }
     }
 
-    /// <summary>Рассылает Notify подписчикам типа сущности вида; для операции EntityChanged - EntityChangedNotifyParameters.</summary>
+    /// <summary>Рассылает Notify подписчикам типа сущности вида; для операции ENTITY_CHANGED (EntityChanged) - EntityChangedNotifyParameters, иначе сама сущность.</summary>
     public void Notify(string kind, int id, string operation, JObject entity)
     {
         if (Hub == null || !Kinds.TryGetValue(kind, out var k)) { return; }
@@ -160,7 +160,7 @@ public sealed class Store
             foreach (var s in subs.Where(s => k.EntityType.Split('|').Contains(s.EntityType, StringComparer.OrdinalIgnoreCase) && (s.EntityId == -1 || s.EntityId == id)))
             {
                 var json = entity?.ToString(Formatting.None);
-                if (s.Operation.ToString() == "EntityChanged")
+                if (string.Equals(s.Operation.ToString().Replace("_", ""), "EntityChanged", StringComparison.OrdinalIgnoreCase))
                 {
                     json = new JObject { ["EntityType"] = s.EntityType, ["EntityId"] = id, ["Operation"] = operation, ["Entity"] = json }.ToString(Formatting.None);
                 }
