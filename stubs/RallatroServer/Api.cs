@@ -89,6 +89,21 @@ public sealed class Api
         R("GET Core/Nodes/{id}/Seasons", r => _s.Value("core/nodes/seasons/" + r.Id()) ?? new JArray());
         R("GET Core/Nodes/{nodeId}/UserDiagParams", r => _s.Value("core/nodes/userdiagparams/" + r.P["nodeId"]) ?? new JArray());
         R("PUT Core/Nodes/{nodeId}/UserDiagParams", r => Set("core/nodes/userdiagparams/" + r.P["nodeId"], r.Body));
+        R("PUT Core/Nodes", r => { var nodes = L("core/nodes", e => Ids(r).Length == 0 || Ids(r).Contains(e["Id"].ToString()));
+            var group = r.Q("nodeGroupId") ?? r.B["NodeGroupId"]?.ToString();
+            if (!string.IsNullOrEmpty(group)) { var members = Members(_s.Find("core/nodegroups", int.Parse(group)) ?? new JObject())["Members"].Select(x => x.ToString()).ToList();
+                nodes = new JArray(nodes.Where(n => members.Contains(n["Id"].ToString()))); }
+            var ids = nodes.Select(n => n["Id"].ToString()).ToHashSet();
+            return O("Nodes", nodes, "MeasurePoints", L("core/measurepoints", e => ids.Contains(e["NodeId"]?.ToString() ?? "")), "Servicemen", new JArray(), "ServiceCompanies", new JArray(),
+                "Customers", new JArray(), "Suppliers", new JArray(), "NodeSuppliers", new JArray(), "Signaling", new JArray(), "Territories", L("core/territories")); });
+        R("GET Core/Nodes/{id}", r => Node(Store.Entity("core/nodes", _s.Find("core/nodes", r.Id()))) ?? NotFound("core/nodes", r.Id()));
+        R("GET Core/Nodes/Number/{number}", r => Node(_s.Entities("core/nodes").FirstOrDefault(Eq("Number", r.P["number"]))) ?? new Fail(404, 1000, "Объект учета не найден"));
+        R("PUT Core/Nodes/{id}/Type/{type}", r => _s.Patch("core/nodes", r.Id(), O("Type", r.P["type"])) == null ? NotFound("core/nodes", r.Id()) : null);
+        R("POST Core/Nodes/{id}/Groups/{action}", r => { var now = _s.Records("core/nodegroups").Where(g => (g["Nodes"] as JArray)?.Any(x => (int)x == r.Id()) == true)
+                .Select(g => Store.Entity("core/nodegroups", g)["Id"].ToString()).ToHashSet();
+            var given = r.Qs("id").ToHashSet();
+            var groups = r.P["action"].ToLowerInvariant() switch { "add" => now.Union(given), "remove" => now.Except(given), _ => given };
+            SetGroups(r.Id(), new JArray(groups.Select(int.Parse))); return null; });
         R("GET Core/NodeGroups", r => new JArray(_s.Records("core/nodegroups").Select(Members)));
         R("GET Core/NodeGroups/{id}", r => Find("core/nodegroups", r.Id()) ?? Members(_s.Find("core/nodegroups", r.Id())));
         R("POST Core/NodeSections/Node/{nodeId}", r => Saved(Create(r, "core/nodesections", O("NodeId", r.Id("nodeId")))));
@@ -100,7 +115,13 @@ public sealed class Api
         R("GET Core/MeasurePoints/Node/{nodeId}", r => MeasurePoints(Eq("NodeId", r.P["nodeId"])));
         R("GET Core/MeasurePoints/Room/{roomId}", r => MeasurePoints(Eq("RoomId", r.P["roomId"])));
         R("GET Core/MeasurePoints/PollConnection/{pollConnectionId}", r => MeasurePoints(Eq("PollConnectionId", r.P["pollConnectionId"])));
-        R("GET Core/MeasurePoints/Number/{number}", r => (object)_s.Entities("core/measurepoints").FirstOrDefault(Eq("ServiceNumber", r.P["number"])) ?? new Fail(404, 1000, "Точка учета не найдена"));
+        R("PUT Core/MeasurePoints", r => { var group = r.Q("nodeGroupId");
+            var members = group == null ? null : Members(_s.Find("core/nodegroups", int.Parse(group)) ?? new JObject())["Members"].Select(x => x.ToString()).ToHashSet();
+            return MeasurePoints(e => (Ids(r).Length == 0 || Ids(r).Contains(e["Id"].ToString())) && (members == null || members.Contains(e["NodeId"]?.ToString() ?? ""))); });
+        R("GET Core/MeasurePoints/{id}", r => MeasurePoint(Store.Entity("core/measurepoints", _s.Find("core/measurepoints", r.Id()))) ?? NotFound("core/measurepoints", r.Id()));
+        R("GET Core/MeasurePoints/Number/{number}", r => MeasurePoint(_s.Entities("core/measurepoints").FirstOrDefault(Eq("ServiceNumber", r.P["number"]))) ?? new Fail(404, 1000, "Точка учета не найдена"));
+        R("POST Core/MeasurePoints/{id}/Move/{nodeId}", r => _s.Patch("core/measurepoints", r.Id(), r.Q("newTitle") == null ? O("NodeId", r.Id("nodeId"))
+            : O("NodeId", r.Id("nodeId"), "Title", r.Q("newTitle"))) == null ? NotFound("core/measurepoints", r.Id()) : null);
         R("GET Core/MeasurePoints/Equipment", r => O("MeasurePoints", L("core/measurepoints", e => Eq("DeviceId", r.Q("equipmentId"))(e) || Eq("CounterId", r.Q("equipmentId"))(e)), "EquipmentUsage", new JArray()));
         R("PUT Core/MeasurePoints/{id}/Sensors", r => Find("core/measurepoints", r.Id()) ?? Set("core/measurepoints/sensors/" + r.Id(), r.Body));
         R("GET Core/DetailedState/Nodes/{nodeId}", r => new JArray(L("core/nodes", Eq("Id", r.P["nodeId"])).Select(n => O("State", n["State"] ?? 0, "MeasurePointServicingStatusStates", new JArray()))));
@@ -271,7 +292,7 @@ public sealed class Api
         await WriteAsync(ctx, result);
     }
 
-    /// <summary>Ищет маршрут таблицы; из подходящих берется тот, у которого больше постоянных сегментов.</summary>
+    /// <summary>Ищет маршрут таблицы ({id} и {...Id} - только числа); из подходящих берется тот, у которого больше постоянных сегментов.</summary>
     private Func<Req, object> Match(Req r)
     {
         Func<Req, object> best = null;
@@ -284,7 +305,12 @@ public sealed class Api
             bool ok = true;
             for (int i = 0; i < pattern.Length && ok; i++)
             {
-                if (pattern[i].StartsWith('{')) { values[pattern[i].Trim('{', '}')] = r.Seg[i]; }
+                if (pattern[i].StartsWith('{'))
+                {
+                    var name = pattern[i].Trim('{', '}');
+                    ok = !(name == "id" || name.EndsWith("Id")) || name == "gprsClientId" || int.TryParse(r.Seg[i], out _);
+                    values[name] = r.Seg[i];
+                }
                 else { ok = pattern[i].Equals(r.Seg[i], StringComparison.OrdinalIgnoreCase); literals++; }
             }
             if (ok && literals > bestLiterals) { best = handler; bestLiterals = literals; r.P = values; }
@@ -444,6 +470,33 @@ public sealed class Api
             if (ids.Any(x => (int)x == (int)Store.Entity("core/nodegroups", g)["Id"])) { members.Add(nodeId); }
             g["Nodes"] = new JArray(members);
         }
+    }
+
+    /// <summary>Идентификаторы из запроса: ?id=1&amp;id=2 или поле Id тела.</summary>
+    private static string[] Ids(Req r) => r.Qs("id").Length > 0 ? r.Qs("id") : (r.B["Id"] as JArray)?.Select(x => x.ToString()).ToArray() ?? Array.Empty<string>();
+
+    /// <summary>Объект учета со связанными данными (GetNodeResponse).</summary>
+    private object Node(JObject node)
+    {
+        if (node == null) { return null; }
+        var id = node["Id"].ToString();
+        return O("Node", node, "MeasurePoints", L("core/measurepoints", Eq("NodeId", id)), "NodeGroupResponseParameters",
+            new JArray(_s.Records("core/nodegroups").Where(g => (g["Nodes"] as JArray)?.Any(x => x.ToString() == id) == true).Select(Members)),
+            "Equipment", L("core/equipment", Eq("NodeId", id)), "EquipmentModels", L("core/equipmentmodels"), "PollConnections", _s.Value("core/equipment/connections/" + id) ?? new JArray(),
+            "Rooms", new JArray(), "RoomsMeasurePoints", new JArray(), "Signaling", new JArray(), "NodeSuppliers", new JArray(), "Suppliers", new JObject(), "DiagParams", new JArray(),
+            "NodeReports", new JArray(), "BalanceFormulas", new JArray(), "NodeAttributes", new JArray(),
+            "Territory", Store.Entity("core/territories", _s.Find("core/territories", (int?)node["TerritoryId"] ?? 0)));
+    }
+
+    /// <summary>Точка учета со связанными данными (GetMeasurePointResponseParameters).</summary>
+    private object MeasurePoint(JObject mp)
+    {
+        if (mp == null) { return null; }
+        var node = Store.Entity("core/nodes", _s.Find("core/nodes", (int?)mp["NodeId"] ?? 0));
+        return O("MeasurePoint", mp, "Node", node, "Channels", new JArray(), "Cells", new JArray(), "AddressMap", new JArray(), "PollTaskList", L("poll/polltasks", Eq("MeasurePointId", mp["Id"])),
+            "HeatLoss", new JArray(), "AvailableReportTemplates", L("reporting/reporttemplates"), "SensorList", new JArray(), "Reports", new JArray(),
+            "ReportsWithAvailableReportTemplates", new JArray(), "PollPorts", L("poll/pollports"), "IsHeatingSeason", node?["IsHeatingSeason"] ?? false,
+            "NodeEquipment", O("List", L("core/equipment", Eq("NodeId", mp["NodeId"])), "ModelList", L("core/equipmentmodels"), "Nodes", new JArray(), "NodeEquipment", new JArray()));
     }
 
     private JObject MeasurePoints(Func<JObject, bool> filter) => O("MeasurePoints", L("core/measurepoints", filter), "LastConsumption", new JArray(),
