@@ -61,6 +61,17 @@ public sealed class Api
             a["Password"] = r.B["NewPassword"]; _s.SetValue("recovery/" + (string)r.B["Token"], null); return null; });
 
         // Учетные записи и администрирование.
+        R("PUT Admin/Accounts/{id}/Password", r => { var a = _s.Find("admin/accounts", r.Id()); if (a == null) { return NotFound("admin/accounts", r.Id()); }
+            a["Password"] = r.B["NewPassword"]; return null; });
+        R("GET Admin/Accounts/{id}", r => { var a = _s.Find("admin/accounts", r.Id()); if (a == null) { return NotFound("admin/accounts", r.Id()); }
+            var rights = new JArray((a["Permissions"] ?? new JArray()).Select(x => x.Type == JTokenType.String ? O("AccessRight", x, "IsDenied", false) : x));
+            return O("Account", a["Account"], "Permissions", rights, "InheritedPermissions", new JArray(), "AccountGroupMembership", new JArray(), "AllowedEntities", a["AllowedEntities"],
+                "AllowedRooms", a["RoomList"] ?? new JArray(), "IpAddressList", new JArray(), "NotificationParameters", a["NotificationParameters"] ?? new JArray()); });
+        R("GET Admin/Accounts/Own/Notifications", r => _s.Value("admin/accounts/notifications/" + r.Session.AccountId) ?? O("NotificationParameters", new JArray(), "Nodes", new JArray()));
+        R("PUT Admin/Accounts/Own/Notifications", r => Set("admin/accounts/notifications/" + r.Session.AccountId,
+            O("NotificationParameters", r.B["NotificationParameters"] ?? r.B["Parameters"] ?? new JArray(), "Nodes", new JArray())));
+        R("GET Admin/Accounts/Public/NodeViaGroups/{nodeId}", r => L("admin/accounts"));
+        R("GET Admin/AccountGroups", r => O("AccountGroups", L("admin/accountgroups"), "Members", O("Accounts", L("admin/accounts"), "AccountGroupMembership", new JArray())));
         R("GET Admin/Accounts/{id}/Sessions", r => new JArray(_s.Sessions.Values.Where(x => x.AccountId == r.Id()).Select(x =>
             O("AccountId", x.AccountId, "OriginalIpAddress", "127.0.0.1", "CreationDate", x.Created, "LastActivityDate", DateTime.UtcNow,
               "ExpireDate", x.Created.AddDays(1), "Application", x.Application))));
@@ -89,7 +100,7 @@ public sealed class Api
         R("GET Core/Nodes/{id}/Seasons", r => _s.Value("core/nodes/seasons/" + r.Id()) ?? new JArray());
         R("GET Core/Nodes/{nodeId}/UserDiagParams", r => _s.Value("core/nodes/userdiagparams/" + r.P["nodeId"]) ?? new JArray());
         R("PUT Core/Nodes/{nodeId}/UserDiagParams", r => Set("core/nodes/userdiagparams/" + r.P["nodeId"], r.Body));
-        R("PUT Core/Nodes", r => { var nodes = L("core/nodes", e => Ids(r).Length == 0 || Ids(r).Contains(e["Id"].ToString()));
+        R("PUT Core/Nodes/List", r => { var nodes = L("core/nodes", e => Ids(r).Length == 0 || Ids(r).Contains(e["Id"].ToString()));
             var group = r.Q("nodeGroupId") ?? r.B["NodeGroupId"]?.ToString();
             if (!string.IsNullOrEmpty(group)) { var members = Members(_s.Find("core/nodegroups", int.Parse(group)) ?? new JObject())["Members"].Select(x => x.ToString()).ToList();
                 nodes = new JArray(nodes.Where(n => members.Contains(n["Id"].ToString()))); }
@@ -105,6 +116,7 @@ public sealed class Api
             var groups = r.P["action"].ToLowerInvariant() switch { "add" => now.Union(given), "remove" => now.Except(given), _ => given };
             SetGroups(r.Id(), new JArray(groups.Select(int.Parse))); return null; });
         R("GET Core/NodeGroups", r => new JArray(_s.Records("core/nodegroups").Select(Members)));
+        R("GET Core/NodeGroups/Tree", r => new JArray(_s.Records("core/nodegroups").Where(g => g["NodeGroup"]?["IsTree"]?.Type == JTokenType.Boolean && (bool)g["NodeGroup"]["IsTree"]).Select(Members)));
         R("GET Core/NodeGroups/{id}", r => Find("core/nodegroups", r.Id()) ?? Members(_s.Find("core/nodegroups", r.Id())));
         R("POST Core/NodeSections/Node/{nodeId}", r => Saved(Create(r, "core/nodesections", O("NodeId", r.Id("nodeId")))));
         R("GET Core/NodeSections/Node/{nodeId}", r => L("core/nodesections", Eq("NodeId", r.P["nodeId"])));
@@ -139,6 +151,9 @@ public sealed class Api
         R("GET Core/Equipment/Node/{nodeId}", r => EquipmentList(Eq("NodeId", r.P["nodeId"]), r));
         R("GET Core/Equipment/NodeGroup/{id}", r => { var nodes = (_s.Find("core/nodegroups", r.Id())?["Nodes"] as JArray)?.Select(x => x.ToString()).ToHashSet() ?? new HashSet<string>();
             return EquipmentList(e => nodes.Contains(e["NodeId"]?.ToString() ?? ""), r); });
+        R("GET Core/Equipment/{id}", r => Find("core/equipment", r.Id()) ?? O("ChannelBind", new JArray(), "CellBind", new JArray(), "ExistingCellBind", new JArray(), "AddressBind", new JArray(),
+            "ModbusParameters", new JArray(), "ModbusSignaling", new JArray(), "CellParameterCategories", new JArray(),
+            "MeasurePoints", L("core/measurepoints", e => Eq("DeviceId", r.P["id"])(e) || Eq("CounterId", r.P["id"])(e))));
         R("GET Core/Equipment/View", r => L("core/equipment"));
         R("GET Core/Equipment/Comm", r => L("core/equipment", e => e["Modem"] is JObject));
         R("PUT Core/Equipment/Node/{nodeId}/Connections", r => Set("core/equipment/connections/" + r.P["nodeId"], r.Body));
@@ -203,10 +218,16 @@ public sealed class Api
         R("GET Analysis/TemperatureChart/{entity}/{id}/{dataType}/{start}/{end}", r => O("MeasurePoint", Store.Entity("core/measurepoints", _s.Find("core/measurepoints", r.Id())),
             "NormT1", 0, "NormT2", 0, "NormToutdoor", 0, "Data", new JArray()));
         R("GET Communal/Houses/{id}/Summary", r => O("MeasurePointStateSummary", new JArray(), "IncidentTypeSummary", new JArray(), "MeasurePointPollStateSummary", new JArray(), "ConsumptionCompareSummary", new JObject()));
-        R("GET Communal/Rooms/{id}", r => Find("communal/rooms", r.Id()) ?? O("Room", _s.Find("communal/rooms", r.Id()), "MeasurePoints", L("core/measurepoints", Eq("RoomId", r.P["id"])),
+        R("GET Communal/Rooms/{id}", r => Find("communal/rooms", r.Id()) ?? O("Room", Store.Entity("communal/rooms", _s.Find("communal/rooms", r.Id())), "MeasurePoints", L("core/measurepoints", Eq("RoomId", r.P["id"])),
             "ContractConsumption", new JArray(), "DiagParams", new JArray()));
+        R("GET Inventory/Files/{id}/Download", r => Find("inventory/files", r.Id()) ?? O("File", Store.Entity("inventory/files", _s.Find("inventory/files", r.Id())), "DownloadKey", r.P["id"]));
+        R("GET Downloads/{key}", r => (object)(_s.Value("downloads/" + r.P["key"]) as JValue)?.Value<byte[]>() ?? new Fail(404, 1000, "Файл не найден"));
         R("GET Inventory/Files", r => O("Files", L("inventory/files"), "Tags", new JArray()));
-        R("GET Poll/SummaryCurrentsMonitor/{profileId}", r => O("MeasurePointParameters", new JArray(), "MaxTimeDiff", 0));
+        R("GET Poll/SummaryCurrentsMonitor/{profileId}", r => _s.Value("poll/summarycurrentsmonitor/" + r.P["profileId"]) ?? O("MeasurePointParameters", new JArray(), "MaxTimeDiff", 0));
+        R("PUT Poll/SummaryCurrentsMonitor/{profileId}", r => Set("poll/summarycurrentsmonitor/" + r.P["profileId"], r.Body));
+        R("POST Poll/SummaryCurrentsMonitor/{profileId}/Start", r => Set("poll/summarycurrentsmonitor/status", O("IsActive", true, "CurrentProfileId", r.Id("profileId"))));
+        R("POST Poll/SummaryCurrentsMonitor/Stop", r => Set("poll/summarycurrentsmonitor/status", O("IsActive", false, "CurrentProfileId", 0)));
+        R("GET Poll/SummaryCurrentsMonitor/Status", r => _s.Value("poll/summarycurrentsmonitor/status") ?? O("IsActive", false, "CurrentProfileId", 0));
 
         // Опрос: сеансы, порты, задания, служебные команды служб опроса.
         R("GET Poll/PollSessions/{start}/{end}", r => Period("poll/pollsessions", "StartDateTime", r));
@@ -225,6 +246,11 @@ public sealed class Api
         R("GET Poll/EquipmentPollStatistics", r => new JArray());
         R("POST Poll/ServiceCommands/Authorize", r => O("ErrorCode", 0, "ErrorMessage", null, "Data", null));
         R("POST Poll/ServiceCommands/Online", r => O("Found", false, "GprsClientId", r.B["GprsClientId"] ?? Guid.Empty, "Equipment", null));
+        R("POST Poll/ServiceCommands/PollSessions/{pollSessionId}/Currents", r => Find("poll/pollsessions", r.Id("pollSessionId")) ?? Append("poll/pollsessions/currents/" + r.P["pollSessionId"], r.Body));
+        R("POST Poll/ServiceCommands/IotData", r => { _s.Add("poll/servicecommands/iotdata", r.B); return 0; });
+        R("POST Poll/ServiceCommands/MyPollPorts", r => O("RequestedPortId", r.B["RequestedPortId"], "PollPortList", L("poll/pollports"), "Me", null));
+        R("POST Poll/ServiceCommands/PollPorts/{portId}/Activate", r => _s.Patch("poll/pollports", r.Id("portId"), O("IsActive", true)) == null ? NotFound("poll/pollports", r.Id("portId")) : null);
+        R("POST Poll/ServiceCommands/PollPorts/{portId}/Deactivate", r => _s.Patch("poll/pollports", r.Id("portId"), O("IsActive", false)) == null ? NotFound("poll/pollports", r.Id("portId")) : null);
         R("PUT Poll/ServiceCommands/Online/{gprsClientId}", r => Set("poll/servicecommands/online/" + r.P["gprsClientId"], r.Body));
 
         // Отчеты и задания рассылки отчетов.
@@ -360,6 +386,12 @@ public sealed class Api
             result = O("ErrorCode", f.Code, "ErrorMessage", f.Message, "Data", null);
         }
         if (result == null) { return; }
+        if (result is byte[] bytes)
+        {
+            ctx.Response.ContentType = "application/octet-stream";
+            await ctx.Response.Body.WriteAsync(bytes);
+            return;
+        }
         ctx.Response.ContentType = "application/json; charset=utf-8";
         await ctx.Response.WriteAsync(JToken.FromObject(result).ToString(Formatting.None));
     }
@@ -472,8 +504,8 @@ public sealed class Api
         }
     }
 
-    /// <summary>Идентификаторы из запроса: ?id=1&amp;id=2 или поле Id тела.</summary>
-    private static string[] Ids(Req r) => r.Qs("id").Length > 0 ? r.Qs("id") : (r.B["Id"] as JArray)?.Select(x => x.ToString()).ToArray() ?? Array.Empty<string>();
+    /// <summary>Идентификаторы из запроса: ?id=1&amp;id=2, массив в теле или поле Id тела.</summary>
+    private static string[] Ids(Req r) => r.Qs("id").Length > 0 ? r.Qs("id") : ((r.Body as JArray) ?? r.B["Id"] as JArray)?.Select(x => x.ToString()).ToArray() ?? Array.Empty<string>();
 
     /// <summary>Объект учета со связанными данными (GetNodeResponse).</summary>
     private object Node(JObject node)
@@ -525,10 +557,15 @@ public sealed class Api
     {
         var form = r.Http.Request.ReadFormAsync().GetAwaiter().GetResult();
         var file = form.Files.GetFile("file");
-        var record = O("NodeId", r.Id("nodeId"), "PublicFile", form["isPublic"].ToString() == "true", "IsShared", false,
-            "File", O("FileName", form["fileName"].ToString(), "Length", file?.Length ?? 0, "CreationTime", DateTime.UtcNow));
-        int id = _s.Add("core/nodefiles", record);
-        record["FileId"] = id;
+        var bytes = new MemoryStream();
+        file?.CopyTo(bytes);
+        var stored = O("FileName", form["fileName"].ToString(), "Length", bytes.Length, "CreationTime", DateTime.UtcNow, "LastWriteTime",
+            DateTime.TryParse(form["lastWriteTime"], CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out var written) ? written : DateTime.UtcNow);
+        int fileId = _s.Add("inventory/files", stored);
+        _s.SetValue("downloads/" + fileId, bytes.ToArray());
+        var record = O("NodeId", r.Id("nodeId"), "PublicFile", form["isPublic"].ToString() == "true", "IsShared", false, "FileId", fileId, "File", stored,
+            "NodeJobId", string.IsNullOrEmpty(form["nodeJobId"]) ? null : int.Parse(form["nodeJobId"]));
+        _s.Add("core/nodefiles", record);
         return record;
     }
 

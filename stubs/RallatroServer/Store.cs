@@ -33,7 +33,7 @@ public sealed class Store
         ["reporting/reporttemplates"] = ("ReportTemplate", null), ["reporting/reports"] = ("Report", null),
         ["inventory/suppliers"] = ("Supplier", null), ["inventory/servicecompanies"] = ("ServiceCompany", null),
         ["inventory/customers"] = ("Customer", null), ["inventory/customattributes"] = ("CustomAttribute", null),
-        ["communal/rooms"] = ("Room", null), ["communal/houses"] = ("House", null), ["core/nodejobs"] = ("NodeJob", null),
+        ["communal/rooms"] = ("Room", "Room"), ["communal/houses"] = ("House", null), ["core/nodejobs"] = ("NodeJob", null),
         ["poll/pollports"] = ("PollPort", null), ["poll/pollportgroups"] = ("PollPortGroup", null),
         ["poll/pollsessions"] = ("PollSession", null), ["poll/polltasks"] = ("PollTask", null), ["incidents"] = ("Incident", null),
         ["core/balancegroups"] = ("BalanceGroup", null), ["admin/accountgroups"] = ("AccountGroup", null),
