@@ -237,9 +237,12 @@ public sealed class Api
         R("GET Poll/PollSessions/PollPort/{id}", r => L("poll/pollsessions", Eq("PollPortId", r.P["id"])));
         R("GET Poll/PollSessions/Task/{id}", r => L("poll/pollsessions", Eq("TaskId", r.P["id"])));
         R("GET Poll/PollSessions/{id}/Log", r => Find("poll/pollsessions", r.Id()) ?? new JArray());
+        R("GET Poll/PollTasks", r => new JArray(_s.Records("poll/polltasks")));
+        R("GET Poll/PollTasks/MeasurePoint/{measurePointId}", r => new JArray(_s.Records("poll/polltasks").Where(t => PollsMeasurePoint(t, r.P["measurePointId"]))));
+        R("GET Poll/PollTasks/Node/{nodeId}", r => new JArray(_s.Records("poll/polltasks").Where(t => (t["Nodes"] as JArray)?.Any(x => x.ToString() == r.P["nodeId"]) == true)));
+        R("POST Core/MeasurePoints/{id}/AutoPoll", SetAutoPoll);
         R("POST Poll/PollTasks/{id}/Start", r => StartPoll(r, r.Id()));
         R("POST Poll/PollTasks/{id}/Stop", r => Find("poll/polltasks", r.Id()));
-        R("GET Poll/PollTasks/Node/{nodeId}", r => L("poll/polltasks", Eq("NodeId", r.P["nodeId"])));
         R("GET Poll/PollPorts/Statistics", r => new JArray());
         R("GET Poll/PollPorts/Status", r => new JArray());
         R("GET Poll/PollPorts/{id}/Statistics/{start}/{end}", r => O("Statistics", new JArray(), "PollSessions", Period("poll/pollsessions", "StartDateTime", r, Eq("PollPortId", r.P["id"])), "Nodes", new JArray()));
@@ -365,7 +368,7 @@ public sealed class Api
                 case "GET": return (object)Store.Entity(kind, _s.Find(kind, id)) ?? NotFound(kind, id);
                 case "PUT": return _s.Replace(kind, id, r.B) ? Saved(id) : NotFound(kind, id);
                 case "DELETE": return _s.Remove(kind, id) ? null : NotFound(kind, id);
-                default: return Find(kind, id);
+                default: return null;
             }
         }
         switch (r.Method)
@@ -547,9 +550,26 @@ public sealed class Api
     /// <summary>Запуск опроса: настоящий сервер опрашивает прибор; здесь запуск записывается как сеанс опроса без данных.</summary>
     private object StartPoll(Req r, int taskId)
     {
-        var task = Store.Entity("poll/polltasks", _s.Find("poll/polltasks", taskId));
-        _s.Add("poll/pollsessions", O("StartDateTime", DateTime.UtcNow, "EndDateTime", DateTime.UtcNow, "TaskId", taskId, "NodeId", task?["NodeId"],
-            "OriginatorAccountId", r.Session.AccountId, "TaskTitle", task?["Title"] ?? ""));
+        var task = _s.Find("poll/polltasks", taskId);
+        if (task == null) { return NotFound("poll/polltasks", taskId); }
+        _s.Add("poll/pollsessions", O("StartDateTime", DateTime.UtcNow, "EndDateTime", DateTime.UtcNow, "TaskId", taskId, "NodeId", task["Nodes"]?.FirstOrDefault(),
+            "OriginatorAccountId", r.Session.AccountId, "TaskTitle", task["PollTask"]?["Title"] ?? "", "CommLinkType", task["LinkType"] ?? 0));
+        return null;
+    }
+
+    private static bool PollsMeasurePoint(JObject task, string measurePointId) =>
+        (task["PollTask"]?["MeasurePoints"] as JArray)?.Any(m => m["MeasurePointId"]?.ToString() == measurePointId) == true;
+
+    /// <summary>Настройки автоопроса точки учета: настоящий сервер строит по ним задание опроса; здесь задание хранит присланные настройки.</summary>
+    private object SetAutoPoll(Req r)
+    {
+        var mp = Store.Entity("core/measurepoints", _s.Find("core/measurepoints", r.Id()));
+        if (mp == null) { return NotFound("core/measurepoints", r.Id()); }
+        var task = O("PollTask", O("Title", "Автоопрос: " + mp["Title"], "StartDate", DateTime.UtcNow, "EndDate", DateTime.MaxValue, "MaxAttempts", 1,
+            "MeasurePoints", new JArray(O("MeasurePointId", r.Id())), "AutoPoll", r.Body), "Nodes", new JArray(mp["NodeId"] ?? 0), "LinkType", mp["CommLinkType"] ?? 0);
+        var old = _s.Records("poll/polltasks").FirstOrDefault(t => PollsMeasurePoint(t, r.P["id"]));
+        if (old == null) { _s.Add("poll/polltasks", task); }
+        else { _s.Replace("poll/polltasks", (int)old["PollTask"]["Id"], task); }
         return null;
     }
 

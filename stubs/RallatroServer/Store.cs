@@ -35,7 +35,7 @@ public sealed class Store
         ["inventory/customers"] = ("Customer", null), ["inventory/customattributes"] = ("CustomAttribute", null),
         ["communal/rooms"] = ("Room", "Room"), ["communal/houses"] = ("House", null), ["core/nodejobs"] = ("NodeJob", null),
         ["poll/pollports"] = ("PollPort", null), ["poll/pollportgroups"] = ("PollPortGroup", null),
-        ["poll/pollsessions"] = ("PollSession", null), ["poll/polltasks"] = ("PollTask", null), ["incidents"] = ("Incident", null),
+        ["poll/pollsessions"] = ("PollSession", null), ["poll/polltasks"] = ("PollTask", "PollTask"), ["incidents"] = ("Incident", null),
         ["core/balancegroups"] = ("BalanceGroup", null), ["admin/accountgroups"] = ("AccountGroup", null),
         ["admin/accountlog"] = ("AccountLog", null), ["admin/messages"] = ("MessagesStorage", null), ["admin/systemlog"] = ("SystemLog", null),
         ["notifications"] = ("Empty|None", null),
