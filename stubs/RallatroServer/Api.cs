@@ -44,6 +44,7 @@ public sealed class Api
         R("POST Login", Login);
         R("POST Login/Domain", r => new Fail(401, 2, "Вход с учетной записью Windows заменителем сервера не поддерживается"));
         R("GET Login/Current", r => { var a = _s.Find("admin/accounts", r.Session.AccountId);
+            if (a == null) { return new Fail(401, 6, "Учетная запись сеанса удалена"); }
             var rights = (a["Permissions"] ?? new JArray()).Where(x => x.Type == JTokenType.String || x["IsDenied"]?.Type != JTokenType.Boolean || !(bool)x["IsDenied"])
                 .Select(x => x.Type == JTokenType.Object ? x["AccessRight"]?.ToString() : x.ToString());
             return O("Account", a["Account"], "Permissions", new JArray(rights), "AccountGroups", new JArray()); });
@@ -76,7 +77,7 @@ public sealed class Api
             O("AccountId", x.AccountId, "OriginalIpAddress", "127.0.0.1", "CreationDate", x.Created, "LastActivityDate", DateTime.UtcNow,
               "ExpireDate", x.Created.AddDays(1), "Application", x.Application))));
         R("PUT Admin/Accounts/Password", r => { var a = _s.Find("admin/accounts", r.Session.AccountId);
-            if ((string)a["Password"] != (string)r.B["CurrentPassword"]) { return new Fail(400, 3, "Имя входа или пароль указаны неверно"); }
+            if (a == null || (string)a["Password"] != (string)r.B["CurrentPassword"]) { return new Fail(400, 3, "Имя входа или пароль указаны неверно"); }
             a["Password"] = r.B["NewPassword"]; return null; });
         R("PUT Admin/Accounts/{id}", r => { var old = _s.Find("admin/accounts", r.Id()); var b = r.B;
             if (old != null && b["Password"]?.Type is null or JTokenType.Null) { b["Password"] = old["Password"]; }
