@@ -599,6 +599,7 @@ public sealed class Api
 
     private void Save(string key, JToken records, Req r)
     {
+        int measurePointId = int.Parse(key.Split('/')[1]);
         var dated = _s.Dated(key);
         bool overwrite = !string.Equals(r.Q("OverwriteExisting") ?? r.Q("overwriteExisting"), "false", StringComparison.OrdinalIgnoreCase);
         lock (dated)
@@ -608,6 +609,7 @@ public sealed class Api
                 if (overwrite || dated[Key(rec["DateTime"])] == null) { dated[Key(rec["DateTime"])] = rec; }
             }
         }
+        _s.NotifyLastData(measurePointId, LastData(measurePointId));
     }
 
     private object SaveConsumption(int id, JToken data, Req r, int? dataType = null)

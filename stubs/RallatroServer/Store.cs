@@ -149,6 +149,27 @@ public sealed class Store
         }
     }
 
+    /// <summary>Операция рассылки последних данных точки учета (MeasurePointLastDataChangedNotify или другое имя с LastData / LAST_DATA).</summary>
+    private static bool IsLastData(JToken operation) => operation.ToString().Replace("_", "").Contains("LastData", StringComparison.OrdinalIgnoreCase);
+
+    /// <summary>Рассылает последние данные точки учета (MeasurePointLastData) подписчикам их операции.</summary>
+    public void NotifyLastData(int measurePointId, JObject lastData)
+    {
+        foreach (var c in Connections)
+        {
+            Subscription sub;
+            lock (c.Value.Subscriptions)
+            {
+                sub = c.Value.Subscriptions.FirstOrDefault(s => IsLastData(s.Operation) && (s.EntityId == -1 || s.EntityId == measurePointId));
+            }
+            if (sub != null)
+            {
+                _ = Hub.Clients.Client(c.Key).SendAsync("Notify", sub.Operation,
+                    new JObject { ["EntityType"] = "MeasurePoint", ["EntityId"] = measurePointId, ["JsonData"] = lastData.ToString(Formatting.None) });
+            }
+        }
+    }
+
     /// <summary>Рассылает Notify подписчикам типа сущности вида; для операции ENTITY_CHANGED (EntityChanged) - EntityChangedNotifyParameters, иначе сама сущность.</summary>
     public void Notify(string kind, int id, string operation, JObject entity)
     {
@@ -157,7 +178,8 @@ public sealed class Store
         {
             Subscription[] subs;
             lock (c.Value.Subscriptions) { subs = c.Value.Subscriptions.ToArray(); }
-            foreach (var s in subs.Where(s => k.EntityType.Split('|').Contains(s.EntityType, StringComparer.OrdinalIgnoreCase) && (s.EntityId == -1 || s.EntityId == id)))
+            foreach (var s in subs.Where(s => k.EntityType.Split('|').Contains(s.EntityType, StringComparer.OrdinalIgnoreCase) && (s.EntityId == -1 || s.EntityId == id)
+                && !IsLastData(s.Operation)))
             {
                 var json = entity?.ToString(Formatting.None);
                 if (string.Equals(s.Operation.ToString().Replace("_", ""), "EntityChanged", StringComparison.OrdinalIgnoreCase))
