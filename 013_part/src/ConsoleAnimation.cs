@@ -70,7 +70,7 @@ namespace ServerCopy
         {
             _timerStop = true;
 #pragma warning disable CA1416
-            await _timer.DisposeAsync();
+            await Task.Run(() => { var disposed = new ManualResetEvent(false); _timer.Dispose(disposed); disposed.WaitOne(); });
 #pragma warning restore CA1416
             UpdateText(text);
         }

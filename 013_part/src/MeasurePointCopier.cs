@@ -112,7 +112,7 @@ namespace ServerCopy
                         RequestedDataMask = sourceMpPollSettings.RequestedDataMask,
                         PerformTimeCorrection = sourceMpPollSettings.PerformTimeCorrection,
                         IsDefault = sourceMpPollSettings.IsDefault,
-                        IsGprsControllerStartedTask = sourcePollTask.Type == Rallatro.Poll.PollTaskType.GprsControllerStartedTask,
+                        IsGprsControllerStartedTask = sourcePollTask.Type == Rallatro.Poll.PollTaskType.GprsControllerStarted,
                         TaskSchedule = new UpdatePollTaskScheduleRequestParameters()
                         {
                             MaxAttempts = sourcePollTask.MaxAttempts,

@@ -76,5 +76,31 @@ namespace Rallatro.Http.Api
         {
             return PutJsonAsync<GetMeasurePointListResponseParameters>(AddOptional(AddOptional(AddOptional(AddOptional(AddOptional(AddOptional(Route("Core/MeasurePoints"), "withEquipment", withEquipment), "withAttributes", withAttributes), "withCustomer", withCustomer), "withLastInterval", withLastInterval), "type", type), "nodeGroupId", nodeGroupId), (id ?? Enumerable.Empty<int>()).ToArray());
         }
+
+        /// <summary>
+        /// Получает точку учета со связанными данными, указанными флагами.
+        /// </summary>
+        public Task<GetMeasurePointResponseParameters> GetByIdAsync(int id, bool getDiagParams, bool getAutoPollTask, bool getDevice, bool getDeviceReduced, bool getDeviceBinding, bool getHeatLoss, bool getSensor, bool getReports, bool getCounter, bool getAttributes, bool getCustomer)
+        {
+            return GetJsonAsync<GetMeasurePointResponseParameters>(Route("Core/MeasurePoints").AddRoute(id).AddParameter("getDiagParams", getDiagParams).AddParameter("getAutoPollTask", getAutoPollTask)
+                .AddParameter("getDevice", getDevice).AddParameter("getDeviceReduced", getDeviceReduced).AddParameter("getDeviceBinding", getDeviceBinding).AddParameter("getHeatLoss", getHeatLoss)
+                .AddParameter("getSensor", getSensor).AddParameter("getReports", getReports).AddParameter("getCounter", getCounter).AddParameter("getAttributes", getAttributes).AddParameter("getCustomer", getCustomer));
+        }
+
+        /// <summary>
+        /// Создает точку учета.
+        /// </summary>
+        public Task<SaveMeasurePointResponseParameters> CreateMeasurePointAsync(EditMeasurePointRequestParameters request)
+        {
+            return PostJsonAsync<SaveMeasurePointResponseParameters>(Route("Core/MeasurePoints"), request);
+        }
+
+        /// <summary>
+        /// Задает настройки автоматического опроса точки учета.
+        /// </summary>
+        public Task SetAutoPollAsync(int id, SetMeasurePointAutoPollRequest request)
+        {
+            return PostJsonAsync(Route("Core/MeasurePoints").AddRoute(id).AddRoute("AutoPoll"), request);
+        }
     }
 }

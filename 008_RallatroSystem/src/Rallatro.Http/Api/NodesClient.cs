@@ -40,9 +40,9 @@ namespace Rallatro.Http.Api
         /// <summary>
         /// Изменяет объект учета.
         /// </summary>
-        public Task<SaveNodeResponseParameters> UpdateAsync(int id, bool force, EditNodeRequestParameters request)
+        public Task<SaveNodeResponseParameters> UpdateAsync(int id, bool? force, EditNodeRequestParameters request)
         {
-            return PutJsonAsync<SaveNodeResponseParameters>(Route("Core/Nodes").AddRoute(id).AddParameter("force", force), request);
+            return PutJsonAsync<SaveNodeResponseParameters>(AddOptional(Route("Core/Nodes").AddRoute(id), "force", force), request);
         }
 
         /// <summary>
