@@ -30,7 +30,8 @@ namespace ServerCopy
                 var copied = new CopiedParameters(node.Node, node.Equipment ?? new Equipment[0], node.PollConnections ?? new PollConnection[0], node.MeasurePoints ?? new MeasurePoint[0]);
                 Console.WriteLine($"Объект учёта {copied.Node}: оборудование {copied.EquipmentList.Count()}, подключения {copied.PollConnections.Count()}, точки учёта {copied.MeasurePointList.Count()}.");
 
-                var destNode = await GetDestNodeAsync(new NodesClient(dest), copied.Node);
+                var destNodes = new NodesClient(dest);
+                var (destNode, number) = await FindDestNodeAsync(destNodes, copied.Node.Number);
 
                 if (ConsoleUtils.AskUserForBackup(dest.BaseAddress.ToString()))
                 {
@@ -40,6 +41,8 @@ namespace ServerCopy
                     await animation.SetTextAsync($"Создание резервной копии... готово: {backup.FileName}{Environment.NewLine}");
                 }
 
+                if (destNode == null)
+                    destNode = await CreateNodeAsync(destNodes, copied.Node, number);
                 var models = (node.EquipmentModels ?? new EquipmentModel[0]).ToDictionary(x => x.Id);
                 var existingEquipment = await new EquipmentClient(dest).GetEquipmentListAsync(new int[0]);
                 var oldNewEquipmentRelations = await new EquipmentCopier(dest).CopyEquipment(destNode, existingEquipment, copied.EquipmentList, models);
@@ -71,11 +74,11 @@ namespace ServerCopy
         }
 
         /// <summary>
-        /// Находит на целевом сервере объект учёта с номером исходного или создаёт новый.
+        /// Ищет на целевом сервере объект учёта с номером исходного; если он есть, пользователь выбирает его или номер нового объекта.
         /// </summary>
-        private static async Task<Node> GetDestNodeAsync(NodesClient destNodes, Node sourceNode)
+        /// <returns>Выбранный существующий объект учёта или null и номер нового объекта учёта.</returns>
+        private static async Task<(Node, int)> FindDestNodeAsync(NodesClient destNodes, int number)
         {
-            int number = sourceNode.Number;
             while (true)
             {
                 Node existing;
@@ -88,12 +91,19 @@ namespace ServerCopy
                     existing = null;
                 }
                 if (existing == null)
-                    break;
+                    return (null, number);
                 ConsoleUtils.DisplayWarningMessage($"На целевом сервере уже есть объект учёта №{number}: {existing}.");
                 if (ConsoleUtils.DisplayUserOptions("Копировать в этот объект учёта", "Создать новый объект учёта с другим номером") == 1)
-                    return existing;
+                    return (existing, number);
                 number = ConsoleUtils.GetNumberFromUser();
             }
+        }
+
+        /// <summary>
+        /// Создаёт на целевом сервере объект учёта с данными исходного и указанным номером.
+        /// </summary>
+        private static async Task<Node> CreateNodeAsync(NodesClient destNodes, Node sourceNode, int number)
+        {
             var res = await destNodes.CreateAsync(new EditNodeRequestParameters()
             {
                 Node = new Node()
