@@ -12,6 +12,7 @@ using Xunit;
 
 namespace Rallatro.Tests.ServerCopy
 {
+    [Collection("Console")]
     public class ServerCopyTests
     {
         [Fact]
@@ -20,51 +21,99 @@ namespace Rallatro.Tests.ServerCopy
             using (var sourceServer = new StandInServer())
             using (var destServer = new StandInServer())
             {
-                var source = await LoginAsync(sourceServer.Address);
-                int nodeId = (await new NodesClient(source).CreateAsync(new EditNodeRequestParameters { Node = new Node { Title = "Котельная", Number = 12 } })).Id;
-                var equipment = new EquipmentClient(source);
-                int meter = (await equipment.CreateEquipmentAsync(nodeId, new Equipment { EquipmentModelId = 4, SerialNumber = "43001", NetworkAddress = "1" })).Id;
-                int counter = (await equipment.CreateEquipmentAsync(nodeId, new Equipment { EquipmentModelId = 9, SerialNumber = "51002", NetworkAddress = "2" })).Id;
-                await equipment.SetNodeConnectionsAsync(nodeId, null, new[] { new PollConnection { Title = "GSM", DialNumber = "+79990001122", EquipmentIdList = new[] { meter, counter } } });
-                var measurePoints = new MeasurePointsClient(source);
-                foreach (var (title, device) in new[] { ("Отопление", meter), ("ГВС", meter), ("ХВС", counter) })
-                {
-                    await measurePoints.CreateMeasurePointAsync(new EditMeasurePointRequestParameters
-                    {
-                        MeasurePoint = new MeasurePoint { Title = title, FullTitle = "Котельная - " + title, NodeId = nodeId, DeviceId = device },
-                        SetDevice = true,
-                        Device = new DeviceMeasurePointLink { DeviceId = device }
-                    });
-                }
+                await SeedNodeAsync(await LoginAsync(sourceServer.Address));
 
-                var input = string.Join("\n", sourceServer.Address, "admin", "admin", destServer.Address, "admin", "admin", "12", "Д") + "\n";
-                var output = new StringWriter();
-                Console.SetIn(new StringReader(input));
-                Console.SetOut(output);
-                int code;
-                try
-                {
-                    code = await global::ServerCopy.Program.Main(new string[0]);
-                }
-                finally
-                {
-                    Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
-                    Console.SetIn(new StreamReader(Console.OpenStandardInput()));
-                }
+                var (code, output) = await RunServerCopyAsync(sourceServer.Address, "admin", destServer.Address, "12", "Д");
 
-                Assert.True(code == 0, output.ToString());
-                var dest = await LoginAsync(destServer.Address);
-                var node = await new NodesClient(dest).GetNodeByNumberAsync(12, withEquipment: true, withConnectionPolls: true);
+                Assert.True(code == 0, output);
+                var node = await new NodesClient(await LoginAsync(destServer.Address)).GetNodeByNumberAsync(12, withEquipment: true, withConnectionPolls: true);
                 Assert.Equal("Котельная", node.Node.Title);
-                var newMeter = node.Equipment.Single(x => x.SerialNumber == "43001");
-                var newCounter = node.Equipment.Single(x => x.SerialNumber == "51002");
                 Assert.Equal(2, node.Equipment.Length);
-                Assert.Equal(new[] { ("ГВС", newMeter.Id), ("Отопление", newMeter.Id), ("ХВС", newCounter.Id) },
+                var meter = node.Equipment.Single(x => x.SerialNumber == "43001");
+                var counter = node.Equipment.Single(x => x.SerialNumber == "51002");
+                Assert.Equal(new[] { ("ГВС", meter.Id), ("Отопление", meter.Id), ("ХВС", counter.Id) },
                     node.MeasurePoints.Select(x => (x.Title, x.DeviceId.Value)).OrderBy(x => x.Title).ToArray());
                 var connection = Assert.Single(node.PollConnections);
                 Assert.Equal("+79990001122", connection.DialNumber);
-                Assert.Equal(new[] { newMeter.Id, newCounter.Id }, connection.EquipmentIdList);
-                Assert.Contains("Создание резервной копии... готово", output.ToString());
+                Assert.Equal(new[] { meter.Id, counter.Id }, connection.EquipmentIdList);
+                Assert.Contains("Создание резервной копии... готово", output);
+            }
+        }
+
+        [Fact]
+        public async Task NodeNumberTakenOnDestination_NewNumberAndExistingEquipmentSharedNotDuplicated()
+        {
+            using (var sourceServer = new StandInServer())
+            using (var destServer = new StandInServer())
+            {
+                await SeedNodeAsync(await LoginAsync(sourceServer.Address));
+                var dest = await LoginAsync(destServer.Address);
+                await SeedNodeAsync(dest);
+
+                var (code, output) = await RunServerCopyAsync(sourceServer.Address, "admin", destServer.Address, "12", "2", "13", "Н");
+
+                Assert.True(code == 0, output);
+                var equipment = (await new EquipmentClient(dest).GetEquipmentListAsync(new int[0])).List;
+                Assert.Equal(2, equipment.Length);
+                Assert.All(equipment, x => Assert.True(x.IsShared));
+                var node = await new NodesClient(dest).GetNodeByNumberAsync(13);
+                Assert.Equal(new[] { ("ГВС", equipment[0].Id), ("Отопление", equipment[0].Id), ("ХВС", equipment[1].Id) },
+                    node.MeasurePoints.Select(x => (x.Title, x.DeviceId.Value)).OrderBy(x => x.Title).ToArray());
+            }
+        }
+
+        [Fact]
+        public async Task WrongPassword_StopsBeforeCopying()
+        {
+            using (var sourceServer = new StandInServer())
+            {
+                var (code, output) = await RunServerCopyAsync(sourceServer.Address, "wrong", sourceServer.Address, "12", "Н");
+
+                Assert.Equal(1, code);
+                Assert.Contains("Копирование прервано.", output);
+                Assert.DoesNotContain("Копируется", output);
+            }
+        }
+
+        /// <summary>
+        /// Объект учёта №12: два прибора, подключение GSM к ним и три точки учёта, привязанные к приборам.
+        /// </summary>
+        private static async Task SeedNodeAsync(RestClient client)
+        {
+            int nodeId = (await new NodesClient(client).CreateAsync(new EditNodeRequestParameters { Node = new Node { Title = "Котельная", Number = 12 } })).Id;
+            var equipment = new EquipmentClient(client);
+            int meter = (await equipment.CreateEquipmentAsync(nodeId, new Equipment { EquipmentModelId = 4, SerialNumber = "43001", NetworkAddress = "1" })).Id;
+            int counter = (await equipment.CreateEquipmentAsync(nodeId, new Equipment { EquipmentModelId = 9, SerialNumber = "51002", NetworkAddress = "2" })).Id;
+            await equipment.SetNodeConnectionsAsync(nodeId, null, new[] { new PollConnection { Title = "GSM", DialNumber = "+79990001122", EquipmentIdList = new[] { meter, counter } } });
+            foreach (var (title, device) in new[] { ("Отопление", meter), ("ГВС", meter), ("ХВС", counter) })
+            {
+                await new MeasurePointsClient(client).CreateMeasurePointAsync(new EditMeasurePointRequestParameters
+                {
+                    MeasurePoint = new MeasurePoint { Title = title, FullTitle = "Котельная - " + title, NodeId = nodeId, DeviceId = device },
+                    SetDevice = true,
+                    Device = new DeviceMeasurePointLink { DeviceId = device }
+                });
+            }
+        }
+
+        /// <summary>
+        /// Запускает ServerCopy с ответами на его вопросы (вход admin на оба сервера) и возвращает код завершения и вывод.
+        /// </summary>
+        private static async Task<(int, string)> RunServerCopyAsync(Uri source, string sourcePassword, Uri dest, params string[] answers)
+        {
+            var input = string.Join("\n", new[] { source.ToString(), "admin", sourcePassword, dest.ToString(), "admin", "admin" }.Concat(answers)) + "\n";
+            var output = new StringWriter();
+            var (oldIn, oldOut) = (Console.In, Console.Out);
+            Console.SetIn(new StringReader(input));
+            Console.SetOut(output);
+            try
+            {
+                return (await global::ServerCopy.Program.Main(new string[0]), output.ToString());
+            }
+            finally
+            {
+                Console.SetIn(oldIn);
+                Console.SetOut(oldOut);
             }
         }
 
