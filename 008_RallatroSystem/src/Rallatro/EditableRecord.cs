@@ -95,7 +95,15 @@ namespace Rallatro
                 return;
             }
 
-            var response = await SaveCore(options).ConfigureAwait(false);
+            DefaultSaveHandler(await SaveCore(options).ConfigureAwait(false));
+        }
+
+        /// <summary>
+        /// Обрабатывает ответ сервера на сохранение: данные ответа, идентификатор нового объекта, сброс признака изменения.
+        /// </summary>
+        /// <param name="response">Ответ сервера на сохранение (null - только сброс признака изменения).</param>
+        protected void DefaultSaveHandler(BaseSaveResponseParameters response)
+        {
             if (response != null)
             {
                 ProcessSaveResponseData(response);

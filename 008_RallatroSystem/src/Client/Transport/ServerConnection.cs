@@ -193,7 +193,7 @@ namespace Rallatro.Networking.Transport
             }
             catch (Exception ex) when (ex is HttpRequestException || ex is HubException)
             {
-                throw new RequestConnectionException(ExceptionExtensions.JoinMessages(ex, " "));
+                throw new RequestConnectionException(ExceptionUtils.JoinMessages(ex, " "));
             }
             lock (connectionStateSync)
             {

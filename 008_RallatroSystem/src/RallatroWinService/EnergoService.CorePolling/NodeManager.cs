@@ -17,6 +17,9 @@ namespace Rallatro.Core
 	using Rallatro.Interop;
 	using Rallatro.Models;
 	using Rallatro.Reports;
+	using NodeContractConsumption = Rallatro.Core.Nodes.ContractConsumption.NodeContractConsumption;
+	using Report = Rallatro.Reports.Report;
+	using ReportTemplate = Rallatro.Reports.ReportTemplate;
 
 	/// <summary>
 	///  Менеджер объектов учета.

@@ -9,6 +9,7 @@ using Rallatro.Interop;
 using Rallatro.Models;
 using Rallatro.Serialization.Extensions;
 using Rallatro.Utils;
+using Node = Rallatro.Core.Node;
 
 namespace Rallatro.Administration
 {
@@ -26,7 +27,7 @@ namespace Rallatro.Administration
 			AccountLog = new AccountLogManager(server);
 
 			_accountChanged = new EntityChangedEventHandler<AccountChangedEventArgs>(
-				server, InteropData.EntityType.Account, AccountChangedCallback, this);
+				server, Interop.EntityType.Account, AccountChangedCallback, this);
 		}
 
 		/// <summary>
@@ -53,7 +54,7 @@ namespace Rallatro.Administration
 		/// </summary>
 		public bool IsEditAllowed
 		{
-			get { return Server.IsPermissionGranted(Rallatro.Security.AccessRight.AccountEdit); }
+			get { return Server.IsPermissionGranted(Rallatro.Administration.AccessRight.EditAccount); }
 		}
 
 		/// <summary>
