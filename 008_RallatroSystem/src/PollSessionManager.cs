@@ -3,13 +3,14 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Rallatro.Core;
-using Rallatro.Exceptions;
 using Rallatro.Http.Api;
 using Rallatro.Http.Poll;
 using Rallatro.Administration;
 using Rallatro.Models;
 using Rallatro.Serialization.Extensions;
 using Rallatro.Utils;
+using Equipment = Rallatro.Core.Equipment;
+using Node = Rallatro.Core.Node;
 
 namespace Rallatro.Poll
 {

@@ -5,10 +5,8 @@ using System.Threading.Tasks;
 using Rallatro.Administration;
 using Rallatro.Common;
 using Rallatro.Communal;
-using Rallatro.Communal.Subsidies;
 using Rallatro.Core;
 using Rallatro.Core.MeasurePoints;
-using Rallatro.Core.MeasurePoints.SystemType;
 using Rallatro.Core.ServicingStatus;
 using Rallatro.Data;
 using Rallatro.Http;
@@ -38,7 +36,7 @@ namespace Rallatro.Core
             try
             {
                 MeasurePoint measurePoint = null;
-                if (notifyData.Operation != EntityOperationType.Deletion)
+                if (notifyData.Operation != EntityOperationType.Deleted)
                 {
                     measurePoint = await  GetByIdAsync(notifyData.EntityId, MeasurePointInfoFlags.Equipment | MeasurePointInfoFlags.AutoPoll | MeasurePointInfoFlags.Attributes);
                     if (measurePoint is Communal.CommunalMeasurePoint commMeasurePoint)
@@ -71,7 +69,7 @@ namespace Rallatro.Core
             {
                 try
                 {
-                    Server.AddNotification(Operation.MeasurePointLastDataChangedNotify, EntityType.MeasurePoint, -1,
+                    Server.AddNotification(Operation.NotifyMeasurePointLastDataChanged, EntityType.MeasurePoint, -1,
                         MeasurePointLastDataChangedCallback);
                 }
                 catch
@@ -119,7 +117,7 @@ namespace Rallatro.Core
         {
             get
             {
-                return Server.IsPermissionGranted(AccessRight.MeasurePointsEdit);
+                return Server.IsPermissionGranted(AccessRight.EditMeasurePoint);
             }
         }
 
@@ -128,7 +126,7 @@ namespace Rallatro.Core
             get
             {
                 
-                return Server.IsPermissionGranted(AccessRight.MeasurePointsDelete);
+                return Server.IsPermissionGranted(AccessRight.DeleteMeasurePoint);
             }
         }
         #endregion
@@ -325,7 +323,7 @@ namespace Rallatro.Core
             if (copySetting != null)
                 measurePoint.CopySettings.ColdWaterMeasurePointId = copySetting.SourceMeasurePointId;
 
-            copySetting = dataCopySettings.FirstOrDefault(r => r.DataParameter == DataParameter.Temperature);
+            copySetting = dataCopySettings.FirstOrDefault(r => r.DataParameter == DataParameter.T);
             if (copySetting != null)
             {
                 measurePoint.CopySettings.CopyOutdoorTemperature = true;

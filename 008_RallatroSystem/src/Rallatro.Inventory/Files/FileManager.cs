@@ -9,7 +9,6 @@ using Rallatro.Serialization;
 using Rallatro.Serialization.Extensions;
 using Rallatro.Common;
 using System.Net.Http;
-using Rallatro.Http.Exceptions;
 using Rallatro.Http.Api;
 using Rallatro.Http.Inventory;
 using Newtonsoft.Json;
@@ -35,7 +34,7 @@ namespace Rallatro.Inventory.Files
 		private FileChangedEventArgs FileChangedCallback(EntityChangedNotifyParameters notifyData)
 		{
 			File file = null;
-			if (notifyData.Operation != EntityOperationType.Remove)
+			if (notifyData.Operation != EntityOperationType.Deleted)
 			{
 				var model = notifyData.Entity.Deserialize<Rallatro.Models.File>();
 				var tags = notifyData.AdditionalData.Deserialize<Rallatro.Models.Inventory.Files.FileTag[]>();

@@ -17,6 +17,9 @@ namespace Rallatro.Core
 	using Rallatro.Interop;
 	using Rallatro.Models;
 	using Rallatro.Reports;
+	using NodeContractConsumption = Rallatro.Core.Nodes.ContractConsumption.NodeContractConsumption;
+	using Report = Rallatro.Reports.Report;
+	using ReportTemplate = Rallatro.Reports.ReportTemplate;
 
 	/// <summary>
 	///  Менеджер объектов учета.
@@ -48,7 +51,7 @@ namespace Rallatro.Core
 			Node node;
 			try
 			{
-				if (notifyData.Operation == EntityOperationType.Delete)
+				if (notifyData.Operation == EntityOperationType.Deleted)
 				{
 					node = null;
 				}
@@ -83,7 +86,7 @@ namespace Rallatro.Core
 		{
 			get
 			{
-				return Server.IsPermissionGranted(AccessRight.EditNodeAttributes);
+				return Server.IsPermissionGranted(AccessRight.EditNode);
 			}
 		}
 
@@ -94,7 +97,7 @@ namespace Rallatro.Core
 		{
 			get
 			{
-				return Server.IsPermissionGranted(AccessRight.EditNodeDescription);
+				return Server.IsPermissionGranted(AccessRight.EditNode);
 			}
 		}
 
@@ -413,7 +416,7 @@ namespace Rallatro.Core
 				node.Signaling = new NodeSignalCollection(node, signaling);
 			}
 
-			if (flags.HasFlag(NodeInfoFlags.Rooms) && node.Type == NodeType.Communal)
+			if (flags.HasFlag(NodeInfoFlags.Rooms) && node.Type == NodeType.House)
 			{
 				var rooms = server.Rooms.RoomObjectArrayToRoomArray(response.Rooms);
 				var house = ((House)node);
@@ -688,10 +691,10 @@ namespace Rallatro.Core
             Node node;
             switch (nodeObject.Type)
             {
-                case NodeType.Commercial:
+                case NodeType.Node:
                     node = new Node(nodeObject, server);
                     break;
-                case NodeType.Communal:
+                case NodeType.House:
                     node = new House(nodeObject, server);
                     break;
                 case NodeType.PowerSource:

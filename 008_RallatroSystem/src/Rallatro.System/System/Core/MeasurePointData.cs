@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using System.Threading.Tasks;
-using Rallatro.Core.Utils;
 using Rallatro.Data;
 using Rallatro.Http;
 using Rallatro.Http.Api;
@@ -49,7 +48,7 @@ namespace Rallatro.Core
         /// <param name="pollSessionId">Идентификатор сеанса опроса.</param>
         public static void SubscribeSaveCurrents(RallatroServer server, int pollSessionId = -1)
         {
-            server.AddNotification(Operation.Update, Rallatro.Interop.EntityType.MeasurePointData, pollSessionId, CurrentDataReceived);
+            server.AddNotification(Operation.SAVE_CURRENT_DATA, Rallatro.Interop.EntityType.CurrentData, pollSessionId, CurrentDataReceived);
         }
 
         /// <summary>
@@ -72,10 +71,10 @@ namespace Rallatro.Core
                     case ResourceKind.Water:
                         currentObj = ConvertToWaterConsumptionRecord(data.Consumption);
                         break;
-                    case ResourceKind.GasNatural:
+                    case ResourceKind.Gas:
                         currentObj = ConvertToGasConsumptionRecord(data.Consumption);
                         break;
-                    case ResourceKind.ElectricityOnecircuit:
+                    case ResourceKind.Electricity:
                         currentObj = ConvertToElectricCurrentsRecord(data.Consumption);
                         break;
                     default:
@@ -111,8 +110,8 @@ namespace Rallatro.Core
 
             switch (averagingInterval)
             {
-                case ElectricPowerAveraging.HalfHour:
-                case ElectricPowerAveraging.Hour:
+                case ElectricPowerAveraging.HalfHourly:
+                case ElectricPowerAveraging.Hourly:
                     var exportRequest = new ExportToXml80020RequestParameters()
                     {
                         MeasurePointIds = new int[] { measurePoint.Id },
@@ -151,8 +150,8 @@ namespace Rallatro.Core
 
             switch (averagingInterval)
             {
-                case ElectricPowerAveraging.HalfHour:
-                case ElectricPowerAveraging.Hour:
+                case ElectricPowerAveraging.HalfHourly:
+                case ElectricPowerAveraging.Hourly:
                 var exportRequest = new ExportToXml80020RequestParameters
                 {
                         MeasurePointIds = new int[] { measurePoint.Id },
@@ -374,7 +373,7 @@ namespace Rallatro.Core
         {
             return GetTotalsAsync(startDate, endDate, new MeasurePointGetTotalsOptions()
             {
-                ElectricDataKind = ElectricDataKind.MainMetering,
+                ElectricDataKind = ElectricDataKind.Real,
                 IncludeCalculatedRecords = true
             });
         }
@@ -505,10 +504,10 @@ namespace Rallatro.Core
         /// </summary>
         /// <param name="startDate">Дата начала выборки.</param>
         /// <param name="endDate">Дата окончания выборки.</param>
-        /// <param name="dataKind">Вид данных по электроэнергии, значение по умолчанию - <see cref="ElectricDataKind.MainMetering"/>.</param>
+        /// <param name="dataKind">Вид данных по электроэнергии, значение по умолчанию - <see cref="ElectricDataKind.Real"/>.</param>
         /// <param name="averagingInterval">Интервал осреднения.</param>
         /// <returns>Коллекция записей.</returns>
-        public MeasurePointElectricPowerRecordCollection GetElectricPower(DateTime startDate, DateTime endDate, ElectricDataKind dataKind = ElectricDataKind.MainMetering, ElectricPowerAveraging averagingInterval = ElectricPowerAveraging.Default)
+        public MeasurePointElectricPowerRecordCollection GetElectricPower(DateTime startDate, DateTime endDate, ElectricDataKind dataKind = ElectricDataKind.Real, ElectricPowerAveraging averagingInterval = ElectricPowerAveraging.Default)
         {
             return GetElectricPowerAsync(startDate, endDate, dataKind, averagingInterval).GetAwaiter().GetResult();
         }
@@ -518,11 +517,11 @@ namespace Rallatro.Core
         /// </summary>
         /// <param name="startDate">Дата начала выборки.</param>
         /// <param name="endDate">Дата окончания выборки.</param>
-        /// <param name="dataKind">Вид данных по электроэнергии, значение по умолчанию - <see cref="ElectricDataKind.MainMetering"/>.</param>
+        /// <param name="dataKind">Вид данных по электроэнергии, значение по умолчанию - <see cref="ElectricDataKind.Real"/>.</param>
         /// <param name="averagingInterval">Интервал осреднения.</param>
         /// <returns>Коллекция записей.</returns>
         /// <exception cref="ArgumentOutOfRangeException"><paramref name="dataKind"/> задан неверно.</exception>
-        public async Task<MeasurePointElectricPowerRecordCollection> GetElectricPowerAsync(DateTime startDate, DateTime endDate, ElectricDataKind dataKind = ElectricDataKind.MainMetering, ElectricPowerAveraging averagingInterval = ElectricPowerAveraging.Default)
+        public async Task<MeasurePointElectricPowerRecordCollection> GetElectricPowerAsync(DateTime startDate, DateTime endDate, ElectricDataKind dataKind = ElectricDataKind.Real, ElectricPowerAveraging averagingInterval = ElectricPowerAveraging.Default)
         {
             if (measurePoint.SystemType != SystemType.Electricity)
                 throw new InvalidOperationException("Получить электрическую мощность можно только для точки учета с системой Электроснабжение.");
@@ -530,11 +529,11 @@ namespace Rallatro.Core
             if (startDate > endDate)
                 ThrowHelper.ThrowStartDateIsGreaterThanEndDateException(startDate, endDate);
 
-            if (dataKind != ElectricDataKind.CurrentMetering && dataKind != ElectricDataKind.MainMetering)
+            if (dataKind != ElectricDataKind.Real && dataKind != ElectricDataKind.Real)
                 throw new ArgumentOutOfRangeException(nameof(dataKind), dataKind, "Вид данных электроэнергии задан неверно.");
 
             if (averagingInterval != ElectricPowerAveraging.Default &&
-                averagingInterval != ElectricPowerAveraging.HalfHour && averagingInterval != ElectricPowerAveraging.Hour && averagingInterval != ElectricPowerAveraging.Month)
+                averagingInterval != ElectricPowerAveraging.HalfHourly && averagingInterval != ElectricPowerAveraging.Hourly && averagingInterval != ElectricPowerAveraging.Month)
                 throw new ArgumentOutOfRangeException(nameof(averagingInterval), averagingInterval, "Интервал осреднения задан неверно.");
 
             var response = await new MeasurePointElectricPowerClient(measurePoint.Client).GetElectricPowerAsync(measurePoint.Id, startDate, endDate, dataKind, averagingInterval).ConfigureAwait(false);
@@ -814,10 +813,10 @@ namespace Rallatro.Core
             if (consumption.DataType != DeviceDataType.Current && consumption.DataType != DeviceDataType.Hour && consumption.DataType != DeviceDataType.Day && consumption.DataType != DeviceDataType.Month)
                 throw new ArgumentException("Тип данных должен иметь значения Current, Hour, Day или Month.", "consumption.dataType");
 
-            if (options.ElectricDataKind != ElectricDataKind.CurrentMetering && options.ElectricDataKind != ElectricDataKind.MainMetering)
+            if (options.ElectricDataKind != ElectricDataKind.Real && options.ElectricDataKind != ElectricDataKind.Real)
                 throw new ArgumentException("Вид данных по электроэнергии задан неверно.", nameof(options));
 
-            if (options.PressureType != PressureType.Atmosphere && options.PressureType != PressureType.Absolute)
+            if (options.PressureType != PressureType.Absolute && options.PressureType != PressureType.Absolute)
                 throw new ArgumentException("Тип давления задан неверно.", nameof(options));
 
             if (consumption.Count == 0)
@@ -862,10 +861,10 @@ namespace Rallatro.Core
             if (options == null)
                 throw new ArgumentNullException(nameof(options));
 
-            if (options.ElectricDataKind != ElectricDataKind.CurrentMetering && options.ElectricDataKind != ElectricDataKind.MainMetering)
+            if (options.ElectricDataKind != ElectricDataKind.Real && options.ElectricDataKind != ElectricDataKind.Real)
                 throw new ArgumentException("Вид данных по электроэнергии задан неверно.", nameof(options));
 
-            if (options.PressureType != PressureType.Atmosphere && options.PressureType != PressureType.Absolute)
+            if (options.PressureType != PressureType.Absolute && options.PressureType != PressureType.Absolute)
                 throw new ArgumentException("Тип давления задан неверно.", nameof(options));
 
             if (currentConsumptionList.Count() == 0)
@@ -1030,10 +1029,10 @@ namespace Rallatro.Core
             if (consumption.DataType != DeviceDataType.Current && consumption.DataType != DeviceDataType.Hour && consumption.DataType != DeviceDataType.Day && consumption.DataType != DeviceDataType.Month)
                 throw new ArgumentException("Тип данных должен иметь значения Current, Hour, Day или Month.", "DataType");
 
-            if (options.ElectricDataKind != ElectricDataKind.CurrentMetering && options.ElectricDataKind != ElectricDataKind.MainMetering)
+            if (options.ElectricDataKind != ElectricDataKind.Real && options.ElectricDataKind != ElectricDataKind.Real)
                 throw new ArgumentException("Вид данных по электроэнергии задан неверно.", nameof(options));
 
-            if (options.PressureType != PressureType.Atmosphere && options.PressureType != PressureType.Absolute)
+            if (options.PressureType != PressureType.Absolute && options.PressureType != PressureType.Absolute)
                 throw new ArgumentException("Тип давления задан неверно.", nameof(options));
 
             if (totals == null)
@@ -1135,7 +1134,7 @@ namespace Rallatro.Core
                     DateTime = item.DateTime,
                     Attributes = item.Attributes.DeconstructFlags((TotalsRecordAttributes x) =>
                     {
-                        return x != TotalsRecordAttributes.Default;
+                        return x != TotalsRecordAttributes.None;
                     }).ToArray(),
                     ResourceKind = measurePoint.ResourceKind,
                     Values = item.Where(x =>
@@ -1303,10 +1302,10 @@ namespace Rallatro.Core
                     case ResourceKind.Water:
                         currentRecord = ConvertToWaterConsumptionRecord(record);
                         break;
-                    case ResourceKind.GasNatural:
+                    case ResourceKind.Gas:
                         currentRecord = ConvertToGasConsumptionRecord(record);
                         break;
-                    case ResourceKind.ElectricityOnecircuit:
+                    case ResourceKind.Electricity:
                         if (dataType == DeviceDataType.Current)
                             currentRecord = ConvertToElectricCurrentsRecord(record);
                         else
@@ -1362,10 +1361,10 @@ namespace Rallatro.Core
                     case ResourceKind.Water:
                         currentRecord = new MeasurePointTotalsRecordWater(record.DateTime);
                         break;
-                    case ResourceKind.GasNatural:
+                    case ResourceKind.Gas:
                         currentRecord = new MeasurePointTotalsRecordGas(record.DateTime);
                         break;
-                    case ResourceKind.ElectricityOnecircuit:
+                    case ResourceKind.Electricity:
                         currentRecord = new MeasurePointTotalsRecordElectricity(record.DateTime);
                         break;
                     default:
@@ -1391,16 +1390,16 @@ namespace Rallatro.Core
             record.Interval = obj.Interval;
 
             if (obj.Pp.HasValue)
-                record.SetValueEx(DataParameter.ElectricPowerCombinedActiveDirect, obj.Pp.Value, obj.BadValues.HasFlag(ElectricPowerRecordValues.Pp), false, false, false);
+                record.SetValueEx(DataParameter.PowerProfile_Pp, obj.Pp.Value, obj.BadValues.HasFlag(ElectricPowerRecordValues.Pp), false, false, false);
 
             if (obj.Pn.HasValue)
-                record.SetValueEx(DataParameter.ElectricPowerCombinedActiveReverse, obj.Pn.Value, obj.BadValues.HasFlag(ElectricPowerRecordValues.Pn), false, false, false);
+                record.SetValueEx(DataParameter.PowerProfile_Pn, obj.Pn.Value, obj.BadValues.HasFlag(ElectricPowerRecordValues.Pn), false, false, false);
 
             if (obj.Qp.HasValue)
-                record.SetValueEx(DataParameter.ElectricPowerCombinedReactiveDirect, obj.Qp.Value, obj.BadValues.HasFlag(ElectricPowerRecordValues.Qp), false, false, false);
+                record.SetValueEx(DataParameter.PowerProfile_Qp, obj.Qp.Value, obj.BadValues.HasFlag(ElectricPowerRecordValues.Qp), false, false, false);
 
             if (obj.Qn.HasValue)
-                record.SetValueEx(DataParameter.ElectricPowerCombinedReactiveReverse, obj.Qn.Value, obj.BadValues.HasFlag(ElectricPowerRecordValues.Qn), false, false, false);
+                record.SetValueEx(DataParameter.PowerProfile_Qn, obj.Qn.Value, obj.BadValues.HasFlag(ElectricPowerRecordValues.Qn), false, false, false);
 
             return record;
         }
@@ -1447,9 +1446,9 @@ namespace Rallatro.Core
 
             var response = await new MeasurePointDeviceErrorsClient(measurePoint.Client).GetMeasurePointErrorsAsync(measurePoint.Id, startDate, endDate, dataTypes.DeconstructFlags(x => x != DeviceDataType.None)).ConfigureAwait(false);
 
-            Rallatro.Data.MeasurePointDeviceErrorRecord[] monthRecords = null;
-            Rallatro.Data.MeasurePointDeviceErrorRecord[] dayRecords = null;
-            Rallatro.Data.MeasurePointDeviceErrorRecord[] hourRecords = null;
+            Rallatro.Models.Data.MeasurePointDeviceErrorRecord[] monthRecords = null;
+            Rallatro.Models.Data.MeasurePointDeviceErrorRecord[] dayRecords = null;
+            Rallatro.Models.Data.MeasurePointDeviceErrorRecord[] hourRecords = null;
 
             if (response.MonthArchive != null)
             {
@@ -1470,15 +1469,15 @@ namespace Rallatro.Core
 
         }
 
-        private Rallatro.Data.MeasurePointDeviceErrorRecord[] MeasurePointDeviceErrorRecordArray(Models.Data.MeasurePointDeviceErrorRecord[] objArray)
+        private Rallatro.Models.Data.MeasurePointDeviceErrorRecord[] MeasurePointDeviceErrorRecordArray(Models.Data.MeasurePointDeviceErrorRecord[] objArray)
         {
             if (objArray == null)
                 throw new ArgumentNullException(nameof(objArray));
 
-            var rv = new Rallatro.Data.MeasurePointDeviceErrorRecord[objArray.Length];
+            var rv = new Rallatro.Models.Data.MeasurePointDeviceErrorRecord[objArray.Length];
             for (int i = 0; i < objArray.Length; i++)
             {
-                rv[i] = new Rallatro.Data.MeasurePointDeviceErrorRecord(
+                rv[i] = new Rallatro.Models.Data.MeasurePointDeviceErrorRecord(
                     objArray[i].ArchiveType,
                     objArray[i].ChannelNumber,
                     objArray[i].DateTime,

@@ -73,11 +73,11 @@ namespace Rallatro.Administration
 		{
 			var result = new NotificationTypeParameters() { Type = type, Method = NotificationMethod.None };
 
-			if (type == NotificationType.CompletedJobReceived || type == NotificationType.NewIncidentCreated)
-				result.Method |= NotificationMethod.ByEmail;
+			if (type == NotificationType.CompletedJobReceived || type == NotificationType.Incident)
+				result.Method |= NotificationMethod.Email;
 
-			if (type == NotificationType.AccountAssignment)
-				result.Method = NotificationMethod.Immediate;
+			if (type == NotificationType.NodeJobAssigned)
+				result.Method = NotificationMethod.Popup;
 
 			return result;
 		}

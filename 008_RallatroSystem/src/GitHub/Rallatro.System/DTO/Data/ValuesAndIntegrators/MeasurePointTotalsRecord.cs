@@ -12,10 +12,10 @@ namespace Rallatro.Data
     public abstract class MeasurePointTotalsRecord : MeasurePointDataRecord
     {
         /// <inheritdoc />
-        public override bool IsExternalData => Attributes.HasFlag(TotalsRecordAttributes.External);
+        public override bool IsExternalData => Attributes.HasFlag(TotalsRecordAttributes.ExternalData);
 
         /// <inheritdoc />
-        public override bool IsTenantData => Attributes.HasFlag(TotalsRecordAttributes.Tenant);
+        public override bool IsTenantData => Attributes.HasFlag(TotalsRecordAttributes.TenantInput);
 
         /// <summary>
         /// Признаки получения данных для точки учета из внешних источников и данных потребителя.
@@ -104,7 +104,7 @@ namespace Rallatro.Data
         /// <summary>
         /// Единицы измерения интеграторов и значений в записях по единицам измерения их категорий.
         /// </summary>
-        public System.Collections.ObjectModel.ReadOnlyDictionary<DataParameterCategory, Core.Unit> DataParameterCategoryUnit { get ; internal set; }
+        public System.Collections.ObjectModel.ReadOnlyDictionary<DataParameterCategory, Unit> DataParameterCategoryUnit { get ; internal set; }
 
         /// <summary>
         /// Пустая коллекция.
