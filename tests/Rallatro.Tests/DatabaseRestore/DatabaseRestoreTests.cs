@@ -41,7 +41,7 @@ namespace Rallatro.Tests.DatabaseRestore
                     Task.Run(() => restore.Restore(settings)).Wait();
 
                     Assert.True(done.Wait(TimeSpan.FromSeconds(90)));
-                    Assert.IsType<RallatroException>(result.Error);
+                    Assert.IsType<Rallatro.Tools.DatabaseRestore.RallatroException>(result.Error);
                     Assert.StartsWith("Не удалось установить подключение.", result.Error.Message);
                     lock (messages)
                         Assert.Contains(messages, m => m.Contains("Сервер: \"localhost,1\"") && m.Contains("Пользователь: \"sa\""));
@@ -103,7 +103,7 @@ namespace Rallatro.Tests.DatabaseRestore
                 Task.Run(() => starter.Start()).Wait();
 
                 Assert.True(done.Wait(TimeSpan.FromSeconds(90)));
-                Assert.IsType<RallatroException>(result.Error);
+                Assert.IsType<Rallatro.Tools.DatabaseRestore.RallatroException>(result.Error);
                 Assert.Contains("не найдена", result.Error.Message);
             }
         }
