@@ -459,6 +459,35 @@ namespace Rallatro.Data
         }
 
         /// <summary>
+        /// Получает флаг значения параметра в наборе типовых параметров записи указанного типа.
+        /// </summary>
+        /// <param name="recordType">Тип записи данных.</param>
+        /// <returns>Флаг значения параметра в записи указанного типа; 0, если запись такого типа параметр не содержит.</returns>
+        public long GetValueId(DataRecordType recordType)
+        {
+            switch (recordType)
+            {
+                case DataRecordType.WaterConsumptionRecord:
+                case DataRecordType.WaterTotalsRecord:
+                case DataRecordType.WaterCurrentsRecord:
+                    return (long)WaterValue;
+                case DataRecordType.GasConsumptionRecord:
+                case DataRecordType.GasTotalsRecord:
+                case DataRecordType.GasCurrentsRecord:
+                    return (long)GasValue;
+                case DataRecordType.ElectricConsumptionRecord:
+                case DataRecordType.ElectricTotalsRecord:
+                    return (long)ElectricValue;
+                case DataRecordType.ElectricCurrentsRecord:
+                    return (long)ElectricCurrentsValue;
+                case DataRecordType.ElectricPowerRecord:
+                    return (long)ElectricPowerValue;
+                default:
+                    return 0;
+            }
+        }
+
+        /// <summary>
         /// Получает дескриптор параметра данных для указанного идентификатора параметра данных.
         /// </summary>
         /// <param name="paramId">Идентификатор параметра данных.</param>

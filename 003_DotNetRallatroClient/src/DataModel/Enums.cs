@@ -550,7 +550,13 @@ namespace Rallatro.Core
 		/// Зимний сезон
 		/// </summary>
 		[System.ComponentModel.Description("Зимний")]
-		Winter = 0x2
+		Winter = 0x2,
+
+		/// <summary>
+		/// Межсезонье
+		/// </summary>
+		[System.ComponentModel.Description("Межсезонье")]
+		Demiseason = 0x4
 	}
 
 	/// <summary>
@@ -609,7 +615,7 @@ namespace Rallatro.Core
 	/// Values must have backing values in EF model.
 	/// </remarks>
 	[Flags]
-	public enum SystemType : byte
+	public enum SystemType : int
 	{
 		/// <summary>
 		/// Не определено
@@ -655,7 +661,27 @@ namespace Rallatro.Core
 		/// Регулирование
 		/// </summary>
 		[System.ComponentModel.Description("Регулирование")]
-		Control = 0x80
+		Control = 0x80,
+		/// <summary>
+		/// Импульсный учёт
+		/// </summary>
+		[System.ComponentModel.Description("Импульсный учёт")]
+		Pulse = 0x100,
+		/// <summary>
+		/// Система давления
+		/// </summary>
+		[System.ComponentModel.Description("Система давления")]
+		PressureSystem = 0x200,
+		/// <summary>
+		/// Нефтеснабжение
+		/// </summary>
+		[System.ComponentModel.Description("Нефтеснабжение")]
+		OilSystem = 0x400,
+		/// <summary>
+		/// Снабжение нефтепродуктами
+		/// </summary>
+		[System.ComponentModel.Description("Снабжение нефтепродуктами")]
+		OilProductSystem = 0x800
 	}
 	/// <summary>
 	/// Типы хуков, куда будет отправляться массив измерений за последний час

@@ -719,7 +719,7 @@ namespace Rallatro.Interop
         /// Настройки контроллера Протокола Простой передачи почты
         /// </summary>
         [Required]
-        public SystemParametersMessaging Messaging { get; set; }
+        public Models.SystemParametersMessaging Messaging { get; set; }
     }
 
     /// <summary>
@@ -785,7 +785,7 @@ namespace Rallatro.Interop
         /// <summary>
         /// Объявление
         /// </summary>
-        public Notification Announcement { get; set; }
+        public Models.Notification Announcement { get; set; }
         
         /// <summary>
         /// Аккаунты для получения объявлений
@@ -802,7 +802,7 @@ namespace Rallatro.Interop
         /// Объявление
         /// </summary>
         [Required]
-        public Notification Announcement { get; set; }
+        public Models.Notification Announcement { get; set; }
         /// <summary>
         /// Идентификаторы аккаунтов, которым необходимо отправить объявление
         /// </summary>

@@ -53,21 +53,17 @@ namespace Rallatro.Core
 		private static SystemReportTemplate GetParameterSheetTemplateBySystemType(SystemType systemType)
 		{
 			switch (systemType) {
-				case SystemType.ThermalClosed:
+				case SystemType.Heat:
 					return SystemReportTemplate.ParameterSheetTcs;
-				case SystemType.ThermalOpenGvs:
+				case SystemType.Heat | SystemType.HotWater:
 					return SystemReportTemplate.ParameterSheetTosGvs;
-				case SystemType.ThermalOpenNoGvs:
-					return SystemReportTemplate.ParameterSheetTosNoGvs;
-				case SystemType.ThermalOpenIsoScheme:
-					return SystemReportTemplate.ParameterSheetTosNoGvsIso;
-				case SystemType.CounterWater:
+				case SystemType.ColdWater:
 					return SystemReportTemplate.ParameterSheetCws;
 				case SystemType.Electricity:
 					return SystemReportTemplate.ParameterSheetEs;
 				case SystemType.Pulse:
 					return SystemReportTemplate.ParameterSheetPs;
-				case SystemType.GasTm:
+				case SystemType.Gas:
 					return SystemReportTemplate.ParameterSheetGas;
 				default:
 					throw new ArgumentOutOfRangeException("systemType");

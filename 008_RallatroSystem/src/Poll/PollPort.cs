@@ -489,12 +489,12 @@ namespace Rallatro.Poll
 
             if (!IsNewRecord)
             {
-                _model.Id = (int?)Id;
+                _model.Id = (int)Id;
             }
 
             if (CommLinkType == CommunicationLink.Ip)
             {
-                _model.ModemModel = ModemModel.Other;
+                _model.ModemModel = ModemModel.Internet;
             }
 
             if (CommLinkType == CommunicationLink.Ip)

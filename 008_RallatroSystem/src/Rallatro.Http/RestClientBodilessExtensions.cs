@@ -21,6 +21,18 @@ namespace Rallatro.Http
         }
 
         /// <summary>
+        /// Отправляет POST-запрос без тела и читает ответ.
+        /// </summary>
+        /// <typeparam name="TResult">Тип ответа.</typeparam>
+        /// <param name="client">HTTP-клиент сервера.</param>
+        /// <param name="apiRoute">Маршрут запроса.</param>
+        /// <returns>Ответ сервера на запрос.</returns>
+        public static Task<TResult> PostAsync<TResult>(this RestClient client, string apiRoute)
+        {
+            return client.PostAsync<TResult>(apiRoute, null, CancellationToken.None);
+        }
+
+        /// <summary>
         /// Отправляет PUT-запрос без тела.
         /// </summary>
         /// <param name="client">HTTP-клиент сервера.</param>

@@ -163,7 +163,7 @@ namespace Rallatro.Poll
             var scmClient = GetScmClient();
             return scmClient.StartAsync(profileId, new StartSummaryCurrentsMonitorRequestParameters
             {
-                UserConnectionId = Server.UserSessions.Current.Id
+                UserConnectionId = Server.UserSessionId
             });
         }
 

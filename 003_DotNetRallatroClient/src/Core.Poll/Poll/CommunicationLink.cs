@@ -46,6 +46,12 @@ namespace Rallatro.Poll
         Ip = 16,
 
         /// <summary>
+        /// Сеть NB-IoT.
+        /// </summary>
+        [Description("NB-IoT")]
+        NBIoT = 0x20,
+
+        /// <summary>
         /// Интеграция.
         /// </summary>
         [Description("Интеграция")]

@@ -798,5 +798,68 @@ public enum DataParameter
     /// </summary>
     [Description("Калорийность")]
     [ShortDescription("Калл")]
-    CalorificValueControl
+    CalorificValueControl,
+
+    /// <summary>
+    /// Счётчик импульсов канала 1.
+    /// </summary>
+    [Description("Счётчик импульсов канала 1")]
+    [ShortDescription("N1")]
+    PulseCounter1,
+
+    /// <summary>
+    /// Постоянная импульсного входа канала 1.
+    /// </summary>
+    [Description("Постоянная импульсного входа канала 1")]
+    [ShortDescription("K1")]
+    PulseConstant1,
+
+    /// <summary>
+    /// Вес импульса канала 1.
+    /// </summary>
+    [Description("Вес импульса канала 1")]
+    [ShortDescription("W1")]
+    PulseWeight1,
+
+    /// <summary>
+    /// Начальное значение канала 1.
+    /// </summary>
+    [Description("Начальное значение канала 1")]
+    [ShortDescription("N01")]
+    PulseInitialValue1,
+
+    /// <summary>
+    /// Счётчик импульсов канала 2.
+    /// </summary>
+    [Description("Счётчик импульсов канала 2")]
+    [ShortDescription("N2")]
+    PulseCounter2,
+
+    /// <summary>
+    /// Постоянная импульсного входа канала 2.
+    /// </summary>
+    [Description("Постоянная импульсного входа канала 2")]
+    [ShortDescription("K2")]
+    PulseConstant2,
+
+    /// <summary>
+    /// Вес импульса канала 2.
+    /// </summary>
+    [Description("Вес импульса канала 2")]
+    [ShortDescription("W2")]
+    PulseWeight2,
+
+    /// <summary>
+    /// Начальное значение канала 2.
+    /// </summary>
+    [Description("Начальное значение канала 2")]
+    [ShortDescription("N02")]
+    PulseInitialValue2,
+
+    /// <summary>
+    /// Напряжение батареи.
+    /// </summary>
+    [Description("Напряжение батареи")]
+    [ShortDescription("Uбат")]
+    VoltageBattery
 }

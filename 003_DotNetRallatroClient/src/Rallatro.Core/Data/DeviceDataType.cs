@@ -57,5 +57,25 @@ public enum DeviceDataType : short
     /// <summary>
     /// Архив интеграторов.
     /// </summary>
-    [Description("Архив интеграторов")] Totals = 512
+    [Description("Архив интеграторов")] Totals = 512,
+
+    /// <summary>
+    /// Энергоресурсы.
+    /// </summary>
+    [Description("Энергоресурсы")] EnergyResources = 1024,
+
+    /// <summary>
+    /// Показания не на начало суток.
+    /// </summary>
+    [Description("Показания не на начало суток")] NonDayIndications = 2048,
+
+    /// <summary>
+    /// Показания на начало суток.
+    /// </summary>
+    [Description("Показания на начало суток")] DayIndications = 4096,
+
+    /// <summary>
+    /// Электроэнергия.
+    /// </summary>
+    [Description("Электроэнергия")] Electric = 8192
 }

@@ -18,6 +18,11 @@ namespace Rallatro.Common
         /// <summary>
         ///     Встать в очередь в случае невозможности запуска.
         /// </summary>
-        Enqueue
+        Enqueue,
+
+        /// <summary>
+        ///     Опрос устройства, которое уже на связи.
+        /// </summary>
+        DeviceAlreadyConnected
     }
 }

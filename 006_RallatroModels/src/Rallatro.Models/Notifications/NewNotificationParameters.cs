@@ -4,7 +4,7 @@ namespace Rallatro.Interop;
 
 public class NewNotificationParameters
 {
-    public Notification? Notification;
+    public Models.Notification? Notification;
 
     /// <summary>
     ///     Указывает, стоит ли показывать оповещение во всплывающем окне

@@ -98,7 +98,7 @@ namespace Rallatro.Core
                 {
                     DataParameters = GetDefaultDataParameters(Model.SystemType, Model.IsTwoChannels);
                     if (prevSystemType != value)
-                        if (prevSystemType == SystemType.Electric || value == SystemType.Electric)
+                        if (prevSystemType == SystemType.Electricity || value == SystemType.Electricity)
                             Sensors = new MeasurePointSensorsInformation(this);
                 }
             }
@@ -229,7 +229,7 @@ namespace Rallatro.Core
             set
             {
                 EnsureNotDeleted();
-                if (value != ReportingHourMode.ReportingHour && value != ReportingHourMode.StartOfWork)
+                if (value != ReportingHourMode.Default && value != ReportingHourMode.StartOfDay)
                     throw new ArgumentException("Значение указано неверно.");
                 reportingHourMode = value;
                 SetModified();
@@ -644,7 +644,7 @@ namespace Rallatro.Core
                 Title = title,
                 SystemType = systemType,
                 CalcAndStorage = new MeasurePointCalcAndStorageObject(),
-                IsTwoChannels = systemType == SystemType.HeatSupply
+                IsTwoChannels = systemType == SystemType.Heat
             };
             data = new MeasurePointData(this);
             CalculateOptions = new MeasurePointCalculateOptions(Model.CalcAndStorage);
@@ -905,13 +905,13 @@ namespace Rallatro.Core
                         param.Device.DeviceId = device.Id;
                         if (device.Model.HasDriverInterface)
                         {
-                            if (device.Model.DataInterface.Driver.Features.HasFlag(DeviceFeature.Channels))
+                            if (device.Model.DataInterface.Driver.Features.HasFlag(DeviceFeature.UseDeviceChannel))
                             {
                                 param.Device.HeatLeadIn = DeviceBinding.Channels.HeatSystemNumber;
                                 param.Device.SupplyChannelNumber = DeviceBinding.Channels.FlowChannelNumber;
                                 param.Device.ReturnChannelNumber = DeviceBinding.Channels.ReturnChannelNumber;
                             }
-                            if (device.Model.DataInterface.Driver.Features.HasFlag(DeviceFeature.Cells))
+                            if (device.Model.DataInterface.Driver.Features.HasFlag(DeviceFeature.UseDeviceCell))
                             {
                                 param.Device.Cells = DeviceBinding.Cells.Select(x => new DeviceCellObject
                                 {
@@ -923,7 +923,7 @@ namespace Rallatro.Core
                                 }).ToArray();
 
                             }
-                            if (device.Model.DataInterface.Driver.Features.HasFlag(DeviceFeature.Addresses))
+                            if (device.Model.DataInterface.Driver.Features.HasFlag(DeviceFeature.UseDeviceAddress))
                             {
                                 param.Device.AddressMap = DeviceBinding.Addresses.Select(x => new DeviceAddressObject
                                 {
@@ -1147,9 +1147,9 @@ namespace Rallatro.Core
         {
             if (!Server.IsPermissionGranted(AccessRight.ViewData))
                 throw new PermissionDeniedException("Редактирование точек учета запрещено для текущего пользователя.");
-            if (SystemType != SystemType.Electric && CalculateOptions.CalculateMissingHourConsumption == MissingConsumptionCalculationMode.ByPowerProfile)
+            if (SystemType != SystemType.Electricity && CalculateOptions.CalculateMissingHourConsumption == MissingConsumptionCalculationMode.ByPowerProfile)
                 throw new InvalidOperationException("Расчет часового архива по профилю мощности возможен только для систем электроснабжения.");
-            if (IsReversibleFlow && SystemType != SystemType.Water && SystemType != SystemType.HeatSupply && SystemType != SystemType.HotWater)
+            if (IsReversibleFlow && SystemType != SystemType.ColdWater && SystemType != SystemType.Heat && SystemType != SystemType.HotWater)
                 throw new InvalidOperationException("Свойство IsReversibleFlow может иметь значение true только для систем ХВС, ГВС и Теплоснабжения.");
         }
 
@@ -1292,7 +1292,7 @@ namespace Rallatro.Core
         /// </summary>
         public static DataParameter[] GetDataParametersBySystemType(SystemType systemType)
         {
-            return DataParameterDescriptor.SystemParams[systemType].Select(x => x.DataParameter).ToArray();
+            return DataParameterDescriptor.Params.Where(x => x.SystemTypes.HasFlag(systemType)).Select(x => x.DataParameter).ToArray();
         }
 
         /// <summary>
@@ -1302,12 +1302,12 @@ namespace Rallatro.Core
         {
             switch (resourceKind)
             {
-                case ResourceKind.ColdWaterSupply:
-                    return DataParameterDescriptor.WaterParams.Select(x => x.DataParameter).ToArray();
-                case ResourceKind.GasSupply:
-                    return DataParameterDescriptor.GasParams.Select(x => x.DataParameter).ToArray();
-                case ResourceKind.ElectricitySupply:
-                    return DataParameterDescriptor.ElectricParams.Select(x => x.DataParameter).ToArray();
+                case ResourceKind.Water:
+                    return DataParameterDescriptor.Params.Where(x => x.ResourceKinds.HasFlag(ResourceKind.Water)).Select(x => x.DataParameter).ToArray();
+                case ResourceKind.Gas:
+                    return DataParameterDescriptor.Params.Where(x => x.ResourceKinds.HasFlag(ResourceKind.Gas)).Select(x => x.DataParameter).ToArray();
+                case ResourceKind.Electricity:
+                    return DataParameterDescriptor.Params.Where(x => x.ResourceKinds.HasFlag(ResourceKind.Electricity)).Select(x => x.DataParameter).ToArray();
                 default:
                     throw new InvalidEnumArgumentException(nameof(resourceKind), (int)resourceKind, typeof(ResourceKind));
             }

@@ -103,9 +103,9 @@ namespace Rallatro.Core
             Data.MeasurePointLastTotalsRecord totalsRecord = null;
 
             if (lastData.Consumption != null)
-                consumptionRecord = MeasurePointData.__ConvertToMeasurePointLastConsumptionRecord(lastData);
+                consumptionRecord = MeasurePointData.ConvertToMeasurePointLastConsumptionRecord(lastData);
             if (lastData.Totals != null)
-                totalsRecord = MeasurePointData.__ConvertToMeasurePointLastTotalsRecord(lastData);
+                totalsRecord = MeasurePointData.ConvertToMeasurePointLastTotalsRecord(lastData);
             var args = new MeasurePointLastDataChangedEventArgs(lastData.MeasurePointId, consumptionRecord, totalsRecord,
                 lastData.VoltageRatio, lastData.CurrentRatio);
             measurePointLastDataChanged.Invoke(this, args);
@@ -319,7 +319,7 @@ namespace Rallatro.Core
             if (dataCopySettings == null || dataCopySettings.Length == 0)
                 return;
 
-            var copySetting = dataCopySettings.FirstOrDefault(r => r.DataParameter == DataParameter.Water);
+            var copySetting = dataCopySettings.FirstOrDefault(r => r.DataParameter == DataParameter.T_cw);
             if (copySetting != null)
                 measurePoint.CopySettings.ColdWaterMeasurePointId = copySetting.SourceMeasurePointId;
 
@@ -562,9 +562,9 @@ namespace Rallatro.Core
             foreach (var d in response.LastData)
             { 
                 if (d.Consumption != null)
-                    consumptionRecords.Add(MeasurePointData.__ConvertToMeasurePointLastConsumptionRecord(d));
+                    consumptionRecords.Add(MeasurePointData.ConvertToMeasurePointLastConsumptionRecord(d));
                 if (d.Totals != null)
-                    totalsRecords.Add(MeasurePointData.__ConvertToMeasurePointLastTotalsRecord(d));
+                    totalsRecords.Add(MeasurePointData.ConvertToMeasurePointLastTotalsRecord(d));
             }
 
             return new MeasurePointLastDataList(consumptionRecords.ToArray(), totalsRecords.ToArray());

@@ -118,9 +118,9 @@ namespace Rallatro.Poll
 		private static void CheckPort(PollPort pollPort)
 		{
 			if (pollPort == null) { throw new ArgumentNullException("pollPort"); }
-			if (pollPort.CommLinkType != CommunicationLink.GsmModemAndInternet)
+			if (pollPort.CommLinkType != CommunicationLink.Gprs)
 			{
-                throw new NotSupportedException("Отправка команд возможна только портам с каналом связи '" + CommunicationLink.GsmModemAndInternet.GetDescription() + "'");
+                throw new NotSupportedException("Отправка команд возможна только портам с каналом связи '" + CommunicationLink.Gprs.GetDescription() + "'");
 			}
 			if (!pollPort.IsActivated)
 			{

@@ -102,11 +102,11 @@ namespace Rallatro.Http.Api
         }
 
         /// <summary>
-        /// Получает учетные записи.
+        /// Получает учетные записи (группы пользователей, если задана).
         /// </summary>
-        public Task<ICollection<Models.Account>> GetListAsync()
+        public Task<ICollection<Models.Account>> GetListAsync(int? accountGroupId = null)
         {
-            return GetJsonAsync<ICollection<Models.Account>>(Route("Admin/Accounts"));
+            return GetJsonAsync<ICollection<Models.Account>>(AddOptional(Route("Admin/Accounts"), "accountGroupId", accountGroupId));
         }
 
         /// <summary>

@@ -96,9 +96,9 @@ namespace Rallatro.Http.Api
         /// <summary>
         /// Получает оборудование с моделью, объектами учета и привязками.
         /// </summary>
-        public Task<Interop.Core.Hardware.GetEquipmentBindingResponse> GetEquipmentAsync(int id, bool withBindings, bool showDeleted)
+        public Task<Interop.Core.Hardware.GetEquipmentResponseParameters> GetEquipmentAsync(int id, bool withBindings, bool showDeleted)
         {
-            return GetJsonAsync<Interop.Core.Hardware.GetEquipmentBindingResponse>(Route("Core/Equipment").AddRoute(id).AddParameter("withBindings", withBindings).AddParameter("showDeleted", showDeleted));
+            return GetJsonAsync<Interop.Core.Hardware.GetEquipmentResponseParameters>(Route("Core/Equipment").AddRoute(id).AddParameter("withBindings", withBindings).AddParameter("showDeleted", showDeleted));
         }
     }
 }

@@ -304,7 +304,7 @@ namespace Rallatro.Reports
         private string FormatReportFileName(string templateTitle, string nodeTitle, string measurePointTitle, string roomTitle, string customerTitle, string nodeAddress, DateTime startDate, DateTime endDate,
             SystemType systemType = SystemType.None, string nodeNumber = "", string measurePointNumber = "", string deviceSerialNumber = "", DeviceDataType dataType = DeviceDataType.None, string balanceGroupTitle = "")
         {
-            return this.FileNameFormat.FormatPlaceholders(
+            return this.FileNameFormat.FormatWith(
                 nodeTitle ?? "", measurePointTitle??"", 
                 this.Title, customerTitle,
                 nodeAddress ?? "", templateTitle ?? "", roomTitle ?? "",
@@ -332,7 +332,7 @@ namespace Rallatro.Reports
 
         public static string ReplaceWildcardsInText(string textWithWildcards)
         {
-            return textWithWildcards.FormatPlaceholders(
+            return textWithWildcards.FormatWith(
                 DateTime.Now
                 );
         }

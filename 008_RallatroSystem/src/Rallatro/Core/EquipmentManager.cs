@@ -185,7 +185,7 @@ namespace Rallatro.Core
                 }
 
                 DeviceChannel[] chBind = null;
-                if (eq.Model.DataInterface.Driver.Features.HasFlag(DeviceFeature.Channelable))
+                if (eq.Model.DataInterface.Driver.Features.HasFlag(DeviceFeature.UseDeviceChannel))
                 {
                     chBind = new DeviceChannel[eqResp.ChannelBind.Length];
                     for (int i = 0; i < eqResp.ChannelBind.Length; i++)
@@ -200,7 +200,7 @@ namespace Rallatro.Core
                 }
 
                 DeviceCell[] cellBind = null;
-                if (eq.Model.DataInterface.Driver.Features.HasFlag(DeviceFeature.CellMappable))
+                if (eq.Model.DataInterface.Driver.Features.HasFlag(DeviceFeature.UseDeviceCell))
                 {
                     cellBind = new DeviceCell[eqResp.CellBind.Length];
                     for (int i = 0; i < eqResp.CellBind.Length; i++)
@@ -216,7 +216,7 @@ namespace Rallatro.Core
                 }
 
                 DeviceAddress[] addressBind = null;
-                if (eq.Model.DataInterface.Driver.Features.HasFlag(DeviceFeature.AddressMappable))
+                if (eq.Model.DataInterface.Driver.Features.HasFlag(DeviceFeature.UseDeviceAddress))
                 {
                     addressBind = new DeviceAddress[eqResp.AddressBind.Length];
                     for (int i = 0; i < eqResp.AddressBind.Length; i++)

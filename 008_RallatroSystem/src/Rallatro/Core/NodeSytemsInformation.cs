@@ -36,7 +36,7 @@ namespace Rallatro.Core
         /// <summary>
         /// Получает контроль НВ и ГВ.
         /// </summary>
-        public NodeSystem Control { get { return _systems[SystemType.Volume]; } }
+        public NodeSystem Control { get { return _systems[SystemType.Control]; } }
 
         /// <summary>
         /// Получает электроснабжение.

@@ -1,3 +1,4 @@
+using Rallatro.Core;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -131,6 +132,18 @@ namespace Rallatro.Data
 			return GetSystemUnit( category );
 		}
 
+
+		/// <summary>
+		/// Возвращает величины параметров данных указанного вида ресурса.
+		/// </summary>
+		/// <param name="resourceKind">Вид ресурса.</param>
+		/// <param name="includeEav">Учитывать ли параметры, хранимые в EAV.</param>
+		public static DataParameterCategory[] GetQuantitiesForResource( ResourceKind resourceKind, bool includeEav )
+		{
+			return DataParameterDescriptor.Params
+				.Where( x => x.ResourceKinds.HasFlag( resourceKind ) && ( includeEav || !x.IsEav ) && x.Category != DataParameterCategory.None )
+				.Select( x => x.Category ).Distinct().ToArray();
+		}
 
 		/// <summary>
 		/// Возвращает системную единицу измерения для заданной величины.

@@ -54,7 +54,7 @@ namespace Rallatro.Poll {
             if (nodeId != null) {
                 nodesRetriever = Server.Nodes.GetListAsync(new int[] { nodeId.Value });
             } else {
-                nodesRetriever = Server.Nodes.GetListAsync(nodeGroupId);
+                nodesRetriever = Server.Nodes.GetListAsync(nodeGroupId, NodeInfoFlags.None);
             }
 
             var response_nodeList = new List<PollTask>();

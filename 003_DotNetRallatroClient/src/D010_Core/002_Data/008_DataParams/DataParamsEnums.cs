@@ -219,6 +219,7 @@ namespace Rallatro.Data {
 		ByTotals = 2,
 		ByPowerProfile = 3,
 		AveragingCurrents = 4,
+		ByFlow = 5,
 	}
 
 	/// <summary>
@@ -227,6 +228,8 @@ namespace Rallatro.Data {
 	public enum ElectricDataKind {
 		Raw = 0,  
 		Real = 1, 
+		Active = 2,
+		Consumption = 3,
 	}
 
 
@@ -285,6 +288,9 @@ namespace Rallatro.Data {
 
 		[LocalizedDescription("Получасовое", nameof(Messages.ElectricPowerAveraging_HalfHourly), typeof(Messages))]
 		HalfHourly = 3,
+
+		[Description("Месячное")]
+		Month = 4,
 	}
 
 

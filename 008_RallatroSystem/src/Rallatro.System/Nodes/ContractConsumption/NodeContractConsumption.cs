@@ -19,7 +19,7 @@ namespace Rallatro.Core.Nodes.ContractConsumption
 			new Dictionary<SystemType, SystemContractConsumption>()
 			{
 				{ SystemType.Electricity, new SystemContractConsumption(SystemType.Electricity) },
-				{ SystemType.WaterSystem, new SystemContractConsumption(SystemType.WaterSystem) },
+				{ SystemType.ColdWater | SystemType.HotWater, new SystemContractConsumption(SystemType.ColdWater | SystemType.HotWater) },
 				{ SystemType.ColdWater, new SystemContractConsumption(SystemType.ColdWater) },
 				{ SystemType.HotWater, new SystemContractConsumption(SystemType.HotWater) },
 				{ SystemType.PressureSystem, new SystemContractConsumption(SystemType.PressureSystem) },

@@ -22,7 +22,7 @@ namespace Rallatro.Administration
         public TrusteeAllowedEntities AllowedEntities { get; set; }
         public AccountGroupCollection AccountGroups { get; set; }
         public AccountGroupMembership[] AccountGroupMembership;
-        public Account.AccountIpAddress[] IpAddressList;
+        public Models.AccountIpAddress[] IpAddressList;
         public AccountNotificationParameters NotificationParameters { get; set; }
     }
 }

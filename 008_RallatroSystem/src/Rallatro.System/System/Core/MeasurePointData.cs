@@ -1477,15 +1477,15 @@ namespace Rallatro.Core
             var rv = new Rallatro.Models.Data.MeasurePointDeviceErrorRecord[objArray.Length];
             for (int i = 0; i < objArray.Length; i++)
             {
-                rv[i] = new Rallatro.Models.Data.MeasurePointDeviceErrorRecord(
-                    objArray[i].ArchiveType,
-                    objArray[i].ChannelNumber,
-                    objArray[i].DateTime,
-                    objArray[i].EventCode,
-                    objArray[i].Description,
-                    objArray[i].Duration,
-                    objArray[i].GeneralEventType.GetValueOrDefault()
-                    );
+                rv[i] = new Rallatro.Models.Data.MeasurePointDeviceErrorRecord {
+                    ArchiveType = objArray[i].ArchiveType,
+                    ChannelNumber = objArray[i].ChannelNumber,
+                    DateTime = objArray[i].DateTime,
+                    EventCode = objArray[i].EventCode,
+                    Description = objArray[i].Description,
+                    Duration = objArray[i].Duration,
+                    GeneralEventType = objArray[i].GeneralEventType.GetValueOrDefault()
+                    };
             }
 
             return rv;

@@ -189,7 +189,7 @@ namespace Rallatro.Administration
             set
             {
                 EnsureNotDeleted();
-                if (value != ReportSplitMode.None && value != ReportSplitMode.HasDailyData)
+                if (value != ReportSplitMode.SingleFile && value != ReportSplitMode.DifferentFiles)
                     throw new ArgumentOutOfRangeException(nameof(value), value, "Режим разбиения отчетов задан неверно.");
                 _mailingFileSplitMode = value;
                 SetModified();
@@ -491,7 +491,7 @@ namespace Rallatro.Administration
         {
             Title = title;
             _schedule = new Schedule();
-            _measurePointSystems = SystemType.All;
+            _measurePointSystems = SystemType.Heat | SystemType.HotWater | SystemType.ColdWater | SystemType.Steam | SystemType.Gas | SystemType.Electricity | SystemType.Sewage | SystemType.Control | SystemType.Pulse | SystemType.PressureSystem | SystemType.OilSystem | SystemType.OilProductSystem;
 
             Nodes = new NodeCollection(this);
             NodeGroups = new NodeGroupCollection(new[] { new NodeGroup("", "", false, Server) });

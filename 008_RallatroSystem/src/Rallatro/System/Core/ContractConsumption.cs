@@ -14,7 +14,7 @@ namespace Rallatro.Core
         /// <summary>
         /// Возвращает или задает параметр данных, с которым связано договорное потребление.
         /// </summary>
-        public DataParameter ContractDataParameter { get; set; } = null;
+        public DataParameter ContractDataParameter { get; set; } = DataParameter.None;
 
         /// <summary>
         /// Возвращает или задает год.

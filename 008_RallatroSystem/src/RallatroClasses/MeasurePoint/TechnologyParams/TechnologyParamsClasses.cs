@@ -134,7 +134,7 @@ namespace Rallatro.Core
             Model = new Rallatro.Models.Schedule()
             {
                 Enabled = true,
-                FreqType = FrequencyType.Daily,
+                FreqType = FrequencyType.EveryDay,
                 FreqInterval = 1,
                 StartTime = 30, // 00:30
                 RetryInterval = 0,

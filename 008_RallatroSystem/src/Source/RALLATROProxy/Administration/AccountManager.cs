@@ -190,7 +190,7 @@ namespace Rallatro.Administration
 
 			var getAcl = Client.GetAccessRightsAsync();
 			var getNodes = Server.Nodes.GetListAsync();
-			var getMeasurePoints = Server.MeasurePoints.GetListAsync(MeasurePointType.Unknown);
+			var getMeasurePoints = Server.MeasurePoints.GetListAsync();
 			var getGroups = Server.Accounts.GetAccountGroupListAsync();
 			var getRooms = Server.Rooms.GetListAsync();
 			var getDiagrams = diagClient.GetAssignableDiagrams();

@@ -318,12 +318,12 @@ namespace Rallatro.Core
 		/// <exception cref="System.InvalidOperationException">Прозошло обращение к значению записи, которая уже создана на сервере.</exception>
 		public Season Season
 		{
-			get { return model.IsHeatingSeason ? Season.Heating : Season.Off; }
+			get { return model.IsHeatingSeason ? Season.Winter : Season.Summer; }
 			set
 			{
 				if (!IsNewRecord)
 					throw new InvalidOperationException("Задать режим работы можно только при создании объекта учёта.");
-				model.IsHeatingSeason = value == Season.Heating;
+				model.IsHeatingSeason = value == Season.Winter;
 			}
 		}
 		/// <summary>
@@ -1388,11 +1388,11 @@ namespace Rallatro.Core
 		{
 			await new NodesClient(Client).SetHeatSeasonAsync(Id, new NodeSeason
 			{
-				IsHeatingSeason = season == Season.Heating,
+				IsHeatingSeason = season == Season.Winter,
 				StartDate = DateTime.SpecifyKind(switchDateTime, DateTimeKind.Utc)
 			}).ConfigureAwait(false);
 
-			model.IsHeatingSeason = season == Season.Heating;
+			model.IsHeatingSeason = season == Season.Winter;
 			SetModified(nameof(Season));
 		}
 
