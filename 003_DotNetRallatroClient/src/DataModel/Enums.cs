@@ -615,7 +615,7 @@ namespace Rallatro.Core
 	/// Values must have backing values in EF model.
 	/// </remarks>
 	[Flags]
-	public enum SystemType : int
+	public enum SystemType : byte
 	{
 		/// <summary>
 		/// Не определено
@@ -661,27 +661,7 @@ namespace Rallatro.Core
 		/// Регулирование
 		/// </summary>
 		[System.ComponentModel.Description("Регулирование")]
-		Control = 0x80,
-		/// <summary>
-		/// Импульсный учёт
-		/// </summary>
-		[System.ComponentModel.Description("Импульсный учёт")]
-		Pulse = 0x100,
-		/// <summary>
-		/// Система давления
-		/// </summary>
-		[System.ComponentModel.Description("Система давления")]
-		PressureSystem = 0x200,
-		/// <summary>
-		/// Нефтеснабжение
-		/// </summary>
-		[System.ComponentModel.Description("Нефтеснабжение")]
-		OilSystem = 0x400,
-		/// <summary>
-		/// Снабжение нефтепродуктами
-		/// </summary>
-		[System.ComponentModel.Description("Снабжение нефтепродуктами")]
-		OilProductSystem = 0x800
+		Control = 0x80
 	}
 	/// <summary>
 	/// Типы хуков, куда будет отправляться массив измерений за последний час

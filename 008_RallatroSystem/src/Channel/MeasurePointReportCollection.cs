@@ -61,8 +61,6 @@ namespace Rallatro.Core
 					return SystemReportTemplate.ParameterSheetCws;
 				case SystemType.Electricity:
 					return SystemReportTemplate.ParameterSheetEs;
-				case SystemType.Pulse:
-					return SystemReportTemplate.ParameterSheetPs;
 				case SystemType.Gas:
 					return SystemReportTemplate.ParameterSheetGas;
 				default:

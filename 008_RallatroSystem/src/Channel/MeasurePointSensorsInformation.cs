@@ -23,25 +23,12 @@ namespace Rallatro.Core
 		{
 			this.measurePoint = measurePoint ?? throw new ArgumentNullException("measurePoint");
 
-			if (measurePoint.SystemType == SystemType.Pulse) {
-				SupplyChannel = new[] {
-					new Sensor(DataParameter.PulseCounter1),
-					new Sensor(DataParameter.PulseConstant1),
-					new Sensor(DataParameter.PulseWeight1),
-					new Sensor(DataParameter.PulseInitialValue1),
-
-					new Sensor(DataParameter.PulseCounter2),
-					new Sensor(DataParameter.PulseConstant2),
-					new Sensor(DataParameter.PulseWeight2),
-					new Sensor(DataParameter.PulseInitialValue2)
-				};
-			}
-			else if (measurePoint.SystemType == SystemType.Electricity) {
+			if (measurePoint.SystemType == SystemType.Electricity) {
 				SupplyChannel = new[] {
 					new Sensor(DataParameter.T_in),
 					new Sensor(DataParameter.P_in),
 					new Sensor(DataParameter.V_in),
-					new Sensor(DataParameter.VoltageBattery)
+					new Sensor(DataParameter.U)
 				};
 			}
 			else {
@@ -71,25 +58,12 @@ namespace Rallatro.Core
 		{
 			this.measurePoint = measurePoint ?? throw new ArgumentNullException("measurePoint");
 
-			if (measurePoint.SystemType == SystemType.Pulse) {
-				SupplyChannel = new[] {
-					GetSensor(sensors, DataParameter.PulseCounter1),
-					GetSensor(sensors, DataParameter.PulseConstant1),
-					GetSensor(sensors, DataParameter.PulseWeight1),
-					GetSensor(sensors, DataParameter.PulseInitialValue1),
-
-					GetSensor(sensors, DataParameter.PulseCounter2),
-					GetSensor(sensors, DataParameter.PulseConstant2),
-					GetSensor(sensors, DataParameter.PulseWeight2),
-					GetSensor(sensors, DataParameter.PulseInitialValue2)
-				};
-			}
-			else if (measurePoint.SystemType == SystemType.Electricity) {
+			if (measurePoint.SystemType == SystemType.Electricity) {
 				SupplyChannel = new[] {
 					GetSensor(sensors, DataParameter.T_in),
 					GetSensor(sensors, DataParameter.P_in),
 					GetSensor(sensors, DataParameter.V_in),
-					GetSensor(sensors, DataParameter.VoltageBattery)
+					GetSensor(sensors, DataParameter.U)
 				};
 			}
 			else {

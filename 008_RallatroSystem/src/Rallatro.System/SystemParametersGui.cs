@@ -65,7 +65,7 @@ namespace Rallatro.Administration
             {
                 Model = new Models.SystemParametersGui
                 {
-                    Systems = SystemType.Heat | SystemType.HotWater | SystemType.ColdWater | SystemType.Steam | SystemType.Gas | SystemType.Electricity | SystemType.Sewage | SystemType.Control | SystemType.Pulse | SystemType.PressureSystem | SystemType.OilSystem | SystemType.OilProductSystem
+                    Systems = SystemType.Heat | SystemType.HotWater | SystemType.ColdWater | SystemType.Steam | SystemType.Gas | SystemType.Electricity | SystemType.Sewage | SystemType.Control
                 };
             }
         }

@@ -19,12 +19,9 @@ namespace Rallatro.Core.Nodes.ContractConsumption
 			new Dictionary<SystemType, SystemContractConsumption>()
 			{
 				{ SystemType.Electricity, new SystemContractConsumption(SystemType.Electricity) },
-				{ SystemType.ColdWater | SystemType.HotWater, new SystemContractConsumption(SystemType.ColdWater | SystemType.HotWater) },
+				{ SystemType.Heat, new SystemContractConsumption(SystemType.Heat) },
 				{ SystemType.ColdWater, new SystemContractConsumption(SystemType.ColdWater) },
 				{ SystemType.HotWater, new SystemContractConsumption(SystemType.HotWater) },
-				{ SystemType.PressureSystem, new SystemContractConsumption(SystemType.PressureSystem) },
-				{ SystemType.OilSystem, new SystemContractConsumption(SystemType.OilSystem) },
-				{ SystemType.OilProductSystem, new SystemContractConsumption(SystemType.OilProductSystem) },
 				{ SystemType.Gas, new SystemContractConsumption(SystemType.Gas) }
 			};
 

@@ -491,7 +491,7 @@ namespace Rallatro.Administration
         {
             Title = title;
             _schedule = new Schedule();
-            _measurePointSystems = SystemType.Heat | SystemType.HotWater | SystemType.ColdWater | SystemType.Steam | SystemType.Gas | SystemType.Electricity | SystemType.Sewage | SystemType.Control | SystemType.Pulse | SystemType.PressureSystem | SystemType.OilSystem | SystemType.OilProductSystem;
+            _measurePointSystems = SystemType.Heat | SystemType.HotWater | SystemType.ColdWater | SystemType.Steam | SystemType.Gas | SystemType.Electricity | SystemType.Sewage | SystemType.Control;
 
             Nodes = new NodeCollection(this);
             NodeGroups = new NodeGroupCollection(new[] { new NodeGroup("", "", false, Server) });
