@@ -550,7 +550,13 @@ namespace Rallatro.Core
 		/// Зимний сезон
 		/// </summary>
 		[System.ComponentModel.Description("Зимний")]
-		Winter = 0x2
+		Winter = 0x2,
+
+		/// <summary>
+		/// Межсезонье
+		/// </summary>
+		[System.ComponentModel.Description("Межсезонье")]
+		Demiseason = 0x4
 	}
 
 	/// <summary>
