@@ -233,9 +233,9 @@ namespace Rallatro
 
             var serverInfo = await new ServerInfoClient(RestClient).GetServerInfoAsync().ConfigureAwait(false);
             System.Version version;
-            if (!System.Version.TryParse(serverInfo.Version ?? string.Empty, out version))
+            if (!System.Version.TryParse(serverInfo.FullVersion ?? serverInfo.Version ?? string.Empty, out version))
             {
-                version = new System.Version(0, 0);
+                version = new System.Version(0, 0, 0, 0);
             }
             Version = new VersionInformation(serverInfo.Type ?? string.Empty, version);
             TimeDifference = serverInfo.ServerTime == default(DateTime) ? TimeSpan.Zero : serverInfo.ServerTime.ToUniversalTime() - DateTime.UtcNow;
