@@ -47,8 +47,5 @@ namespace Rallatro.Poll
         {
             return Client.DeletePollPortGroup(Id);
         }
-
-        /// <inheritdoc />
-        public override string ToString() => Title;
     }
 }
