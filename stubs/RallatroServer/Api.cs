@@ -71,6 +71,8 @@ public sealed class Api
         R("GET Admin/Accounts/Own/Notifications", r => _s.Value("admin/accounts/notifications/" + r.Session.AccountId) ?? O("NotificationParameters", new JArray(), "Nodes", new JArray()));
         R("PUT Admin/Accounts/Own/Notifications", r => Set("admin/accounts/notifications/" + r.Session.AccountId,
             O("NotificationParameters", r.B["NotificationParameters"] ?? r.B["Parameters"] ?? new JArray(), "Nodes", new JArray())));
+        R("GET Admin/Accounts", r => new JArray(_s.Records("admin/accounts").Where(a => r.Q("accountGroupId") == null
+            || (a["Groups"] as JArray)?.Any(g => g.ToString() == r.Q("accountGroupId")) == true).Select(a => a["Account"])));
         R("GET Admin/Accounts/Public/NodeViaGroups/{nodeId}", r => L("admin/accounts"));
         R("GET Admin/AccountGroups", r => O("AccountGroups", L("admin/accountgroups"), "Members", O("Accounts", L("admin/accounts"), "AccountGroupMembership", new JArray())));
         R("GET Admin/Accounts/{id}/Sessions", r => new JArray(_s.Sessions.Values.Where(x => x.AccountId == r.Id()).Select(x =>
@@ -152,9 +154,10 @@ public sealed class Api
         R("GET Core/Equipment/Node/{nodeId}", r => EquipmentList(Eq("NodeId", r.P["nodeId"]), r));
         R("GET Core/Equipment/NodeGroup/{id}", r => { var nodes = (_s.Find("core/nodegroups", r.Id())?["Nodes"] as JArray)?.Select(x => x.ToString()).ToHashSet() ?? new HashSet<string>();
             return EquipmentList(e => nodes.Contains(e["NodeId"]?.ToString() ?? ""), r); });
-        R("GET Core/Equipment/{id}", r => Find("core/equipment", r.Id()) ?? O("ChannelBind", new JArray(), "CellBind", new JArray(), "ExistingCellBind", new JArray(), "AddressBind", new JArray(),
-            "ModbusParameters", new JArray(), "ModbusSignaling", new JArray(), "CellParameterCategories", new JArray(),
-            "MeasurePoints", L("core/measurepoints", e => Eq("DeviceId", r.P["id"])(e) || Eq("CounterId", r.P["id"])(e))));
+        R("GET Core/Equipment/{id}", r => { var e = Store.Entity("core/equipment", _s.Find("core/equipment", r.Id())); if (e == null) { return NotFound("core/equipment", r.Id()); }
+            var mps = L("core/measurepoints", x => Eq("DeviceId", r.P["id"])(x) || Eq("CounterId", r.P["id"])(x));
+            return O("Equipment", e, "Model", Store.Entity("core/equipmentmodels", _s.Find("core/equipmentmodels", (int?)e["EquipmentModelId"] ?? 0)), "ChannelBind", new JArray(),
+                "CellBind", new JArray(), "AddressBind", new JArray(), "MeasurePoints", mps, "Nodes", L("core/nodes", Eq("Id", e["NodeId"])), "ModbusBinding", null); });
         R("GET Core/Equipment/View", r => L("core/equipment"));
         R("GET Core/Equipment/Comm", r => L("core/equipment", e => e["Modem"] is JObject));
         R("PUT Core/Equipment/Node/{nodeId}/Connections", r => Set("core/equipment/connections/" + r.P["nodeId"], r.Body));
