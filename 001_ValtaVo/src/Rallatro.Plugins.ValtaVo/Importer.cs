@@ -162,10 +162,10 @@ namespace Rallatro.Plugins.ValtaVo
         private async Task Import(Archive archive, DateTime startDate, DateTime endDate)
         {
             // Проверка поддержки формата
-            if (archive.Type != Rallatro.Data.DeviceDataType.ArchiveHours &&
-                archive.Type != Rallatro.Data.DeviceDataType.ArchiveDays &&
-                archive.Type != Rallatro.Data.DeviceDataType.ArchiveMonthes &&
-                archive.Type != Rallatro.Data.DeviceDataType.Integrator)
+            if (archive.Type != Rallatro.Data.DeviceDataType.Hour &&
+                archive.Type != Rallatro.Data.DeviceDataType.Day &&
+                archive.Type != Rallatro.Data.DeviceDataType.Month &&
+                archive.Type != Rallatro.Data.DeviceDataType.Totals)
             {
                 throw new Exception("Поддерживаются только часовые, суточные, месячные архивы и интеграторы");
             }
@@ -185,7 +185,7 @@ namespace Rallatro.Plugins.ValtaVo
             Rallatro.Core.MeasurePoint[] distinctMeasurePoints = (from x in device.Bindings.Cells select x.MeasurePoint).Distinct().ToArray();
             foreach (Rallatro.Core.MeasurePoint point in distinctMeasurePoints)
             {
-                if (point.SystemType == Rallatro.Core.SystemType.Электричество || point.SystemType == Rallatro.Core.SystemType.Пар || point.SystemType == Rallatro.Core.SystemType.Тепло)
+                if (point.SystemType == Rallatro.Core.SystemType.Electricity || point.SystemType == Rallatro.Core.SystemType.Steam || point.SystemType == Rallatro.Core.SystemType.Heat)
                 {
                     throw new UserException("Импорт данных для системы \"" + point.SystemType.GetDescription() + "\" не поддерживается.");
                 }
@@ -195,7 +195,7 @@ namespace Rallatro.Plugins.ValtaVo
 
                 // Импортируем
                 Tuple <int, int> result;
-                if (archive.Type == Rallatro.Data.DeviceDataType.Integrator)
+                if (archive.Type == Rallatro.Data.DeviceDataType.Totals)
                 {
                     // Интеграторы
                     result = await ImportTotals(point, deviceData, device.Bindings, archive, driver);
@@ -231,7 +231,7 @@ namespace Rallatro.Plugins.ValtaVo
 
             if (countLinkedCells != 0)
             {
-                await measurePoint.Data.SetDataAsync(new Rallatro.Data.MeasurePointConsumptionRecordCollection(Rallatro.Data.DeviceDataType.ArchiveHours), result,
+                await measurePoint.Data.SetDataAsync(new Rallatro.Data.MeasurePointConsumptionRecordCollection(Rallatro.Data.DeviceDataType.Hour), result,
                     new Rallatro.Core.MeasurePointSetConsumptionOptions() { OverwriteExistingRecords = inputData.OverwriteExisting });
             }
             return new Tuple<int, int>(result.Count, countLinkedCells);

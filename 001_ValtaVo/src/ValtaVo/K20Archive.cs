@@ -299,7 +299,7 @@ namespace Rallatro.Plugins.ValtaVo
 
             Type = GetArchiveType();
 
-            if (Type == DeviceDataType.Hour || Type == DeviceDataType.Day || Type == DeviceDataType.Month || Type == DeviceDataType.Integrator)
+            if (Type == DeviceDataType.Hour || Type == DeviceDataType.Day || Type == DeviceDataType.Month || Type == DeviceDataType.Totals)
             {
                 Device = GetDeviceType();
 
@@ -826,9 +826,9 @@ namespace Rallatro.Plugins.ValtaVo
             switch (dataType)
             {
                 case 0x09:
-                    return DeviceDataType.Minute;
+                    return DeviceDataType.Interval;
                 case 0x19:
-                    return DeviceDataType.Integrator;
+                    return DeviceDataType.Totals;
                 case 0x1A:
                     return DeviceDataType.Month;
                 case 0x1B:
