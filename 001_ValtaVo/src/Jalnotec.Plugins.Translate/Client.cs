@@ -56,7 +56,7 @@ namespace Rallatro.Plugins.ValtaVo
         {
             get
             {
-                return Server.IsPermissionGranted(AccessRight.Data_Creation);
+                return Server.IsPermissionGranted(AccessRight.SaveData);
             }
         }
     }

@@ -232,7 +232,7 @@ namespace Rallatro.Plugins.ValtaVo
             if (countLinkedCells != 0)
             {
                 await measurePoint.Data.SetDataAsync(new Rallatro.Data.MeasurePointConsumptionRecordCollection(Rallatro.Data.DeviceDataType.Hour), result,
-                    new Rallatro.Core.MeasurePointSetConsumptionOptions() { OverwriteExistingRecords = inputData.OverwriteExisting });
+                    new Rallatro.Core.MeasurePointSetConsumptionOptions() { OverwriteExistingRecords = inputData.OverwriteExisting, PressureType = Rallatro.Data.PressureType.Absolute, ElectricDataKind = Rallatro.Data.ElectricDataKind.Real });
             }
             return new Tuple<int, int>(result.Count, countLinkedCells);
         }
@@ -255,7 +255,7 @@ namespace Rallatro.Plugins.ValtaVo
             if (countLinkedCells != 0)
             {
                 await measurePoint.Data.SetDataAsync(result, new Rallatro.Data.MeasurePointTotalsRecordCollection(),
-                    new Rallatro.Core.MeasurePointSetConsumptionOptions() { OverwriteExistingRecords = inputData.OverwriteExisting });
+                    new Rallatro.Core.MeasurePointSetConsumptionOptions() { OverwriteExistingRecords = inputData.OverwriteExisting, PressureType = Rallatro.Data.PressureType.Absolute, ElectricDataKind = Rallatro.Data.ElectricDataKind.Real });
             }
             return new Tuple<int, int>(result.Count, countLinkedCells);
         }

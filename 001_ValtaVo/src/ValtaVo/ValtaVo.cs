@@ -4,7 +4,6 @@ using System.Reflection;
 
 using Rallatro.Plugins;
 using Rallatro.UI;
-using Rallatro.Utils.Config;
 
 namespace Rallatro.Plugins.ValtaVo
 {
