@@ -152,7 +152,9 @@ public sealed class Api
         R("GET Core/Equipment/Node/{nodeId}", r => EquipmentList(Eq("NodeId", r.P["nodeId"]), r));
         R("GET Core/Equipment/NodeGroup/{id}", r => { var nodes = (_s.Find("core/nodegroups", r.Id())?["Nodes"] as JArray)?.Select(x => x.ToString()).ToHashSet() ?? new HashSet<string>();
             return EquipmentList(e => nodes.Contains(e["NodeId"]?.ToString() ?? ""), r); });
-        R("GET Core/Equipment/{id}", r => Find("core/equipment", r.Id()) ?? O("ChannelBind", new JArray(), "CellBind", new JArray(), "ExistingCellBind", new JArray(), "AddressBind", new JArray(),
+        R("GET Core/Equipment/{id}", r => Find("core/equipment", r.Id()) ?? O("Equipment", _s.Find("core/equipment", r.Id()), "Model", _s.Find("core/equipmentmodels", (int?)_s.Find("core/equipment", r.Id())["EquipmentModelId"] ?? 0),
+            "Nodes", L("core/nodes", Eq("Id", _s.Find("core/equipment", r.Id())["NodeId"])), "ChannelBind", new JArray(), "ExistingCellBind", new JArray(), "AddressBind", new JArray(), "CellBind", new JArray(_s.Records("core/measurepoints")
+            .Where(m => m["Device"]?["DeviceId"]?.ToString() == r.P["id"]).SelectMany(m => (m["Device"]["Cells"] as JArray ?? new JArray()).Select(c => { var b = (JObject)c.DeepClone(); b["MeasurePointId"] = Store.Entity("core/measurepoints", m)["Id"]; return b; }))),
             "ModbusParameters", new JArray(), "ModbusSignaling", new JArray(), "CellParameterCategories", new JArray(),
             "MeasurePoints", L("core/measurepoints", e => Eq("DeviceId", r.P["id"])(e) || Eq("CounterId", r.P["id"])(e))));
         R("GET Core/Equipment/View", r => L("core/equipment"));

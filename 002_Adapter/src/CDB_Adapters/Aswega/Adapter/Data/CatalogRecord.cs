@@ -10,7 +10,7 @@ namespace Rallatro.Plugins.AswegaAdapter
         /// <summary>
         /// Тип архива
         /// </summary>
-        public RecordType Type;
+        public Rallatro.Data.DeviceDataType Type;
 
         /// <summary>
         /// Дата записи в памяти счетчика

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Rallatro.Administration;
 using Rallatro.Core;
-using Rallatro.Structure;
 
 namespace Rallatro.Plugins.AswegaAdapter
 {
@@ -93,7 +92,7 @@ namespace Rallatro.Plugins.AswegaAdapter
             get 
             {
                 // проверка наличия прав
-                return Server.IsPermissionGranted(AccessRight.SentinelSettings);
+                return Server.IsPermissionGranted(AccessRight.SaveData);
             }
         }
     }
