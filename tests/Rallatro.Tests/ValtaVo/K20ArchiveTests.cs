@@ -43,6 +43,23 @@ namespace Rallatro.Tests.ValtaVo
         }
 
         [Fact]
+        public void DayArchiveSkipsItsParameterBlockToReachTheDevice()
+        {
+            string path = K20File.Write(directory, "0001A_01.K20", 0x1B, 0x01, 200, "КАРАТ-011", "777",
+                (0x0E, "Дата", new[] { new DateTime(2024, 3, 1).ToOADate(), new DateTime(2024, 3, 2).ToOADate() }),
+                (0x10, "Тепло", new[] { 12.0, 13.5 }),
+                (0x0D, "Наработка", new[] { 24.0, 23.0 }));
+
+            var archive = Archive.Get(path);
+
+            Assert.Equal(DeviceDataType.Day, archive.Type);
+            Assert.Equal("КАРАТ-011", archive.DeviceName);
+            Assert.Equal("777", archive.DeviceSerialNumber);
+            Assert.Equal(new[] { "E2", "worktime1" }, archive.GetData().paramNames);   // КАРАТ-011: наработка по подсистеме (syst 200 — первая)
+            Assert.Equal(new double?[] { 13.5, 23.0 }, archive.GetData().Data[1].Params);
+        }
+
+        [Fact]
         public void PreviewHoldsDatesAndValuesPerRow()
         {
             var table = Archive.Get(KaratHourFile()).GetDataForPreview();

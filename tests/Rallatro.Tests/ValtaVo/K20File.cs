@@ -31,8 +31,19 @@ namespace Rallatro.Tests.ValtaVo
             foreach (var column in columns)
                 foreach (double value in column.Values)
                     bytes.AddRange(BitConverter.GetBytes(value));
-            // блок признаков ячеек (часовой архив: байт на ячейку) и ширины столбцов
-            bytes.AddRange(new byte[columns.Length * rows + 124]);
+            if (archiveType == 0x1B || archiveType == 0x1A)
+            {
+                // суточный и месячный архивы: блок параметров архива (одна строка значений и признаков, без разрешений)
+                bytes.AddRange(BitConverter.GetBytes((ushort)1));
+                bytes.AddRange(new byte[columns.Length * 8 + columns.Length]);
+                bytes.AddRange(BitConverter.GetBytes((ushort)0));
+                bytes.AddRange(new byte[124]);
+            }
+            else
+            {
+                // блок признаков ячеек (байт на ячейку) и ширины столбцов
+                bytes.AddRange(new byte[columns.Length * rows + 124]);
+            }
             AddString(bytes, deviceName);
             AddString(bytes, "Узел 1");
             AddString(bytes, serial);
