@@ -157,7 +157,8 @@ public sealed class Api
         R("GET Core/Equipment/{id}", r => { var e = Store.Entity("core/equipment", _s.Find("core/equipment", r.Id())); if (e == null) { return NotFound("core/equipment", r.Id()); }
             var mps = L("core/measurepoints", x => Eq("DeviceId", r.P["id"])(x) || Eq("CounterId", r.P["id"])(x));
             return O("Equipment", e, "Model", Store.Entity("core/equipmentmodels", _s.Find("core/equipmentmodels", (int?)e["EquipmentModelId"] ?? 0)), "ChannelBind", new JArray(),
-                "CellBind", new JArray(), "AddressBind", new JArray(), "MeasurePoints", mps, "Nodes", L("core/nodes", Eq("Id", e["NodeId"])), "ModbusBinding", null); });
+                "CellBind", new JArray(_s.Records("core/measurepoints").Where(m => m["Device"]?["DeviceId"]?.ToString() == r.P["id"])
+                    .SelectMany(m => (m["Device"]["Cells"] as JArray ?? new JArray()).Select(c => { var b = (JObject)c.DeepClone(); b["MeasurePointId"] = Store.Entity("core/measurepoints", m)["Id"]; return b; }))), "AddressBind", new JArray(), "MeasurePoints", mps, "Nodes", L("core/nodes", Eq("Id", e["NodeId"])), "ModbusBinding", null); });
         R("GET Core/Equipment/View", r => L("core/equipment"));
         R("GET Core/Equipment/Comm", r => L("core/equipment", e => e["Modem"] is JObject));
         R("PUT Core/Equipment/Node/{nodeId}/Connections", r => Set("core/equipment/connections/" + r.P["nodeId"], r.Body));

@@ -5,7 +5,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 
-namespace Rallatro.Tests.ServerCopy
+namespace Rallatro.Tests
 {
     /// <summary>
     /// Процесс заменителя сервера Rallatro (stubs/RallatroServer) на свободном порту 127.0.0.1; собирает его, если сборки нет.
