@@ -71,6 +71,98 @@ namespace Rallatro.Data
         }
 
         /// <summary>
+        /// Температура в подающем трубопроводе.
+        /// </summary>
+        public double? T_in
+        {
+            get => GetValue(DataParameter.T_in);
+            set => SetValue(DataParameter.T_in, value);
+        }
+
+        /// <summary>
+        /// Температура в обратном трубопроводе.
+        /// </summary>
+        public double? T_out
+        {
+            get => GetValue(DataParameter.T_out);
+            set => SetValue(DataParameter.T_out, value);
+        }
+
+        /// <summary>
+        /// Температура холодной воды.
+        /// </summary>
+        public double? T_cw
+        {
+            get => GetValue(DataParameter.T_cw);
+            set => SetValue(DataParameter.T_cw, value);
+        }
+
+        /// <summary>
+        /// Температура наружного воздуха.
+        /// </summary>
+        public double? T_outdoor
+        {
+            get => GetValue(DataParameter.T_outdoor);
+            set => SetValue(DataParameter.T_outdoor, value);
+        }
+
+        /// <summary>
+        /// Объем в подающем трубопроводе.
+        /// </summary>
+        public double? V_in
+        {
+            get => GetValue(DataParameter.V_in);
+            set => SetValue(DataParameter.V_in, value);
+        }
+
+        /// <summary>
+        /// Объем в обратном трубопроводе.
+        /// </summary>
+        public double? V_out
+        {
+            get => GetValue(DataParameter.V_out);
+            set => SetValue(DataParameter.V_out, value);
+        }
+
+        /// <summary>
+        /// Разность тепловой энергии подающего и обратного трубопроводов.
+        /// </summary>
+        public double? Q_delta
+        {
+            get => GetValue(DataParameter.Q_delta);
+            set => SetValue(DataParameter.Q_delta, value);
+        }
+
+        /// <summary>
+        /// Время наработки.
+        /// </summary>
+        public double? WorkTime
+        {
+            get => GetValue(DataParameter.NormalOperationDuration);
+            set => SetValue(DataParameter.NormalOperationDuration, value);
+        }
+
+        /// <summary>
+        /// Флаги недостоверных значений записи.
+        /// </summary>
+        public WaterRecordValues BadValues
+        {
+            get => (WaterRecordValues)BadValuesInt;
+            set { foreach (var item in this) item.Value.IsBad = HasFlag(value, item.Key); }
+        }
+
+        /// <summary>
+        /// Флаги рассчитанных значений записи.
+        /// </summary>
+        public WaterRecordValues CalculatedValues
+        {
+            get => (WaterRecordValues)CalculatedValuesInt;
+            set { foreach (var item in this) item.Value.IsCalc = HasFlag(value, item.Key); }
+        }
+
+        private bool HasFlag(WaterRecordValues values, DataParameter param) => ((long)values & DataParameterDescriptor.Get(param).GetValueId(RecordType)) != 0;
+
+        /// <summary>
         /// Инициализирует пустую запись за указанную дату/время.
         /// </summary>
         /// <param name="dateTime">Дата/время записи.</param>

@@ -56,7 +56,7 @@ namespace Rallatro.Plugins.AswegaAdapter
             }
 
             unit = new UnitsOfMeasurement();
-            unit.SetUnit(MeasuredParameter.Year, Unit.year);
+            unit.SetUnit(DataParameterCategory.Time, Unit.Hour);
             // сохраняем итоговую информацию
             if (totals.Count > 0)
                 measurePoint.Data.SetTotals(totals, new MeasurePointSetTotalsOptions() { OverwriteExistingRecords = this.OverwriteExistingRecords, UnitsOfMeasurement = unit });
@@ -64,7 +64,7 @@ namespace Rallatro.Plugins.AswegaAdapter
             MergeData(consumption, measurePoint.Data.GetConsumption(minDate, maxDate, DeviceDataType.Day));
             // записываем данные по потреблению
             if (consumption.Count > 0)
-                measurePoint.Data.SetConsumption(consumption, new MeasurePointSetConsumptionOptions() { OverwriteExistingRecords = this.OverwriteExistingRecords });
+                measurePoint.Data.SetConsumption(consumption, new MeasurePointSetConsumptionOptions() { OverwriteExistingRecords = this.OverwriteExistingRecords, PressureType = PressureType.Absolute, ElectricDataKind = ElectricDataKind.Real });
 
             return value;
         }
