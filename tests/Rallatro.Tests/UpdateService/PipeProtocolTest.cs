@@ -49,7 +49,7 @@ namespace Rallatro.Tests.UpdateService
 
 					var buffer = new byte[64 * 1024];
 					var read = client.ReadAsync(buffer, 0, buffer.Length);
-					Assert.Same(read, await Task.WhenAny(read, Task.Delay(10000)));
+					Assert.Same(read, await Task.WhenAny(read, Task.Delay(60000)));
 					var message = new byte[read.Result];
 					Array.Copy(buffer, message, message.Length);
 

@@ -816,7 +816,7 @@ namespace Rallatro.Core
             if (options.ElectricDataKind != ElectricDataKind.Real && options.ElectricDataKind != ElectricDataKind.Real)
                 throw new ArgumentException("Вид данных по электроэнергии задан неверно.", nameof(options));
 
-            if (options.PressureType != PressureType.Absolute && options.PressureType != PressureType.Absolute)
+            if (options.PressureType != PressureType.Gauge && options.PressureType != PressureType.Absolute)
                 throw new ArgumentException("Тип давления задан неверно.", nameof(options));
 
             if (consumption.Count == 0)
@@ -864,7 +864,7 @@ namespace Rallatro.Core
             if (options.ElectricDataKind != ElectricDataKind.Real && options.ElectricDataKind != ElectricDataKind.Real)
                 throw new ArgumentException("Вид данных по электроэнергии задан неверно.", nameof(options));
 
-            if (options.PressureType != PressureType.Absolute && options.PressureType != PressureType.Absolute)
+            if (options.PressureType != PressureType.Gauge && options.PressureType != PressureType.Absolute)
                 throw new ArgumentException("Тип давления задан неверно.", nameof(options));
 
             if (currentConsumptionList.Count() == 0)
@@ -1032,7 +1032,7 @@ namespace Rallatro.Core
             if (options.ElectricDataKind != ElectricDataKind.Real && options.ElectricDataKind != ElectricDataKind.Real)
                 throw new ArgumentException("Вид данных по электроэнергии задан неверно.", nameof(options));
 
-            if (options.PressureType != PressureType.Absolute && options.PressureType != PressureType.Absolute)
+            if (options.PressureType != PressureType.Gauge && options.PressureType != PressureType.Absolute)
                 throw new ArgumentException("Тип давления задан неверно.", nameof(options));
 
             if (totals == null)
