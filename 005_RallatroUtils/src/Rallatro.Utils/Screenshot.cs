@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace Rallatro.Utils
 {
-    internal class Screenshot
+    public class Screenshot
     {
         public static byte[] Take(string imageMimeType, long quality)
         {

@@ -6,3 +6,5 @@ using System.Runtime.CompilerServices;
 [assembly: AssemblyVersion("1.0.0.0")]
 [assembly: AssemblyFileVersion("1.0.0.0")]
 [assembly: InternalsVisibleTo("Rallatro.Tests")]
+// Агент обновления (010) читает настройки службы (Settings) и ее коды.
+[assembly: InternalsVisibleTo("Rallatro.UpdateAgent")]

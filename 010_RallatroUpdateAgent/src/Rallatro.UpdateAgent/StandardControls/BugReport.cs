@@ -1,4 +1,3 @@
-using Rallatro.Common.Logging;
 using System;
 using System.Data;
 using System.Diagnostics;

@@ -2,6 +2,7 @@ using Rallatro.SelfUpdate;
 using Rallatro.UpdateAgent.BugReport;
 using Rallatro.UpdateService;
 using Rallatro.UpdateService.Control;
+using Rallatro.UpdateService.Utils;
 using Rallatro.Utils;
 using Microsoft.Win32;
 using NLog;
@@ -133,11 +134,11 @@ namespace Rallatro.UpdateAgent
 
                 var checkResult = await updateClient.CheckForUpdatesAsync(settings.UpdateSource, cancellationToken);
 
-                if (checkResult.Result == UpdateResultCode.NoUpdatesFound)
+                if (checkResult.Result == (int)UpdateService.Core.CheckResultCode.NoUpdatesFound)
                 {
                     SetFormState(FormState.NoUpdatesFound);
                 }
-                else if (checkResult.Result == UpdateResultCode.SeminstallerUpdateRequired)
+                else if (checkResult.Result == (int)UpdateService.Core.CheckResultCode.SelfUpdateRequired)
                 {
                     if (MessageBox.Show(this,
                         "Для продолжения необходимо установить новую версию службы обновления OBTEMEX УЧЕТ.",
@@ -150,7 +151,7 @@ namespace Rallatro.UpdateAgent
                         SetFormState(FormState.Default);
                     }
                 }
-                else if (checkResult.Result == UpdateResultCode.UpdatesFound)
+                else if (checkResult.Result == (int)UpdateService.Core.CheckResultCode.ProductUpdateAvailable)
                 {
                     var downloadSizeMb = checkResult.DownloadSize / 1024.0f / 1024.0f;
 
@@ -172,7 +173,7 @@ namespace Rallatro.UpdateAgent
                     }
 
                     changelogTextBox.Text = checkResult.Changelog;
-                    warningMessages = checkResult.WarningMessages;
+                    warningMessages = WarningEntry.Parse(checkResult.WarningMessages);
                     dataBaseBackupDemand = checkResult.DataBaseBackupDemand;
                     SetFormState(FormState.ProductUpdateAvailable);
                 }
@@ -246,7 +247,7 @@ namespace Rallatro.UpdateAgent
                 }
                 catch (Win32Exception ex2)
                 {
-                    if (ex2.NativeErrorCode == (int)ErrorCode.ERROR_CANCELLED)
+                    if (ex2.NativeErrorCode == Win32Api.ERROR_CANCELLED)
                     {
                         // ignore
                     }
@@ -286,7 +287,7 @@ namespace Rallatro.UpdateAgent
                 SetFormState(FormState.SelfUpdateInstalling);
 
                 var selfUpdateExitCode = await updateClient.InstallSelfUpdateAsync(cancellationToken);
-                if (selfUpdateExitCode == SelfUpdateExitCode.OK)
+                if (selfUpdateExitCode == SelfUpdateExitCode.Success)
                 {
                     SelfRestart();
                 }
@@ -303,7 +304,7 @@ namespace Rallatro.UpdateAgent
             }
             catch (UpdateServiceException ex)
             {
-                if (ex.Code == UpdateEngineErrorCode.OK)
+                if (ex.Code == UpdateEngineErrorCode.Success)
                 {
                     SetFormState(FormState.SelfUpdateInstalling);
                 }
@@ -674,7 +675,7 @@ namespace Rallatro.UpdateAgent
                 }
                 catch (Win32Exception ex)
                 {
-                    if (ex.NativeErrorCode != (int)ErrorCode.ERROR_CANCELLED)
+                    if (ex.NativeErrorCode != Win32Api.ERROR_CANCELLED)
                     {
                         MessageBox.Show(this, "Ошибка запуска агента для изменения настроек.\r\n\r\n" + ex.Message,
                             Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -746,7 +747,7 @@ namespace Rallatro.UpdateAgent
 
         private void logLinkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            string filePath = Path.Combine(Program.GetLogDirectory(), "Rallatro.UpdateService.log");
+            string filePath = Path.Combine(BugReportForm.GetLogsDirectory(), "Rallatro.UpdateService.log");
             if (!File.Exists(filePath))
             {
                 MessageBox.Show(this, $"Файл {filePath} не найден.", Text, MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -217,7 +217,7 @@ namespace Rallatro.UpdateAgent
             {
                 var result = await updateClient.InstallSelfUpdateAsync(cancellationToken);
 
-                if (result == SelfUpdate.SelfUpdateExitCode.Successful)
+                if (result == SelfUpdate.SelfUpdateExitCode.Success)
                 {
                     logger.Error("Установка самообновления успешно завершена.");
 

@@ -19,9 +19,10 @@ namespace Rallatro.UpdateService.Commands.Responses
 	public class CheckUpdatesResponse : Response
 	{
 		/// <summary>
-		/// Результат проверки: 0 — обновлений нет, 1 — требуется самообновление службы, 2 — доступно обновление продукта.
+		/// Результат проверки (<see cref="Core.CheckResultCode"/>): 0 — обновлений нет, 1 — требуется самообновление службы,
+		/// 2 — доступно обновление продукта; -1 — проверка не выполнена (см. ErrorCode).
 		/// </summary>
-		public int Result { get; set; }
+		public int Result { get; set; } = -1;
 
 		/// <summary>
 		/// Версия службы обновления в источнике, если требуется самообновление.

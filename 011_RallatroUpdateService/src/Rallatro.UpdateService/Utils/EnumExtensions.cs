@@ -4,20 +4,10 @@ using System.ComponentModel;
 namespace Rallatro.UpdateService
 {
 	/// <summary>
-	/// Методы расширения службы обновления и агента: описание значения перечисления и приведение типа.
+	/// Методы расширения службы обновления: приведение типа. Описание значения перечисления — Rallatro.Utils.EnumUtils.GetDescription.
 	/// </summary>
 	public static class Extensions
 	{
-		/// <summary>
-		/// Возвращает текст атрибута <see cref="DescriptionAttribute"/> значения перечисления, а если его нет, имя значения.
-		/// </summary>
-		public static string GetDescription(this Enum value)
-		{
-			var field = value.GetType().GetField(value.ToString());
-			var attribute = field == null ? null : (DescriptionAttribute)Attribute.GetCustomAttribute(field, typeof(DescriptionAttribute));
-			return attribute?.Description ?? value.ToString();
-		}
-
 		/// <summary>
 		/// Приводит объект к указанному типу.
 		/// </summary>

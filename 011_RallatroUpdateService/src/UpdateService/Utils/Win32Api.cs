@@ -14,6 +14,7 @@ namespace Rallatro.UpdateService.Utils
         public const int ERROR_NOT_ALL_ASSIGNED = 1300;
         public const int ERROR_DIR_NOT_EMPTY = 145;
         public const int ERROR_OPERATION_ABORTED = 995;
+        public const int ERROR_CANCELLED = 1223;
 
         public const uint INFINITE = 0xFFFFFFFF;
         public const uint WAIT_ABANDONED = 0x00000080;
@@ -24,6 +25,10 @@ namespace Rallatro.UpdateService.Utils
         // https://docs.microsoft.com/en-us/windows/win32/api/winbase/nf-winbase-initiateshutdowna
         [System.Runtime.InteropServices.DllImport("advapi32.dll", CharSet = System.Runtime.InteropServices.CharSet.Unicode)]
         public static extern int InitiateShutdown(string lpMachineName, string lpMessage, uint dwGracePeriod, ShutdownFlags dwShutdownFlags, ShutdownReason dwReason);
+
+        // https://docs.microsoft.com/en-us/windows/win32/api/winuser/nf-winuser-exitwindowsex
+        [System.Runtime.InteropServices.DllImport("user32.dll", SetLastError = true)]
+        public static extern bool ExitWindowsEx(ExitWindows uFlags, ShutdownReason dwReason);
 
         [System.Runtime.InteropServices.DllImport("kernel32.dll", SetLastError = false)]
         public static extern IntPtr GetCurrentProcess();
@@ -98,6 +103,12 @@ namespace Rallatro.UpdateService.Utils
             SHUTDOWN_POWEROFF          = 0x00000008,
             SHUTDOWN_RESTART           = 0x00000004,
             SHUTDOWN_RESTARTAPPS       = 0x00000080
+        }
+
+        [System.Flags]
+        public enum ExitWindows : uint
+        {
+            Reboot = 0x00000002,
         }
 
         [System.Flags]

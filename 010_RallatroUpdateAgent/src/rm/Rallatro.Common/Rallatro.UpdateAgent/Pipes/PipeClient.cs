@@ -168,7 +168,7 @@ namespace Rallatro.Pipes
                         return null;
                     }
                     messageStream.Write(buffer, 0, bytesRead);
-                } while (!pipeStream.IsMessageComplete);
+                } while (pipeStream.ReadMode == PipeTransmissionMode.Message && !pipeStream.IsMessageComplete); // в байтовом режиме сообщение приходит одним чтением
 
                 return messageStream.ToArray();
             }
@@ -176,7 +176,9 @@ namespace Rallatro.Pipes
 
         private void SetPipeStreamModeMessage()
         {
-            pipeStream.ReadMode = PipeTransmissionMode.Message;
+            // Вне Windows (Mono) режим сообщений не поддерживается: служба открывает канал в байтовом режиме.
+            if (System.Runtime.InteropServices.RuntimeInformation.IsOSPlatform(System.Runtime.InteropServices.OSPlatform.Windows))
+                pipeStream.ReadMode = PipeTransmissionMode.Message;
         }
 
         private void OnDisconnected()
