@@ -4,3 +4,4 @@ using System.Reflection;
 [assembly: AssemblyTitle("Агент обновления OBTEMEX УЧЕТ")]
 [assembly: AssemblyVersion("1.0.0.0")]
 [assembly: AssemblyFileVersion("1.0.0.0")]
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Rallatro.Tests")]

@@ -13,6 +13,7 @@ namespace Rallatro.Tests.UpdateService
 	/// <summary>
 	/// Обмен сообщениями со службой обновления через ее сервер именованного канала.
 	/// </summary>
+	[Collection("UpdateServicePipe")]
 	public class PipeProtocolTest
 	{
 		[Fact]

@@ -115,7 +115,10 @@ namespace Rallatro.UpdateService.Control
                 try
                 {
                     if (!WaitForClientConnection(pipe))
+                    {
+                        pipe.Dispose(); // иначе канал, ждущий подключения, остается открытым после остановки сервера
                         break;
+                    }
                     RunNewControlThread(pipe);
                 }
                 catch
