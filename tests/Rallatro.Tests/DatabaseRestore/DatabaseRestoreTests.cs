@@ -11,6 +11,7 @@ using Xunit;
 
 namespace Rallatro.Tests.DatabaseRestore
 {
+    [Collection("UpdateServicePipe")]
     public class DatabaseRestoreTests
     {
         [Fact]
