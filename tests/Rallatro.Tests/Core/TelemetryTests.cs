@@ -1,3 +1,5 @@
+extern alias common;
+
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -33,7 +35,7 @@ namespace Rallatro.Tests.Core
                 client.Context.Initialize("token1", "Rallatro.Test", "id1", "1.2.3");
                 client.Context.License.Type = "Free";
                 // Отчёт об ошибке так, как его отправляет ExceptionHandler программ (005, 007).
-                var report = new Rallatro.Common.BugReport(client, "Необрабатываемое исключение", new InvalidOperationException("сбой"), null);
+                var report = new common::Rallatro.Common.BugReport(client, "Необрабатываемое исключение", new InvalidOperationException("сбой"), null);
 
                 var sending = report.SendReportAsync();
                 var context = await received;
