@@ -140,6 +140,8 @@ public sealed class Api
         R("GET Core/MeasurePoints/Equipment", r => O("MeasurePoints", L("core/measurepoints", e => Eq("DeviceId", r.Q("equipmentId"))(e) || Eq("CounterId", r.Q("equipmentId"))(e)), "EquipmentUsage", new JArray()));
         R("PUT Core/MeasurePoints/{id}/Sensors", r => Find("core/measurepoints", r.Id()) ?? Set("core/measurepoints/sensors/" + r.Id(), r.Body));
         R("GET Core/DetailedState/Nodes/{nodeId}", r => new JArray(L("core/nodes", Eq("Id", r.P["nodeId"])).Select(n => O("State", n["State"] ?? 0, "MeasurePointServicingStatusStates", new JArray()))));
+        R("GET Core/DetailedState/MeasurePoints/{id}", r => new JArray(L("core/measurepoints", Eq("Id", r.P["id"])).Select(e => O("Id", e["Id"], "State", e["State"] ?? 0,
+            "ServicingStatusId", e["ServicingStatusId"], "LastDataDate", (LastData((int)e["Id"])["Consumption"] as JObject)?["DateTime"]))));
         R("GET Core/DetailedState/Rooms/{roomId}", r => O("State", Store.Entity("communal/rooms", _s.Find("communal/rooms", r.Id("roomId")))?["State"] ?? 0, "MeasurePointServicingStatusStates", new JArray()));
         R("GET Core/ContractConsumption/Node/{id}", r => _s.Value("core/contractconsumption/node/" + r.Id()) ?? new JObject());
         R("PUT Core/ContractConsumption/Node/{id}", r => Set("core/contractconsumption/node/" + r.Id(), r.Body));
