@@ -34,7 +34,7 @@ namespace Rallatro.Http.Api
         /// </summary>
         public Task<GetMeasurePointConsumptionResponse> PutGetConsumptionAsync(int measurePointId, DateTime startDate, DateTime endDate, IEnumerable<DeviceDataType> dataTypes, ElectricDataKind? electricDataKind, bool? includeCalculatedRecords, bool? includeAbsentRecords, bool? withSummary, bool? considerReportingDate, MeasurePointDataUnitsRequestType? dataUnitsRequestType, IEnumerable<UnitOfMeasurementObject> unitsOfMeasurement)
         {
-            return PutJsonAsync<GetMeasurePointConsumptionResponse>(Route("Data/MeasurePoints").AddRoute(measurePointId).AddRoute("Consumption/Get"), new { StartDate = startDate, EndDate = endDate, DataTypes = dataTypes?.ToArray(), ElectricDataKind = electricDataKind, IncludeCalculatedRecords = includeCalculatedRecords, IncludeAbsentRecords = includeAbsentRecords, WithSummary = withSummary, ConsiderReportingDate = considerReportingDate, DataUnitsRequestType = dataUnitsRequestType, UnitsOfMeasurement = unitsOfMeasurement?.ToArray() });
+            return PutJsonAsync<GetMeasurePointConsumptionResponse>(Route("Data/MeasurePoints").AddRoute(measurePointId).AddRoute("Consumption").AddRoute("Get"), new { StartDate = startDate, EndDate = endDate, DataTypes = dataTypes?.ToArray(), ElectricDataKind = electricDataKind, IncludeCalculatedRecords = includeCalculatedRecords, IncludeAbsentRecords = includeAbsentRecords, WithSummary = withSummary, ConsiderReportingDate = considerReportingDate, DataUnitsRequestType = dataUnitsRequestType, UnitsOfMeasurement = unitsOfMeasurement?.ToArray() });
         }
 
         /// <summary>
@@ -42,7 +42,7 @@ namespace Rallatro.Http.Api
         /// </summary>
         public Task PutDeleteConsumptionAsync(int measurePointId, DeviceDataType dataType, IEnumerable<DateIntervalObject> intervals)
         {
-            return PutJsonAsync(Route("Data/MeasurePoints").AddRoute(measurePointId).AddRoute("Consumption/Delete").AddRoute(dataType), intervals?.ToArray());
+            return PutJsonAsync(Route("Data/MeasurePoints").AddRoute(measurePointId).AddRoute("Consumption").AddRoute("Delete").AddRoute(dataType), intervals?.ToArray());
         }
     }
 }
