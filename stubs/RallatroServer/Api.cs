@@ -188,6 +188,8 @@ public sealed class Api
         R("PUT Data/MeasurePoints/{id}/Totals", r => Find("core/measurepoints", r.Id()) ?? SaveTotals(r.Id(), r.B["TotalsRecordObjects"], r));
         R("PUT Data/MeasurePoints/{id}/Totals/Get", r => Find("core/measurepoints", r.Id())
             ?? O("Totals", InPeriod(_s.Dated("data/" + r.Id() + "/512"), (DateTime)r.B["StartDate"], (DateTime)r.B["EndDate"]), "DataParametersUnit", new JArray()));
+        R("PUT Data/MeasurePoints/{id}/Totals/Get/{start}/{end}", r => Find("core/measurepoints", r.Id())
+            ?? O("Totals", InPeriod(_s.Dated("data/" + r.Id() + "/512"), r.Date("start"), r.Date("end")), "DataParametersUnit", new JArray()));
         R("PUT Data/MeasurePoints/{id}/Totals/Delete", r => DeleteDated("data/" + r.Id() + "/512", r.A));
         R("GET Data/LastData/MeasurePoint/{id}", r => Find("core/measurepoints", r.Id()) ?? O("LastData", new JArray(LastData(r.Id()))));
         R("GET Data/LastData/MeasurePoint/{id}/Info", r => Find("core/measurepoints", r.Id()) ?? O("Archives", new JObject()));
