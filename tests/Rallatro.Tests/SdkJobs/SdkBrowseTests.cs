@@ -1,0 +1,69 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using Rallatro.Core;
+using Rallatro.Data;
+using Xunit;
+
+namespace Rallatro.Tests.SdkJobs
+{
+    public class SdkBrowseTests : IClassFixture<StandInFixture>
+    {
+        private readonly StandInFixture _standIn;
+
+        public SdkBrowseTests(StandInFixture standIn) { _standIn = standIn; }
+
+        [Fact]
+        public async Task NodeGroupsNodesAndMeasurePoints_AreReadBackWithState()
+        {
+            var server = await _standIn.ConnectAsync();
+            var node = server.Nodes.NewNode("Котельная 1", "ул. Ленина, 1");
+            await node.SaveAsync();
+            var point = node.NewMeasurePoint("Ввод ХВС", SystemType.ColdWater);
+            await point.SaveAsync();
+            var group = server.NodeGroups.NewNodeGroup("Котельные", "");
+            group.Nodes = new[] { node.Id };
+            await group.SaveAsync();
+
+            var groups = await server.NodeGroups.GetListAsync();
+            var nodes = await server.Nodes.GetListAsync(groups.Single(g => g.Title == "Котельные").Id);
+            var points = await server.MeasurePoints.GetListByNodeAsync(nodes.Single().Id);
+            var nodeState = await server.GetNodeDetailedState(node.Id);
+            var pointState = await points.Single().GetDetailedState();
+
+            Assert.Equal("ул. Ленина, 1", nodes.Single().Address);
+            Assert.Equal("Ввод ХВС", points.Single().Title);
+            Assert.NotNull(nodeState);
+            Assert.NotNull(pointState);
+            await server.DisconnectAsync();
+        }
+
+        [Fact]
+        public async Task MeasurePointData_WrittenThenRead_ConsumptionTotalsAndLastData()
+        {
+            var server = await _standIn.ConnectAsync();
+            var node = server.Nodes.NewNode("Дом 2");
+            await node.SaveAsync();
+            var point = node.NewMeasurePoint("ХВС", SystemType.ColdWater);
+            await point.SaveAsync();
+            var day = new DateTime(2026, 1, 10);
+            var consumption = new MeasurePointConsumptionRecordCollection(DeviceDataType.Day)
+            {
+                new MeasurePointConsumptionRecordWater(day) { M_in = 12.5 },
+                new MeasurePointConsumptionRecordWater(day.AddDays(1)) { M_in = 13.5 }
+            };
+            var totals = new MeasurePointTotalsRecordCollection { new MeasurePointTotalsRecordWater(day.AddDays(2)) { V_in = 1000 } };
+
+            await point.Data.SetConsumptionAsync(consumption, new MeasurePointSetConsumptionOptions { PressureType = PressureType.Absolute, ElectricDataKind = ElectricDataKind.Real });
+            await point.Data.SetTotalsAsync(totals, new MeasurePointSetTotalsOptions());
+            var read = await point.Data.GetConsumptionAsync(day, day.AddDays(3), DeviceDataType.Day);
+            var readTotals = await point.Data.GetTotalsAsync(day, day.AddDays(3));
+            var last = await server.Data.GetLastTotalsAsync(new[] { point.Id });
+
+            Assert.Equal(new double?[] { 12.5, 13.5 }, read.Cast<MeasurePointConsumptionRecordWater>().Select(r => r.M_in));
+            Assert.Equal(1000, readTotals.Cast<MeasurePointTotalsRecordWater>().Single().V_in);
+            Assert.Equal(point.Id, last.Totals.Single().MeasurePointId);
+            await server.DisconnectAsync();
+        }
+    }
+}
