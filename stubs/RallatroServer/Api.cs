@@ -88,8 +88,8 @@ public sealed class Api
         R("GET Admin/SystemLog/{start}/{end}", r => Period("admin/systemlog", "DateTime", r));
         R("GET Admin/Messages/{start}/{end}", r => Period("admin/messages", "Date", r));
         R("PUT Admin/Messages/{id}/{command}", r => _s.Patch("admin/messages", r.Id(), O("LastCommand", r.P["command"])) == null ? NotFound("admin/messages", r.Id()) : null);
-        R("GET Admin/SystemParameters", r => _s.Value("admin/systemparameters") ?? new JObject());
-        R("PUT Admin/SystemParameters", r => { _s.SetValue("admin/systemparameters", r.Body); return null; });
+        R("GET Admin/SystemParameters", r => SystemParameters(null));
+        R("PUT Admin/SystemParameters", r => { SystemParameters(r.B); return null; });
         R("POST Admin/SystemParameters/TestSmtp", r => null);
         R("POST Admin/BackupDatabase", r => O("FileName", (string)r.B["FileName"] ?? "rallatro.bak"));
 
@@ -471,6 +471,36 @@ public sealed class Api
         return O("OneTimePasswordRequired", false, "Token", s.Token, "TokenExpiration", DateTime.UtcNow.AddDays(1));
     }
 
+    /// <summary>
+    /// Параметры системы: сохраненные разделы, недостающие - пустые (значения по умолчанию), как у сервера с новой базой.
+    /// Изменение (changes) заменяет только присланные разделы: SDK шлет лишь измененные.
+    /// </summary>
+    private JObject SystemParameters(JObject changes)
+    {
+        lock (this)
+        {
+            var all = _s.Value("admin/systemparameters") as JObject ?? new JObject();
+            var sections = all["SystemParameters"] as JObject ?? new JObject();
+            foreach (var p in (changes?["SystemParameters"] as JObject)?.Properties() ?? Enumerable.Empty<JProperty>())
+            {
+                if (p.Value.Type != JTokenType.Null) { sections[p.Name] = p.Value; }
+            }
+            foreach (var name in new[] { "BackupDatabase", "Calculation", "DatabaseMaintenance", "Diag", "GsmModem", "Log", "Messaging", "Notification", "Other",
+                "Poll", "Update", "Security", "BadValuesThreshold", "Gui", "DefaultDisplayUnits", "DefaultMeasurePointParameters", "DefaultNodeParameters", "Server" })
+            {
+                if (sections[name] is not JObject) { sections[name] = new JObject(); }
+            }
+            all["SystemParameters"] = sections;
+            foreach (var (name, empty) in new (string, JToken)[] { ("DefaultNodeDiagParameters", new JArray()), ("DefaultMeasurePointDiagParameters", new JObject()) })
+            {
+                if (changes?[name] != null && changes[name].Type != JTokenType.Null) { all[name] = changes[name]; }
+                else if (all[name] == null || all[name].Type == JTokenType.Null) { all[name] = empty; }
+            }
+            _s.SetValue("admin/systemparameters", all);
+            return all;
+        }
+    }
+
     /// <summary>Завершает все сеансы учетной записи: маркеры удаляются, соединениям хаба уходит Disconnected(ByAdmin).</summary>
     private void Kick(int accountId)
     {
@@ -548,7 +578,7 @@ public sealed class Api
     private JObject EquipmentList(Func<JObject, bool> filter, Req r) => O("List", L("core/equipment", e => filter(e) && (r.Qs("id").Length == 0 || r.Qs("id").Contains(e["Id"].ToString()))),
         "ModelList", L("core/equipmentmodels"), "Nodes", new JArray(), "NodeEquipment", new JArray());
 
-    private JObject NodeJobs(JArray jobs) => O("NodeJobList", jobs, "AccountList", new JArray(), "ResolutionList", new JArray(), "NodeJobTypeList", L("core/nodejobtypes"),
+    private JObject NodeJobs(JArray jobs) => O("NodeJobList", jobs, "AccountList", L("admin/accounts"), "ResolutionList", L("core/nodejobresolutions"), "NodeJobTypeList", L("core/nodejobtypes"),
         "IncidentList", new JArray(), "Nodes", new JObject(), "Metadata", new JArray());
 
     private static bool Active(JObject incident) => incident["IsClosed"]?.Type != JTokenType.Boolean || !(bool)incident["IsClosed"];
