@@ -32,17 +32,17 @@ namespace Rallatro.Http.Api
         /// <summary>
         /// Создает модель оборудования.
         /// </summary>
-        public Task<BaseSaveResponseParameters> CreateAsync(Models.EquipmentModel model)
+        public Task<SaveEquipmentModelResponseParameters> CreateAsync(Models.EquipmentModel model)
         {
-            return PostJsonAsync<BaseSaveResponseParameters>(Route("Core/EquipmentModels"), model);
+            return PostJsonAsync<SaveEquipmentModelResponseParameters>(Route("Core/EquipmentModels"), model);
         }
 
         /// <summary>
         /// Изменяет модель оборудования.
         /// </summary>
-        public Task<BaseSaveResponseParameters> UpdateAsync(int id, bool? force, Models.EquipmentModel model)
+        public Task<SaveEquipmentModelResponseParameters> UpdateAsync(int id, bool? force, Models.EquipmentModel model)
         {
-            return PutJsonAsync<BaseSaveResponseParameters>(AddOptional(Route("Core/EquipmentModels").AddRoute(id), "force", force), model);
+            return PutJsonAsync<SaveEquipmentModelResponseParameters>(AddOptional(Route("Core/EquipmentModels").AddRoute(id), "force", force), model);
         }
 
         /// <summary>
