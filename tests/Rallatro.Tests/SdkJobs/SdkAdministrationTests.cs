@@ -1,0 +1,66 @@
+using System;
+using System.Linq;
+using System.Security;
+using System.Threading.Tasks;
+using Rallatro.Administration;
+using Rallatro.Interop;
+using Rallatro.Networking;
+using Rallatro.Security;
+using Xunit;
+
+namespace Rallatro.Tests.SdkJobs
+{
+    public class SdkAdministrationTests : IClassFixture<StandInFixture>
+    {
+        private readonly StandInFixture _standIn;
+
+        public SdkAdministrationTests(StandInFixture standIn) { _standIn = standIn; }
+
+        [Fact]
+        public async Task AccountsSystemParametersSystemLogAndLicence_AreReadAndSaved()
+        {
+            var server = await _standIn.ConnectAsync();
+            var account = server.Accounts.NewAccount("dispatcher", "Диспетчер");
+            await account.SaveAsync(new SaveAccountOptions { RequestParameters = new AccountEditRequestParameters { Password = "dispatcher" } });
+            var parameters = await server.SystemParameters.GetAsync();
+            parameters.Other.SaveGeneratedReportToDataBase = true;
+            await server.SystemParameters.SetAsync(parameters, new SaveSystemParametersOptions());
+
+            var accounts = await server.Accounts.GetListAsync();
+            var saved = await server.SystemParameters.GetAsync();
+            var log = await server.SystemLog.GetListAsync(DateTime.UtcNow.AddHours(-1), DateTime.UtcNow.AddHours(1));
+            var dispatcher = await _standIn.ConnectAsync("dispatcher", "dispatcher");
+
+            Assert.Contains("dispatcher", accounts.Select(a => a.Login));
+            Assert.True(saved.Other.SaveGeneratedReportToDataBase);
+            Assert.Contains(log, r => r.Message.Contains("Admin/SystemParameters"));
+            Assert.Null(server.License);
+            Assert.Equal("Диспетчер", dispatcher.Accounts.Current.DisplayName);
+            await dispatcher.DisconnectAsync();
+            await server.DisconnectAsync();
+        }
+
+        [Fact]
+        public async Task PasswordRecovery_TokenFromTheMail_SetsNewPassword()
+        {
+            var admin = await _standIn.ConnectAsync();
+            var account = admin.Accounts.NewAccount("cashier", "Кассир");
+            account.EMail = "cashier@localhost";
+            await account.SaveAsync(new SaveAccountOptions { RequestParameters = new AccountEditRequestParameters { Password = "old-secret" } });
+
+            await new AccountRecovery(_standIn.Address).RecoverAccountAsync("cashier");
+            var mail = (await admin.Messages.GetMessageLogAsync(DateTime.UtcNow.AddHours(-1), DateTime.UtcNow.AddHours(1)))
+                .Single(m => m.RecipientAddress == "cashier@localhost");
+            var recovery = new AccountRecovery(_standIn.Address);
+            Assert.True(await recovery.CheckTokenAsync(mail.Message));
+            var password = new SecureString();
+            foreach (var c in "new-secret") password.AppendChar(c);
+            await recovery.ResetPasswordAsync(mail.Message, password);
+
+            var cashier = await _standIn.ConnectAsync("cashier", "new-secret");
+            Assert.Equal("cashier", cashier.Accounts.Current.Login);
+            await cashier.DisconnectAsync();
+            await admin.DisconnectAsync();
+        }
+    }
+}

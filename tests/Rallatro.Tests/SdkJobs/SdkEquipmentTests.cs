@@ -1,0 +1,34 @@
+using System.Linq;
+using System.Threading.Tasks;
+using Rallatro.Core;
+using Xunit;
+
+namespace Rallatro.Tests.SdkJobs
+{
+    public class SdkEquipmentTests : IClassFixture<StandInFixture>
+    {
+        private readonly StandInFixture _standIn;
+
+        public SdkEquipmentTests(StandInFixture standIn) { _standIn = standIn; }
+
+        [Fact]
+        public async Task EquipmentModelAndEquipment_AreSavedAndReadBack()
+        {
+            var server = await _standIn.ConnectAsync();
+            var model = server.Equipment.NewEquipmentModel("ВКТ-7");
+            await model.SaveAsync();
+            var equipment = server.Equipment.NewEquipment(model, "100500");
+            await equipment.SaveAsync();
+
+            var models = await server.Equipment.GetModelListAsync();
+            var read = await server.Equipment.GetByIdAsync(equipment.Id);
+            var list = await server.Equipment.GetListAsync();
+
+            Assert.Equal("ВКТ-7", models.Single().Title);
+            Assert.Equal("100500", read.SerialNumber);
+            Assert.Equal(model.Id, read.Model.Id);
+            Assert.Equal(equipment.Id, list.Single().Id);
+            await server.DisconnectAsync();
+        }
+    }
+}
