@@ -151,6 +151,9 @@ public sealed class Api
         R("GET Core/ContractConsumption/Node/{id}/Analysis/{dataType}/{start}/{end}", r => O("SystemContractAnalysis", new JObject()));
 
         // Оборудование.
+        R("POST Core/EquipmentModels", r => { var mods = r.B["Modifications"] as JArray ?? new JArray(); r.B["Modifications"] = mods;
+            foreach (JObject m in mods) { m["Id"] = _s.Add("core/equipmentmodifications", (JObject)m.DeepClone()); }
+            return Saved(Create(r, "core/equipmentmodels"), "ModificationIds", new JArray(mods.Select(m => m["Id"]))); });
         R("POST Core/Equipment", r => Saved(Create(r, "core/equipment", r.Q("nodeId") == null ? null : O("NodeId", int.Parse(r.Q("nodeId"))))));
         R("GET Core/Equipment", r => EquipmentList(_ => true, r));
         R("GET Core/Equipment/Node/{nodeId}", r => EquipmentList(Eq("NodeId", r.P["nodeId"]), r));
@@ -175,7 +178,7 @@ public sealed class Api
         R("PUT Core/NodeJobs/{id}/State", r => _s.Patch("core/nodejobs", r.Id(), r.B) == null ? NotFound("core/nodejobs", r.Id()) : null);
         R("POST Core/Comments/NodeJob/{nodeJobId}", r => Find("core/nodejobs", r.Id("nodeJobId"))
             ?? Saved(Create(r, "core/comments", O("NodeJobId", r.Id("nodeJobId"), "AccountId", r.Session.AccountId, "Date", DateTime.UtcNow))));
-        R("GET Core/Comments/NodeJob/{nodeJobId}", r => L("core/comments", Eq("NodeJobId", r.P["nodeJobId"])));
+        R("GET Core/Comments/NodeJob/{nodeJobId}", r => O("Comments", L("core/comments", Eq("NodeJobId", r.P["nodeJobId"])), "Accounts", L("admin/accounts")));
         R("POST Core/NodeFiles/Node/{nodeId}", UploadFile);
         R("GET Core/NodeFiles/Node/{nodeId}", r => L("core/nodefiles", Eq("NodeId", r.P["nodeId"])));
 
@@ -489,6 +492,23 @@ public sealed class Api
                 "Poll", "Update", "Security", "BadValuesThreshold", "Gui", "DefaultDisplayUnits", "DefaultMeasurePointParameters", "DefaultNodeParameters", "Server" })
             {
                 if (sections[name] is not JObject) { sections[name] = new JObject(); }
+            }
+            var paths = new List<string> { "DatabaseMaintenance/ConsumptionData", "DatabaseMaintenance/TotalsData", "Log/SystemLog", "Messaging/SmsGate", "Diag/IncidentsLifeTime",
+                "BadValuesThreshold/SystemsBadValuesThresholds/ElectricityBadValuesThreshold/ElectricityQualityBadValuesThresholds[]" };
+            foreach (var system in new[] { "Steam", "Heat", "Control", "HotWater", "ColdWater", "Sewage", "Gas", "Electricity" })
+            {
+                paths.Add("BadValuesThreshold/SystemsBadValuesThresholds/" + system + "BadValuesThreshold/ConsumptionBadValuesThresholds[]");
+                paths.Add("DefaultDisplayUnits/SupplySystemsDefaultDisplayUnits/SystemsDefaultDisplayUnits/" + system);
+            }
+            foreach (var path in paths)
+            {
+                JToken at = sections;
+                foreach (var name in path.Split('/'))
+                {
+                    var key = name.TrimEnd('[', ']');
+                    if (at[key] == null || at[key].Type == JTokenType.Null) { at[key] = name.EndsWith("[]") ? new JArray() : new JObject(); }
+                    at = at[key];
+                }
             }
             all["SystemParameters"] = sections;
             foreach (var (name, empty) in new (string, JToken)[] { ("DefaultNodeDiagParameters", new JArray()), ("DefaultMeasurePointDiagParameters", new JObject()) })
