@@ -1,0 +1,40 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using Rallatro.Core;
+using Rallatro.Data;
+using Rallatro.Poll;
+using Xunit;
+
+namespace Rallatro.Tests.SdkJobs
+{
+    public class SdkPollTests : IClassFixture<StandInFixture>
+    {
+        private readonly StandInFixture _standIn;
+
+        public SdkPollTests(StandInFixture standIn) { _standIn = standIn; }
+
+        [Fact]
+        public async Task AutoPollTask_IsStarted_AndItsSessionAndPortAreListed()
+        {
+            var server = await _standIn.ConnectAsync();
+            var port = server.PollPorts.NewPollPort("COM1");
+            await port.SaveAsync();
+            var node = server.Nodes.NewNode("Котельная 7");
+            await node.SaveAsync();
+            var point = node.NewMeasurePoint("Отопление", SystemType.Heat);
+            point.AutoPoll.Add(new AutoPoll { RequestedDataMask = DeviceDataType.Day, MaxAttempts = 1 });
+            await point.SaveAsync();
+
+            var task = (await server.Poll.GetNodePollTaskList(node.Id)).Single();
+            await task.StartAsync();
+            var sessions = await server.PollSessions.GetListByTaskId(task.Id);
+            var ports = await server.PollPorts.GetListAsync();
+
+            Assert.Equal(node.Id, task.Node.Id);
+            Assert.Single(sessions);
+            Assert.Equal("COM1", ports.Single().Title);
+            await server.DisconnectAsync();
+        }
+    }
+}
