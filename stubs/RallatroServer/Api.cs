@@ -165,7 +165,9 @@ public sealed class Api
                 "CellBind", new JArray(), "AddressBind", new JArray(), "MeasurePoints", mps, "Nodes", L("core/nodes", Eq("Id", e["NodeId"])), "ModbusBinding", null); });
         R("GET Core/Equipment/View", r => L("core/equipment"));
         R("GET Core/Equipment/Comm", r => L("core/equipment", e => e["Modem"] is JObject));
-        R("PUT Core/Equipment/Node/{nodeId}/Connections", r => Set("core/equipment/connections/" + r.P["nodeId"], r.Body));
+        R("PUT Core/Equipment/Node/{nodeId}/Connections", r => { foreach (var c in r.A.OfType<JObject>().Where(c => c["Id"]?.Type != JTokenType.Integer || (int)c["Id"] <= 0))
+            { c["Id"] = _s.Add("core/pollconnections", (JObject)c.DeepClone()); }
+            return Set("core/equipment/connections/" + r.P["nodeId"], r.A); });
         R("GET Core/GprsModems", r => new JArray());
         R("GET Core/GprsModems/{id}/Sessions/{start}/{end}", r => new JArray());
         R("POST Core/GprsModems/{id}/Disconnect", r => Find("core/equipment", r.Id()));
@@ -254,6 +256,8 @@ public sealed class Api
         R("POST Core/MeasurePoints/{id}/AutoPoll", SetAutoPoll);
         R("POST Poll/PollTasks/{id}/Start", r => StartPoll(r, r.Id()));
         R("POST Poll/PollTasks/{id}/Stop", r => Find("poll/polltasks", r.Id()));
+        R("GET Poll/PollPorts", r => new JArray(L("poll/pollports", e => r.Q("linkType") == null || Eq("CommLinkType", r.Q("linkType"))(e)).Select(p =>
+            { var sessions = L("poll/pollsessions", Eq("PollPortId", p["Id"])); return O("Port", p, "PollPortSessions", sessions, "PollSessionCount", sessions.Count, "ConnectedModemsCount", 0); })));
         R("GET Poll/PollPorts/Statistics", r => new JArray());
         R("GET Poll/PollPorts/Status", r => new JArray());
         R("GET Poll/PollPorts/{id}/Statistics/{start}/{end}", r => O("Statistics", new JArray(), "PollSessions", Period("poll/pollsessions", "StartDateTime", r, Eq("PollPortId", r.P["id"])), "Nodes", new JArray()));
@@ -624,7 +628,8 @@ public sealed class Api
         var mp = Store.Entity("core/measurepoints", _s.Find("core/measurepoints", r.Id()));
         if (mp == null) { return NotFound("core/measurepoints", r.Id()); }
         var task = O("PollTask", O("Title", "Автоопрос: " + mp["Title"], "StartDate", DateTime.UtcNow, "EndDate", DateTime.MaxValue, "MaxAttempts", 1,
-            "MeasurePoints", new JArray(O("MeasurePointId", r.Id())), "AutoPoll", r.Body), "Nodes", new JArray(mp["NodeId"] ?? 0), "LinkType", mp["CommLinkType"] ?? 0);
+            "MeasurePoints", new JArray(O("MeasurePointId", r.Id())), "AutoPoll", r.Body,
+            "Schedule", (r.Body as JArray)?.FirstOrDefault()?["Schedule"] ?? r.B["Schedule"] ?? new JObject()), "Nodes", new JArray(mp["NodeId"] ?? 0), "LinkType", mp["CommLinkType"] ?? 0);
         var old = _s.Records("poll/polltasks").FirstOrDefault(t => PollsMeasurePoint(t, r.P["id"]));
         if (old == null) { _s.Add("poll/polltasks", task); }
         else { _s.Replace("poll/polltasks", (int)old["PollTask"]["Id"], task); }
