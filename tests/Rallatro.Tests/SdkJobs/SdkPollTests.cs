@@ -18,12 +18,20 @@ namespace Rallatro.Tests.SdkJobs
         public async Task AutoPollTask_IsStarted_AndItsSessionAndPortAreListed()
         {
             var server = await _standIn.ConnectAsync();
+            var service = server.PollPorts.NewPollService("Служба опроса");
+            service.IpAddress = System.Net.IPAddress.Loopback;
+            await service.SaveAsync();
             var port = server.PollPorts.NewPollPort("COM1");
+            port.PollService = service;
             await port.SaveAsync();
             var node = server.Nodes.NewNode("Котельная 7");
+            var connection = node.PollConnections.CreateNew(CommunicationLink.Direct, "Прямое подключение");
+            connection.PollPortId = port.Id;
+            node.PollConnections.Add(connection);
             await node.SaveAsync();
+            node = await server.Nodes.GetByIdAsync(node.Id, NodeInfoFlags.PollConnections);
             var point = node.NewMeasurePoint("Отопление", SystemType.Heat);
-            point.AutoPoll.Add(new AutoPoll { RequestedDataMask = DeviceDataType.Day, MaxAttempts = 1 });
+            point.AutoPoll.Add(new AutoPoll { PollConnectionId = node.PollConnections.Single().Id, RequestedDataMask = DeviceDataType.Day, MaxAttempts = 1 });
             await point.SaveAsync();
 
             var task = (await server.Poll.GetNodePollTaskList(node.Id)).Single();
