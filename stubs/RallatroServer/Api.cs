@@ -272,11 +272,13 @@ public sealed class Api
         R("PUT Poll/ServiceCommands/Online/{gprsClientId}", r => Set("poll/servicecommands/online/" + r.P["gprsClientId"], r.Body));
 
         // Отчеты и задания рассылки отчетов.
+        R("PUT Reporting/Reports", r => L("reporting/reports", e => r.A.Count == 0 || r.A.Any(x => x.ToString() == e["Id"].ToString())));
         R("POST Reporting/ReportTemplates", r => { int id = Create(r, "reporting/reporttemplates"); return Saved(id, "ReportTemplate", r.B); });
         R("PUT Reporting/ReportTemplates/New", r => new JObject());
         R("PUT Reporting/ReportTemplates/{id}", r => _s.Replace("reporting/reporttemplates", r.Id(), r.B) ? Saved(r.Id(), "ReportTemplate", r.B) : NotFound("reporting/reporttemplates", r.Id()));
+        R("GET Tasks/AutoReportingTasks", r => new JArray(_s.Records("tasks/autoreportingtasks").Select(t => O("Task", t["Task"], "Report", TaskReport(t)))));
         R("GET Tasks/AutoReportingTasks/{id}", r => { var t = _s.Find("tasks/autoreportingtasks", r.Id());
-            return t == null ? NotFound("tasks/autoreportingtasks", r.Id()) : O("Task", t["Task"], "Report", null, "Nodes", L("core/nodes", e => (t["NodeIds"] as JArray)?.Any(x => x.ToString() == e["Id"].ToString()) == true),
+            return t == null ? NotFound("tasks/autoreportingtasks", r.Id()) : O("Task", t["Task"], "Report", TaskReport(t), "Nodes", L("core/nodes", e => (t["NodeIds"] as JArray)?.Any(x => x.ToString() == e["Id"].ToString()) == true),
                 "EmailAccounts", new JArray(), "TelegramAccounts", new JArray(), "NodeGroups", new JArray()); });
     }
 
@@ -581,9 +583,24 @@ public sealed class Api
             new JArray(_s.Records("core/nodegroups").Where(g => (g["Nodes"] as JArray)?.Any(x => x.ToString() == id) == true).Select(Members)),
             "Equipment", L("core/equipment", Eq("NodeId", id)), "EquipmentModels", L("core/equipmentmodels"), "PollConnections", _s.Value("core/equipment/connections/" + id) ?? new JArray(),
             "Rooms", new JArray(), "RoomsMeasurePoints", new JArray(), "Signaling", new JArray(), "NodeSuppliers", new JArray(), "Suppliers", new JObject(), "DiagParams", new JArray(),
-            "NodeReports", new JArray(), "BalanceFormulas", new JArray(), "NodeAttributes", new JArray(),
+            "NodeReports", NodeReports(node), "BalanceFormulas", new JArray(), "NodeAttributes", new JArray(),
             "Territory", Store.Entity("core/territories", _s.Find("core/territories", (int?)node["TerritoryId"] ?? 0)));
     }
+
+    /// <summary>
+    /// Отчеты объекта учета: выбранные для него шаблоны (NodeReports при сохранении объекта), для прочих отчетов - их шаблон по умолчанию.
+    /// </summary>
+    private JArray NodeReports(JObject node)
+    {
+        var chosen = (node["NodeReports"] as JArray ?? new JArray()).OfType<JObject>().ToDictionary(x => x["ReportId"].ToString(), x => x["ReportTemplateId"]);
+        return new JArray(_s.Entities("reporting/reports").Select(report => (report, template: chosen.TryGetValue(report["Id"].ToString(), out var t) ? t : report["ReportTemplateId"]))
+            .Where(x => x.template != null && x.template.Type != JTokenType.Null)
+            .Select(x => O("Report", x.report, "Template", Store.Entity("reporting/reporttemplates", _s.Find("reporting/reporttemplates", (int)x.template))))
+            .Where(x => x["Template"].Type != JTokenType.Null));
+    }
+
+    /// <summary>Отчет, который формирует задание рассылки (ReportingSettings.ReportId).</summary>
+    private JObject TaskReport(JObject task) => Store.Entity("reporting/reports", _s.Find("reporting/reports", (int?)task["Task"]?["ReportingSettings"]?["ReportId"] ?? 0));
 
     /// <summary>Точка учета со связанными данными (GetMeasurePointResponseParameters).</summary>
     private object MeasurePoint(JObject mp)
