@@ -20,9 +20,14 @@ namespace Rallatro.Tests.SdkJobs
             var received = new TaskCompletionSource<string>();
             watcher.AddEntityChanged<Models.ServiceCompany>(EntityType.ServiceCompany, -1, (operation, id, company) => received.TrySetResult(operation + " " + company.Title));
 
-            await editor.ServiceCompanies.NewServiceCompany("Теплосервис").SaveAsync();
+            // Подписка уходит на сервер асинхронно: изменение повторяется, пока обработчик не получит его.
+            for (int attempt = 0; attempt < 20 && !received.Task.IsCompleted; attempt++)
+            {
+                await editor.ServiceCompanies.NewServiceCompany("Теплосервис").SaveAsync();
+                await Task.WhenAny(received.Task, Task.Delay(TimeSpan.FromSeconds(1)));
+            }
 
-            Assert.Same(received.Task, await Task.WhenAny(received.Task, Task.Delay(TimeSpan.FromSeconds(10))));
+            Assert.True(received.Task.IsCompleted);
             Assert.Equal(EntityOperationType.New + " Теплосервис", received.Task.Result);
             await editor.DisconnectAsync();
             await watcher.DisconnectAsync();
