@@ -59,10 +59,12 @@ namespace Rallatro.Tests.SdkJobs
             var read = await point.Data.GetConsumptionAsync(day, day.AddDays(3), DeviceDataType.Day);
             var readTotals = await point.Data.GetTotalsAsync(day, day.AddDays(3));
             var last = await server.Data.GetLastTotalsAsync(new[] { point.Id });
+            var lastConsumption = await point.Data.GetLastConsumptionAsync(null);
 
             Assert.Equal(new double?[] { 12.5, 13.5 }, read.Cast<MeasurePointConsumptionRecordWater>().Select(r => r.M_in));
             Assert.Equal(1000, readTotals.Cast<MeasurePointTotalsRecordWater>().Single().V_in);
             Assert.Equal(point.Id, last.Totals.Single().MeasurePointId);
+            Assert.Equal(day.AddDays(1), lastConsumption.DateTime);
             await server.DisconnectAsync();
         }
     }
