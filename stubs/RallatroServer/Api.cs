@@ -88,8 +88,8 @@ public sealed class Api
         R("GET Admin/SystemLog/{start}/{end}", r => Period("admin/systemlog", "DateTime", r));
         R("GET Admin/Messages/{start}/{end}", r => Period("admin/messages", "Date", r));
         R("PUT Admin/Messages/{id}/{command}", r => _s.Patch("admin/messages", r.Id(), O("LastCommand", r.P["command"])) == null ? NotFound("admin/messages", r.Id()) : null);
-        R("GET Admin/SystemParameters", r => _s.Value("admin/systemparameters") ?? new JObject());
-        R("PUT Admin/SystemParameters", r => { _s.SetValue("admin/systemparameters", r.Body); return null; });
+        R("GET Admin/SystemParameters", r => SystemParameters(null));
+        R("PUT Admin/SystemParameters", r => { SystemParameters(r.B); return null; });
         R("POST Admin/SystemParameters/TestSmtp", r => null);
         R("POST Admin/BackupDatabase", r => O("FileName", (string)r.B["FileName"] ?? "rallatro.bak"));
 
@@ -140,6 +140,8 @@ public sealed class Api
         R("GET Core/MeasurePoints/Equipment", r => O("MeasurePoints", L("core/measurepoints", e => Eq("DeviceId", r.Q("equipmentId"))(e) || Eq("CounterId", r.Q("equipmentId"))(e)), "EquipmentUsage", new JArray()));
         R("PUT Core/MeasurePoints/{id}/Sensors", r => Find("core/measurepoints", r.Id()) ?? Set("core/measurepoints/sensors/" + r.Id(), r.Body));
         R("GET Core/DetailedState/Nodes/{nodeId}", r => new JArray(L("core/nodes", Eq("Id", r.P["nodeId"])).Select(n => O("State", n["State"] ?? 0, "MeasurePointServicingStatusStates", new JArray()))));
+        R("GET Core/DetailedState/MeasurePoints/{id}", r => new JArray(L("core/measurepoints", Eq("Id", r.P["id"])).Select(e => O("Id", e["Id"], "State", e["State"] ?? 0,
+            "ServicingStatusId", e["ServicingStatusId"], "LastDataDate", (LastData((int)e["Id"])["Consumption"] as JObject)?["DateTime"]))));
         R("GET Core/DetailedState/Rooms/{roomId}", r => O("State", Store.Entity("communal/rooms", _s.Find("communal/rooms", r.Id("roomId")))?["State"] ?? 0, "MeasurePointServicingStatusStates", new JArray()));
         R("GET Core/ContractConsumption/Node/{id}", r => _s.Value("core/contractconsumption/node/" + r.Id()) ?? new JObject());
         R("PUT Core/ContractConsumption/Node/{id}", r => Set("core/contractconsumption/node/" + r.Id(), r.Body));
@@ -149,6 +151,9 @@ public sealed class Api
         R("GET Core/ContractConsumption/Node/{id}/Analysis/{dataType}/{start}/{end}", r => O("SystemContractAnalysis", new JObject()));
 
         // Оборудование.
+        R("POST Core/EquipmentModels", r => { var mods = r.B["Modifications"] as JArray ?? new JArray(); r.B["Modifications"] = mods;
+            foreach (JObject m in mods) { m["Id"] = _s.Add("core/equipmentmodifications", (JObject)m.DeepClone()); }
+            return Saved(Create(r, "core/equipmentmodels"), "ModificationIds", new JArray(mods.Select(m => m["Id"]))); });
         R("POST Core/Equipment", r => Saved(Create(r, "core/equipment", r.Q("nodeId") == null ? null : O("NodeId", int.Parse(r.Q("nodeId"))))));
         R("GET Core/Equipment", r => EquipmentList(_ => true, r));
         R("GET Core/Equipment/Node/{nodeId}", r => EquipmentList(Eq("NodeId", r.P["nodeId"]), r));
@@ -161,7 +166,9 @@ public sealed class Api
                     .SelectMany(m => (m["Device"]["Cells"] as JArray ?? new JArray()).Select(c => { var b = (JObject)c.DeepClone(); b["MeasurePointId"] = Store.Entity("core/measurepoints", m)["Id"]; return b; }))), "AddressBind", new JArray(), "MeasurePoints", mps, "Nodes", L("core/nodes", Eq("Id", e["NodeId"])), "ModbusBinding", null); });
         R("GET Core/Equipment/View", r => L("core/equipment"));
         R("GET Core/Equipment/Comm", r => L("core/equipment", e => e["Modem"] is JObject));
-        R("PUT Core/Equipment/Node/{nodeId}/Connections", r => Set("core/equipment/connections/" + r.P["nodeId"], r.Body));
+        R("PUT Core/Equipment/Node/{nodeId}/Connections", r => { foreach (var c in r.A.OfType<JObject>().Where(c => c["Id"]?.Type != JTokenType.Integer || (int)c["Id"] <= 0))
+            { c["Id"] = _s.Add("core/pollconnections", (JObject)c.DeepClone()); }
+            return Set("core/equipment/connections/" + r.P["nodeId"], r.A); });
         R("GET Core/GprsModems", r => new JArray());
         R("GET Core/GprsModems/{id}/Sessions/{start}/{end}", r => new JArray());
         R("POST Core/GprsModems/{id}/Disconnect", r => Find("core/equipment", r.Id()));
@@ -174,7 +181,7 @@ public sealed class Api
         R("PUT Core/NodeJobs/{id}/State", r => _s.Patch("core/nodejobs", r.Id(), r.B) == null ? NotFound("core/nodejobs", r.Id()) : null);
         R("POST Core/Comments/NodeJob/{nodeJobId}", r => Find("core/nodejobs", r.Id("nodeJobId"))
             ?? Saved(Create(r, "core/comments", O("NodeJobId", r.Id("nodeJobId"), "AccountId", r.Session.AccountId, "Date", DateTime.UtcNow))));
-        R("GET Core/Comments/NodeJob/{nodeJobId}", r => L("core/comments", Eq("NodeJobId", r.P["nodeJobId"])));
+        R("GET Core/Comments/NodeJob/{nodeJobId}", r => O("Comments", L("core/comments", Eq("NodeJobId", r.P["nodeJobId"])), "Accounts", L("admin/accounts")));
         R("POST Core/NodeFiles/Node/{nodeId}", UploadFile);
         R("GET Core/NodeFiles/Node/{nodeId}", r => L("core/nodefiles", Eq("NodeId", r.P["nodeId"])));
 
@@ -187,6 +194,8 @@ public sealed class Api
         R("PUT Data/MeasurePoints/{id}/Totals", r => Find("core/measurepoints", r.Id()) ?? SaveTotals(r.Id(), r.B["TotalsRecordObjects"], r));
         R("PUT Data/MeasurePoints/{id}/Totals/Get", r => Find("core/measurepoints", r.Id())
             ?? O("Totals", InPeriod(_s.Dated("data/" + r.Id() + "/512"), (DateTime)r.B["StartDate"], (DateTime)r.B["EndDate"]), "DataParametersUnit", new JArray()));
+        R("PUT Data/MeasurePoints/{id}/Totals/Get/{start}/{end}", r => Find("core/measurepoints", r.Id())
+            ?? O("Totals", InPeriod(_s.Dated("data/" + r.Id() + "/512"), r.Date("start"), r.Date("end")), "DataParametersUnit", new JArray()));
         R("PUT Data/MeasurePoints/{id}/Totals/Delete", r => DeleteDated("data/" + r.Id() + "/512", r.A));
         R("GET Data/LastData/MeasurePoint/{id}", r => Find("core/measurepoints", r.Id()) ?? O("LastData", new JArray(LastData(r.Id()))));
         R("GET Data/LastData/MeasurePoint/{id}/Info", r => Find("core/measurepoints", r.Id()) ?? O("Archives", new JObject()));
@@ -248,6 +257,8 @@ public sealed class Api
         R("POST Core/MeasurePoints/{id}/AutoPoll", SetAutoPoll);
         R("POST Poll/PollTasks/{id}/Start", r => StartPoll(r, r.Id()));
         R("POST Poll/PollTasks/{id}/Stop", r => Find("poll/polltasks", r.Id()));
+        R("GET Poll/PollPorts", r => new JArray(L("poll/pollports", e => r.Q("linkType") == null || Eq("CommLinkType", r.Q("linkType"))(e)).Select(p =>
+            { var sessions = L("poll/pollsessions", Eq("PollPortId", p["Id"])); return O("Port", p, "PollPortSessions", sessions, "PollSessionCount", sessions.Count, "ConnectedModemsCount", 0); })));
         R("GET Poll/PollPorts/Statistics", r => new JArray());
         R("GET Poll/PollPorts/Status", r => new JArray());
         R("GET Poll/PollPorts/{id}/Statistics/{start}/{end}", r => O("Statistics", new JArray(), "PollSessions", Period("poll/pollsessions", "StartDateTime", r, Eq("PollPortId", r.P["id"])), "Nodes", new JArray()));
@@ -262,11 +273,13 @@ public sealed class Api
         R("PUT Poll/ServiceCommands/Online/{gprsClientId}", r => Set("poll/servicecommands/online/" + r.P["gprsClientId"], r.Body));
 
         // Отчеты и задания рассылки отчетов.
+        R("PUT Reporting/Reports", r => L("reporting/reports", e => r.A.Count == 0 || r.A.Any(x => x.ToString() == e["Id"].ToString())));
         R("POST Reporting/ReportTemplates", r => { int id = Create(r, "reporting/reporttemplates"); return Saved(id, "ReportTemplate", r.B); });
         R("PUT Reporting/ReportTemplates/New", r => new JObject());
         R("PUT Reporting/ReportTemplates/{id}", r => _s.Replace("reporting/reporttemplates", r.Id(), r.B) ? Saved(r.Id(), "ReportTemplate", r.B) : NotFound("reporting/reporttemplates", r.Id()));
+        R("GET Tasks/AutoReportingTasks", r => new JArray(_s.Records("tasks/autoreportingtasks").Select(t => O("Task", t["Task"], "Report", TaskReport(t)))));
         R("GET Tasks/AutoReportingTasks/{id}", r => { var t = _s.Find("tasks/autoreportingtasks", r.Id());
-            return t == null ? NotFound("tasks/autoreportingtasks", r.Id()) : O("Task", t["Task"], "Report", null, "Nodes", L("core/nodes", e => (t["NodeIds"] as JArray)?.Any(x => x.ToString() == e["Id"].ToString()) == true),
+            return t == null ? NotFound("tasks/autoreportingtasks", r.Id()) : O("Task", t["Task"], "Report", TaskReport(t), "Nodes", L("core/nodes", e => (t["NodeIds"] as JArray)?.Any(x => x.ToString() == e["Id"].ToString()) == true),
                 "EmailAccounts", new JArray(), "TelegramAccounts", new JArray(), "NodeGroups", new JArray()); });
     }
 
@@ -468,6 +481,53 @@ public sealed class Api
         return O("OneTimePasswordRequired", false, "Token", s.Token, "TokenExpiration", DateTime.UtcNow.AddDays(1));
     }
 
+    /// <summary>
+    /// Параметры системы: сохраненные разделы, недостающие - пустые (значения по умолчанию), как у сервера с новой базой.
+    /// Изменение (changes) заменяет только присланные разделы: SDK шлет лишь измененные.
+    /// </summary>
+    private JObject SystemParameters(JObject changes)
+    {
+        lock (this)
+        {
+            var all = _s.Value("admin/systemparameters") as JObject ?? new JObject();
+            var sections = all["SystemParameters"] as JObject ?? new JObject();
+            foreach (var p in (changes?["SystemParameters"] as JObject)?.Properties() ?? Enumerable.Empty<JProperty>())
+            {
+                if (p.Value.Type != JTokenType.Null) { sections[p.Name] = p.Value; }
+            }
+            foreach (var name in new[] { "BackupDatabase", "Calculation", "DatabaseMaintenance", "Diag", "GsmModem", "Log", "Messaging", "Notification", "Other",
+                "Poll", "Update", "Security", "BadValuesThreshold", "Gui", "DefaultDisplayUnits", "DefaultMeasurePointParameters", "DefaultNodeParameters", "Server" })
+            {
+                if (sections[name] is not JObject) { sections[name] = new JObject(); }
+            }
+            var paths = new List<string> { "DatabaseMaintenance/ConsumptionData", "DatabaseMaintenance/TotalsData", "Log/SystemLog", "Messaging/SmsGate", "Diag/IncidentsLifeTime",
+                "BadValuesThreshold/SystemsBadValuesThresholds/ElectricityBadValuesThreshold/ElectricityQualityBadValuesThresholds[]" };
+            foreach (var system in new[] { "Steam", "Heat", "Control", "HotWater", "ColdWater", "Sewage", "Gas", "Electricity" })
+            {
+                paths.Add("BadValuesThreshold/SystemsBadValuesThresholds/" + system + "BadValuesThreshold/ConsumptionBadValuesThresholds[]");
+                paths.Add("DefaultDisplayUnits/SupplySystemsDefaultDisplayUnits/SystemsDefaultDisplayUnits/" + system);
+            }
+            foreach (var path in paths)
+            {
+                JToken at = sections;
+                foreach (var name in path.Split('/'))
+                {
+                    var key = name.TrimEnd('[', ']');
+                    if (at[key] == null || at[key].Type == JTokenType.Null) { at[key] = name.EndsWith("[]") ? new JArray() : new JObject(); }
+                    at = at[key];
+                }
+            }
+            all["SystemParameters"] = sections;
+            foreach (var (name, empty) in new (string, JToken)[] { ("DefaultNodeDiagParameters", new JArray()), ("DefaultMeasurePointDiagParameters", new JObject()) })
+            {
+                if (changes?[name] != null && changes[name].Type != JTokenType.Null) { all[name] = changes[name]; }
+                else if (all[name] == null || all[name].Type == JTokenType.Null) { all[name] = empty; }
+            }
+            _s.SetValue("admin/systemparameters", all);
+            return all;
+        }
+    }
+
     /// <summary>Завершает все сеансы учетной записи: маркеры удаляются, соединениям хаба уходит Disconnected(ByAdmin).</summary>
     private void Kick(int accountId)
     {
@@ -524,9 +584,24 @@ public sealed class Api
             new JArray(_s.Records("core/nodegroups").Where(g => (g["Nodes"] as JArray)?.Any(x => x.ToString() == id) == true).Select(Members)),
             "Equipment", L("core/equipment", Eq("NodeId", id)), "EquipmentModels", L("core/equipmentmodels"), "PollConnections", _s.Value("core/equipment/connections/" + id) ?? new JArray(),
             "Rooms", new JArray(), "RoomsMeasurePoints", new JArray(), "Signaling", new JArray(), "NodeSuppliers", new JArray(), "Suppliers", new JObject(), "DiagParams", new JArray(),
-            "NodeReports", new JArray(), "BalanceFormulas", new JArray(), "NodeAttributes", new JArray(),
+            "NodeReports", NodeReports(node), "BalanceFormulas", new JArray(), "NodeAttributes", new JArray(),
             "Territory", Store.Entity("core/territories", _s.Find("core/territories", (int?)node["TerritoryId"] ?? 0)));
     }
+
+    /// <summary>
+    /// Отчеты объекта учета: выбранные для него шаблоны (NodeReports при сохранении объекта), для прочих отчетов - их шаблон по умолчанию.
+    /// </summary>
+    private JArray NodeReports(JObject node)
+    {
+        var chosen = (node["NodeReports"] as JArray ?? new JArray()).OfType<JObject>().ToDictionary(x => x["ReportId"].ToString(), x => x["ReportTemplateId"]);
+        return new JArray(_s.Entities("reporting/reports").Select(report => (report, template: chosen.TryGetValue(report["Id"].ToString(), out var t) ? t : report["ReportTemplateId"]))
+            .Where(x => x.template != null && x.template.Type != JTokenType.Null)
+            .Select(x => O("Report", x.report, "Template", Store.Entity("reporting/reporttemplates", _s.Find("reporting/reporttemplates", (int)x.template))))
+            .Where(x => x["Template"].Type != JTokenType.Null));
+    }
+
+    /// <summary>Отчет, который формирует задание рассылки (ReportingSettings.ReportId).</summary>
+    private JObject TaskReport(JObject task) => Store.Entity("reporting/reports", _s.Find("reporting/reports", (int?)task["Task"]?["ReportingSettings"]?["ReportId"] ?? 0));
 
     /// <summary>Точка учета со связанными данными (GetMeasurePointResponseParameters).</summary>
     private object MeasurePoint(JObject mp)
@@ -545,7 +620,7 @@ public sealed class Api
     private JObject EquipmentList(Func<JObject, bool> filter, Req r) => O("List", L("core/equipment", e => filter(e) && (r.Qs("id").Length == 0 || r.Qs("id").Contains(e["Id"].ToString()))),
         "ModelList", L("core/equipmentmodels"), "Nodes", new JArray(), "NodeEquipment", new JArray());
 
-    private JObject NodeJobs(JArray jobs) => O("NodeJobList", jobs, "AccountList", new JArray(), "ResolutionList", new JArray(), "NodeJobTypeList", L("core/nodejobtypes"),
+    private JObject NodeJobs(JArray jobs) => O("NodeJobList", jobs, "AccountList", L("admin/accounts"), "ResolutionList", L("core/nodejobresolutions"), "NodeJobTypeList", L("core/nodejobtypes"),
         "IncidentList", new JArray(), "Nodes", new JObject(), "Metadata", new JArray());
 
     private static bool Active(JObject incident) => incident["IsClosed"]?.Type != JTokenType.Boolean || !(bool)incident["IsClosed"];
@@ -571,7 +646,8 @@ public sealed class Api
         var mp = Store.Entity("core/measurepoints", _s.Find("core/measurepoints", r.Id()));
         if (mp == null) { return NotFound("core/measurepoints", r.Id()); }
         var task = O("PollTask", O("Title", "Автоопрос: " + mp["Title"], "StartDate", DateTime.UtcNow, "EndDate", DateTime.MaxValue, "MaxAttempts", 1,
-            "MeasurePoints", new JArray(O("MeasurePointId", r.Id())), "AutoPoll", r.Body), "Nodes", new JArray(mp["NodeId"] ?? 0), "LinkType", mp["CommLinkType"] ?? 0);
+            "MeasurePoints", new JArray(O("MeasurePointId", r.Id())), "AutoPoll", r.Body,
+            "Schedule", (r.Body as JArray)?.FirstOrDefault()?["Schedule"] ?? r.B["Schedule"] ?? new JObject()), "Nodes", new JArray(mp["NodeId"] ?? 0), "LinkType", mp["CommLinkType"] ?? 0);
         var old = _s.Records("poll/polltasks").FirstOrDefault(t => PollsMeasurePoint(t, r.P["id"]));
         if (old == null) { _s.Add("poll/polltasks", task); }
         else { _s.Replace("poll/polltasks", (int)old["PollTask"]["Id"], task); }
