@@ -1,3 +1,4 @@
+// Заменитель (stand-in) API программы-клиента Rallatro.Client.exe, которой нет в репозитории: только члены, которые вызывают подключаемые модули.
 using System.Collections.Generic;
 
 namespace Rallatro.UI

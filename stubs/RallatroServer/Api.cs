@@ -1,3 +1,4 @@
+// Заменитель (stand-in) сервера Rallatro для SDK (см. Program.cs): не настоящий сервер, хранит все в памяти.
 using System.Globalization;
 using System.Runtime.InteropServices;
 using Microsoft.AspNetCore.SignalR;

@@ -1,3 +1,4 @@
+// Заменитель (stand-in) сервера Rallatro для SDK (см. Program.cs): не настоящий сервер, хранит все в памяти.
 using Microsoft.AspNetCore.SignalR;
 using Newtonsoft.Json.Linq;
 
