@@ -4,6 +4,7 @@ using Rallatro.Models;
 using Rallatro.Serialization.Extensions;
 using Rallatro.Utils;
 using Responses = Rallatro.Interop;
+using SystemLogRecord = Rallatro.Administration.SystemLogRecord;
 
 namespace Rallatro.Poll
 {

@@ -37,6 +37,14 @@ public sealed class Api
     private static readonly Dictionary<string, int> DataTypes = new(StringComparer.OrdinalIgnoreCase)
     { ["Current"] = 4, ["Interval"] = 16, ["Month"] = 32, ["Day"] = 64, ["Hour"] = 128, ["PowerProfile"] = 256, ["Totals"] = 512 };
 
+    /// <summary>Имена значений ReportType и ReportEntity (индекс - значение), в которых SDK передает фильтры отчетов.</summary>
+    private static readonly string[] ReportTypes = ("None ParametersSheet Act Summary MeasurePointConsumptionParameters Balance FixedNodes CommunalMeasurePointSummary SystemState "
+        + "NodePassport BalanceGroup NodeJob Calibration WorkOrder NodeMeasurePointSummary NodeSection Register BalanceSummary SummaryInterval EquipmentSummary IncidentSummary "
+        + "CompareMeasurePointConsumption CompareNodeConsumption RaisingOn Dispose RepeatedPermit Failure Check FirstPermit LowQualityWater LowQualityHotWater FirstPermitForNode "
+        + "RepeatedPermitForNode MeasurePointSummaryAdmissionDate SummaryWorkOrder AccountSummaryActivity Json DriversSummary Energy Doer Complaint FlatDeviceSummary LogEvents").Split(' ');
+
+    private static readonly string[] ReportEntities = "None MeasurePoint Node Room House Device System BalanceGroup NodeJob".Split(' ');
+
     public Api(Store store)
     {
         _s = store;
@@ -97,7 +105,7 @@ public sealed class Api
         // Объекты учета, группы, секции, точки учета.
         R("POST Core/Nodes", r => { int id = Create(r, "core/nodes"); SetGroups(id, r.B["NodeGroups"]); return Saved(id, "Number", Number("core/nodes", "Number", id)); });
         R("PUT Core/Nodes/{id}", r => { if (!_s.Replace("core/nodes", r.Id(), r.B)) { return NotFound("core/nodes", r.Id()); }
-            SetGroups(r.Id(), r.B["NodeGroups"]); return Saved(r.Id(), "Number", Number("core/nodes", "Number", r.Id())); });
+            SetGroups(r.Id(), r.B["NodeGroups"]); BindEquipment(r.Id(), r.B["Equipment"]?["Equipment"]); return Saved(r.Id(), "Number", Number("core/nodes", "Number", r.Id())); });
         R("PUT Core/Nodes/{id}/Equipment", r => Find("core/nodes", r.Id()) ?? Each(r.B["Equipment"], e => _s.Patch("core/equipment", e, O("NodeId", r.Id()))) ?? Saved(r.Id()));
         R("PUT Core/Nodes/{id}/ResponsiblePerson", r => _s.Patch("core/nodes", r.Id(), r.B) == null ? NotFound("core/nodes", r.Id()) : Saved(r.Id()));
         R("POST Core/Nodes/{id}/Seasons", r => Find("core/nodes", r.Id()) ?? Append("core/nodes/seasons/" + r.Id(), r.Body));
@@ -134,15 +142,16 @@ public sealed class Api
         R("PUT Core/MeasurePoints", r => { var group = r.Q("nodeGroupId");
             var members = group == null ? null : Members(_s.Find("core/nodegroups", int.Parse(group)) ?? new JObject())["Members"].Select(x => x.ToString()).ToHashSet();
             return MeasurePoints(e => (Ids(r).Length == 0 || Ids(r).Contains(e["Id"].ToString())) && (members == null || members.Contains(e["NodeId"]?.ToString() ?? ""))); });
-        R("GET Core/MeasurePoints/{id}", r => MeasurePoint(Store.Entity("core/measurepoints", _s.Find("core/measurepoints", r.Id()))) ?? NotFound("core/measurepoints", r.Id()));
-        R("GET Core/MeasurePoints/Number/{number}", r => MeasurePoint(_s.Entities("core/measurepoints").FirstOrDefault(Eq("ServiceNumber", r.P["number"]))) ?? new Fail(404, 1000, "Точка учета не найдена"));
+        R("GET Core/MeasurePoints/{id}", r => MeasurePoint(_s.Find("core/measurepoints", r.Id())) ?? NotFound("core/measurepoints", r.Id()));
+        R("GET Core/MeasurePoints/Number/{number}", r => MeasurePoint(_s.Records("core/measurepoints").FirstOrDefault(x => Eq("ServiceNumber", r.P["number"])(Store.Entity("core/measurepoints", x))))
+            ?? new Fail(404, 1000, "Точка учета не найдена"));
         R("POST Core/MeasurePoints/{id}/Move/{nodeId}", r => _s.Patch("core/measurepoints", r.Id(), r.Q("newTitle") == null ? O("NodeId", r.Id("nodeId"))
             : O("NodeId", r.Id("nodeId"), "Title", r.Q("newTitle"))) == null ? NotFound("core/measurepoints", r.Id()) : null);
         R("GET Core/MeasurePoints/Equipment", r => O("MeasurePoints", L("core/measurepoints", e => Eq("DeviceId", r.Q("equipmentId"))(e) || Eq("CounterId", r.Q("equipmentId"))(e)), "EquipmentUsage", new JArray()));
         R("PUT Core/MeasurePoints/{id}/Sensors", r => Find("core/measurepoints", r.Id()) ?? Set("core/measurepoints/sensors/" + r.Id(), r.Body));
-        R("GET Core/DetailedState/Nodes/{nodeId}", r => new JArray(L("core/nodes", Eq("Id", r.P["nodeId"])).Select(n => O("State", n["State"] ?? 0, "MeasurePointServicingStatusStates", new JArray()))));
-        R("GET Core/DetailedState/MeasurePoints/{id}", r => new JArray(L("core/measurepoints", Eq("Id", r.P["id"])).Select(e => O("Id", e["Id"], "State", e["State"] ?? 0,
-            "ServicingStatusId", e["ServicingStatusId"], "LastDataDate", (LastData((int)e["Id"])["Consumption"] as JObject)?["DateTime"]))));
+        R("GET Core/DetailedState/Nodes/{nodeId}", r => new JArray(L("core/nodes", Eq("Id", r.P["nodeId"])).OfType<JObject>().Select(NodeState)));
+        R("GET Core/DetailedState/MeasurePoints/{id}", r => new JArray(L("core/measurepoints", Eq("Id", r.P["id"])).Select(e => (e, last: LastData((int)e["Id"])["Consumption"] as JObject))
+            .Select(x => O("Id", x.e["Id"], "State", x.e["State"] ?? 0, "ServicingStatusId", x.e["ServicingStatusId"], "LastDataDate", x.last?["DateTime"], "LastDataType", x.last?["DataType"]))));
         R("GET Core/DetailedState/Rooms/{roomId}", r => O("State", Store.Entity("communal/rooms", _s.Find("communal/rooms", r.Id("roomId")))?["State"] ?? 0, "MeasurePointServicingStatusStates", new JArray()));
         R("GET Core/ContractConsumption/Node/{id}", r => _s.Value("core/contractconsumption/node/" + r.Id()) ?? new JObject());
         R("PUT Core/ContractConsumption/Node/{id}", r => Set("core/contractconsumption/node/" + r.Id(), r.Body));
@@ -152,12 +161,14 @@ public sealed class Api
         R("GET Core/ContractConsumption/Node/{id}/Analysis/{dataType}/{start}/{end}", r => O("SystemContractAnalysis", new JObject()));
 
         // Оборудование.
-        R("POST Core/EquipmentModels", r => { var mods = r.B["Modifications"] as JArray ?? new JArray(); r.B["Modifications"] = mods;
-            foreach (JObject m in mods) { m["Id"] = _s.Add("core/equipmentmodifications", (JObject)m.DeepClone()); }
-            return Saved(Create(r, "core/equipmentmodels"), "ModificationIds", new JArray(mods.Select(m => m["Id"]))); });
+        R("POST Core/EquipmentModels", r => { var ids = Modifications(r.B, null); return Saved(Create(r, "core/equipmentmodels"), "ModificationIds", ids); });
+        R("PUT Core/EquipmentModels/{id}", r => { var ids = Modifications(r.B, _s.Find("core/equipmentmodels", r.Id()));
+            return _s.Replace("core/equipmentmodels", r.Id(), r.B) ? Saved(r.Id(), "ModificationIds", ids) : NotFound("core/equipmentmodels", r.Id()); });
         R("POST Core/Equipment", r => Saved(Create(r, "core/equipment", r.Q("nodeId") == null ? null : O("NodeId", int.Parse(r.Q("nodeId"))))));
+        R("PUT Core/Equipment/{id}", r => { if (_s.Find("core/equipment", r.Id())?["NodeId"] is JToken node) { r.B["NodeId"] = node; }
+            return _s.Replace("core/equipment", r.Id(), r.B) ? Saved(r.Id()) : NotFound("core/equipment", r.Id()); });
         R("GET Core/Equipment", r => EquipmentList(_ => true, r));
-        R("GET Core/Equipment/Node/{nodeId}", r => EquipmentList(Eq("NodeId", r.P["nodeId"]), r));
+        R("GET Core/Equipment/Node/{nodeId}", r => EquipmentList(OnNode(r.P["nodeId"]), r));
         R("GET Core/Equipment/NodeGroup/{id}", r => { var nodes = (_s.Find("core/nodegroups", r.Id())?["Nodes"] as JArray)?.Select(x => x.ToString()).ToHashSet() ?? new HashSet<string>();
             return EquipmentList(e => nodes.Contains(e["NodeId"]?.ToString() ?? ""), r); });
         R("GET Core/Equipment/{id}", r => { var e = Store.Entity("core/equipment", _s.Find("core/equipment", r.Id())); if (e == null) { return NotFound("core/equipment", r.Id()); }
@@ -176,7 +187,7 @@ public sealed class Api
         R("POST Core/GprsModems/{id}/Call", r => Find("core/equipment", r.Id()));
 
         // Работы на объектах и комментарии к ним.
-        R("GET Core/NodeJobs", r => NodeJobs(L("core/nodejobs", e => r.Q("getNotCompleted") != "true" || e["FactEndDate"] == null || e["FactEndDate"].Type == JTokenType.Null)));
+        R("GET Core/NodeJobs", r => NodeJobs(L("core/nodejobs", e => !string.Equals(r.Q("getNotCompleted"), "true", StringComparison.OrdinalIgnoreCase) || e["FactEndDate"] == null || e["FactEndDate"].Type == JTokenType.Null)));
         R("GET Core/NodeJobs/{id}", r => Find("core/nodejobs", r.Id()) ?? NodeJobs(L("core/nodejobs", Eq("Id", r.P["id"]))));
         R("GET Core/NodeJobs/Incident/{incidentId}", r => NodeJobs(L("core/nodejobs", Eq("IncidentId", r.P["incidentId"]))));
         R("PUT Core/NodeJobs/{id}/State", r => _s.Patch("core/nodejobs", r.Id(), r.B) == null ? NotFound("core/nodejobs", r.Id()) : null);
@@ -237,6 +248,7 @@ public sealed class Api
             "ContractConsumption", new JArray(), "DiagParams", new JArray()));
         R("GET Inventory/Files/{id}/Download", r => Find("inventory/files", r.Id()) ?? O("File", Store.Entity("inventory/files", _s.Find("inventory/files", r.Id())), "DownloadKey", r.P["id"]));
         R("GET Downloads/{key}", r => (object)(_s.Value("downloads/" + r.P["key"]) as JValue)?.Value<byte[]>() ?? new Fail(404, 1000, "Файл не найден"));
+        R("GET Inventory/Inspectors", r => O("Inspectors", L("inventory/inspectors"), "Suppliers", L("inventory/suppliers")));
         R("GET Inventory/Files", r => O("Files", L("inventory/files"), "Tags", new JArray()));
         R("GET Poll/SummaryCurrentsMonitor/{profileId}", r => _s.Value("poll/summarycurrentsmonitor/" + r.P["profileId"]) ?? O("MeasurePointParameters", new JArray(), "MaxTimeDiff", 0));
         R("PUT Poll/SummaryCurrentsMonitor/{profileId}", r => Set("poll/summarycurrentsmonitor/" + r.P["profileId"], r.Body));
@@ -274,7 +286,8 @@ public sealed class Api
         R("PUT Poll/ServiceCommands/Online/{gprsClientId}", r => Set("poll/servicecommands/online/" + r.P["gprsClientId"], r.Body));
 
         // Отчеты и задания рассылки отчетов.
-        R("PUT Reporting/Reports", r => L("reporting/reports", e => r.A.Count == 0 || r.A.Any(x => x.ToString() == e["Id"].ToString())));
+        R("PUT Reporting/Reports", r => L("reporting/reports", e => (r.A.Count == 0 || r.A.Any(x => x.ToString() == e["Id"].ToString())) && ReportFilter(r, "Entity")(e)));
+        R("GET Reporting/ReportTemplates", r => L("reporting/reporttemplates", ReportFilter(r, "ReportEntity")));
         R("POST Reporting/ReportTemplates", r => { int id = Create(r, "reporting/reporttemplates"); return Saved(id, "ReportTemplate", r.B); });
         R("PUT Reporting/ReportTemplates/New", r => new JObject());
         R("PUT Reporting/ReportTemplates/{id}", r => _s.Replace("reporting/reporttemplates", r.Id(), r.B) ? Saved(r.Id(), "ReportTemplate", r.B) : NotFound("reporting/reporttemplates", r.Id()));
@@ -583,7 +596,7 @@ public sealed class Api
         var id = node["Id"].ToString();
         return O("Node", node, "MeasurePoints", L("core/measurepoints", Eq("NodeId", id)), "NodeGroupResponseParameters",
             new JArray(_s.Records("core/nodegroups").Where(g => (g["Nodes"] as JArray)?.Any(x => x.ToString() == id) == true).Select(Members)),
-            "Equipment", L("core/equipment", Eq("NodeId", id)), "EquipmentModels", L("core/equipmentmodels"), "PollConnections", _s.Value("core/equipment/connections/" + id) ?? new JArray(),
+            "Equipment", L("core/equipment", OnNode(id)), "EquipmentModels", L("core/equipmentmodels"), "PollConnections", _s.Value("core/equipment/connections/" + id) ?? new JArray(),
             "Rooms", new JArray(), "RoomsMeasurePoints", new JArray(), "Signaling", new JArray(), "NodeSuppliers", new JArray(), "Suppliers", new JObject(), "DiagParams", new JArray(),
             "NodeReports", NodeReports(node), "BalanceFormulas", new JArray(), "NodeAttributes", new JArray(),
             "Territory", Store.Entity("core/territories", _s.Find("core/territories", (int?)node["TerritoryId"] ?? 0)));
@@ -604,22 +617,107 @@ public sealed class Api
     /// <summary>Отчет, который формирует задание рассылки (ReportingSettings.ReportId).</summary>
     private JObject TaskReport(JObject task) => Store.Entity("reporting/reports", _s.Find("reporting/reports", (int?)task["Task"]?["ReportingSettings"]?["ReportId"] ?? 0));
 
-    /// <summary>Точка учета со связанными данными (GetMeasurePointResponseParameters).</summary>
-    private object MeasurePoint(JObject mp)
+    /// <summary>
+    /// Точка учета со связанными данными (GetMeasurePointResponseParameters): прибор с его подключениями, привязка к прибору
+    /// (каналы, ячейки, адреса) и атрибуты - из сохраненной точки учета, задания автоопроса точки.
+    /// </summary>
+    private object MeasurePoint(JObject record)
     {
-        if (mp == null) { return null; }
+        if (record == null) { return null; }
+        var mp = (JObject)Store.Entity("core/measurepoints", record).DeepClone();
         var node = Store.Entity("core/nodes", _s.Find("core/nodes", (int?)mp["NodeId"] ?? 0));
-        return O("MeasurePoint", mp, "Node", node, "Channels", new JArray(), "Cells", new JArray(), "AddressMap", new JArray(), "PollTaskList", L("poll/polltasks", Eq("MeasurePointId", mp["Id"])),
+        var link = record["Device"] as JObject ?? new JObject();
+        if (Store.Entity("core/equipment", _s.Find("core/equipment", (int?)mp["DeviceId"] ?? 0))?.DeepClone() is JObject device)
+        {
+            if (device["PollSettings"] is not JObject poll) { device["PollSettings"] = poll = new JObject(); }
+            poll["Connections"] = new JArray(((_s.Value("core/equipment/connections/" + mp["NodeId"]) as JArray) ?? new JArray())
+                .Where(c => (c["EquipmentIdList"] as JArray)?.Any(x => x.ToString() == device["Id"].ToString()) == true));
+            mp["Device"] = device;
+            mp["DeviceEquipmentModel"] = Store.Entity("core/equipmentmodels", _s.Find("core/equipmentmodels", (int?)device["EquipmentModelId"] ?? 0));
+        }
+        JArray Bound(string name) => new((link[name] as JArray ?? new JArray()).Select(x => { var b = (JObject)x.DeepClone(); b["MeasurePointId"] = mp["Id"]; b["EquipmentId"] = link["DeviceId"]; return b; }));
+        var channels = new JArray(new[] { ("SupplyChannelNumber", 1), ("ReturnChannelNumber", 2) }.Where(x => link[x.Item1]?.Type == JTokenType.Integer && (int)link[x.Item1] > 0)
+            .Select(x => O("EquipmentId", link["DeviceId"], "HeatLeadIn", link["HeatLeadIn"] ?? 0, "ChannelNumber", link[x.Item1], "Pipe", x.Item2, "MeasurePointId", mp["Id"])));
+        return O("MeasurePoint", mp, "Node", node, "Channels", channels, "Cells", Bound("Cells"), "AddressMap", Bound("AddressMap"),
+            "PollTaskList", new JArray(_s.Records("poll/polltasks").Where(t => PollsMeasurePoint(t, mp["Id"].ToString())).Select(t => t["PollTask"])),
             "HeatLoss", new JArray(), "AvailableReportTemplates", L("reporting/reporttemplates"), "SensorList", new JArray(), "Reports", new JArray(),
             "ReportsWithAvailableReportTemplates", new JArray(), "PollPorts", L("poll/pollports"), "IsHeatingSeason", node?["IsHeatingSeason"] ?? false,
-            "NodeEquipment", O("List", L("core/equipment", Eq("NodeId", mp["NodeId"])), "ModelList", L("core/equipmentmodels"), "Nodes", new JArray(), "NodeEquipment", new JArray()));
+            "NodeEquipment", EquipmentList(OnNode(mp["NodeId"])), "Attributes", record["MeasurePointCustomAttributes"] as JArray ?? new JArray());
     }
 
     private JObject MeasurePoints(Func<JObject, bool> filter) => O("MeasurePoints", L("core/measurepoints", filter), "LastConsumption", new JArray(),
         "Equipment", new JArray(), "EquipmentModels", new JArray(), "Customers", new JArray());
 
-    private JObject EquipmentList(Func<JObject, bool> filter, Req r) => O("List", L("core/equipment", e => filter(e) && (r.Qs("id").Length == 0 || r.Qs("id").Contains(e["Id"].ToString()))),
-        "ModelList", L("core/equipmentmodels"), "Nodes", new JArray(), "NodeEquipment", new JArray());
+    private JObject EquipmentList(Func<JObject, bool> filter, Req r = null)
+    {
+        var list = L("core/equipment", e => filter(e) && (r == null || r.Qs("id").Length == 0 || r.Qs("id").Contains(e["Id"].ToString())));
+        var ids = list.Select(e => e["Id"].ToString()).ToHashSet();
+        return O("List", list, "ModelList", L("core/equipmentmodels"), "Nodes", new JArray(), "NodeEquipment", new JArray(NodeEquipment().Where(x => ids.Contains(x["EquipmentId"].ToString()))));
+    }
+
+    /// <summary>
+    /// Связи объектов учета с оборудованием (NodeEquipment): объект, для которого оборудование создано (NodeId), и объекты, к которым
+    /// общее оборудование привязано изменением объекта учета (BindEquipment).
+    /// </summary>
+    private JArray NodeEquipment() => new(_s.Entities("core/equipment").Where(e => e["NodeId"]?.Type == JTokenType.Integer).Select(e => O("NodeId", e["NodeId"], "EquipmentId", e["Id"]))
+        .Concat(_s.Value("core/nodeequipment") as JArray ?? new JArray()).Distinct(JToken.EqualityComparer));
+
+    /// <summary>Оборудование, привязанное к объекту учета.</summary>
+    private Func<JObject, bool> OnNode(object nodeId)
+    {
+        var ids = NodeEquipment().Where(x => x["NodeId"].ToString() == nodeId?.ToString()).Select(x => x["EquipmentId"].ToString()).ToHashSet();
+        return e => ids.Contains(e["Id"].ToString());
+    }
+
+    /// <summary>Оборудование объекта учета из запроса изменения объекта (EditNodeEquipmentRequest): список заменяет прежние привязки к нему.</summary>
+    private void BindEquipment(int nodeId, JToken equipment)
+    {
+        if (equipment is not JArray ids) { return; }
+        lock (this)
+        {
+            var links = ((_s.Value("core/nodeequipment") as JArray) ?? new JArray()).Where(x => (int)x["NodeId"] != nodeId);
+            _s.SetValue("core/nodeequipment", new JArray(links.Concat(ids.Select(id => O("NodeId", nodeId, "EquipmentId", id)))));
+        }
+    }
+
+    /// <summary>Модификации модели оборудования из запроса (новым присваиваются идентификаторы) или, если их в запросе нет, сохраненные.</summary>
+    private JArray Modifications(JObject model, JObject saved)
+    {
+        var mods = model["Modifications"] as JArray ?? saved?["Modifications"] as JArray ?? new JArray();
+        foreach (var m in mods.OfType<JObject>().Where(m => m["Id"]?.Type != JTokenType.Integer || (int)m["Id"] <= 0)) { m["Id"] = _s.Add("core/equipmentmodifications", (JObject)m.DeepClone()); }
+        model["Modifications"] = mods;
+        return new JArray(mods.Select(m => m["Id"]));
+    }
+
+    /// <summary>
+    /// Детальное состояние объекта учета (NodeStateResponseParameters) по сохраненным данным: открытые нештатные ситуации по важности,
+    /// просроченные работы, оборудование с истекшей или истекающей (Notification.CalibrationNotifyDayCount дней) поверкой, точки учета по статусам обслуживания.
+    /// </summary>
+    private JObject NodeState(JObject node)
+    {
+        var id = node["Id"].ToString();
+        var now = DateTime.UtcNow;
+        var incidents = L("incidents", e => Active(e) && Eq("NodeId", id)(e));
+        var days = (int?)(_s.Value("admin/systemparameters") as JObject)?["SystemParameters"]?["Notification"]?["CalibrationNotifyDayCount"] ?? 0;
+        var calibrations = L("core/equipment", OnNode(id)).Select(e => e["ScheduledCalibrationDate"]).Where(d => d?.Type == JTokenType.Date).Select(d => (DateTime)d).ToList();
+        return O("Id", node["Id"], "State", node["State"] ?? 0,
+            "WarningIncidentCount", incidents.Count(e => e["Importance"]?.ToString() is "2" or "Warning"),
+            "CriticalIncidentCount", incidents.Count(e => e["Importance"]?.ToString() is "4" or "Critical"),
+            "OverdueJobCount", L("core/nodejobs", e => Eq("NodeId", id)(e) && e["FactEndDate"]?.Type is null or JTokenType.Null && (DateTime?)e["ScheduledEndDate"] < now).Count,
+            "OverdueEquipmentCalibrationCount", calibrations.Count(d => d < now), "DueEquipmentCalibrationCount", calibrations.Count(d => d >= now && d < now.AddDays(days)),
+            "MeasurePointServicingStatusStates", new JArray(L("core/measurepoints", Eq("NodeId", id)).GroupBy(m => (int?)m["ServicingStatusId"] ?? 0)
+                .Select(g => O("ServicingStatusId", g.Key, "MeasurePointCount", g.Count(), "MeasurePointTitle", g.First()["Title"]))));
+    }
+
+    /// <summary>Фильтр отчетов и шаблонов по типу и сущности из строки запроса (имя или число значения; All - любые).</summary>
+    private static Func<JObject, bool> ReportFilter(Req r, string entityField) =>
+        e => Is(e["ReportType"], r.Q("reportType"), ReportTypes) && Is(e[entityField], r.Q("reportEntity"), ReportEntities);
+
+    private static bool Is(JToken value, string wanted, string[] names)
+    {
+        string Number(string v) => Array.IndexOf(names, v) is var i and >= 0 ? i.ToString(CultureInfo.InvariantCulture) : v;
+        return wanted == null || wanted == "All" || wanted == "255" || Number(value?.ToString()) == Number(wanted);
+    }
 
     private JObject NodeJobs(JArray jobs) => O("NodeJobList", jobs, "AccountList", L("admin/accounts"), "ResolutionList", L("core/nodejobresolutions"), "NodeJobTypeList", L("core/nodejobtypes"),
         "IncidentList", new JArray(), "Nodes", new JObject(), "Metadata", new JArray());
@@ -628,30 +726,45 @@ public sealed class Api
 
     private HashSet<string> RoomsOf(string houseId) => _s.Entities("communal/rooms").Where(Eq("HouseId", houseId)).Select(x => x["Id"].ToString()).ToHashSet();
 
-    /// <summary>Запуск опроса: настоящий сервер опрашивает прибор; здесь запуск записывается как сеанс опроса без данных.</summary>
+    /// <summary>
+    /// Запуск опроса: настоящий сервер опрашивает прибор; здесь запуск записывается как сеанс опроса без данных (на порту опроса подключения задания),
+    /// и подписчикам журнала опроса уходит его строка.
+    /// </summary>
     private object StartPoll(Req r, int taskId)
     {
         var task = _s.Find("poll/polltasks", taskId);
         if (task == null) { return NotFound("poll/polltasks", taskId); }
-        _s.Add("poll/pollsessions", O("StartDateTime", DateTime.UtcNow, "EndDateTime", DateTime.UtcNow, "TaskId", taskId, "NodeId", task["Nodes"]?.FirstOrDefault(),
-            "OriginatorAccountId", r.Session.AccountId, "TaskTitle", task["PollTask"]?["Title"] ?? "", "CommLinkType", task["LinkType"] ?? 0));
+        var connection = ((_s.Value("core/equipment/connections/" + task["Nodes"]?.FirstOrDefault()) as JArray) ?? new JArray())
+            .FirstOrDefault(c => c["Id"]?.ToString() == task["PollTask"]?["PollConnectionId"]?.ToString());
+        int id = _s.Add("poll/pollsessions", O("StartDateTime", DateTime.UtcNow, "EndDateTime", DateTime.UtcNow, "TaskId", taskId, "NodeId", task["Nodes"]?.FirstOrDefault(),
+            "OriginatorAccountId", r.Session.AccountId, "TaskTitle", task["PollTask"]?["Title"] ?? "", "CommLinkType", task["LinkType"] ?? 0, "PollPortId", connection?["PollPortId"]));
+        _s.NotifyPollLog(id, O("DateTime", DateTime.UtcNow, "Importance", 4, "Message", "Опрос не выполнен: заменитель сервера не опрашивает приборы", "PollSessionId", id));
         return null;
     }
 
     private static bool PollsMeasurePoint(JObject task, string measurePointId) =>
         (task["PollTask"]?["MeasurePoints"] as JArray)?.Any(m => m["MeasurePointId"]?.ToString() == measurePointId) == true;
 
-    /// <summary>Настройки автоопроса точки учета: настоящий сервер строит по ним задание опроса; здесь задание хранит присланные настройки.</summary>
+    /// <summary>
+    /// Настройки автоопроса точки учета (SetMeasurePointAutoPollRequest): настоящий сервер строит по ним задания опроса; здесь каждое расписание
+    /// становится заданием опроса точки учета по своему подключению (PollTask с PollTaskMeasurePoint), прежние задания точки удаляются.
+    /// </summary>
     private object SetAutoPoll(Req r)
     {
         var mp = Store.Entity("core/measurepoints", _s.Find("core/measurepoints", r.Id()));
         if (mp == null) { return NotFound("core/measurepoints", r.Id()); }
-        var task = O("PollTask", O("Title", "Автоопрос: " + mp["Title"], "StartDate", DateTime.UtcNow, "EndDate", DateTime.MaxValue, "MaxAttempts", 1,
-            "MeasurePoints", new JArray(O("MeasurePointId", r.Id())), "AutoPoll", r.Body,
-            "Schedule", (r.Body as JArray)?.FirstOrDefault()?["Schedule"] ?? r.B["Schedule"] ?? new JObject()), "Nodes", new JArray(mp["NodeId"] ?? 0), "LinkType", mp["CommLinkType"] ?? 0);
-        var old = _s.Records("poll/polltasks").FirstOrDefault(t => PollsMeasurePoint(t, r.P["id"]));
-        if (old == null) { _s.Add("poll/polltasks", task); }
-        else { _s.Replace("poll/polltasks", (int)old["PollTask"]["Id"], task); }
+        foreach (var old in _s.Records("poll/polltasks").Where(t => PollsMeasurePoint(t, r.P["id"]))) { _s.Remove("poll/polltasks", (int)old["PollTask"]["Id"]); }
+        foreach (var a in r.B["Schedules"] ?? new JArray())
+        {
+            var schedule = a["TaskSchedule"] as JObject ?? new JObject();
+            _s.Add("poll/polltasks", O("PollTask", O("Title", "Автоопрос: " + mp["Title"], "StartDate", DateTime.UtcNow, "EndDate", DateTime.MaxValue,
+                "Type", a["IsGprsControllerStartedTask"]?.Type == JTokenType.Boolean && (bool)a["IsGprsControllerStartedTask"] ? 3 : 0, "PollConnectionId", a["PollConnectionId"] ?? 0,
+                "MaxAttempts", schedule["MaxAttempts"] ?? 1, "NextAttemptDelay", schedule["NextAttemptDelay"] ?? 0, "AttemptsWindowMinutes", schedule["AttemptsWindowMinutes"],
+                "Schedule", schedule["Schedule"] ?? new JObject(), "PollInstantInterval", a["ContinuousCurrentPollInterval"] ?? 0,
+                "MeasurePoints", new JArray(O("MeasurePointId", r.Id(), "RequestedDataMask", a["RequestedDataMask"] ?? 0, "PerformTimeCorrection", a["PerformTimeCorrection"] ?? false,
+                    "AutoPollStartDate", a["StartAutoPollDate"], "IsDefault", a["IsDefault"] ?? false, "StartIfDefaultFailed", a["StartIfDefaultFailed"] ?? false,
+                    "IsContinuous", a["IsContinuous"] ?? false))), "Nodes", new JArray(mp["NodeId"] ?? 0), "LinkType", mp["CommLinkType"] ?? 0));
+        }
         return null;
     }
 

@@ -53,12 +53,13 @@ public sealed class ServerHub : Hub
         return new JObject { ["Result"] = true };
     }
 
-    /// <summary>Завершает сеанс этого соединения: подписки снимаются.</summary>
-    public void Logout()
+    /// <summary>Завершает сеанс этого соединения: подписки снимаются, клиенту уходит Disconnected(Normal).</summary>
+    public async Task Logout()
     {
         if (_store.Connections.TryGetValue(Context.ConnectionId, out var c))
         {
             lock (c.Subscriptions) { c.Subscriptions.Clear(); }
         }
+        await Clients.Caller.SendAsync("Disconnected", "Normal");
     }
 }

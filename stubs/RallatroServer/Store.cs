@@ -96,7 +96,7 @@ public sealed class Store
     {
         int id;
         lock (_sync) { id = _lastId.GetValueOrDefault(kind) + 1; Put(kind, id, record); }
-        Notify(kind, id, "New", Entity(kind, record));
+        Notify(kind, id, "New", record);
         return id;
     }
 
@@ -107,7 +107,7 @@ public sealed class Store
             if (!Of(kind).ContainsKey(id)) { return false; }
             Put(kind, id, record);
         }
-        Notify(kind, id, "Updated", Entity(kind, record));
+        Notify(kind, id, "Updated", record);
         return true;
     }
 
@@ -118,21 +118,22 @@ public sealed class Store
         {
             if (!Of(kind).Remove(id, out record)) { return false; }
         }
-        Notify(kind, id, "Deleted", Entity(kind, record));
+        Notify(kind, id, "Deleted", record);
         return true;
     }
 
     /// <summary>Изменяет поля сохраненной сущности и рассылает изменение.</summary>
     public JObject Patch(string kind, int id, JObject values)
     {
-        JObject e;
+        JObject record, e;
         lock (_sync)
         {
-            e = Entity(kind, Find(kind, id));
+            record = Find(kind, id);
+            e = Entity(kind, record);
             if (e == null) { return null; }
             foreach (var p in values.Properties()) { e[p.Name] = p.Value; }
         }
-        Notify(kind, id, "Updated", e);
+        Notify(kind, id, "Updated", record);
         return e;
     }
 
@@ -153,39 +154,54 @@ public sealed class Store
     /// <summary>Операция рассылки последних данных точки учета (MeasurePointLastDataChangedNotify или другое имя с LastData / LAST_DATA).</summary>
     private static bool IsLastData(JToken operation) => operation.ToString().Replace("_", "").Contains("LastData", StringComparison.OrdinalIgnoreCase);
 
+    /// <summary>Операция рассылки строк журнала сеанса опроса (NOTIFY_POLL_LOG_MESSAGE).</summary>
+    private static bool IsPollLog(JToken operation) => operation.ToString().Replace("_", "").Contains("PollLog", StringComparison.OrdinalIgnoreCase);
+
     /// <summary>Рассылает последние данные точки учета (MeasurePointLastData) подписчикам их операции.</summary>
-    public void NotifyLastData(int measurePointId, JObject lastData)
+    public void NotifyLastData(int measurePointId, JObject lastData) => NotifyData(IsLastData, "MeasurePoint", measurePointId, lastData);
+
+    /// <summary>Рассылает строку журнала сеанса опроса (PollSessionLogMessage) подписчикам ее операции.</summary>
+    public void NotifyPollLog(int pollSessionId, JObject message) => NotifyData(IsPollLog, "PollSession", pollSessionId, message);
+
+    /// <summary>Рассылает данные сущности подписчикам операции: одно уведомление на соединение.</summary>
+    private void NotifyData(Func<JToken, bool> isOperation, string entityType, int entityId, JObject data)
     {
         foreach (var c in Connections)
         {
             Subscription sub;
             lock (c.Value.Subscriptions)
             {
-                sub = c.Value.Subscriptions.FirstOrDefault(s => IsLastData(s.Operation) && (s.EntityId == -1 || s.EntityId == measurePointId));
+                sub = c.Value.Subscriptions.FirstOrDefault(s => isOperation(s.Operation) && (s.EntityId == -1 || s.EntityId == entityId));
             }
             if (sub != null)
             {
                 _ = Hub.Clients.Client(c.Key).SendAsync("Notify", sub.Operation,
-                    new JObject { ["EntityType"] = "MeasurePoint", ["EntityId"] = measurePointId, ["JsonData"] = lastData.ToString(Formatting.None) });
+                    new JObject { ["EntityType"] = entityType, ["EntityId"] = entityId, ["JsonData"] = data.ToString(Formatting.None) });
             }
         }
     }
 
-    /// <summary>Рассылает Notify подписчикам типа сущности вида; для операции ENTITY_CHANGED (EntityChanged) - EntityChangedNotifyParameters, иначе сама сущность.</summary>
-    public void Notify(string kind, int id, string operation, JObject entity)
+    /// <summary>
+    /// Рассылает Notify подписчикам типа сущности вида, одно уведомление на соединение и операцию; для операции ENTITY_CHANGED (EntityChanged) -
+    /// EntityChangedNotifyParameters (для группы объектов учета с ее участниками, NodeGroupChangedParameters), иначе сама сущность.
+    /// </summary>
+    public void Notify(string kind, int id, string operation, JObject record)
     {
         if (Hub == null || !Kinds.TryGetValue(kind, out var k)) { return; }
+        var entity = Entity(kind, record)?.ToString(Formatting.None);
+        var additional = kind == "core/nodegroups" ? new JObject { ["NodesId"] = record?["Nodes"] ?? new JArray() }.ToString(Formatting.None) : null;
         foreach (var c in Connections)
         {
             Subscription[] subs;
             lock (c.Value.Subscriptions) { subs = c.Value.Subscriptions.ToArray(); }
             foreach (var s in subs.Where(s => k.EntityType.Split('|').Contains(s.EntityType, StringComparer.OrdinalIgnoreCase) && (s.EntityId == -1 || s.EntityId == id)
-                && !IsLastData(s.Operation)))
+                && !IsLastData(s.Operation) && !IsPollLog(s.Operation)).DistinctBy(s => (s.Operation.ToString(), s.EntityType.ToLowerInvariant())))
             {
-                var json = entity?.ToString(Formatting.None);
+                var json = entity;
                 if (string.Equals(s.Operation.ToString().Replace("_", ""), "EntityChanged", StringComparison.OrdinalIgnoreCase))
                 {
-                    json = new JObject { ["EntityType"] = s.EntityType, ["EntityId"] = id, ["Operation"] = operation, ["Entity"] = json }.ToString(Formatting.None);
+                    json = new JObject { ["EntityType"] = s.EntityType, ["EntityId"] = id, ["Operation"] = operation, ["Entity"] = json, ["AdditionalData"] = additional }
+                        .ToString(Formatting.None);
                 }
                 _ = Hub.Clients.Client(c.Key).SendAsync("Notify", s.Operation, new JObject { ["EntityType"] = s.EntityType, ["EntityId"] = id, ["JsonData"] = json });
             }

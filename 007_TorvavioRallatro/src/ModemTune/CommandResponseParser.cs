@@ -84,7 +84,7 @@ namespace Rallatro.Tools.ModemTune
 		{
 			Match match = Regex.Match(response ?? "", "\\+CSQ:\\s*(?<rssi>\\d+),\\d+");
 			float level = match.Success ? float.Parse(match.Groups["rssi"].Value, CultureInfo.InvariantCulture) : 99;
-			return new GsmSignal(level, null);
+			return new GsmSignal(level, level == 99 ? (float?)null : 2 * level - 113);
 		}
 	}
 }

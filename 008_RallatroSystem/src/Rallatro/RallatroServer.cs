@@ -51,6 +51,8 @@ namespace Rallatro
         private readonly ServerNotificationManager _notifications;
         private readonly Dictionary<Type, object> _managers = new Dictionary<Type, object>();
         private UserSessionInternal _session;
+        private UserSessionInternal _closingSession;
+        private DisconnectionCode _closingCode;
         private HashSet<AccessRight> _permissions = new HashSet<AccessRight>();
         private int _defaultRequestTimeout = DefaultTimeoutSeconds;
 
@@ -255,18 +257,30 @@ namespace Rallatro
             lock (_sync)
             {
                 session = _session;
+                _closingSession = session;
+                _closingCode = DisconnectionCode.Normal;
             }
             if (session == null)
             {
                 return;
             }
 
-            await session.CloseAsync(timeout, removeToken).ConfigureAwait(false);
-            if (session.IsCreated)
+            try
             {
-                session.CloseForce();
+                await session.CloseAsync(timeout, removeToken).ConfigureAwait(false);
+                if (session.IsCreated)
+                {
+                    session.CloseForce();
+                }
             }
-            ReleaseSession(session, null, DisconnectionCode.Normal);
+            finally
+            {
+                lock (_sync)
+                {
+                    _closingSession = null;
+                }
+            }
+            ReleaseSession(session, null, _closingCode);
         }
 
         /// <summary>
@@ -281,6 +295,12 @@ namespace Rallatro
             lock (_sync)
             {
                 session = _session;
+                // Сеанс, который завершает DisconnectAsync, освобождается после его CloseAsync: до этого сеанс пользуется своими ресурсами.
+                if (session != null && session == _closingSession)
+                {
+                    _closingCode = code;
+                    return;
+                }
             }
             if (session != null)
             {
@@ -396,6 +416,18 @@ namespace Rallatro
         public NotificationEntry AddNotification<TData>(Operation operation, EntityType entityType, int entityId, Action<TData> handler)
         {
             return _notifications.Add(operation, entityType, entityId, handler);
+        }
+
+        /// <summary>
+        /// Подписывается на рассылку сервера, не связанную с отдельной сущностью, с данными указанного типа.
+        /// </summary>
+        /// <typeparam name="TData">Тип данных рассылки.</typeparam>
+        /// <param name="operation">Операция рассылки.</param>
+        /// <param name="handler">Обработчик данных рассылки.</param>
+        /// <returns>Запись подписки, по которой ее можно снять.</returns>
+        public NotificationEntry AddNotification<TData>(Operation operation, Action<TData> handler)
+        {
+            return AddNotification(operation, EntityType.Empty, -1, handler);
         }
 
         /// <summary>

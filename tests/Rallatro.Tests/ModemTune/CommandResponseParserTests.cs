@@ -52,6 +52,7 @@ namespace Rallatro.Tests.ModemTune
             GsmSignal signal = CommandResponseParser.ParseSignalQualityAnswer("\r\n+CSQ: 20,0\r\n\r\nOK\r\n");
             Assert.Equal(20f, signal.Level);
             Assert.Equal(-73f, signal.dBmLevel);
+            Assert.Equal("-73 dBm (64%)", signal.ToString());
 
             GsmSignal unknown = CommandResponseParser.ParseSignalQualityAnswer("\r\n+CSQ: 99,99\r\n\r\nOK\r\n");
             Assert.Equal(0f, unknown.PersentLevel);

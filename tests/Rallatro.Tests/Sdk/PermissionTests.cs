@@ -1,13 +1,19 @@
 using System.Threading.Tasks;
 using Rallatro.Administration;
 using Rallatro.Core;
+using Rallatro.Reports;
+using Rallatro.Tests.SdkJobs;
 using Rallatro.Utils;
 using Xunit;
 
 namespace Rallatro.Tests.Sdk
 {
-    public class PermissionTests
+    public class PermissionTests : IClassFixture<StandInFixture>
     {
+        private readonly StandInFixture _standIn;
+
+        public PermissionTests(StandInFixture standIn) { _standIn = standIn; }
+
         [Fact]
         public async Task SupplierSave_WithoutGrantedRight_IsDeniedBeforeAnyRequest()
         {
@@ -20,5 +26,16 @@ namespace Rallatro.Tests.Sdk
             Assert.True(supplier.IsNewRecord);
         }
 
+        [Fact]
+        public async Task ReportTemplateSave_ByOperatorWhoOnlyViewsReports_IsDenied()
+        {
+            var server = await _standIn.ConnectAsync("operator", "operator");
+            var template = new ReportTemplate(server) { Title = "Ведомость", IsUser = true, Type = ReportType.Summary, Entity = ReportEntity.Node };
+
+            Assert.True(server.IsPermissionGranted(AccessRight.ViewPreparedReport));
+            var ex = await Assert.ThrowsAsync<PermissionDeniedException>(() => template.SaveAsync());
+            Assert.Contains("Редактирование отчетных форм запрещено", ex.Message);
+            await server.DisconnectAsync();
+        }
     }
 }

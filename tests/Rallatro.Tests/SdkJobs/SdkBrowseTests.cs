@@ -33,7 +33,7 @@ namespace Rallatro.Tests.SdkJobs
 
             Assert.Equal("ул. Ленина, 1", nodes.Single().Address);
             Assert.Equal("Ввод ХВС", points.Single().Title);
-            Assert.NotNull(nodeState);
+            Assert.Equal(node.Id, nodeState.Id);
             Assert.NotNull(pointState);
             await server.DisconnectAsync();
         }
@@ -54,7 +54,7 @@ namespace Rallatro.Tests.SdkJobs
             };
             var totals = new MeasurePointTotalsRecordCollection { new MeasurePointTotalsRecordWater(day.AddDays(2)) { V_in = 1000 } };
 
-            await point.Data.SetConsumptionAsync(consumption, new MeasurePointSetConsumptionOptions { PressureType = PressureType.Absolute, ElectricDataKind = ElectricDataKind.Real });
+            await point.Data.SetConsumptionAsync(consumption, new MeasurePointSetConsumptionOptions { PressureType = PressureType.Absolute });
             await point.Data.SetTotalsAsync(totals, new MeasurePointSetTotalsOptions());
             var read = await point.Data.GetConsumptionAsync(day, day.AddDays(3), DeviceDataType.Day);
             var readTotals = await point.Data.GetTotalsAsync(day, day.AddDays(3));

@@ -24,8 +24,11 @@ namespace Rallatro.Tests.SdkJobs
             Assert.True(server.IsPermissionGranted(AccessRight.ViewData));
             Assert.False(server.IsPermissionGranted(AccessRight.EditNode));
 
+            var disconnected = DisconnectionCode.LogoutFailed;
+            server.Disconnected += (sender, e) => disconnected = e.Code;
             await server.DisconnectAsync();
             Assert.False(server.IsConnected);
+            Assert.Equal(DisconnectionCode.Normal, disconnected);
         }
 
         [Fact]
@@ -33,7 +36,8 @@ namespace Rallatro.Tests.SdkJobs
         {
             var server = new RallatroServer("SdkJobs");
 
-            await Assert.ThrowsAsync<AuthorizationFailedException>(() => server.ConnectAsync(_standIn.Address, new BasicAuthenticationInfo("admin", "wrong")));
+            var ex = await Assert.ThrowsAsync<AuthorizationFailedException>(() => server.ConnectAsync(_standIn.Address, new BasicAuthenticationInfo("admin", "wrong")));
+            Assert.Contains("Имя входа или пароль указаны неверно", ex.Message);
             Assert.False(server.IsConnected);
         }
     }

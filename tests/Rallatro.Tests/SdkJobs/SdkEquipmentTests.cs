@@ -16,15 +16,19 @@ namespace Rallatro.Tests.SdkJobs
         {
             var server = await _standIn.ConnectAsync();
             var model = server.Equipment.NewEquipmentModel("ВКТ-7");
+            model.Modifications.Add(new EquipmentModelModification(server) { Title = "ВКТ-7М" });
             await model.SaveAsync();
             var equipment = server.Equipment.NewEquipment(model, "100500");
             await equipment.SaveAsync();
+            model.Title = "ВКТ-7 (исп. 2)";
+            await model.SaveAsync();
 
             var models = await server.Equipment.GetModelListAsync();
             var read = await server.Equipment.GetByIdAsync(equipment.Id);
             var list = await server.Equipment.GetListAsync();
 
-            Assert.Equal("ВКТ-7", models.Single().Title);
+            Assert.Equal("ВКТ-7 (исп. 2)", models.Single().Title);
+            Assert.Equal("ВКТ-7М", models.Single().Modifications.Single().Title);
             Assert.Equal("100500", read.SerialNumber);
             Assert.Equal(model.Id, read.Model.Id);
             Assert.Equal(equipment.Id, list.Single().Id);

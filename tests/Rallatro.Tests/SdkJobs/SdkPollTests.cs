@@ -18,6 +18,10 @@ namespace Rallatro.Tests.SdkJobs
         public async Task AutoPollTask_IsStarted_AndItsSessionAndPortAreListed()
         {
             var server = await _standIn.ConnectAsync();
+            var logLine = new TaskCompletionSource<PollSessionLogEventArgs>();
+            var watcher = new PollSessionLogWatcher(server);
+            watcher.LogRecordAdded += (sender, e) => logLine.TrySetResult(e);
+            watcher.Subscribe();
             var service = server.PollPorts.NewPollService("Служба опроса");
             service.IpAddress = System.Net.IPAddress.Loopback;
             await service.SaveAsync();
@@ -38,10 +42,15 @@ namespace Rallatro.Tests.SdkJobs
             await task.StartAsync();
             var sessions = await server.PollSessions.GetListByTaskId(task.Id);
             var ports = await server.PollPorts.GetListAsync();
+            await Task.WhenAny(logLine.Task, Task.Delay(TimeSpan.FromSeconds(10)));
 
             Assert.Equal(node.Id, task.Node.Id);
             Assert.Single(sessions);
             Assert.Equal("COM1", ports.Single().Title);
+            Assert.Equal(1, ports.Single().PollSessionCount);
+            Assert.True(logLine.Task.IsCompleted);
+            Assert.Equal(sessions.Single().Id, logLine.Task.Result.PollSessionId);
+            watcher.Dispose();
             await server.DisconnectAsync();
         }
     }

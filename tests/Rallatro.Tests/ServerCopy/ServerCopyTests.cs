@@ -1,3 +1,4 @@
+using Rallatro.Data;
 using Rallatro.Http;
 using Rallatro.Http.Api;
 using Rallatro.Interop;
@@ -36,6 +37,12 @@ namespace Rallatro.Tests.ServerCopy
                 var connection = Assert.Single(node.PollConnections);
                 Assert.Equal("+79990001122", connection.DialNumber);
                 Assert.Equal(new[] { meter.Id, counter.Id }, connection.EquipmentIdList);
+                var heating = await new MeasurePointsClient(await LoginAsync(destServer.Address)).GetByIdAsync(node.MeasurePoints.Single(x => x.Title == "Отопление").Id,
+                    false, true, true, false, true, false, false, false, false, false, false);
+                var cell = Assert.Single(heating.Cells);
+                Assert.Equal((7, meter.Id), (cell.CellId.Value, cell.EquipmentId.Value));
+                var autoPoll = Assert.Single(heating.PollTaskList);
+                Assert.Equal((connection.Id, 3, (short)120), (autoPoll.PollConnectionId, autoPoll.MaxAttempts, autoPoll.Schedule.StartTime));
                 Assert.Contains("Создание резервной копии... готово", output);
             }
         }
@@ -56,7 +63,8 @@ namespace Rallatro.Tests.ServerCopy
                 var equipment = (await new EquipmentClient(dest).GetEquipmentListAsync(new int[0])).List;
                 Assert.Equal(2, equipment.Length);
                 Assert.All(equipment, x => Assert.True(x.IsShared));
-                var node = await new NodesClient(dest).GetNodeByNumberAsync(13);
+                var node = await new NodesClient(dest).GetNodeByNumberAsync(13, withEquipment: true);
+                Assert.Equal(equipment.Select(x => x.Id), node.Equipment.Select(x => x.Id));
                 Assert.Equal(new[] { ("ГВС", equipment[0].Id), ("Отопление", equipment[0].Id), ("ХВС", equipment[1].Id) },
                     node.MeasurePoints.Select(x => (x.Title, x.DeviceId.Value)).OrderBy(x => x.Title).ToArray());
             }
@@ -76,7 +84,8 @@ namespace Rallatro.Tests.ServerCopy
         }
 
         /// <summary>
-        /// Объект учёта №12: два прибора, подключение GSM к ним и три точки учёта, привязанные к приборам.
+        /// Объект учёта №12: два прибора, подключение GSM к ним и три точки учёта, привязанные к приборам;
+        /// у точки "Отопление" - ячейка прибора и автоопрос по подключению GSM.
         /// </summary>
         private static async Task SeedNodeAsync(RestClient client)
         {
@@ -85,14 +94,19 @@ namespace Rallatro.Tests.ServerCopy
             int meter = (await equipment.CreateEquipmentAsync(nodeId, new Equipment { EquipmentModelId = 4, SerialNumber = "43001", NetworkAddress = "1" })).Id;
             int counter = (await equipment.CreateEquipmentAsync(nodeId, new Equipment { EquipmentModelId = 9, SerialNumber = "51002", NetworkAddress = "2" })).Id;
             await equipment.SetNodeConnectionsAsync(nodeId, null, new[] { new PollConnection { Title = "GSM", DialNumber = "+79990001122", EquipmentIdList = new[] { meter, counter } } });
+            int connectionId = (await new NodesClient(client).GetNodeByIdAsync(nodeId, withConnectionPolls: true)).PollConnections.Single().Id;
             foreach (var (title, device) in new[] { ("Отопление", meter), ("ГВС", meter), ("ХВС", counter) })
             {
-                await new MeasurePointsClient(client).CreateMeasurePointAsync(new EditMeasurePointRequestParameters
+                var cells = title == "Отопление" ? new[] { new DeviceCellObject { Parameter = DataParameter.T_in, DataType = DeviceDataType.Day, CellId = 7, EquipmentId = device } } : new DeviceCellObject[0];
+                int id = (await new MeasurePointsClient(client).CreateMeasurePointAsync(new EditMeasurePointRequestParameters
                 {
                     MeasurePoint = new MeasurePoint { Title = title, FullTitle = "Котельная - " + title, NodeId = nodeId, DeviceId = device },
                     SetDevice = true,
-                    Device = new DeviceMeasurePointLink { DeviceId = device }
-                });
+                    Device = new DeviceMeasurePointLink { DeviceId = device, Cells = cells }
+                })).Id;
+                if (title == "Отопление")
+                    await new MeasurePointsClient(client).SetAutoPollAsync(id, new SetMeasurePointAutoPollRequest { Schedules = new[] { new AutoPollParameters { PollConnectionId = connectionId,
+                        RequestedDataMask = DeviceDataType.Day, TaskSchedule = new UpdatePollTaskScheduleRequestParameters { MaxAttempts = 3, Schedule = new Schedule { StartTime = 120 } } } } });
             }
         }
 

@@ -528,7 +528,7 @@ namespace Rallatro.Reports
         /// </summary>
         public async Task<ReportTemplate> SaveAsNew()
         {
-            if (!Server.IsPermissionGranted(AccessRight.ViewPreparedReport))
+            if (!Server.IsPermissionGranted(AccessRight.EditReportTemplate))
             {
                 throw new PermissionDeniedException("Редактирование отчетных форм запрещено для текущего пользователя.");
             }
@@ -546,7 +546,7 @@ namespace Rallatro.Reports
 		/// <inheritdoc/>
 		protected async override Task<BaseSaveResponseParameters> SaveCore(SaveOptions options)
 		{
-			if (!Server.IsPermissionGranted(AccessRight.ViewPreparedReport))
+			if (!Server.IsPermissionGranted(AccessRight.EditReportTemplate))
 			{
 				throw new PermissionDeniedException("Редактирование отчетных форм запрещено для текущего пользователя.");
 			}
@@ -567,7 +567,7 @@ namespace Rallatro.Reports
 		/// <inheritdoc/>
 		protected override Task DeleteCore(bool force)
 		{
-			if (!Server.IsPermissionGranted(AccessRight.ViewPreparedReport))
+			if (!Server.IsPermissionGranted(AccessRight.EditReportTemplate))
 			{
 				throw new PermissionDeniedException("Удаление отчетных форм запрещено для текущего пользователя.");
 			}

@@ -529,7 +529,7 @@ namespace Rallatro.Core
             if (startDate > endDate)
                 ThrowHelper.ThrowStartDateIsGreaterThanEndDateException(startDate, endDate);
 
-            if (dataKind != ElectricDataKind.Real && dataKind != ElectricDataKind.Real)
+            if (dataKind != ElectricDataKind.Raw && dataKind != ElectricDataKind.Real)
                 throw new ArgumentOutOfRangeException(nameof(dataKind), dataKind, "Вид данных электроэнергии задан неверно.");
 
             if (averagingInterval != ElectricPowerAveraging.Default &&
@@ -813,7 +813,7 @@ namespace Rallatro.Core
             if (consumption.DataType != DeviceDataType.Current && consumption.DataType != DeviceDataType.Hour && consumption.DataType != DeviceDataType.Day && consumption.DataType != DeviceDataType.Month)
                 throw new ArgumentException("Тип данных должен иметь значения Current, Hour, Day или Month.", "consumption.dataType");
 
-            if (options.ElectricDataKind != ElectricDataKind.Real && options.ElectricDataKind != ElectricDataKind.Real)
+            if (options.ElectricDataKind != ElectricDataKind.Raw && options.ElectricDataKind != ElectricDataKind.Real)
                 throw new ArgumentException("Вид данных по электроэнергии задан неверно.", nameof(options));
 
             if (options.PressureType != PressureType.Gauge && options.PressureType != PressureType.Absolute)
@@ -861,7 +861,7 @@ namespace Rallatro.Core
             if (options == null)
                 throw new ArgumentNullException(nameof(options));
 
-            if (options.ElectricDataKind != ElectricDataKind.Real && options.ElectricDataKind != ElectricDataKind.Real)
+            if (options.ElectricDataKind != ElectricDataKind.Raw && options.ElectricDataKind != ElectricDataKind.Real)
                 throw new ArgumentException("Вид данных по электроэнергии задан неверно.", nameof(options));
 
             if (options.PressureType != PressureType.Gauge && options.PressureType != PressureType.Absolute)
@@ -1029,7 +1029,7 @@ namespace Rallatro.Core
             if (consumption.DataType != DeviceDataType.Current && consumption.DataType != DeviceDataType.Hour && consumption.DataType != DeviceDataType.Day && consumption.DataType != DeviceDataType.Month)
                 throw new ArgumentException("Тип данных должен иметь значения Current, Hour, Day или Month.", "DataType");
 
-            if (options.ElectricDataKind != ElectricDataKind.Real && options.ElectricDataKind != ElectricDataKind.Real)
+            if (options.ElectricDataKind != ElectricDataKind.Raw && options.ElectricDataKind != ElectricDataKind.Real)
                 throw new ArgumentException("Вид данных по электроэнергии задан неверно.", nameof(options));
 
             if (options.PressureType != PressureType.Gauge && options.PressureType != PressureType.Absolute)

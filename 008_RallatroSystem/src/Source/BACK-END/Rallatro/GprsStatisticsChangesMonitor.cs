@@ -22,7 +22,7 @@ namespace Rallatro.Core
         public GprsStatisticsChangesMonitor(RallatroServer server)
             : base(server)
         {
-            _notification = server.AddNotification<ModemOnlineNotifyParameters>(Operation.OnModemOnlineStateChanged, ControllerIsOnlineChangedHandler);
+            _notification = server.AddNotification<ModemOnlineNotifyParameters>(Operation.NotifyControllerIsOnlineChanged, ControllerIsOnlineChangedHandler);
         }
 
         /// <summary>
