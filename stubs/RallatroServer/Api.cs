@@ -691,7 +691,7 @@ public sealed class Api
 
     /// <summary>
     /// Детальное состояние объекта учета (NodeStateResponseParameters) по сохраненным данным: открытые нештатные ситуации по важности,
-    /// просроченные работы, оборудование с истекшей или истекающей (Notification.CalibrationNotifyDayCount дней) поверкой, точки учета по статусам обслуживания.
+    /// дни с последних данных его точек учета, просроченные работы, оборудование с истекшей или истекающей (Notification.CalibrationNotifyDayCount дней) поверкой, точки учета по статусам обслуживания.
     /// </summary>
     private JObject NodeState(JObject node)
     {
@@ -699,10 +699,12 @@ public sealed class Api
         var now = DateTime.UtcNow;
         var incidents = L("incidents", e => Active(e) && Eq("NodeId", id)(e));
         var days = (int?)(_s.Value("admin/systemparameters") as JObject)?["SystemParameters"]?["Notification"]?["CalibrationNotifyDayCount"] ?? 0;
+        var lastData = L("core/measurepoints", Eq("NodeId", id)).Select(m => (LastData((int)m["Id"])["Consumption"] as JObject)?["DateTime"]).Where(d => d?.Type == JTokenType.Date).Select(d => (DateTime?)d).Max();
         var calibrations = L("core/equipment", OnNode(id)).Select(e => e["ScheduledCalibrationDate"]).Where(d => d?.Type == JTokenType.Date).Select(d => (DateTime)d).ToList();
         return O("Id", node["Id"], "State", node["State"] ?? 0,
             "WarningIncidentCount", incidents.Count(e => e["Importance"]?.ToString() is "2" or "Warning"),
             "CriticalIncidentCount", incidents.Count(e => e["Importance"]?.ToString() is "4" or "Critical"),
+            "LastDataOverdue", lastData == null ? 0 : (int)(now - lastData.Value).TotalDays,
             "OverdueJobCount", L("core/nodejobs", e => Eq("NodeId", id)(e) && e["FactEndDate"]?.Type is null or JTokenType.Null && (DateTime?)e["ScheduledEndDate"] < now).Count,
             "OverdueEquipmentCalibrationCount", calibrations.Count(d => d < now), "DueEquipmentCalibrationCount", calibrations.Count(d => d >= now && d < now.AddDays(days)),
             "MeasurePointServicingStatusStates", new JArray(L("core/measurepoints", Eq("NodeId", id)).GroupBy(m => (int?)m["ServicingStatusId"] ?? 0)
