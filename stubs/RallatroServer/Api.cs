@@ -263,26 +263,30 @@ public sealed class Api
         R("GET Poll/PollSessions/Equipment/{id}/{start}/{end}", r => Period("poll/pollsessions", "StartDateTime", r, Eq("CommEquipmentId", r.P["id"])));
         R("GET Poll/PollSessions/PollPort/{id}", r => L("poll/pollsessions", Eq("PollPortId", r.P["id"])));
         R("GET Poll/PollSessions/Task/{id}", r => L("poll/pollsessions", Eq("TaskId", r.P["id"])));
-        R("GET Poll/PollSessions/{id}/Log", r => Find("poll/pollsessions", r.Id()) ?? new JArray());
+        R("GET Poll/PollSessions/{id}/Log", r => Find("poll/pollsessions", r.Id()) ?? _s.Value("poll/pollsessions/log/" + r.Id()) ?? new JArray());
         R("GET Poll/PollTasks", r => new JArray(_s.Records("poll/polltasks")));
         R("GET Poll/PollTasks/MeasurePoint/{measurePointId}", r => new JArray(_s.Records("poll/polltasks").Where(t => PollsMeasurePoint(t, r.P["measurePointId"]))));
         R("GET Poll/PollTasks/Node/{nodeId}", r => new JArray(_s.Records("poll/polltasks").Where(t => (t["Nodes"] as JArray)?.Any(x => x.ToString() == r.P["nodeId"]) == true)));
         R("POST Core/MeasurePoints/{id}/AutoPoll", SetAutoPoll);
         R("POST Poll/PollTasks/{id}/Start", r => StartPoll(r, r.Id()));
         R("POST Poll/PollTasks/{id}/Stop", r => Find("poll/polltasks", r.Id()));
-        R("GET Poll/PollPorts", r => new JArray(L("poll/pollports", e => r.Q("linkType") == null || Eq("CommLinkType", r.Q("linkType"))(e)).Select(p =>
-            { var sessions = L("poll/pollsessions", Eq("PollPortId", p["Id"])); return O("Port", p, "PollPortSessions", sessions, "PollSessionCount", sessions.Count, "ConnectedModemsCount", 0); })));
+        R("GET Poll/PollPorts", r => new JArray(L("poll/pollports", e => r.Q("linkType") == null || Eq("CommLinkType", r.Q("linkType"))(e)).Select(PollPortView)));
+        R("GET Poll/PollPorts/{id}", r => Find("poll/pollports", r.Id()) ?? PollPortView(_s.Find("poll/pollports", r.Id())));
         R("GET Poll/PollPorts/Statistics", r => new JArray());
         R("GET Poll/PollPorts/Status", r => new JArray());
         R("GET Poll/PollPorts/{id}/Statistics/{start}/{end}", r => O("Statistics", new JArray(), "PollSessions", Period("poll/pollsessions", "StartDateTime", r, Eq("PollPortId", r.P["id"])), "Nodes", new JArray()));
         R("GET Poll/EquipmentPollStatistics", r => new JArray());
         R("POST Poll/ServiceCommands/Authorize", r => O("ErrorCode", 0, "ErrorMessage", null, "Data", null));
         R("POST Poll/ServiceCommands/Online", r => O("Found", false, "GprsClientId", r.B["GprsClientId"] ?? Guid.Empty, "Equipment", null));
-        R("POST Poll/ServiceCommands/PollSessions/{pollSessionId}/Currents", r => Find("poll/pollsessions", r.Id("pollSessionId")) ?? Append("poll/pollsessions/currents/" + r.P["pollSessionId"], r.Body));
+        R("POST Poll/ServiceCommands/PollSessions/{pollSessionId}/Currents", r => Find("poll/pollsessions", r.Id("pollSessionId")) ?? PollData(r.B["Consumption"], 4, r) ?? PollData(r.B["Totals"], 512, r));
+        R("POST Poll/ServiceCommands/PollSessions/{pollSessionId}/Close", r => _s.Patch("poll/pollsessions", r.Id("pollSessionId"), O("ResultCode", r.B["ResultCode"], "EndDateTime", DateTime.UtcNow)) == null
+            ? NotFound("poll/pollsessions", r.Id("pollSessionId")) : null);
+        R("POST Poll/ServiceCommands/PollMessages", r => { foreach (JObject m in r.A) { PollLog((int)m["PollSessionId"], m); } return null; });
+        R("POST Poll/ServiceCommands/Events/DeviceDateTime", DeviceDateTime);
         R("POST Poll/ServiceCommands/IotData", r => { _s.Add("poll/servicecommands/iotdata", r.B); return 0; });
-        R("POST Poll/ServiceCommands/MyPollPorts", r => O("RequestedPortId", r.B["RequestedPortId"], "PollPortList", L("poll/pollports"), "Me", null));
-        R("POST Poll/ServiceCommands/PollPorts/{portId}/Activate", r => _s.Patch("poll/pollports", r.Id("portId"), O("IsActive", true)) == null ? NotFound("poll/pollports", r.Id("portId")) : null);
-        R("POST Poll/ServiceCommands/PollPorts/{portId}/Deactivate", r => _s.Patch("poll/pollports", r.Id("portId"), O("IsActive", false)) == null ? NotFound("poll/pollports", r.Id("portId")) : null);
+        R("POST Poll/ServiceCommands/MyPollPorts", MyPollPorts);
+        R("POST Poll/ServiceCommands/PollPorts/{portId}/Activate", r => _s.Patch("poll/pollports", r.Id("portId"), O("IsActivated", true)) == null ? NotFound("poll/pollports", r.Id("portId")) : null);
+        R("POST Poll/ServiceCommands/PollPorts/{portId}/Deactivate", r => _s.Patch("poll/pollports", r.Id("portId"), O("IsActivated", false)) == null ? NotFound("poll/pollports", r.Id("portId")) : null);
         R("PUT Poll/ServiceCommands/Online/{gprsClientId}", r => Set("poll/servicecommands/online/" + r.P["gprsClientId"], r.Body));
 
         // Отчеты и задания рассылки отчетов.
@@ -477,7 +481,7 @@ public sealed class Api
         return null;
     }
 
-    private static short LocalOffset() => (short)TimeZoneInfo.Local.BaseUtcOffset.TotalMinutes;
+    private static short LocalOffset() => (short)TimeZoneInfo.Local.BaseUtcOffset.TotalHours;
 
     private JObject Account(string login) => _s.Records("admin/accounts").FirstOrDefault(a => string.Equals((string)a["Account"]?["Login"], login, StringComparison.OrdinalIgnoreCase));
 
@@ -738,9 +742,9 @@ public sealed class Api
         if (task == null) { return NotFound("poll/polltasks", taskId); }
         var connection = ((_s.Value("core/equipment/connections/" + task["Nodes"]?.FirstOrDefault()) as JArray) ?? new JArray())
             .FirstOrDefault(c => c["Id"]?.ToString() == task["PollTask"]?["PollConnectionId"]?.ToString());
-        int id = _s.Add("poll/pollsessions", O("StartDateTime", DateTime.UtcNow, "EndDateTime", DateTime.UtcNow, "TaskId", taskId, "NodeId", task["Nodes"]?.FirstOrDefault(),
+        int id = _s.Add("poll/pollsessions", O("StartDateTime", DateTime.UtcNow, "TaskId", taskId, "NodeId", task["Nodes"]?.FirstOrDefault(),
             "OriginatorAccountId", r.Session.AccountId, "TaskTitle", task["PollTask"]?["Title"] ?? "", "CommLinkType", task["LinkType"] ?? 0, "PollPortId", connection?["PollPortId"]));
-        _s.NotifyPollLog(id, O("DateTime", DateTime.UtcNow, "Importance", 4, "Message", "Опрос не выполнен: заменитель сервера не опрашивает приборы", "PollSessionId", id));
+        PollLog(id, O("DateTime", DateTime.UtcNow, "Importance", 4, "Message", "Опрос не выполнен: заменитель сервера не опрашивает приборы", "PollSessionId", id));
         return null;
     }
 
@@ -784,6 +788,60 @@ public sealed class Api
             "NodeJobId", string.IsNullOrEmpty(form["nodeJobId"]) ? null : int.Parse(form["nodeJobId"]));
         _s.Add("core/nodefiles", record);
         return record;
+    }
+
+    // ---- Службы опроса: их порты, журнал сеансов опроса, данные и события сеансов (issue 24) ----
+
+    /// <summary>Порт опроса с его сеансами опроса (PollPortView).</summary>
+    private JObject PollPortView(JToken port)
+    {
+        var sessions = L("poll/pollsessions", Eq("PollPortId", port["Id"]));
+        return O("Port", port, "PollPortSessions", sessions, "PollSessionCount", sessions.Count, "ConnectedModemsCount", 0);
+    }
+
+    /// <summary>
+    /// Порты службы опроса по ее маркеру (GetMyPollPortInfoResponseParameters): служба с маркером запроса (Me), только ее порты
+    /// и запрошенный порт (если он не задан - первый из них).
+    /// </summary>
+    private object MyPollPorts(Req r)
+    {
+        var me = _s.Entities("poll/pollservices").FirstOrDefault(Eq("Token", (string)r.B["Token"]));
+        var ports = L("poll/pollports", e => me != null && Eq("PollServiceId", me["Id"])(e));
+        return O("RequestedPortId", r.B["PortId"]?.Type == JTokenType.Integer ? r.B["PortId"] : ports.FirstOrDefault()?["Id"], "PollPortList", ports, "Me", me);
+    }
+
+    /// <summary>Строка журнала сеанса опроса (PollSessionLogMessage): хранится в журнале сеанса и уходит подписчикам журнала опроса.</summary>
+    private void PollLog(int pollSessionId, JObject message)
+    {
+        Append("poll/pollsessions/log/" + pollSessionId, message);
+        _s.NotifyPollLog(pollSessionId, message);
+    }
+
+    /// <summary>
+    /// Данные сеанса опроса (MeasurePointPollDataObject): записи каждой точки учета сохраняются как ее данные типа type
+    /// (4 - текущие, 512 - итоговые) в форме записей, которые читает SDK.
+    /// </summary>
+    private object PollData(JToken records, int type, Req r)
+    {
+        foreach (var g in (records as JArray ?? new JArray()).GroupBy(x => (int)x["MeasurePointId"]))
+        {
+            Save("data/" + g.Key + "/" + type, new JArray(g.Select(x => O("DateTime", x["Date"], "Values", new JArray((x["Values"] as JArray ?? new JArray())
+                .Select(v => O("DataParameter", v["Parameter"], "Value", v["Value"], "IsBad", v["IsBad"] ?? false, "IsReset", v["IsReset"] ?? false)))))), r);
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// Время прибора, прочитанное службой опроса (DeviceDateTimeReadEventArgs): подписчикам уходит расхождение часов прибора и сервера
+    /// в секундах (NotifyTimeDifferenceParameters) с точками учета, привязанными к этому прибору.
+    /// </summary>
+    private object DeviceDateTime(Req r)
+    {
+        var difference = ((DateTime)r.B["DeviceDateTime"]).ToUniversalTime() - DateTime.UtcNow;
+        var points = _s.Records("core/measurepoints").Where(m => (m["Device"] as JObject)?["DeviceId"]?.ToString() == r.B["EquipmentId"]?.ToString());
+        _s.NotifyTimeDifference((int)r.B["EquipmentId"], O("EquipmentId", r.B["EquipmentId"], "MeasurePointIds", new JArray(points.Select(m => Store.Entity("core/measurepoints", m)["Id"])),
+            "TimeDifference", (int)Math.Round(difference.TotalSeconds)));
+        return null;
     }
 
     // ---- Данные точек учета: записи по типу данных (4, 32, 64, 128; 512 - итоговые), ключ - дата записи ----

@@ -157,11 +157,17 @@ public sealed class Store
     /// <summary>Операция рассылки строк журнала сеанса опроса (NOTIFY_POLL_LOG_MESSAGE).</summary>
     private static bool IsPollLog(JToken operation) => operation.ToString().Replace("_", "").Contains("PollLog", StringComparison.OrdinalIgnoreCase);
 
+    /// <summary>Операция рассылки расхождения часов оборудования и сервера (NotifyDeviceTimeDifference).</summary>
+    private static bool IsTimeDifference(JToken operation) => operation.ToString().Contains("TimeDifference", StringComparison.OrdinalIgnoreCase);
+
     /// <summary>Рассылает последние данные точки учета (MeasurePointLastData) подписчикам их операции.</summary>
     public void NotifyLastData(int measurePointId, JObject lastData) => NotifyData(IsLastData, "MeasurePoint", measurePointId, lastData);
 
     /// <summary>Рассылает строку журнала сеанса опроса (PollSessionLogMessage) подписчикам ее операции.</summary>
     public void NotifyPollLog(int pollSessionId, JObject message) => NotifyData(IsPollLog, "PollSession", pollSessionId, message);
+
+    /// <summary>Рассылает расхождение часов оборудования и сервера (NotifyTimeDifferenceParameters) подписчикам ее операции.</summary>
+    public void NotifyTimeDifference(int equipmentId, JObject data) => NotifyData(IsTimeDifference, "Device", equipmentId, data);
 
     /// <summary>Рассылает данные сущности подписчикам операции: одно уведомление на соединение.</summary>
     private void NotifyData(Func<JToken, bool> isOperation, string entityType, int entityId, JObject data)
@@ -195,7 +201,7 @@ public sealed class Store
             Subscription[] subs;
             lock (c.Value.Subscriptions) { subs = c.Value.Subscriptions.ToArray(); }
             foreach (var s in subs.Where(s => k.EntityType.Split('|').Contains(s.EntityType, StringComparer.OrdinalIgnoreCase) && (s.EntityId == -1 || s.EntityId == id)
-                && !IsLastData(s.Operation) && !IsPollLog(s.Operation)).DistinctBy(s => (s.Operation.ToString(), s.EntityType.ToLowerInvariant())))
+                && !IsLastData(s.Operation) && !IsPollLog(s.Operation) && !IsTimeDifference(s.Operation)).DistinctBy(s => (s.Operation.ToString(), s.EntityType.ToLowerInvariant())))
             {
                 var json = entity;
                 if (string.Equals(s.Operation.ToString().Replace("_", ""), "EntityChanged", StringComparison.OrdinalIgnoreCase))
