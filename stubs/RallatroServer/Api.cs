@@ -119,6 +119,9 @@ public sealed class Api
             var ids = nodes.Select(n => n["Id"].ToString()).ToHashSet();
             return O("Nodes", nodes, "MeasurePoints", L("core/measurepoints", e => ids.Contains(e["NodeId"]?.ToString() ?? "")), "Servicemen", new JArray(), "ServiceCompanies", new JArray(),
                 "Customers", new JArray(), "Suppliers", new JArray(), "NodeSuppliers", new JArray(), "Signaling", new JArray(), "Territories", L("core/territories")); });
+        R("GET Core/Nodes/FormData", r => NodeForm(null));
+        R("GET Core/Nodes/FormData/{nodeId}", r => NodeForm(r.Id("nodeId")));
+        R("GET Core/Nodes/FormData/{nodeId}/Edit", r => NodeForm(r.Id("nodeId")));
         R("GET Core/Nodes/{id}", r => Node(Store.Entity("core/nodes", _s.Find("core/nodes", r.Id()))) ?? NotFound("core/nodes", r.Id()));
         R("GET Core/Nodes/Number/{number}", r => Node(_s.Entities("core/nodes").FirstOrDefault(Eq("Number", r.P["number"]))) ?? new Fail(404, 1000, "Объект учета не найден"));
         R("PUT Core/Nodes/{id}/Type/{type}", r => _s.Patch("core/nodes", r.Id(), O("Type", r.P["type"])) == null ? NotFound("core/nodes", r.Id()) : null);
@@ -289,7 +292,17 @@ public sealed class Api
         R("PUT Reporting/Reports", r => L("reporting/reports", e => (r.A.Count == 0 || r.A.Any(x => x.ToString() == e["Id"].ToString())) && ReportFilter(r, "Entity")(e)));
         R("GET Reporting/ReportTemplates", r => L("reporting/reporttemplates", ReportFilter(r, "ReportEntity")));
         R("POST Reporting/ReportTemplates", r => { int id = Create(r, "reporting/reporttemplates"); return Saved(id, "ReportTemplate", r.B); });
-        R("PUT Reporting/ReportTemplates/New", r => new JObject());
+        R("PUT Reporting/ReportTemplates/New", r => { var t = r.B; t["Id"] = 0; return t; });
+        R("GET Reporting/ReportTemplates/{id}/Usage", r => Find("reporting/reporttemplates", r.Id()) ?? new JArray(_s.Entities("core/nodes").SelectMany(n => NodeReports(n)
+            .Where(x => x["Template"]["Id"].ToString() == r.P["id"]).Select(x => O("ObjectId", n["Id"], "ObjectTitle", n["Title"], "ObjectAddress", n["Address"],
+                "CustomerTitle", Store.Entity("inventory/customers", _s.Find("inventory/customers", (int?)n["CustomerId"] ?? 0))?["Title"], "ReportTitle", x["Report"]["Title"])))));
+        R("POST Reporting/ReportParameters/{reportId}/{propertyId}", r => Find("reporting/reports", r.Id("reportId")) ?? SaveReportParameter(r, true));
+        R("PUT Reporting/ReportParameters/{reportId}/{propertyId}", r => SaveReportParameter(r, false));
+        R("GET Reporting/ReportParameters/{reportId}/Id/{propertyId}", r => (object)ReportParameter(r.P["reportId"], r.P["propertyId"]) ?? NoReportParameter);
+        R("GET Reporting/ReportParameters/{reportId}/Name/{name}", r => (object)ReportParameter(r.P["reportId"],
+            _s.Entities("reporting/reportparameterproperties").FirstOrDefault(Eq("ParameterName", r.P["name"]))?["Id"]?.ToString()) ?? NoReportParameter);
+        R("DELETE Reporting/ReportParameters/{reportId}/Id/{propertyId}", r => ReportParameter(r.P["reportId"], r.P["propertyId"]) is JObject e
+            && _s.Remove("reporting/reportparameters", (int)e["Id"]) ? null : NoReportParameter);
         R("PUT Reporting/ReportTemplates/{id}", r => _s.Replace("reporting/reporttemplates", r.Id(), r.B) ? Saved(r.Id(), "ReportTemplate", r.B) : NotFound("reporting/reporttemplates", r.Id()));
         R("GET Tasks/AutoReportingTasks", r => new JArray(_s.Records("tasks/autoreportingtasks").Select(t => O("Task", t["Task"], "Report", TaskReport(t)))));
         R("GET Tasks/AutoReportingTasks/{id}", r => { var t = _s.Find("tasks/autoreportingtasks", r.Id());
@@ -784,6 +797,47 @@ public sealed class Api
             "NodeJobId", string.IsNullOrEmpty(form["nodeJobId"]) ? null : int.Parse(form["nodeJobId"]));
         _s.Add("core/nodefiles", record);
         return record;
+    }
+
+    // ---- Параметры отчетов, формы свойств объекта учета (issue 23) ----
+
+    private static Fail NoReportParameter => new(404, 1000, "Параметр отчета не найден");
+
+    /// <summary>Сохраненный параметр отчета (ReportParameter) по отчету и свойству параметра.</summary>
+    private JObject ReportParameter(string reportId, string propertyId) =>
+        _s.Entities("reporting/reportparameters").FirstOrDefault(e => Eq("ReportId", reportId)(e) && Eq("ReportParameterPropertyId", propertyId)(e));
+
+    /// <summary>
+    /// Сохраняет значение параметра отчета (EditReportParameterRequestParameters): создание (create) добавляет параметр отчета по свойству
+    /// или меняет уже сохраненный, изменение меняет сохраненный. Ответ - SaveReportParameterResponseParameters.
+    /// </summary>
+    private object SaveReportParameter(Req r, bool create)
+    {
+        var e = ReportParameter(r.P["reportId"], r.P["propertyId"]);
+        if (e == null && !create) { return NoReportParameter; }
+        if (e == null) { _s.Add("reporting/reportparameters", e = O("ReportId", r.Id("reportId"), "ReportParameterPropertyId", r.Id("propertyId"), "Value", r.B["Value"])); }
+        else { e = _s.Patch("reporting/reportparameters", (int)e["Id"], O("Value", r.B["Value"])); }
+        return Saved((int)e["Id"], "ReportParameter", e);
+    }
+
+    /// <summary>
+    /// Данные формы свойств объекта учета (GetNodePropertyFormDataResponseParameters): сохраненный объект (для нового - без него) с его отчетами,
+    /// файлами, оборудованием и подключениями; все отчеты, шаблоны и оборудование; значения по умолчанию из параметров системы.
+    /// </summary>
+    private object NodeForm(int? id)
+    {
+        var node = id == null ? null : Store.Entity("core/nodes", _s.Find("core/nodes", id.Value));
+        if (id != null && node == null) { return NotFound("core/nodes", id.Value); }
+        var nodeId = node?["Id"].ToString();
+        var system = SystemParameters(null);
+        var calculation = system["SystemParameters"]["Calculation"];
+        var files = L("core/nodefiles", Eq("NodeId", nodeId)).Select(f => { var c = (JObject)f.DeepClone();
+            c["File"] = Store.Entity("inventory/files", _s.Find("inventory/files", (int?)f["FileId"] ?? 0)) ?? f["File"]; return c; });
+        return O("ReportList", L("reporting/reports"), "ReportTemplateList", L("reporting/reporttemplates"), "DefaultDiagParams", system["DefaultNodeDiagParameters"],
+            "DefaultColdWaterSummerTemp", calculation["DefaultColdWaterSummerTemp"] ?? 0, "DefaultColdWaterWinterTemp", calculation["DefaultColdWaterWinterTemp"] ?? 0,
+            "Node", node, "Files", new JArray(files), "NodeReports", NodeReports(node ?? new JObject()), "AllEquipment", EquipmentList(_ => true),
+            "Equipment", new JArray(L("core/equipment", OnNode(nodeId)).Select(e => e["Id"])), "Connections", _s.Value("core/equipment/connections/" + nodeId) ?? new JArray(),
+            "Signaling", new JArray(), "DefaultNodeParameters", system["SystemParameters"]["DefaultNodeParameters"]);
     }
 
     // ---- Данные точек учета: записи по типу данных (4, 32, 64, 128; 512 - итоговые), ключ - дата записи ----

@@ -1,8 +1,11 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Rallatro.Core;
 using Rallatro.Data;
+using Rallatro.Http.Api;
+using Rallatro.Http.Core;
 using Xunit;
 
 namespace Rallatro.Tests.SdkJobs
@@ -35,6 +38,26 @@ namespace Rallatro.Tests.SdkJobs
             Assert.Equal("Ввод ХВС", points.Single().Title);
             Assert.Equal(node.Id, nodeState.Id);
             Assert.NotNull(pointState);
+            await server.DisconnectAsync();
+        }
+
+        [Fact]
+        public async Task NodePropertyForms_NewViewAndEdit_ShowTheStoredNodeAndItsFiles()
+        {
+            var server = await _standIn.ConnectAsync();
+            var node = server.Nodes.NewNode("Котельная 3", "ул. Мира, 3");
+            await node.SaveAsync();
+            await new NodeFilesClient(server.RestClient).UploadAsync(node.Id, null, "схема.txt", new DateTime(2026, 1, 5), true,
+                new FileParameter(new MemoryStream(new byte[] { 1, 2, 3 }), "схема.txt"));
+
+            var newForm = await server.RestClient.GetNewNodePropertyFormData();
+            var view = await server.RestClient.GetExistingNodeViewPropertyFormData(node.Id);
+            var edit = await server.RestClient.GetExistingNodeEditPropertyFormData(node.Id);
+
+            Assert.Null(newForm.Node);
+            Assert.Empty(newForm.Files);
+            Assert.Equal("ул. Мира, 3", view.Node.Address);
+            Assert.Equal((node.Id, "схема.txt"), (edit.Node.Id, edit.Files.Single().File.FileName));
             await server.DisconnectAsync();
         }
 
