@@ -83,7 +83,10 @@ public sealed class Api
         R("GET Admin/Accounts", r => new JArray(_s.Records("admin/accounts").Where(a => r.Q("accountGroupId") == null
             || (a["Groups"] as JArray)?.Any(g => g.ToString() == r.Q("accountGroupId")) == true).Select(a => a["Account"])));
         R("GET Admin/Accounts/Public/NodeViaGroups/{nodeId}", r => L("admin/accounts"));
-        R("GET Admin/AccountGroups", r => O("AccountGroups", L("admin/accountgroups"), "Members", O("Accounts", L("admin/accounts"), "AccountGroupMembership", new JArray())));
+        R("GET Admin/Accounts/Public", r => new JArray(_s.Entities("admin/accounts").Select(PublicAccount)));
+        R("GET Admin/AccountGroups", r => O("AccountGroups", L("admin/accountgroups"), "Members", GroupMembers(_s.Records("admin/accountgroups"))));
+        R("GET Admin/AccountGroups/{id}", r => { var g = _s.Find("admin/accountgroups", r.Id()); return g == null ? NotFound("admin/accountgroups", r.Id())
+            : O("AccountGroup", g["Group"], "Permissions", g["Permissions"], "AllowedEntities", g["AllowedEntities"] as JObject ?? new JObject(), "Members", GroupMembers(new[] { g })); });
         R("GET Admin/Accounts/{id}/Sessions", r => new JArray(_s.Sessions.Values.Where(x => x.AccountId == r.Id()).Select(x =>
             O("AccountId", x.AccountId, "OriginalIpAddress", "127.0.0.1", "CreationDate", x.Created, "LastActivityDate", DateTime.UtcNow,
               "ExpireDate", x.Created.AddDays(1), "Application", x.Application))));
@@ -99,6 +102,8 @@ public sealed class Api
         R("PUT Admin/Messages/{id}/{command}", r => _s.Patch("admin/messages", r.Id(), O("LastCommand", r.P["command"])) == null ? NotFound("admin/messages", r.Id()) : null);
         R("GET Admin/SystemParameters", r => SystemParameters(null));
         R("PUT Admin/SystemParameters", r => { SystemParameters(r.B); return null; });
+        R("GET Admin/SystemParameters/DefaultDisplayUnits", r => SystemParameters(null)["SystemParameters"]["DefaultDisplayUnits"]);
+        R("GET Admin/SystemParameters/MeasurePointDiagDefaults", r => SystemParameters(null)["DefaultMeasurePointDiagParameters"]);
         R("POST Admin/SystemParameters/TestSmtp", r => null);
         R("POST Admin/BackupDatabase", r => O("FileName", (string)r.B["FileName"] ?? "rallatro.bak"));
 
@@ -149,9 +154,11 @@ public sealed class Api
             : O("NodeId", r.Id("nodeId"), "Title", r.Q("newTitle"))) == null ? NotFound("core/measurepoints", r.Id()) : null);
         R("GET Core/MeasurePoints/Equipment", r => O("MeasurePoints", L("core/measurepoints", e => Eq("DeviceId", r.Q("equipmentId"))(e) || Eq("CounterId", r.Q("equipmentId"))(e)), "EquipmentUsage", new JArray()));
         R("PUT Core/MeasurePoints/{id}/Sensors", r => Find("core/measurepoints", r.Id()) ?? Set("core/measurepoints/sensors/" + r.Id(), r.Body));
+        R("GET Core/DetailedState/Nodes", r => new JArray(L("core/nodes").OfType<JObject>().Select(NodeState)));
         R("GET Core/DetailedState/Nodes/{nodeId}", r => new JArray(L("core/nodes", Eq("Id", r.P["nodeId"])).OfType<JObject>().Select(NodeState)));
-        R("GET Core/DetailedState/MeasurePoints/{id}", r => new JArray(L("core/measurepoints", Eq("Id", r.P["id"])).Select(e => (e, last: LastData((int)e["Id"])["Consumption"] as JObject))
-            .Select(x => O("Id", x.e["Id"], "State", x.e["State"] ?? 0, "ServicingStatusId", x.e["ServicingStatusId"], "LastDataDate", x.last?["DateTime"], "LastDataType", x.last?["DataType"]))));
+        R("GET Core/DetailedState/MeasurePoints", r => PointStates(null));
+        R("GET Core/DetailedState/MeasurePoints/{id}", r => PointStates(Eq("Id", r.P["id"])));
+        R("GET Core/DetailedState/Houses/{id}", r => { var rooms = RoomsOf(r.P["id"]); return PointStates(e => rooms.Contains(e["RoomId"]?.ToString() ?? "")); });
         R("GET Core/DetailedState/Rooms/{roomId}", r => O("State", Store.Entity("communal/rooms", _s.Find("communal/rooms", r.Id("roomId")))?["State"] ?? 0, "MeasurePointServicingStatusStates", new JArray()));
         R("GET Core/ContractConsumption/Node/{id}", r => _s.Value("core/contractconsumption/node/" + r.Id()) ?? new JObject());
         R("PUT Core/ContractConsumption/Node/{id}", r => Set("core/contractconsumption/node/" + r.Id(), r.Body));
@@ -174,7 +181,7 @@ public sealed class Api
         R("GET Core/Equipment/{id}", r => { var e = Store.Entity("core/equipment", _s.Find("core/equipment", r.Id())); if (e == null) { return NotFound("core/equipment", r.Id()); }
             var mps = L("core/measurepoints", x => Eq("DeviceId", r.P["id"])(x) || Eq("CounterId", r.P["id"])(x));
             return O("Equipment", e, "Model", Store.Entity("core/equipmentmodels", _s.Find("core/equipmentmodels", (int?)e["EquipmentModelId"] ?? 0)), "ChannelBind", new JArray(),
-                "CellBind", new JArray(_s.Records("core/measurepoints").Where(m => m["Device"]?["DeviceId"]?.ToString() == r.P["id"])
+                "CellBind", new JArray(_s.Records("core/measurepoints").Where(m => (m["Device"] as JObject)?["DeviceId"]?.ToString() == r.P["id"])
                     .SelectMany(m => (m["Device"]["Cells"] as JArray ?? new JArray()).Select(c => { var b = (JObject)c.DeepClone(); b["MeasurePointId"] = Store.Entity("core/measurepoints", m)["Id"]; return b; }))), "AddressBind", new JArray(), "MeasurePoints", mps, "Nodes", L("core/nodes", Eq("Id", e["NodeId"])), "ModbusBinding", null); });
         R("GET Core/Equipment/View", r => L("core/equipment"));
         R("GET Core/Equipment/Comm", r => L("core/equipment", e => e["Modem"] is JObject));
@@ -209,6 +216,11 @@ public sealed class Api
         R("PUT Data/MeasurePoints/{id}/Totals/Get/{start}/{end}", r => Find("core/measurepoints", r.Id())
             ?? O("Totals", InPeriod(_s.Dated("data/" + r.Id() + "/512"), r.Date("start"), r.Date("end")), "DataParametersUnit", new JArray()));
         R("PUT Data/MeasurePoints/{id}/Totals/Delete", r => DeleteDated("data/" + r.Id() + "/512", r.A));
+        R("PUT Data/Counters/{id}/totals", r => Find("core/equipment", r.Id()) ?? Append("data/counters/" + r.Id(),
+            O("Date", (DateTime?)r.B["DateTime"] ?? DateTime.UtcNow, "Value1", r.B["Value1"], "Value2", r.B["Value2"], "IsTrustedValue", true)));
+        R("GET Data/Counters/{id}/totals/{start}/{end}", r => Find("core/equipment", r.Id()) ?? O("Totals", new JArray(((_s.Value("data/counters/" + r.Id()) as JArray) ?? new JArray())
+            .Where(t => (DateTime)t["Date"] >= r.Date("start") && (DateTime)t["Date"] <= r.Date("end")).OrderBy(t => (DateTime)t["Date"])
+            .GroupBy(t => ((DateTime)t["Date"]).ToString("yyyy-MM", CultureInfo.InvariantCulture)).Select(g => O("StartTotals", g.First(), "EndTotals", g.Last())))));
         R("GET Data/LastData/MeasurePoint/{id}", r => Find("core/measurepoints", r.Id()) ?? O("LastData", new JArray(LastData(r.Id()))));
         R("GET Data/LastData/MeasurePoint/{id}/Info", r => Find("core/measurepoints", r.Id()) ?? O("Archives", new JObject()));
         R("GET Data/LastData", r => O("LastData", new JArray(r.Qs("id").Select(int.Parse).Where(id => _s.Find("core/measurepoints", id) != null).Select(LastData))));
@@ -237,10 +249,15 @@ public sealed class Api
         R("GET Incidents/Log/MeasurePoint/{id}/{start}/{end}", r => new JArray());
         R("GET Notifications", r => O("Notifications", L("notifications", Eq("AccountId", r.Session.AccountId)), "Incidents", new JArray()));
         R("GET Notifications/{start}/{end}", r => O("Notifications", Period("notifications", "Date", r, Eq("AccountId", r.Session.AccountId)), "Incidents", new JArray()));
-        R("GET Notifications/Unread/Count", r => L("notifications", Eq("AccountId", r.Session.AccountId)).Count);
-        R("POST Announcements", r => { int id = Create(r, "announcements"); foreach (var a in r.B["AccountIds"] ?? new JArray())
-            { _s.Add("notifications", O("AccountId", a, "Date", DateTime.UtcNow, "AnnouncementId", id, "Text", Store.Entity("announcements", r.B).ToString(Formatting.None))); }
-            return Saved(id); });
+        R("GET Notifications/Unread/Count", r => Unread(L("notifications", Eq("AccountId", r.Session.AccountId))));
+        R("GET Notifications/Unread/Count/{start}/{end}", r => Unread(Period("notifications", "Date", r, Eq("AccountId", r.Session.AccountId))));
+        R("PUT Notifications/Mark", r => { foreach (var n in Notices(r)) { _s.Patch("notifications", (int)n["Id"], O("IsRead", bool.Parse(r.Q("read")))); } return null; });
+        R("DELETE Notifications", r => { foreach (var n in Notices(r)) { _s.Remove("notifications", (int)n["Id"]); } return null; });
+        R("POST Announcements", r => { var date = DateTime.UtcNow; Store.Entity("announcements", r.B)["DateTime"] = date; int id = Create(r, "announcements");
+            foreach (var a in r.B["AccountIds"] ?? new JArray()) { Notice(a, Store.Entity("announcements", r.B)); }
+            return Saved(id, "DateTime", date); });
+        R("GET Announcements/{id}", r => { var a = _s.Find("announcements", r.Id()); return a == null ? NotFound("announcements", r.Id()) : O("Announcement", a["Announcement"],
+            "Accounts", new JArray(_s.Entities("admin/accounts").Where(e => (a["AccountIds"] as JArray)?.Any(x => x.ToString() == e["Id"].ToString()) == true).Select(PublicAccount))); });
         R("GET Analysis/TemperatureChart/{entity}/{id}/{dataType}/{start}/{end}", r => O("MeasurePoint", Store.Entity("core/measurepoints", _s.Find("core/measurepoints", r.Id())),
             "NormT1", 0, "NormT2", 0, "NormToutdoor", 0, "Data", new JArray()));
         R("GET Communal/Houses/{id}/Summary", r => O("MeasurePointStateSummary", new JArray(), "IncidentTypeSummary", new JArray(), "MeasurePointPollStateSummary", new JArray(), "ConsumptionCompareSummary", new JObject()));
@@ -273,7 +290,7 @@ public sealed class Api
         R("GET Poll/PollPorts", r => new JArray(L("poll/pollports", e => r.Q("linkType") == null || Eq("CommLinkType", r.Q("linkType"))(e)).Select(p =>
             { var sessions = L("poll/pollsessions", Eq("PollPortId", p["Id"])); return O("Port", p, "PollPortSessions", sessions, "PollSessionCount", sessions.Count, "ConnectedModemsCount", 0); })));
         R("GET Poll/PollPorts/Statistics", r => new JArray());
-        R("GET Poll/PollPorts/Status", r => new JArray());
+        R("GET Poll/PollPorts/Status", r => new JObject());
         R("GET Poll/PollPorts/{id}/Statistics/{start}/{end}", r => O("Statistics", new JArray(), "PollSessions", Period("poll/pollsessions", "StartDateTime", r, Eq("PollPortId", r.P["id"])), "Nodes", new JArray()));
         R("GET Poll/EquipmentPollStatistics", r => new JArray());
         R("POST Poll/ServiceCommands/Authorize", r => O("ErrorCode", 0, "ErrorMessage", null, "Data", null));
@@ -785,6 +802,46 @@ public sealed class Api
         _s.Add("core/nodefiles", record);
         return record;
     }
+
+    // ---- Списки и настройки в формах SDK (issue 21): состояния точек учета, уведомления, группы и общедоступные сведения учетных записей ----
+
+    /// <summary>Имена значений NotificationType (индекс - значение), в которых SDK передает типы уведомлений.</summary>
+    private static readonly string[] NotificationTypes = "None NewVersionAvailable UpdateSubscriptionExpired Announcement EquipmentCalibrationRequired NodeJobAssigned".Split(' ');
+
+    /// <summary>Детальные состояния точек учета (MeasurePointStateResponseParameters): состояние, статус обслуживания, дата и тип последних данных.</summary>
+    private JArray PointStates(Func<JObject, bool> filter) => new(L("core/measurepoints", filter).Select(e => (e, last: LastData((int)e["Id"])["Consumption"] as JObject))
+        .Select(x => O("Id", x.e["Id"], "State", x.e["State"] ?? 0, "ServicingStatusId", x.e["ServicingStatusId"], "LastDataDate", x.last?["DateTime"], "LastDataType", x.last?["DataType"])));
+
+    /// <summary>
+    /// Уведомление учетной записи об объявлении (AccountNotification): непрочитанное, с копией объявления (Notification);
+    /// идентификатор уведомления - его собственный, по нему уведомление отмечают и удаляют.
+    /// </summary>
+    private void Notice(JToken accountId, JObject announcement)
+    {
+        var n = O("AccountId", accountId, "Date", announcement["DateTime"], "IsRead", false, "Notification", announcement.DeepClone());
+        int id = _s.Add("notifications", n);
+        n["NotificationId"] = id;
+        n["Notification"]["Id"] = id;
+    }
+
+    /// <summary>Уведомления учетной записи сеанса, выбранные строкой запроса: ?id= (идентификатор уведомления) или ?type= (типы NotificationType).</summary>
+    private JArray Notices(Req r) => L("notifications", n => Eq("AccountId", r.Session.AccountId)(n)
+        && (r.Q("id") != null ? Eq("NotificationId", r.Q("id"))(n) : r.Qs("type").Any(t => Is(n["Notification"]["Type"], t, NotificationTypes))));
+
+    /// <summary>Число непрочитанных уведомлений (UnreadNotificationCount): всего и по типам.</summary>
+    private static JObject Unread(JArray notices)
+    {
+        var unread = notices.Where(n => !(bool)n["IsRead"]).ToList();
+        return O("Total", unread.Count, "UnreadNotification", new JObject(unread.GroupBy(n => n["Notification"]["Type"].ToString()).Select(g => new JProperty(g.Key, g.Count()))));
+    }
+
+    /// <summary>Общедоступные сведения об учетной записи (PublicAccount).</summary>
+    private static JObject PublicAccount(JObject a) => O("Id", a["Id"], "TrusteeId", a["TrusteeId"] ?? 0, "DisplayName", a["DisplayName"], "IsSystem", a["IsSystem"] ?? false,
+        "DivisionId", a["DivisionId"], "Description", a["Description"] ?? "");
+
+    /// <summary>Участники групп учетных записей (AccountGroupMembers): учетные записи и их членство по спискам участников (Members), сохраненным с группами.</summary>
+    private JObject GroupMembers(IEnumerable<JObject> groups) => O("Accounts", new JArray(_s.Entities("admin/accounts").Select(PublicAccount)),
+        "AccountGroupMembership", new JArray(groups.SelectMany(g => (g["Members"] as JArray ?? new JArray()).Select(a => O("AccountId", a, "AccountGroupId", g["Group"]["Id"])))));
 
     // ---- Данные точек учета: записи по типу данных (4, 32, 64, 128; 512 - итоговые), ключ - дата записи ----
 

@@ -37,7 +37,7 @@ public sealed class Store
         ["communal/rooms"] = ("Room", "Room"), ["communal/houses"] = ("House", null), ["core/nodejobs"] = ("NodeJob", null),
         ["poll/pollports"] = ("PollPort", null), ["poll/pollportgroups"] = ("PollPortGroup", null),
         ["poll/pollsessions"] = ("PollSession", null), ["poll/polltasks"] = ("PollTask", "PollTask"), ["incidents"] = ("Incident", null),
-        ["core/balancegroups"] = ("BalanceGroup", null), ["admin/accountgroups"] = ("AccountGroup", null),
+        ["core/balancegroups"] = ("BalanceGroup", null), ["admin/accountgroups"] = ("AccountGroup", "Group"),
         ["admin/accountlog"] = ("AccountLog", null), ["admin/messages"] = ("MessagesStorage", null), ["admin/systemlog"] = ("SystemLog", null),
         ["notifications"] = ("Empty|None", null),
     };
@@ -54,6 +54,8 @@ public sealed class Store
     /// <summary>Загружает учетные записи из файла настроек: { "Accounts": [ { Id, Login, Password, DisplayName, IsAdmin, EMail, Permissions: [имена AccessRight] } ] }.</summary>
     public Store(string accountsFile)
     {
+        // Идентификаторы типов работ до 100 сервер держит для своих, системных (NodeJobType.IsSystem): новые нумеруются с 100.
+        _lastId["core/nodejobtypes"] = 99;
         foreach (JObject a in JObject.Parse(File.ReadAllText(accountsFile))["Accounts"])
         {
             var account = new JObject { ["Id"] = a["Id"], ["Login"] = a["Login"], ["DisplayName"] = a["DisplayName"],

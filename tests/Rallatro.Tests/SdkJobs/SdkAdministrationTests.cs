@@ -3,6 +3,7 @@ using System.Linq;
 using System.Security;
 using System.Threading.Tasks;
 using Rallatro.Administration;
+using Rallatro.Core;
 using Rallatro.Interop;
 using Rallatro.Networking;
 using Rallatro.Security;
@@ -28,15 +29,41 @@ namespace Rallatro.Tests.SdkJobs
 
             var accounts = await server.Accounts.GetListAsync();
             var saved = await server.SystemParameters.GetAsync();
+            var units = await server.SystemParameters.GetDefaultDisplayUnitsAsync();
+            var publicAccounts = await server.Accounts.GetListLimitedAsync();
             var log = await server.SystemLog.GetListAsync(DateTime.UtcNow.AddHours(-1), DateTime.UtcNow.AddHours(1));
             var dispatcher = await _standIn.ConnectAsync("dispatcher", "dispatcher");
 
             Assert.Contains("dispatcher", accounts.Select(a => a.Login));
             Assert.True(saved.Other.SaveGeneratedReportToDataBase);
+            Assert.Contains(units.SystemsDefaultDisplayUnits, u => u.SystemType == SystemType.Heat);
+            Assert.Contains("Диспетчер", publicAccounts.Select(a => a.DisplayName));
             Assert.Contains(log, r => r.Message.Contains("Admin/SystemParameters"));
             Assert.Null(server.License);
             Assert.Equal("Диспетчер", dispatcher.Accounts.Current.DisplayName);
             await dispatcher.DisconnectAsync();
+            await server.DisconnectAsync();
+        }
+
+        [Fact]
+        public async Task AccountGroups_TwoSavedWithMembers_ListedAndReadById()
+        {
+            var server = await _standIn.ConnectAsync();
+            var accounts = await server.Accounts.GetListAsync();
+            var dispatchers = server.Accounts.NewAccountGroup("Диспетчеры", false);
+            dispatchers.Accounts.Add(accounts.Single(a => a.Login == "operator"));
+            await dispatchers.SaveAsync();
+            var admins = server.Accounts.NewAccountGroup("Администраторы", false);
+            admins.Accounts.Add(accounts.Single(a => a.Login == "admin"));
+            admins.Accounts.Add(accounts.Single(a => a.Login == "operator"));
+            await admins.SaveAsync();
+
+            var list = await server.Accounts.GetAccountGroupListAsync();
+            var read = await server.Accounts.GetAccountGroupByIdAsync(admins.Id);
+
+            Assert.Equal(new[] { "Оператор" }, list.Single(g => g.Title == "Диспетчеры").Accounts.Select(a => a.DisplayName));
+            Assert.Equal("Администраторы", read.Title);
+            Assert.Equal(new[] { "Администратор", "Оператор" }, read.Accounts.Select(a => a.DisplayName).OrderBy(n => n));
             await server.DisconnectAsync();
         }
 

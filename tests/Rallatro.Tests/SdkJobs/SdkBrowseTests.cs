@@ -30,11 +30,15 @@ namespace Rallatro.Tests.SdkJobs
             var points = await server.MeasurePoints.GetListByNodeAsync(nodes.Single().Id);
             var nodeState = await server.GetNodeDetailedState(node.Id);
             var pointState = await points.Single().GetDetailedState();
+            var nodeStates = await server.Nodes.GetDetailedStates();
+            var pointStates = await server.MeasurePoints.GetDetailedStates();
 
             Assert.Equal("ул. Ленина, 1", nodes.Single().Address);
             Assert.Equal("Ввод ХВС", points.Single().Title);
             Assert.Equal(node.Id, nodeState.Id);
             Assert.NotNull(pointState);
+            Assert.Contains(nodeStates, s => s.Id == node.Id);
+            Assert.Contains(pointStates, s => s.Id == point.Id);
             await server.DisconnectAsync();
         }
 
@@ -65,6 +69,27 @@ namespace Rallatro.Tests.SdkJobs
             Assert.Equal(1000, readTotals.Cast<MeasurePointTotalsRecordWater>().Single().V_in);
             Assert.Equal(point.Id, last.Totals.Single().MeasurePointId);
             Assert.Equal(day.AddDays(1), lastConsumption.DateTime);
+            await server.DisconnectAsync();
+        }
+
+        [Fact]
+        public async Task CounterTotals_TwoSet_ReadForThePeriod()
+        {
+            var server = await _standIn.ConnectAsync();
+            var model = server.Equipment.NewEquipmentModel("ВСХ-15");
+            model.Capabilities = EquipmentCapabilities.Gauge;
+            model.IsFlowSensor = true;
+            await model.SaveAsync();
+            var counter = server.Equipment.NewEquipment(model, "15-0042");
+            await counter.SaveAsync();
+
+            await counter.SetTotalsAsync(120.5);
+            await counter.SetTotalsAsync(121.5, 3);
+            var month = (await counter.GetTotalsAsync(DateTime.UtcNow.AddHours(-1), DateTime.UtcNow.AddHours(1))).Single();
+
+            Assert.Equal(120.5, month.StartTotals.Value1);
+            Assert.Equal(121.5, month.EndTotals.Value1);
+            Assert.Equal(3, month.EndTotals.Value2);
             await server.DisconnectAsync();
         }
     }

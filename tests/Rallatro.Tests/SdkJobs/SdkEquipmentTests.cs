@@ -22,6 +22,9 @@ namespace Rallatro.Tests.SdkJobs
             await equipment.SaveAsync();
             model.Title = "ВКТ-7 (исп. 2)";
             await model.SaveAsync();
+            var node = server.Nodes.NewNode("Котельная без прибора");
+            await node.SaveAsync();
+            await node.NewMeasurePoint("Отопление", SystemType.Heat).SaveAsync();
 
             var models = await server.Equipment.GetModelListAsync();
             var read = await server.Equipment.GetByIdAsync(equipment.Id);
