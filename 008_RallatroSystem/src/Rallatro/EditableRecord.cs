@@ -79,7 +79,7 @@ namespace Rallatro
         /// Сохраняет объект на сервере: создает новый или записывает изменения существующего.
         /// </summary>
         /// <returns>Задача, представляющая выполняемую асинхронную операцию.</returns>
-        public Task SaveAsync() => SaveAsync(new SaveOptions());
+        public Task SaveAsync() => SaveAsync(null);
 
         /// <summary>
         /// Сохраняет объект на сервере: создает новый или записывает изменения существующего.
