@@ -93,13 +93,14 @@ public sealed class Api
         R("PUT Admin/Accounts/{id}", r => { var old = _s.Find("admin/accounts", r.Id()); var b = r.B;
             if (old != null && b["Password"]?.Type is null or JTokenType.Null) { b["Password"] = old["Password"]; }
             return _s.Replace("admin/accounts", r.Id(), b) ? Saved(r.Id()) : NotFound("admin/accounts", r.Id()); });
-        R("GET Admin/AccountLog/{start}/{end}", r => Period("admin/accountlog", "Date", r, r.Q("accountId") == null ? null : Eq("AccountId", r.Q("accountId"))));
+        R("GET Admin/AccountLog/{start}/{end}", r => Period("admin/accountlog", "Date", r, r.Qs("accountId").Length == 0 ? null : e => r.Qs("accountId").Contains(e["AccountId"]?.ToString())));
         R("GET Admin/SystemLog/{start}/{end}", r => Period("admin/systemlog", "DateTime", r));
         R("GET Admin/Messages/{start}/{end}", r => Period("admin/messages", "Date", r));
         R("PUT Admin/Messages/{id}/{command}", r => _s.Patch("admin/messages", r.Id(), O("LastCommand", r.P["command"])) == null ? NotFound("admin/messages", r.Id()) : null);
         R("GET Admin/SystemParameters", r => SystemParameters(null));
         R("PUT Admin/SystemParameters", r => { SystemParameters(r.B); return null; });
         R("POST Admin/SystemParameters/TestSmtp", r => null);
+        R("POST Admin/Activation", r => new Fail(400, 5000, "Активация лицензии заменителем сервера не поддерживается: он не сервер лицензий"));
         R("POST Admin/BackupDatabase", r => O("FileName", (string)r.B["FileName"] ?? "rallatro.bak"));
 
         // Объекты учета, группы, секции, точки учета.
@@ -195,7 +196,10 @@ public sealed class Api
             ?? Saved(Create(r, "core/comments", O("NodeJobId", r.Id("nodeJobId"), "AccountId", r.Session.AccountId, "Date", DateTime.UtcNow))));
         R("GET Core/Comments/NodeJob/{nodeJobId}", r => O("Comments", L("core/comments", Eq("NodeJobId", r.P["nodeJobId"])), "Accounts", L("admin/accounts")));
         R("POST Core/NodeFiles/Node/{nodeId}", UploadFile);
-        R("GET Core/NodeFiles/Node/{nodeId}", r => L("core/nodefiles", Eq("NodeId", r.P["nodeId"])));
+        R("GET Core/NodeFiles/Node/{nodeId}", r => NodeFiles(r.P["nodeId"]));
+        R("POST Core/NodeFiles/Copy/{fileId}", r => { var f = _s.Find("core/nodefiles", r.Id("fileId")); if (f == null) { return NotFound("core/nodefiles", r.Id("fileId")); }
+            if (Find("core/nodes", (int)r.Body) is Fail fail) { return fail; }
+            _s.Add("core/nodefiles", O("NodeId", r.Body, "PublicFile", f["PublicFile"], "IsShared", f["IsShared"], "FileId", f["FileId"], "File", f["File"])); return null; });
 
         // Данные точек учета.
         R("PUT Data/MeasurePoints/{id}", r => Find("core/measurepoints", r.Id()) ?? SaveConsumption(r.Id(), r.B["Consumption"], r) ?? SaveTotals(r.Id(), r.B["Totals"], r));
@@ -249,7 +253,15 @@ public sealed class Api
         R("GET Inventory/Files/{id}/Download", r => Find("inventory/files", r.Id()) ?? O("File", Store.Entity("inventory/files", _s.Find("inventory/files", r.Id())), "DownloadKey", r.P["id"]));
         R("GET Downloads/{key}", r => (object)(_s.Value("downloads/" + r.P["key"]) as JValue)?.Value<byte[]>() ?? new Fail(404, 1000, "Файл не найден"));
         R("GET Inventory/Inspectors", r => O("Inspectors", L("inventory/inspectors"), "Suppliers", L("inventory/suppliers")));
-        R("GET Inventory/Files", r => O("Files", L("inventory/files"), "Tags", new JArray()));
+        R("GET Inventory/Inspectors/{id}", r => { var e = _s.Find("inventory/inspectors", r.Id());
+            return e == null ? NotFound("inventory/inspectors", r.Id()) : O("Inspector", e, "Supplier", _s.Find("inventory/suppliers", (int?)e["SupplierId"] ?? 0)); });
+        R("GET Inventory/Files", r => Files(_ => true));
+        R("GET Inventory/Files/{id}", r => Find("inventory/files", r.Id()) ?? Files(Eq("Id", r.P["id"])));
+        R("PUT Inventory/Files/{id}", r => !_s.Replace("inventory/files", r.Id(), (JObject)r.B["File"]) ? NotFound("inventory/files", r.Id())
+            : Set("inventory/files/tags/" + r.Id(), new JArray(r.B["Tags"].Select(t => FileTag((string)t)))) ?? Saved(r.Id()));
+        R("GET Inventory/Files/Tags", r => O("Tags", L("inventory/filetags"), "FilesTags",
+            new JArray(_s.Entities("inventory/files").SelectMany(f => FileTagIds(f["Id"]).Select(t => O("FileId", f["Id"], "FileTagId", t))))));
+        R("GET Inventory/Files/Tags/{id}", r => Find("inventory/files", r.Id()) ?? L("inventory/filetags", t => FileTagIds(r.Id()).Any(x => x.ToString() == t["Id"].ToString())));
         R("GET Poll/SummaryCurrentsMonitor/{profileId}", r => _s.Value("poll/summarycurrentsmonitor/" + r.P["profileId"]) ?? O("MeasurePointParameters", new JArray(), "MaxTimeDiff", 0));
         R("PUT Poll/SummaryCurrentsMonitor/{profileId}", r => Set("poll/summarycurrentsmonitor/" + r.P["profileId"], r.Body));
         R("POST Poll/SummaryCurrentsMonitor/{profileId}/Start", r => Set("poll/summarycurrentsmonitor/status", O("IsActive", true, "CurrentProfileId", r.Id("profileId"))));
@@ -784,6 +796,33 @@ public sealed class Api
             "NodeJobId", string.IsNullOrEmpty(form["nodeJobId"]) ? null : int.Parse(form["nodeJobId"]));
         _s.Add("core/nodefiles", record);
         return record;
+    }
+
+    // ---- Файлы объектов учета (issue 19) ----
+
+    /// <summary>
+    /// Файлы объекта учета (GetNodeFileListResponseParameters): его файлы с текущими данными файла (удаленные файлы пропускаются)
+    /// и связи с работами (NodeJobFiles) - для файлов, загруженных к работе.
+    /// </summary>
+    private JObject NodeFiles(string nodeId)
+    {
+        var files = new JArray(L("core/nodefiles", Eq("NodeId", nodeId)).Select(f => (f, file: _s.Find("inventory/files", (int)f["FileId"]))).Where(x => x.file != null)
+            .Select(x => { var o = (JObject)x.f.DeepClone(); o["File"] = x.file.DeepClone(); return o; }));
+        return O("Files", files, "NodeJobFiles", new JArray(files.Where(f => f["NodeJobId"]?.Type == JTokenType.Integer).Select(f => O("NodeJobId", f["NodeJobId"], "NodeFileId", f["Id"]))));
+    }
+
+    /// <summary>Файлы (GetFilesResponseParameters): файл, объекты учета, к которым он прикреплен, идентификаторы его тегов; все теги.</summary>
+    private JObject Files(Func<JObject, bool> filter) => O("Files", new JArray(L("inventory/files", filter).Select(f => O("File", f,
+        "Nodes", new JArray(L("core/nodefiles", Eq("FileId", f["Id"])).Select(n => Store.Entity("core/nodes", _s.Find("core/nodes", (int)n["NodeId"]))).Where(n => n != null)
+            .Select(n => O("NodeId", n["Id"], "Title", n["Title"], "Address", n["Address"]))), "Tags", FileTagIds(f["Id"])))), "Tags", L("inventory/filetags"));
+
+    /// <summary>Идентификаторы тегов файла (задаются изменением файла).</summary>
+    private JArray FileTagIds(object fileId) => _s.Value("inventory/files/tags/" + fileId) as JArray ?? new JArray();
+
+    /// <summary>Идентификатор тега файла с наименованием; новый тег создается.</summary>
+    private int FileTag(string title)
+    {
+        lock (this) { return (int?)_s.Entities("inventory/filetags").FirstOrDefault(Eq("Title", title))?["Id"] ?? _s.Add("inventory/filetags", O("Title", title, "IsSystem", false)); }
     }
 
     // ---- Данные точек учета: записи по типу данных (4, 32, 64, 128; 512 - итоговые), ключ - дата записи ----

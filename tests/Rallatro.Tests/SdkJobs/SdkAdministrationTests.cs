@@ -3,6 +3,7 @@ using System.Linq;
 using System.Security;
 using System.Threading.Tasks;
 using Rallatro.Administration;
+using Rallatro.Http.Administration;
 using Rallatro.Interop;
 using Rallatro.Networking;
 using Rallatro.Security;
@@ -17,7 +18,7 @@ namespace Rallatro.Tests.SdkJobs
         public SdkAdministrationTests(StandInFixture standIn) { _standIn = standIn; }
 
         [Fact]
-        public async Task AccountsSystemParametersSystemLogAndLicence_AreReadAndSaved()
+        public async Task AccountsSystemParametersSystemLogAccountLogAndLicence_AreReadAndSaved()
         {
             var server = await _standIn.ConnectAsync();
             var account = server.Accounts.NewAccount("dispatcher", "Диспетчер");
@@ -29,12 +30,17 @@ namespace Rallatro.Tests.SdkJobs
             var accounts = await server.Accounts.GetListAsync();
             var saved = await server.SystemParameters.GetAsync();
             var log = await server.SystemLog.GetListAsync(DateTime.UtcNow.AddHours(-1), DateTime.UtcNow.AddHours(1));
+            await Assert.ThrowsAsync<RallatroServerException>(() => server.RestClient.ActivateLicense(new byte[] { 1, 2, 3 }));
             var dispatcher = await _standIn.ConnectAsync("dispatcher", "dispatcher");
+            var accountLog = await server.AccountLog.GetAccountLogAsync(new[] { server.Accounts.Current.Id, dispatcher.Accounts.Current.Id },
+                DateTime.UtcNow.AddHours(-1), DateTime.UtcNow.AddHours(1));
 
             Assert.Contains("dispatcher", accounts.Select(a => a.Login));
             Assert.True(saved.Other.SaveGeneratedReportToDataBase);
             Assert.Contains(log, r => r.Message.Contains("Admin/SystemParameters"));
             Assert.Null(server.License);
+            Assert.Null(dispatcher.License);
+            Assert.Equal(new[] { "admin", "dispatcher" }, accountLog.Select(l => l.Login).Distinct().OrderBy(l => l));
             Assert.Equal("Диспетчер", dispatcher.Accounts.Current.DisplayName);
             await dispatcher.DisconnectAsync();
             await server.DisconnectAsync();
