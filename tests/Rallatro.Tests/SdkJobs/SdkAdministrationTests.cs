@@ -4,6 +4,7 @@ using System.Security;
 using System.Threading.Tasks;
 using Rallatro.Administration;
 using Rallatro.Core;
+using Rallatro.Http.Administration;
 using Rallatro.Interop;
 using Rallatro.Networking;
 using Rallatro.Security;
@@ -18,7 +19,7 @@ namespace Rallatro.Tests.SdkJobs
         public SdkAdministrationTests(StandInFixture standIn) { _standIn = standIn; }
 
         [Fact]
-        public async Task AccountsSystemParametersSystemLogAndLicence_AreReadAndSaved()
+        public async Task AccountsSystemParametersSystemLogAccountLogAndLicence_AreReadAndSaved()
         {
             var server = await _standIn.ConnectAsync();
             var account = server.Accounts.NewAccount("dispatcher", "Диспетчер");
@@ -32,7 +33,10 @@ namespace Rallatro.Tests.SdkJobs
             var units = await server.SystemParameters.GetDefaultDisplayUnitsAsync();
             var publicAccounts = await server.Accounts.GetListLimitedAsync();
             var log = await server.SystemLog.GetListAsync(DateTime.UtcNow.AddHours(-1), DateTime.UtcNow.AddHours(1));
+            await Assert.ThrowsAsync<RallatroServerException>(() => server.RestClient.ActivateLicense(new byte[] { 1, 2, 3 }));
             var dispatcher = await _standIn.ConnectAsync("dispatcher", "dispatcher");
+            var accountLog = await server.AccountLog.GetAccountLogAsync(new[] { server.Accounts.Current.Id, dispatcher.Accounts.Current.Id },
+                DateTime.UtcNow.AddHours(-1), DateTime.UtcNow.AddHours(1));
 
             Assert.Contains("dispatcher", accounts.Select(a => a.Login));
             Assert.True(saved.Other.SaveGeneratedReportToDataBase);
@@ -40,6 +44,8 @@ namespace Rallatro.Tests.SdkJobs
             Assert.Contains("Диспетчер", publicAccounts.Select(a => a.DisplayName));
             Assert.Contains(log, r => r.Message.Contains("Admin/SystemParameters"));
             Assert.Null(server.License);
+            Assert.Null(dispatcher.License);
+            Assert.Equal(new[] { "admin", "dispatcher" }, accountLog.Select(l => l.Login).Distinct().OrderBy(l => l));
             Assert.Equal("Диспетчер", dispatcher.Accounts.Current.DisplayName);
             await dispatcher.DisconnectAsync();
             await server.DisconnectAsync();
