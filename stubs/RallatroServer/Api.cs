@@ -159,6 +159,10 @@ public sealed class Api
         R("PUT Core/ContractConsumption/MeasurePoint/{id}", r => Set("core/contractconsumption/measurepoint/" + r.Id(), r.Body));
         R("GET Core/ContractConsumption/MeasurePoint/{id}/Analysis/{dataType}/{start}/{end}", r => new JArray());
         R("GET Core/ContractConsumption/Node/{id}/Analysis/{dataType}/{start}/{end}", r => O("SystemContractAnalysis", new JObject()));
+        R("GET Core/BalanceGroups", r => { var groups = L("core/balancegroups");
+            var ids = groups.SelectMany(g => (g["HeadMeasurePoints"] as JArray ?? new JArray()).Concat(g["ChildMeasurePoints"] as JArray ?? new JArray())).Select(x => x.ToString()).ToHashSet();
+            return O("BalanceGroups", groups, "MeasurePointList", L("core/measurepoints", e => ids.Contains(e["Id"].ToString()))); });
+        R("GET Core/BalanceGroups/{id}/Data/{dataType}/{start}/{end}", BalanceGroupData);
 
         // Оборудование.
         R("POST Core/EquipmentModels", r => { var ids = Modifications(r.B, null); return Saved(Create(r, "core/equipmentmodels"), "ModificationIds", ids); });
@@ -176,8 +180,8 @@ public sealed class Api
             return O("Equipment", e, "Model", Store.Entity("core/equipmentmodels", _s.Find("core/equipmentmodels", (int?)e["EquipmentModelId"] ?? 0)), "ChannelBind", new JArray(),
                 "CellBind", new JArray(_s.Records("core/measurepoints").Where(m => m["Device"]?["DeviceId"]?.ToString() == r.P["id"])
                     .SelectMany(m => (m["Device"]["Cells"] as JArray ?? new JArray()).Select(c => { var b = (JObject)c.DeepClone(); b["MeasurePointId"] = Store.Entity("core/measurepoints", m)["Id"]; return b; }))), "AddressBind", new JArray(), "MeasurePoints", mps, "Nodes", L("core/nodes", Eq("Id", e["NodeId"])), "ModbusBinding", null); });
-        R("GET Core/Equipment/View", r => L("core/equipment"));
-        R("GET Core/Equipment/Comm", r => L("core/equipment", e => e["Modem"] is JObject));
+        R("GET Core/Equipment/View", r => new JArray(_s.Entities("core/equipment").Select(EquipmentView)));
+        R("GET Core/Equipment/Comm", r => new JArray(_s.Entities("core/equipment").Select(EquipmentView).Where(v => (bool)v["Model"]["IsCommunicationDevice"])));
         R("PUT Core/Equipment/Node/{nodeId}/Connections", r => { foreach (var c in r.A.OfType<JObject>().Where(c => c["Id"]?.Type != JTokenType.Integer || (int)c["Id"] <= 0))
             { c["Id"] = _s.Add("core/pollconnections", (JObject)c.DeepClone()); }
             return Set("core/equipment/connections/" + r.P["nodeId"], r.A); });
@@ -213,9 +217,12 @@ public sealed class Api
         R("GET Data/LastData/MeasurePoint/{id}/Info", r => Find("core/measurepoints", r.Id()) ?? O("Archives", new JObject()));
         R("GET Data/LastData", r => O("LastData", new JArray(r.Qs("id").Select(int.Parse).Where(id => _s.Find("core/measurepoints", id) != null).Select(LastData))));
         R("GET Data/LastData/House/{houseId}", r => O("LastData", new JArray(L("core/measurepoints", e => RoomsOf(r.P["houseId"]).Contains(e["RoomId"]?.ToString() ?? "")).Select(e => LastData((int)e["Id"])))));
-        R("GET Data/DataStatus/MeasurePoint/{id}/{start}/{end}", r => O("MonthDataStatus", new JArray(), "DayDataStatus", new JArray(), "HourDataStatus", new JArray()));
-        R("GET Data/DataStatus/House/{houseId}/{dataType}/{start}/{end}", r => O("MeasurePointsPollState", new JObject(), "ParentObjectsPollState", new JObject()));
-        R("GET Data/DataStatus/{dataType}/{start}/{end}", r => O("MeasurePointsPollState", new JObject(), "ParentObjectsPollState", new JObject()));
+        R("GET Data/DataStatus/MeasurePoint/{id}/{start}/{end}", r => { int types = (r.Q("dataTypes") ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries).Sum(t => DataType(t.Trim()));
+            JArray Of(int type) => (types & type) == 0 ? new JArray() : new JArray(Runs(Marks(r.Id(), type, r.Date("start"), r.Date("end"))).Select(p => O("MeasurePointId", r.Id(), "DataType", type,
+                "StartDate", TimeMark(r.Date("start"), type, p.Start), "EndDate", TimeMark(r.Date("start"), type, p.End), "DataStatus", p.Valid ? "Valid" : "None")));
+            return O("MonthDataStatus", Of(32), "DayDataStatus", Of(64), "HourDataStatus", Of(128)); });
+        R("GET Data/DataStatus/House/{houseId}/{dataType}/{start}/{end}", r => DataStatus(r, e => RoomsOf(r.P["houseId"]).Contains(e["RoomId"]?.ToString() ?? "")));
+        R("GET Data/DataStatus/{dataType}/{start}/{end}", r => DataStatus(r, _ => true));
         R("GET Data/MeasurePointElectricPower/{id}/{start}/{end}", r => new JArray());
         R("GET Data/MeasurePoints/{id}/DeviceErrors/{start}/{end}", r => O("MonthArchive", new JArray(), "DayArchive", new JArray(), "HourArchive", new JArray()));
         R("POST Data/Import", r => O("MeasurePointResultList", new JArray(), "EquipmentDataResultList", new JArray()));
@@ -226,15 +233,19 @@ public sealed class Api
         R("GET Data/Territories/Weather", r => L("data/territories/weather"));
 
         // Происшествия, уведомления, анализ, сводки.
-        R("PUT Incidents/{id}/Close", r => _s.Patch("incidents", r.Id(), O("IsClosed", true)) == null ? NotFound("incidents", r.Id()) : null);
+        R("PUT Incidents/{id}/Close", r => { var e = _s.Patch("incidents", r.Id(), O("IsClosed", true, "EndDate", DateTime.UtcNow)); if (e == null) { return NotFound("incidents", r.Id()); }
+            _s.Add("incidents/log", O("IncidentId", r.Id(), "Date", DateTime.UtcNow, "Message", "Нештатная ситуация закрыта: " + Login(r.Session), "ShortMessage", "Закрыта", "IncidentType", e["IncidentType"]));
+            return null; });
+        R("GET Incidents/{id}", r => Find("incidents", r.Id()) ?? O("Incident", _s.Find("incidents", r.Id()), "Log", L("incidents/log", Eq("IncidentId", r.P["id"]))));
         R("GET Incidents/{id}/Data", r => Find("incidents", r.Id()) ?? new JArray());
-        R("GET Incidents/Active", r => L("incidents", Active));
-        R("GET Incidents/Active/NodeGroup/{id}", r => L("incidents", Active));
-        R("GET Incidents/Active/MeasurePoint/{id}", r => L("incidents", e => Active(e) && Eq("MeasurePointId", r.P["id"])(e)));
-        R("GET Incidents/Active/Node/{id}", r => L("incidents", e => Active(e) && Eq("NodeId", r.P["id"])(e)));
-        R("GET Incidents/{start}/{end}", r => Period("incidents", "Date", r));
-        R("GET Incidents/NodeGroup/{id}/{start}/{end}", r => Period("incidents", "Date", r));
-        R("GET Incidents/Log/MeasurePoint/{id}/{start}/{end}", r => new JArray());
+        R("GET Incidents/Active", r => IncidentViews(L("incidents", Active)));
+        R("GET Incidents/Active/NodeGroup/{id}", r => IncidentViews(L("incidents", e => Active(e) && InGroup(r.Id())(e))));
+        R("GET Incidents/Active/MeasurePoint/{id}", r => IncidentViews(L("incidents", e => Active(e) && Eq("MeasurePointId", r.P["id"])(e))));
+        R("GET Incidents/Active/Node/{id}", r => IncidentViews(L("incidents", e => Active(e) && Eq("NodeId", r.P["id"])(e))));
+        R("GET Incidents/{start}/{end}", r => IncidentViews(Period("incidents", "StartDate", r)));
+        R("GET Incidents/NodeGroup/{id}/{start}/{end}", r => IncidentViews(Period("incidents", "StartDate", r, InGroup(r.Id()))));
+        R("GET Incidents/Log/MeasurePoint/{id}/{start}/{end}", r => { var ids = L("incidents", Eq("MeasurePointId", r.P["id"])).Select(e => e["Id"].ToString()).ToHashSet();
+            return Period("incidents/log", "Date", r, e => ids.Contains(e["IncidentId"].ToString())); });
         R("GET Notifications", r => O("Notifications", L("notifications", Eq("AccountId", r.Session.AccountId)), "Incidents", new JArray()));
         R("GET Notifications/{start}/{end}", r => O("Notifications", Period("notifications", "Date", r, Eq("AccountId", r.Session.AccountId)), "Incidents", new JArray()));
         R("GET Notifications/Unread/Count", r => L("notifications", Eq("AccountId", r.Session.AccountId)).Count);
@@ -250,7 +261,9 @@ public sealed class Api
         R("GET Downloads/{key}", r => (object)(_s.Value("downloads/" + r.P["key"]) as JValue)?.Value<byte[]>() ?? new Fail(404, 1000, "Файл не найден"));
         R("GET Inventory/Inspectors", r => O("Inspectors", L("inventory/inspectors"), "Suppliers", L("inventory/suppliers")));
         R("GET Inventory/Files", r => O("Files", L("inventory/files"), "Tags", new JArray()));
-        R("GET Poll/SummaryCurrentsMonitor/{profileId}", r => _s.Value("poll/summarycurrentsmonitor/" + r.P["profileId"]) ?? O("MeasurePointParameters", new JArray(), "MaxTimeDiff", 0));
+        R("GET Poll/SummaryCurrentsMonitor/{profileId}", r => O("MeasurePointParameters", new JArray(((_s.Value("poll/summarycurrentsmonitor/" + r.P["profileId"]) as JObject)?["MeasurePointIds"] as JArray ?? new JArray())
+            .Select(id => Store.Entity("core/measurepoints", _s.Find("core/measurepoints", (int)id))).Where(m => m != null).Select(m => O("MeasurePoint", m))),
+            "MaxTimeDiff", (_s.Value("admin/systemparameters") as JObject)?["SystemParameters"]?["Poll"]?["PollMaxTimeDiff"] ?? 0));
         R("PUT Poll/SummaryCurrentsMonitor/{profileId}", r => Set("poll/summarycurrentsmonitor/" + r.P["profileId"], r.Body));
         R("POST Poll/SummaryCurrentsMonitor/{profileId}/Start", r => Set("poll/summarycurrentsmonitor/status", O("IsActive", true, "CurrentProfileId", r.Id("profileId"))));
         R("POST Poll/SummaryCurrentsMonitor/Stop", r => Set("poll/summarycurrentsmonitor/status", O("IsActive", false, "CurrentProfileId", 0)));
@@ -275,9 +288,9 @@ public sealed class Api
         R("GET Poll/PollPorts/Statistics", r => new JArray());
         R("GET Poll/PollPorts/Status", r => new JArray());
         R("GET Poll/PollPorts/{id}/Statistics/{start}/{end}", r => O("Statistics", new JArray(), "PollSessions", Period("poll/pollsessions", "StartDateTime", r, Eq("PollPortId", r.P["id"])), "Nodes", new JArray()));
-        R("GET Poll/EquipmentPollStatistics", r => new JArray());
+        R("GET Poll/EquipmentPollStatistics", r => EquipmentPollStatistics());
         R("POST Poll/ServiceCommands/Authorize", r => O("ErrorCode", 0, "ErrorMessage", null, "Data", null));
-        R("POST Poll/ServiceCommands/Online", r => O("Found", false, "GprsClientId", r.B["GprsClientId"] ?? Guid.Empty, "Equipment", null));
+        R("POST Poll/ServiceCommands/Online", SetOnline);
         R("POST Poll/ServiceCommands/PollSessions/{pollSessionId}/Currents", r => Find("poll/pollsessions", r.Id("pollSessionId")) ?? Append("poll/pollsessions/currents/" + r.P["pollSessionId"], r.Body));
         R("POST Poll/ServiceCommands/IotData", r => { _s.Add("poll/servicecommands/iotdata", r.B); return 0; });
         R("POST Poll/ServiceCommands/MyPollPorts", r => O("RequestedPortId", r.B["RequestedPortId"], "PollPortList", L("poll/pollports"), "Me", null));
@@ -784,6 +797,207 @@ public sealed class Api
             "NodeJobId", string.IsNullOrEmpty(form["nodeJobId"]) ? null : int.Parse(form["nodeJobId"]));
         _s.Add("core/nodefiles", record);
         return record;
+    }
+
+    // ---- Контроллеры GPRS, нештатные ситуации, балансовые группы, состояние опроса, статистика опроса оборудования (issues 19.6, 20) ----
+
+    /// <summary>
+    /// Представление оборудования (EquipmentView): модель с признаками ее возможностей (Capabilities; коммуникационное устройство поддерживает GPRS),
+    /// модем коммуникационного устройства и объекты учета, к которым оборудование привязано.
+    /// </summary>
+    private JObject EquipmentView(JObject e)
+    {
+        var model = Store.Entity("core/equipmentmodels", _s.Find("core/equipmentmodels", (int?)e["EquipmentModelId"] ?? 0)) ?? new JObject();
+        int caps = (int?)model["Capabilities"] ?? 0;
+        var modem = e["Modem"] as JObject;
+        var nodes = NodeEquipment().Where(x => x["EquipmentId"].ToString() == e["Id"].ToString()).Select(x => Store.Entity("core/nodes", _s.Find("core/nodes", (int)x["NodeId"]))).Where(n => n != null);
+        return O("Id", e["Id"], "SerialNumber", e["SerialNumber"], "NetworkAddress", e["NetworkAddress"], "Comment", e["Comment"],
+            "Model", O("Id", model["Id"], "Title", model["Title"], "IsSystem", model["IsSystem"] ?? false, "IsGauge", (caps & 1) != 0, "IsCommunicationDevice", (caps & 2) != 0,
+                "IsRegulator", (caps & 4) != 0, "IsSignaling", (caps & 8) != 0, "IsDct", (caps & 16) != 0, "SupportsGprs", (caps & 2) != 0),
+            "CommDevice", (caps & 2) == 0 ? null : O("IsOnline", modem?["IsOnline"] ?? false, "Identifier", modem?["Identifier"], "Imei", modem?["Imei"]),
+            "Nodes", new JArray(nodes.Select(n => O("EquipmentId", e["Id"], "NodeId", n["Id"], "Address", n["Address"], "Title", n["Title"]))));
+    }
+
+    /// <summary>
+    /// Служба опроса сообщает, что контроллер вышел в online или из него (DeviceOnlineChangedRequestParameters): оборудование ищется по идентификатору модема,
+    /// его состояние сохраняется в модеме (Modem.IsOnline) и рассылается подписчикам NotifyControllerIsOnlineChanged (ModemOnlineNotifyParameters).
+    /// </summary>
+    private object SetOnline(Req r)
+    {
+        var id = (string)r.B["GprsIdentifier"];
+        var e = _s.Entities("core/equipment").FirstOrDefault(x => !string.IsNullOrEmpty(id) && (string)(x["Modem"] as JObject)?["Identifier"] == id);
+        if (e != null)
+        {
+            var modem = (JObject)e["Modem"].DeepClone();
+            modem["IsOnline"] = r.B["IsOnline"] ?? false;
+            e = _s.Patch("core/equipment", (int)e["Id"], O("Modem", modem));
+            _s.NotifyControllerOnline((int)e["Id"], O("EquipmentId", e["Id"], "IsOnline", modem["IsOnline"]));
+        }
+        return O("Found", e != null, "GprsClientId", r.B["GprsClientId"] ?? Guid.Empty, "Equipment", e);
+    }
+
+    /// <summary>Объекты учета группы: фильтр сущностей по их NodeId.</summary>
+    private Func<JObject, bool> InGroup(int nodeGroupId)
+    {
+        var nodes = (_s.Find("core/nodegroups", nodeGroupId)?["Nodes"] as JArray ?? new JArray()).Select(x => x.ToString()).ToHashSet();
+        return e => nodes.Contains(e["NodeId"]?.ToString() ?? "");
+    }
+
+    /// <summary>
+    /// Нештатные ситуации в форме IncidentView: с обслуживающей организацией и обслуживающим объект учета, прибором (модель и заводской номер)
+    /// и системой точки учета.
+    /// </summary>
+    private JArray IncidentViews(JArray incidents) => new(incidents.Select(incident =>
+    {
+        var node = Store.Entity("core/nodes", _s.Find("core/nodes", (int?)incident["NodeId"] ?? 0));
+        var mp = Store.Entity("core/measurepoints", _s.Find("core/measurepoints", (int?)incident["MeasurePointId"] ?? 0));
+        var device = _s.Find("core/equipment", (int?)incident["EquipmentId"] ?? (int?)mp?["DeviceId"] ?? 0);
+        return O("Incident", incident, "ServiceCompanyTitle", _s.Find("inventory/servicecompanies", (int?)node?["ServiceCompanyId"] ?? 0)?["Title"],
+            "ServicemanName", _s.Find("admin/accounts", (int?)node?["ServicemanId"] ?? 0)?["Account"]?["DisplayName"],
+            "DeviceDescription", device == null ? null : _s.Find("core/equipmentmodels", (int?)device["EquipmentModelId"] ?? 0)?["Title"] + " #" + device["SerialNumber"],
+            "MeasurePointSystemType", mp?["SystemType"]);
+    }));
+
+    /// <summary>
+    /// Поля BalanceItem по системе точки учета (значение SystemType) и параметры DataParameter, из которых они считаются: потребление - сумма
+    /// параметра подающего трубопровода за период за вычетом обратного (-1 - нет). Q_in 9, Q_out 10, M_in 5, M_out 6, V_in 7, V_out 8, V 18, V_std 19, M 51;
+    /// электроэнергия: Ap, An, Rp, Rn - 36-39, по тарифам Ap1-Rn4 - 20-35.
+    /// </summary>
+    private static readonly (int System, string Field, int In, int Out)[] BalanceFields = new[]
+    {
+        (1, "HeatQ", 9, 10), (1, "HeatM", 5, 6), (1, "HeatV", 7, 8), (2, "HotWaterQ", 9, 10), (2, "HotWaterM", 5, 6), (2, "HotWaterV", 7, 8), (4, "ColdWaterV", 7, 8),
+        (8, "SteamQ", 9, 10), (8, "SteamM", 5, 6), (16, "GasV", 18, -1), (16, "GasV_std", 19, -1), (16, "GasM", 51, -1)
+    }.Concat("Ap An Rp Rn".Split(' ').SelectMany((k, i) => Enumerable.Range(0, 5)
+        .Select(t => (32, "Electricity" + k + (t == 0 ? ".Sum" : ".Tariff" + t), t == 0 ? 36 + i : 16 + 4 * t + i, -1)))).ToArray();
+
+    /// <summary>
+    /// Данные балансовой группы (GetBalanceGroupDataResponseParameters) по сохраненному потреблению ее точек учета за период: головные точки,
+    /// точки участка (с точками участков вложенных групп), их итоги и небаланс (голова за вычетом участка; абсолютный - по модулю).
+    /// </summary>
+    private object BalanceGroupData(Req r)
+    {
+        var group = _s.Find("core/balancegroups", r.Id());
+        if (group == null) { return NotFound("core/balancegroups", r.Id()); }
+        int type = DataType(r.P["dataType"]);
+        List<(JObject Mp, Dictionary<string, double> Balance)> Points(IEnumerable<int> ids) => ids.Select(id => Store.Entity("core/measurepoints", _s.Find("core/measurepoints", id)))
+            .Where(m => m != null).Select(m => (m, Balance(m, type, r.Date("start"), r.Date("end")))).ToList();
+        var heads = Points((group["HeadMeasurePoints"] as JArray ?? new JArray()).Select(x => (int)x));
+        var children = Points(GroupPoints(group, new HashSet<int>()).Distinct());
+        static Dictionary<string, double> Total(IEnumerable<Dictionary<string, double>> items) => items.SelectMany(x => x).GroupBy(x => x.Key).ToDictionary(g => g.Key, g => g.Sum(x => x.Value));
+        JArray Records(List<(JObject Mp, Dictionary<string, double> Balance)> points) => new(points.Select(p => O("Title", p.Mp["Title"],
+            "Address", Store.Entity("core/nodes", _s.Find("core/nodes", (int?)p.Mp["NodeId"] ?? 0))?["Address"], "NodeId", p.Mp["NodeId"], "RoomId", p.Mp["RoomId"], "Data", O("Balance", BalanceItem(p.Balance)))));
+        var head = Total(heads.Select(p => p.Balance));
+        var all = Total(children.Select(p => p.Balance));
+        var imbalance = Total(new[] { head, all.ToDictionary(x => x.Key, x => -x.Value) });
+        var systems = heads.Concat(children).Select(p => (int?)p.Mp["SystemType"] ?? 0).ToHashSet();
+        return O("HeadConsumption", Records(heads), "GroupConsumption", Records(children), "TotalHeadConsumption", O("Balance", BalanceItem(head)),
+            "TotalGroupConsumption", O("Balance", BalanceItem(all)), "Imbalance", BalanceItem(imbalance), "AbsoluteImbalance", BalanceItem(imbalance.ToDictionary(x => x.Key, x => Math.Abs(x.Value))),
+            "SelectedParameters", new JArray(BalanceFields.Where(f => systems.Contains(f.System)).SelectMany(f => new[] { f.In, f.Out }).Where(p => p >= 0).Distinct()));
+    }
+
+    /// <summary>Точки участка балансовой группы и ее вложенных групп.</summary>
+    private IEnumerable<int> GroupPoints(JObject group, HashSet<int> seen) => !seen.Add((int)group["Id"]) ? Enumerable.Empty<int>()
+        : (group["ChildMeasurePoints"] as JArray ?? new JArray()).Select(x => (int)x).Concat((group["NestedGroups"] as JArray ?? new JArray())
+            .Select(g => _s.Find("core/balancegroups", (int)g)).Where(g => g != null).SelectMany(g => GroupPoints(g, seen)));
+
+    /// <summary>Потребление точки учета за период по полям BalanceItem ее системы (только поля, параметры которых в записях есть).</summary>
+    private Dictionary<string, double> Balance(JObject mp, int type, DateTime start, DateTime end)
+    {
+        var sums = InPeriod(_s.Dated("data/" + mp["Id"] + "/" + type), start, end).SelectMany(x => x["Values"] as JArray ?? new JArray())
+            .GroupBy(v => (int)v["DataParameter"]).ToDictionary(g => g.Key, g => g.Sum(v => (double)v["Value"]));
+        return BalanceFields.Where(f => f.System == ((int?)mp["SystemType"] ?? 0) && (sums.ContainsKey(f.In) || sums.ContainsKey(f.Out)))
+            .ToDictionary(f => f.Field, f => sums.GetValueOrDefault(f.In) - sums.GetValueOrDefault(f.Out));
+    }
+
+    /// <summary>BalanceItem из значений полей (поле "ElectricityAp.Sum" - во вложенном ElectricBalanceItem).</summary>
+    private static JObject BalanceItem(Dictionary<string, double> values)
+    {
+        var item = new JObject();
+        foreach (var (key, value) in values)
+        {
+            var path = key.Split('.');
+            var at = path.Length == 1 ? item : (JObject)(item[path[0]] ??= new JObject());
+            at[path[^1]] = value;
+        }
+        return item;
+    }
+
+    /// <summary>
+    /// Отметки времени (от начала периода: месяцы - 32, часы - 128, иначе сутки), на которые у точки учета сохранены записи данного типа,
+    /// и число отметок периода (для суток и часов - полные сутки от даты начала до даты окончания, как их считает PollState SDK).
+    /// </summary>
+    private (int Count, HashSet<int> Marks) Marks(object measurePointId, int type, DateTime start, DateTime end)
+    {
+        int Mark(DateTime d) => type == 32 ? (d.Year - start.Year) * 12 + d.Month - start.Month : type == 128 ? (int)Math.Floor((d - start.Date).TotalHours) : (d.Date - start.Date).Days;
+        int count = type == 32 ? Mark(end) + 1 : ((end.Date - start.Date).Days + 1) * (type == 128 ? 24 : 1);
+        var dated = _s.Dated("data/" + measurePointId + "/" + type);
+        lock (dated) { return (count, dated.Properties().Select(p => Mark((DateTime)p.Value["DateTime"])).Where(m => m >= 0 && m < count).ToHashSet()); }
+    }
+
+    /// <summary>Начало отметки времени mark периода, который начинается с start.</summary>
+    private static DateTime TimeMark(DateTime start, int type, int mark) =>
+        type == 32 ? new DateTime(start.Year, start.Month, 1).AddMonths(mark) : type == 128 ? start.Date.AddHours(mark) : start.Date.AddDays(mark);
+
+    /// <summary>Периоды подряд идущих отметок времени с данными (Valid) и без них.</summary>
+    private static IEnumerable<(int Start, int End, bool Valid)> Runs((int Count, HashSet<int> Marks) marks)
+    {
+        for (int i = 0, j; i < marks.Count; i = j + 1)
+        {
+            for (j = i; j + 1 < marks.Count && marks.Marks.Contains(j + 1) == marks.Marks.Contains(i); j++) { }
+            yield return (i, j, marks.Marks.Contains(i));
+        }
+    }
+
+    /// <summary>
+    /// Состояние опроса (GetDataStatusResponseParameters) точек учета по фильтру за период: периоды с записями типа данных из маршрута (Valid) и без них (None),
+    /// вес периода с данными - его доля в периоде; для объектов учета этих точек данные есть на отметке, если они есть у всех его точек.
+    /// </summary>
+    private JObject DataStatus(Req r, Func<JObject, bool> filter)
+    {
+        int type = DataType(r.P["dataType"]);
+        DateTime start = r.Date("start"), end = r.Date("end");
+        var points = L("core/measurepoints", filter).Select(m => (Mp: m, Marks: Marks(m["Id"], type, start, end))).ToList();
+        JObject Status(IEnumerable<(string Id, (int Count, HashSet<int> Marks) Marks)> objects) => O("PollStateInfoList", new JObject(objects.Select(o => new JProperty(o.Id,
+            new JArray(Runs(o.Marks).Select(p => O("StartTimeMark", p.Start, "EndTimeMark", p.End, "DataStatus", p.Valid ? "Valid" : "None",
+                "Weight", p.Valid ? (p.End - p.Start + 1) / (double)o.Marks.Count : 0.0)))))), "StartDate", start, "EndDate", end);
+        return O("MeasurePointsPollState", Status(points.Select(p => (p.Mp["Id"].ToString(), p.Marks))),
+            "ParentObjectsPollState", Status(points.Where(p => p.Mp["NodeId"]?.Type == JTokenType.Integer).GroupBy(p => p.Mp["NodeId"].ToString())
+                .Select(g => (g.Key, (g.First().Marks.Count, g.Select(p => p.Marks.Marks).Aggregate((a, b) => a.Intersect(b).ToHashSet()))))));
+    }
+
+    /// <summary>
+    /// Статистика опроса оборудования (EquipmentPollStatisticsObject) по сеансам опроса: оборудование подключения задания каждого сеанса (EquipmentIdList
+    /// и коммуникационное устройство). Сеанс без кода результата (сеансы заменителя завершаются без данных) считается ошибкой "Нет связи с устройством".
+    /// </summary>
+    private JArray EquipmentPollStatistics()
+    {
+        static JToken Result(JObject s) => s["ResultCode"]?.Type is null or JTokenType.Null ? 11 : s["ResultCode"];
+        static bool Failed(JObject s) => Result(s).ToString() is not ("0" or "None");
+        var polled = new List<(string EquipmentId, JObject Session, JToken Link)>();
+        foreach (var s in _s.Entities("poll/pollsessions"))
+        {
+            var connectionId = _s.Find("poll/polltasks", (int?)s["TaskId"] ?? 0)?["PollTask"]?["PollConnectionId"]?.ToString();
+            var c = ((_s.Value("core/equipment/connections/" + s["NodeId"]) as JArray) ?? new JArray()).FirstOrDefault(x => x["Id"]?.ToString() == connectionId);
+            foreach (var id in (c?["EquipmentIdList"] as JArray ?? new JArray()).Append(c?["CommDeviceEquipmentId"]).Where(x => x?.Type == JTokenType.Integer))
+            {
+                polled.Add((id.ToString(), s, c["CommLinkType"]));
+            }
+        }
+        return new JArray(polled.GroupBy(x => x.EquipmentId).Select(g =>
+        {
+            var sessions = g.OrderBy(x => (DateTime)x.Session["StartDateTime"]).ToList();
+            var last = sessions.Last().Session;
+            var errors = sessions.Select(x => x.Session).Where(Failed).ToList();
+            var points = L("core/measurepoints", m => Eq("DeviceId", g.Key)(m) || Eq("CounterId", g.Key)(m)).Select(m => (m, node: Store.Entity("core/nodes", _s.Find("core/nodes", (int?)m["NodeId"] ?? 0))));
+            return O("EquipmentId", int.Parse(g.Key), "MeasurePoints", new JArray(points.Select(x => O("MeasurePointId", x.m["Id"], "Title", x.m["Title"], "RoomTitle", null, "NodeId", x.m["NodeId"] ?? 0,
+                    "NodeTitle", x.node?["Title"], "NodeAddress", x.node?["Address"]))),
+                "PollState", Failed(last) ? 2 : 3, "AutoPollLinkType", sessions.Last().Link ?? 0,
+                "LastPollInfo", O("EndDate", last["EndDateTime"], "Result", Result(last), "SessionErrorCount", Failed(last) ? 1 : 0),
+                "Statistics", O("SessionCount", sessions.Count, "PollErrorPercentage", 100.0 * errors.Count / sessions.Count,
+                    "MostFrequentError", errors.GroupBy(s => Result(s).ToString()).OrderByDescending(e => e.Count()).Select(e => Result(e.First())).FirstOrDefault() ?? 0,
+                    "AverageSessionErrorCount", (int)Math.Round((double)errors.Count / sessions.Count)),
+                "LastSuccessPollDate", sessions.Select(x => x.Session).Where(s => !Failed(s)).Select(s => s["EndDateTime"]).LastOrDefault());
+        }));
     }
 
     // ---- Данные точек учета: записи по типу данных (4, 32, 64, 128; 512 - итоговые), ключ - дата записи ----

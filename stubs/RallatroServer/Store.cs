@@ -157,6 +157,12 @@ public sealed class Store
     /// <summary>Операция рассылки строк журнала сеанса опроса (NOTIFY_POLL_LOG_MESSAGE).</summary>
     private static bool IsPollLog(JToken operation) => operation.ToString().Replace("_", "").Contains("PollLog", StringComparison.OrdinalIgnoreCase);
 
+    /// <summary>Операция рассылки выхода контроллера в online и из него (NOTIFY_CONTROLLER_IS_ONLINE_CHANGED).</summary>
+    private static bool IsControllerOnline(JToken operation) => operation.ToString().Replace("_", "").Contains("ControllerIsOnline", StringComparison.OrdinalIgnoreCase);
+
+    /// <summary>Рассылает выход контроллера в online или из него (ModemOnlineNotifyParameters) подписчикам ее операции (тип сущности Empty).</summary>
+    public void NotifyControllerOnline(int equipmentId, JObject data) => NotifyData(IsControllerOnline, "Empty", equipmentId, data);
+
     /// <summary>Рассылает последние данные точки учета (MeasurePointLastData) подписчикам их операции.</summary>
     public void NotifyLastData(int measurePointId, JObject lastData) => NotifyData(IsLastData, "MeasurePoint", measurePointId, lastData);
 
