@@ -162,6 +162,12 @@ public sealed class Store
     /// <summary>Операция рассылки расхождения часов оборудования и сервера (NotifyDeviceTimeDifference).</summary>
     private static bool IsTimeDifference(JToken operation) => operation.ToString().Contains("TimeDifference", StringComparison.OrdinalIgnoreCase);
 
+    /// <summary>Операция рассылки выхода контроллера в online и из него (NOTIFY_CONTROLLER_IS_ONLINE_CHANGED).</summary>
+    private static bool IsControllerOnline(JToken operation) => operation.ToString().Replace("_", "").Contains("ControllerIsOnline", StringComparison.OrdinalIgnoreCase);
+
+    /// <summary>Рассылает выход контроллера в online или из него (ModemOnlineNotifyParameters) подписчикам ее операции (тип сущности Empty).</summary>
+    public void NotifyControllerOnline(int equipmentId, JObject data) => NotifyData(IsControllerOnline, "Empty", equipmentId, data);
+
     /// <summary>Рассылает последние данные точки учета (MeasurePointLastData) подписчикам их операции.</summary>
     public void NotifyLastData(int measurePointId, JObject lastData) => NotifyData(IsLastData, "MeasurePoint", measurePointId, lastData);
 
@@ -203,7 +209,7 @@ public sealed class Store
             Subscription[] subs;
             lock (c.Value.Subscriptions) { subs = c.Value.Subscriptions.ToArray(); }
             foreach (var s in subs.Where(s => k.EntityType.Split('|').Contains(s.EntityType, StringComparer.OrdinalIgnoreCase) && (s.EntityId == -1 || s.EntityId == id)
-                && !IsLastData(s.Operation) && !IsPollLog(s.Operation) && !IsTimeDifference(s.Operation)).DistinctBy(s => (s.Operation.ToString(), s.EntityType.ToLowerInvariant())))
+                && !IsLastData(s.Operation) && !IsPollLog(s.Operation) && !IsTimeDifference(s.Operation) && !IsControllerOnline(s.Operation)).DistinctBy(s => (s.Operation.ToString(), s.EntityType.ToLowerInvariant())))
             {
                 var json = entity;
                 if (string.Equals(s.Operation.ToString().Replace("_", ""), "EntityChanged", StringComparison.OrdinalIgnoreCase))
