@@ -874,7 +874,7 @@ namespace Rallatro.Core
 				await new EquipmentClient(Client).SetNodeConnectionsAsync(result.Id, saveNodeParam?.Force,
 					saveNodeParam?.Connections ?? PollConnections.Select(x => x.Model));
 
-			await SaveContractAndLimits().ConfigureAwait(false);
+			await SaveContractAndLimits(result.Id).ConfigureAwait(false);
 
 			return result;
 		}
@@ -1128,7 +1128,7 @@ namespace Rallatro.Core
 			return list;
 		}
 
-		private async Task SaveContractAndLimits()
+		private async Task SaveContractAndLimits(int id)
 		{
 			if (ConsumptionLimit?.IsModified == true ||
 				ContractConsumption?.IsModified == true)
@@ -1141,7 +1141,7 @@ namespace Rallatro.Core
 					parameters.Contract = CreateSaveParamsContractConsumption(ContractConsumption);
 
 				var api = new ContractConsumptionClient(Client);
-				await api.SetNodeContractAsync(Id, parameters).ConfigureAwait(false);
+				await api.SetNodeContractAsync(id, parameters).ConfigureAwait(false);
 			}
 		}
 
