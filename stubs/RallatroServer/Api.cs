@@ -1,6 +1,7 @@
 // Заменитель (stand-in) сервера Rallatro для SDK (см. Program.cs): не настоящий сервер, хранит все в памяти.
 using System.Globalization;
 using System.Runtime.InteropServices;
+using System.Xml.Linq;
 using Microsoft.AspNetCore.SignalR;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -105,8 +106,9 @@ public sealed class Api
         // Объекты учета, группы, секции, точки учета.
         R("POST Core/Nodes", r => { int id = Create(r, "core/nodes"); SetGroups(id, r.B["NodeGroups"]); return Saved(id, "Number", Number("core/nodes", "Number", id)); });
         R("PUT Core/Nodes/{id}", r => { if (!_s.Replace("core/nodes", r.Id(), r.B)) { return NotFound("core/nodes", r.Id()); }
-            SetGroups(r.Id(), r.B["NodeGroups"]); BindEquipment(r.Id(), r.B["Equipment"]?["Equipment"]); return Saved(r.Id(), "Number", Number("core/nodes", "Number", r.Id())); });
-        R("PUT Core/Nodes/{id}/Equipment", r => Find("core/nodes", r.Id()) ?? Each(r.B["Equipment"], e => _s.Patch("core/equipment", e, O("NodeId", r.Id()))) ?? Saved(r.Id()));
+            SetGroups(r.Id(), r.B["NodeGroups"]); History(r.Id(), () => { BindEquipment(r.Id(), r.B["Equipment"]?["Equipment"]); return null; });
+            return Saved(r.Id(), "Number", Number("core/nodes", "Number", r.Id())); });
+        R("PUT Core/Nodes/{id}/Equipment", r => Find("core/nodes", r.Id()) ?? History(r.Id(), () => Each(r.B["Equipment"], e => _s.Patch("core/equipment", e, O("NodeId", r.Id())))) ?? Saved(r.Id()));
         R("PUT Core/Nodes/{id}/ResponsiblePerson", r => _s.Patch("core/nodes", r.Id(), r.B) == null ? NotFound("core/nodes", r.Id()) : Saved(r.Id()));
         R("POST Core/Nodes/{id}/Seasons", r => Find("core/nodes", r.Id()) ?? Append("core/nodes/seasons/" + r.Id(), r.Body));
         R("GET Core/Nodes/{id}/Seasons", r => _s.Value("core/nodes/seasons/" + r.Id()) ?? new JArray());
@@ -153,18 +155,18 @@ public sealed class Api
         R("GET Core/DetailedState/MeasurePoints/{id}", r => new JArray(L("core/measurepoints", Eq("Id", r.P["id"])).Select(e => (e, last: LastData((int)e["Id"])["Consumption"] as JObject))
             .Select(x => O("Id", x.e["Id"], "State", x.e["State"] ?? 0, "ServicingStatusId", x.e["ServicingStatusId"], "LastDataDate", x.last?["DateTime"], "LastDataType", x.last?["DataType"]))));
         R("GET Core/DetailedState/Rooms/{roomId}", r => O("State", Store.Entity("communal/rooms", _s.Find("communal/rooms", r.Id("roomId")))?["State"] ?? 0, "MeasurePointServicingStatusStates", new JArray()));
-        R("GET Core/ContractConsumption/Node/{id}", r => _s.Value("core/contractconsumption/node/" + r.Id()) ?? new JObject());
-        R("PUT Core/ContractConsumption/Node/{id}", r => Set("core/contractconsumption/node/" + r.Id(), r.Body));
-        R("GET Core/ContractConsumption/MeasurePoint/{id}", r => _s.Value("core/contractconsumption/measurepoint/" + r.Id()) ?? new JObject());
-        R("PUT Core/ContractConsumption/MeasurePoint/{id}", r => Set("core/contractconsumption/measurepoint/" + r.Id(), r.Body));
-        R("GET Core/ContractConsumption/MeasurePoint/{id}/Analysis/{dataType}/{start}/{end}", r => new JArray());
-        R("GET Core/ContractConsumption/Node/{id}/Analysis/{dataType}/{start}/{end}", r => O("SystemContractAnalysis", new JObject()));
+        R("GET Core/ContractConsumption/Node/{id}", r => Contract("node/" + r.Id()));
+        R("PUT Core/ContractConsumption/Node/{id}", r => SetContract("node/" + r.Id(), r.B));
+        R("GET Core/ContractConsumption/MeasurePoint/{id}", r => Contract("measurepoint/" + r.Id()));
+        R("PUT Core/ContractConsumption/MeasurePoint/{id}", r => SetContract("measurepoint/" + r.Id(), r.B));
+        R("GET Core/ContractConsumption/MeasurePoint/{id}/Analysis/{dataType}/{start}/{end}", PointAnalysis);
+        R("GET Core/ContractConsumption/Node/{id}/Analysis/{dataType}/{start}/{end}", NodeAnalysis);
 
         // Оборудование.
         R("POST Core/EquipmentModels", r => { var ids = Modifications(r.B, null); return Saved(Create(r, "core/equipmentmodels"), "ModificationIds", ids); });
         R("PUT Core/EquipmentModels/{id}", r => { var ids = Modifications(r.B, _s.Find("core/equipmentmodels", r.Id()));
             return _s.Replace("core/equipmentmodels", r.Id(), r.B) ? Saved(r.Id(), "ModificationIds", ids) : NotFound("core/equipmentmodels", r.Id()); });
-        R("POST Core/Equipment", r => Saved(Create(r, "core/equipment", r.Q("nodeId") == null ? null : O("NodeId", int.Parse(r.Q("nodeId"))))));
+        R("POST Core/Equipment", r => History(int.TryParse(r.Q("nodeId"), out var node) ? node : 0, () => Saved(Create(r, "core/equipment", r.Q("nodeId") == null ? null : O("NodeId", int.Parse(r.Q("nodeId")))))));
         R("PUT Core/Equipment/{id}", r => { if (_s.Find("core/equipment", r.Id())?["NodeId"] is JToken node) { r.B["NodeId"] = node; }
             return _s.Replace("core/equipment", r.Id(), r.B) ? Saved(r.Id()) : NotFound("core/equipment", r.Id()); });
         R("GET Core/Equipment", r => EquipmentList(_ => true, r));
@@ -178,6 +180,8 @@ public sealed class Api
                     .SelectMany(m => (m["Device"]["Cells"] as JArray ?? new JArray()).Select(c => { var b = (JObject)c.DeepClone(); b["MeasurePointId"] = Store.Entity("core/measurepoints", m)["Id"]; return b; }))), "AddressBind", new JArray(), "MeasurePoints", mps, "Nodes", L("core/nodes", Eq("Id", e["NodeId"])), "ModbusBinding", null); });
         R("GET Core/Equipment/View", r => L("core/equipment"));
         R("GET Core/Equipment/Comm", r => L("core/equipment", e => e["Modem"] is JObject));
+        R("GET Core/EquipmentHistory/Node/{nodeId}/{start}/{end}", r => Period("core/equipmenthistory", "DateTime", r, Eq("NodeId", r.P["nodeId"])));
+        R("DELETE Core/EquipmentHistory/Node/{nodeId}", r => Each(new JArray(L("core/equipmenthistory", Eq("NodeId", r.P["nodeId"])).Select(e => e["Id"])), id => { _s.Remove("core/equipmenthistory", id); return null; }));
         R("PUT Core/Equipment/Node/{nodeId}/Connections", r => { foreach (var c in r.A.OfType<JObject>().Where(c => c["Id"]?.Type != JTokenType.Integer || (int)c["Id"] <= 0))
             { c["Id"] = _s.Add("core/pollconnections", (JObject)c.DeepClone()); }
             return Set("core/equipment/connections/" + r.P["nodeId"], r.A); });
@@ -210,20 +214,30 @@ public sealed class Api
             ?? O("Totals", InPeriod(_s.Dated("data/" + r.Id() + "/512"), r.Date("start"), r.Date("end")), "DataParametersUnit", new JArray()));
         R("PUT Data/MeasurePoints/{id}/Totals/Delete", r => DeleteDated("data/" + r.Id() + "/512", r.A));
         R("GET Data/LastData/MeasurePoint/{id}", r => Find("core/measurepoints", r.Id()) ?? O("LastData", new JArray(LastData(r.Id()))));
-        R("GET Data/LastData/MeasurePoint/{id}/Info", r => Find("core/measurepoints", r.Id()) ?? O("Archives", new JObject()));
+        R("GET Data/LastData/MeasurePoint/{id}/Info", r => Find("core/measurepoints", r.Id()) ?? O("Archives", new JObject(DataTypes.Select(t => (t.Key, Records: InPeriod(_s.Dated("data/" + r.Id() + "/" + t.Value), DateTime.MinValue, DateTime.MaxValue)))
+            .Where(x => x.Records.Count > 0).Select(x => new JProperty(x.Key, O("FirstDate", x.Records.First()["DateTime"], "LastDate", x.Records.Last()["DateTime"]))))));
         R("GET Data/LastData", r => O("LastData", new JArray(r.Qs("id").Select(int.Parse).Where(id => _s.Find("core/measurepoints", id) != null).Select(LastData))));
         R("GET Data/LastData/House/{houseId}", r => O("LastData", new JArray(L("core/measurepoints", e => RoomsOf(r.P["houseId"]).Contains(e["RoomId"]?.ToString() ?? "")).Select(e => LastData((int)e["Id"])))));
         R("GET Data/DataStatus/MeasurePoint/{id}/{start}/{end}", r => O("MonthDataStatus", new JArray(), "DayDataStatus", new JArray(), "HourDataStatus", new JArray()));
         R("GET Data/DataStatus/House/{houseId}/{dataType}/{start}/{end}", r => O("MeasurePointsPollState", new JObject(), "ParentObjectsPollState", new JObject()));
         R("GET Data/DataStatus/{dataType}/{start}/{end}", r => O("MeasurePointsPollState", new JObject(), "ParentObjectsPollState", new JObject()));
-        R("GET Data/MeasurePointElectricPower/{id}/{start}/{end}", r => new JArray());
+        R("PUT Data/MeasurePointElectricPower/{id}", r => { if (Find("core/measurepoints", r.Id()) is Fail f) { return f; } Save("data/" + r.Id() + "/256", r.A, r); return null; });
+        R("PUT Data/MeasurePointElectricPower/{id}/Delete", r => DeleteDated("data/" + r.Id() + "/256", r.A));
+        R("GET Data/MeasurePointElectricPower/{id}/{start}/{end}", r => Find("core/measurepoints", r.Id()) ?? Power(r.Id(), r.Date("start"), r.Date("end"), r.Q("dataKind"), r.Q("averaging")));
         R("GET Data/MeasurePoints/{id}/DeviceErrors/{start}/{end}", r => O("MonthArchive", new JArray(), "DayArchive", new JArray(), "HourArchive", new JArray()));
         R("POST Data/Import", r => O("MeasurePointResultList", new JArray(), "EquipmentDataResultList", new JArray()));
         R("POST Data/Import/Preview", r => O("DataCollection", new JArray()));
         R("PUT Data/Export/{start}/{end}", r => O("FileData", "", "FileName", "export.xml"));
         R("PUT Data/Export/All", r => O("FileData", "", "FileName", "export.xml"));
+        R("PUT Data/Export/Xml80020/{start}/{end}", Xml80020);
         R("PUT Data/Territories/Weather", r => { foreach (JObject t in r.A) { _s.Add("data/territories/weather", t); } return null; });
-        R("GET Data/Territories/Weather", r => L("data/territories/weather"));
+        R("GET Data/Territories/Weather", r => new JArray(L("data/territories/weather").GroupBy(t => t["TerritoryId"].ToString()).Select(g =>
+            O("Territory", _s.Find("core/territories", int.Parse(g.Key)), "TemperatureValues", new JArray(g.OrderBy(t => (DateTime)t["Date"]))))));
+        R("PUT Data/Territories/{id}/Weather/Delete", r => Each(new JArray(L("data/territories/weather", e => Eq("TerritoryId", r.P["id"])(e)
+            && r.A.Any(i => (DateTime)e["Date"] >= (DateTime)i["StartDate"] && (DateTime)e["Date"] <= (DateTime)i["EndDate"])).Select(e => e["Id"])), id => { _s.Remove("data/territories/weather", id); return null; }));
+        R("POST Data/DeviceConfig", r => { foreach (var v in r.A) { var d = _s.Dated("data/deviceconfig/" + v["EquipmentId"]); lock (d) { d[Key(v["Date"]) + "/" + v["ParamId"]] = v; } } return null; });
+        R("GET Data/DeviceConfig/{id}", r => new JArray(DeviceConfig(r.Id()).GroupBy(v => v["ParamId"].ToString()).Select(g => g.Last())));
+        R("GET Data/DeviceConfig/{id}/{start}/{end}", r => new JArray(DeviceConfig(r.Id()).Where(v => (DateTime)v["Date"] >= r.Date("start") && (DateTime)v["Date"] <= r.Date("end"))));
 
         // Происшествия, уведомления, анализ, сводки.
         R("PUT Incidents/{id}/Close", r => _s.Patch("incidents", r.Id(), O("IsClosed", true)) == null ? NotFound("incidents", r.Id()) : null);
@@ -241,9 +255,8 @@ public sealed class Api
         R("POST Announcements", r => { int id = Create(r, "announcements"); foreach (var a in r.B["AccountIds"] ?? new JArray())
             { _s.Add("notifications", O("AccountId", a, "Date", DateTime.UtcNow, "AnnouncementId", id, "Text", Store.Entity("announcements", r.B).ToString(Formatting.None))); }
             return Saved(id); });
-        R("GET Analysis/TemperatureChart/{entity}/{id}/{dataType}/{start}/{end}", r => O("MeasurePoint", Store.Entity("core/measurepoints", _s.Find("core/measurepoints", r.Id())),
-            "NormT1", 0, "NormT2", 0, "NormToutdoor", 0, "Data", new JArray()));
-        R("GET Communal/Houses/{id}/Summary", r => O("MeasurePointStateSummary", new JArray(), "IncidentTypeSummary", new JArray(), "MeasurePointPollStateSummary", new JArray(), "ConsumptionCompareSummary", new JObject()));
+        R("GET Analysis/TemperatureChart/{entity}/{id}/{dataType}/{start}/{end}", TemperatureChart);
+        R("GET Communal/Houses/{id}/Summary", r => HouseSummary(r.P["id"]));
         R("GET Communal/Rooms/{id}", r => Find("communal/rooms", r.Id()) ?? O("Room", Store.Entity("communal/rooms", _s.Find("communal/rooms", r.Id())), "MeasurePoints", L("core/measurepoints", Eq("RoomId", r.P["id"])),
             "ContractConsumption", new JArray(), "DiagParams", new JArray()));
         R("GET Inventory/Files/{id}/Download", r => Find("inventory/files", r.Id()) ?? O("File", Store.Entity("inventory/files", _s.Find("inventory/files", r.Id())), "DownloadKey", r.P["id"]));
@@ -786,6 +799,238 @@ public sealed class Api
         return record;
     }
 
+    // ---- Договоры и их анализ, мощность и XML 80020, сводка дома, график температур, история и конфигурация оборудования ----
+
+    /// <summary>Части договорного потребления точки и объекта учета (ContractConsumptionContainer, NodeContractConsumptionContainer).</summary>
+    private static readonly string[] ContractParts = { "Contract", "Limit", "EnergoContract" };
+
+    /// <summary>Месяцы договора точки учета (поля MonthContractConsumption).</summary>
+    private static readonly string[] MonthFields = "Jan Feb Mar Apr May Jun Jul Aug Sep Oct Nov Dec".Split(' ');
+
+    /// <summary>Значения DataParameter параметров договорного анализа и графика температур (в записях данных они числом, в договоре объекта - именем).</summary>
+    private static readonly Dictionary<string, int> DataParameters = new()
+    { ["T_in"] = 1, ["T_out"] = 2, ["T_outdoor"] = 4, ["M_in"] = 5, ["V_in"] = 7, ["Q_delta"] = 11, ["Ap"] = 36, ["V_delta"] = 49, ["M_delta"] = 50 };
+
+    /// <summary>Значения SystemType по именам (ключам договора объекта учета).</summary>
+    private static readonly Dictionary<string, int> SystemTypes = new()
+    { ["Heat"] = 1, ["HotWater"] = 2, ["ColdWater"] = 4, ["Steam"] = 8, ["Gas"] = 16, ["Electricity"] = 32, ["Sewage"] = 64, ["Control"] = 128 };
+
+    /// <summary>
+    /// Договорное потребление точки учета ("measurepoint/id") или объекта учета ("node/id"): сохраненные части, недостающие - пустые
+    /// (у точки - пустой список, у объекта - без систем).
+    /// </summary>
+    private JObject Contract(string key)
+    {
+        var c = (JObject)(_s.Value("core/contractconsumption/" + key)?.DeepClone() ?? new JObject());
+        foreach (var part in ContractParts.Where(p => c[p]?.Type is null or JTokenType.Null))
+        {
+            c[part] = key.StartsWith("node/") ? O("SystemContractConsumption", new JObject()) : new JArray();
+        }
+        return c;
+    }
+
+    /// <summary>Сохраняет присланные части договорного потребления; неприсланные (SDK шлет только измененные) остаются прежними.</summary>
+    private object SetContract(string key, JObject parts)
+    {
+        lock (this)
+        {
+            var c = _s.Value("core/contractconsumption/" + key) as JObject ?? new JObject();
+            foreach (var p in parts.Properties().Where(p => p.Value.Type != JTokenType.Null)) { c[p.Name] = p.Value; }
+            return Set("core/contractconsumption/" + key, c);
+        }
+    }
+
+    /// <summary>Значение параметра (DataParameter числом) в записи данных точки учета.</summary>
+    private static double? Value(JToken record, int parameter) => (double?)record?["Values"]?.FirstOrDefault(v => (int)v["DataParameter"] == parameter)?["Value"];
+
+    /// <summary>Сумма значений; null, если значений нет.</summary>
+    private static double? Sum(IEnumerable<double?> values) => values.Any(v => v != null) ? values.Sum() : null;
+
+    /// <summary>Сутки периода запроса (start, end).</summary>
+    private static IEnumerable<DateTime> Days(Req r) => Enumerable.Range(0, (int)(r.Date("end").Date - r.Date("start").Date).TotalDays + 1).Select(i => r.Date("start").Date.AddDays(i));
+
+    /// <summary>Суточные записи точки учета за сутки периода запроса.</summary>
+    private Dictionary<DateTime, JToken> DayRecords(object id, Req r) => InPeriod(_s.Dated("data/" + id + "/64"), r.Date("start").Date, r.Date("end").Date.AddDays(1).AddTicks(-1))
+        .GroupBy(x => ((DateTime)x["DateTime"]).Date).ToDictionary(g => g.Key, g => g.First());
+
+    /// <summary>Строка договорного анализа за сутки (ContractAnalysisDataObject): значения частей договора на месяц (month) делятся на число дней месяца.</summary>
+    private static JObject AnalysisRow(DateTime day, int parameter, Func<string, JToken> month, double? consumption, double? outdoor)
+    {
+        var row = O("Date", day, "Parameter", parameter, "Consumption", consumption, "T_outdoor", outdoor);
+        foreach (var part in ContractParts) { row[part] = (float?)month(part) / DateTime.DaysInMonth(day.Year, day.Month); }
+        return row;
+    }
+
+    /// <summary>
+    /// Договорный анализ точки учета по суткам периода: по каждому параметру ее договора, лимита и энергодоговора - их значения на сутки,
+    /// потребление и температура наружного воздуха из суточной записи.
+    /// </summary>
+    private object PointAnalysis(Req r)
+    {
+        if (Find("core/measurepoints", r.Id()) is Fail f) { return f; }
+        var c = Contract("measurepoint/" + r.Id());
+        var days = DayRecords(r.Id(), r);
+        return new JArray(ContractParts.SelectMany(p => c[p]).Select(x => (int)x["ContractDataParameter"]).Distinct().SelectMany(p => Days(r).Select(d => AnalysisRow(d, p,
+            part => c[part].FirstOrDefault(x => (int)x["ContractDataParameter"] == p && (int)x["Year"] == d.Year)?[MonthFields[d.Month - 1]],
+            Value(days.GetValueOrDefault(d), p), Value(days.GetValueOrDefault(d), 4)))));
+    }
+
+    /// <summary>
+    /// Договорный анализ объекта учета (NodeContractAnalysisDataObject): по системам и параметрам его договора, лимита и энергодоговора - строки
+    /// по суткам периода с суммой потребления точек учета объекта этой системы и температурой наружного воздуха первой из них.
+    /// </summary>
+    private object NodeAnalysis(Req r)
+    {
+        if (Find("core/nodes", r.Id()) is Fail f) { return f; }
+        var c = Contract("node/" + r.Id());
+        JToken Years(string part, string system, string parameter) => c[part]["SystemContractConsumption"]?[system]?["YearContractConsumption"]?[parameter]?["MonthlyContractConsumption"];
+        var systems = new JObject();
+        foreach (var system in ContractParts.SelectMany(p => ((JObject)c[p]["SystemContractConsumption"]).Properties()).Select(s => s.Name).Distinct())
+        {
+            var days = L("core/measurepoints", e => Eq("NodeId", r.P["id"])(e) && (int?)e["SystemType"] == SystemTypes[system]).Select(m => DayRecords(m["Id"], r)).ToList();
+            var parameters = ContractParts.SelectMany(p => (c[p]["SystemContractConsumption"]?[system]?["YearContractConsumption"] as JObject)?.Properties() ?? Enumerable.Empty<JProperty>())
+                .Where(x => x.Value["MonthlyContractConsumption"]?.HasValues == true).Select(x => x.Name).Distinct();
+            systems[system] = O("DataParameterContractAnalysis", new JObject(parameters.Select(name => new JProperty(name, new JObject(Days(r).Select(d => new JProperty(Key(d), AnalysisRow(d,
+                DataParameters[name], part => Years(part, system, name)?[d.Year.ToString(CultureInfo.InvariantCulture)]?["MonthConsumption"]?[CultureInfo.InvariantCulture.DateTimeFormat.GetMonthName(d.Month)],
+                Sum(days.Select(x => Value(x.GetValueOrDefault(d), DataParameters[name]))), days.Select(x => Value(x.GetValueOrDefault(d), 4)).FirstOrDefault(v => v != null)))))))));
+        }
+        return O("SystemContractAnalysis", systems);
+    }
+
+    /// <summary>
+    /// Мощность точки учета за период (ElectricPowerRecordObject): сохраненные записи или их средние за полчаса, час или месяц (averaging),
+    /// для вида Real - умноженные на коэффициенты трансформации тока и напряжения точки учета.
+    /// </summary>
+    private JArray Power(int id, DateTime start, DateTime end, string kind, string averaging)
+    {
+        var mp = Store.Entity("core/measurepoints", _s.Find("core/measurepoints", id));
+        double ratio = kind is "Real" or "1" ? ((double?)mp["CurrentRatio"] ?? 1) * ((double?)mp["VoltageRatio"] ?? 1) : 1;
+        Func<DateTime, DateTime> slot = averaging switch
+        {
+            "HalfHourly" or "3" => d => d.Date.AddMinutes(d.Hour * 60 + d.Minute / 30 * 30),
+            "Hourly" or "1" => d => d.Date.AddHours(d.Hour),
+            "Month" or "4" => d => new DateTime(d.Year, d.Month, 1),
+            _ => d => d,
+        };
+        short? interval = averaging switch { "HalfHourly" or "3" => 30, "Hourly" or "1" => 60, _ => null };
+        return new JArray(InPeriod(_s.Dated("data/" + id + "/256"), start, end).GroupBy(x => slot((DateTime)x["DateTime"])).Select(g =>
+        {
+            var p = O("DateTime", g.Key, "Interval", interval != null ? (JToken)interval : g.First()["Interval"], "BadValues", g.Aggregate(0, (a, x) => a | ((int?)x["BadValues"] ?? 0)));
+            foreach (var v in new[] { "Pp", "Pn", "Qp", "Qn" }) { p[v] = g.Select(x => (double?)x[v]).Average() * ratio; }
+            return p;
+        }));
+    }
+
+    /// <summary>
+    /// Выгрузка мощности точек учета в XML 80020 (ExportDataResponseParameters): по точке учета (code - ее номер) каналы 01-04 (Pp, Pn, Qp, Qn)
+    /// с энергией за каждый час или полчаса (по средней мощности сохраненных записей); весь период - в одном сообщении.
+    /// </summary>
+    private object Xml80020(Req r)
+    {
+        DateTime start = r.Date("start"), end = r.Date("end");
+        var options = r.B["Options"] as JObject ?? new JObject();
+        bool half = options["AveragingInterval"]?.ToString() is "3" or "HalfHourly";
+        string Time(DateTime d) => d.ToString("HHmm", CultureInfo.InvariantCulture);
+        var points = (r.B["MeasurePointIds"] ?? new JArray()).Select(id => Store.Entity("core/measurepoints", _s.Find("core/measurepoints", (int)id))).Where(mp => mp != null);
+        var message = new XElement("message", new XAttribute("class", "80020"), new XAttribute("version", 2), new XAttribute("number", 1),
+            new XElement("datetime", new XElement("timestamp", DateTime.Now.ToString("yyyyMMddHHmmss", CultureInfo.InvariantCulture)), new XElement("daylightsavingtime", 0),
+                new XElement("day", start.ToString("yyyyMMdd", CultureInfo.InvariantCulture))),
+            new XElement("sender", new XElement("inn", ""), new XElement("name", "")),
+            new XElement("area", new XElement("inn", ""), new XElement("name", ""), points.Select(mp => new XElement("measuringpoint",
+                new XAttribute("code", (mp["ServiceNumber"] ?? mp["Id"]).ToString()), new XAttribute("name", (string)mp["Title"] ?? ""),
+                new[] { "Pp", "Pn", "Qp", "Qn" }.Select((v, i) => new XElement("measuringchannel", new XAttribute("code", "0" + (i + 1)), new XAttribute("desc", v),
+                    Power((int)mp["Id"], start, end, options["ElectricDataKind"]?.ToString(), half ? "HalfHourly" : "Hourly").Where(p => p[v].Type != JTokenType.Null).Select(p =>
+                        new XElement("period", new XAttribute("start", Time((DateTime)p["DateTime"])), new XAttribute("end", Time(((DateTime)p["DateTime"]).AddMinutes(half ? 30 : 60))),
+                            new XElement("value", Math.Round((double)p[v] * (half ? 0.5 : 1), (int?)options["DigitCount"] ?? 2).ToString(CultureInfo.InvariantCulture))))))))));
+        return O("FileData", System.Text.Encoding.UTF8.GetBytes("<?xml version=\"1.0\" encoding=\"utf-8\"?>\n" + message),
+            "FileName", "80020_" + start.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + ".xml");
+    }
+
+    /// <summary>
+    /// Сводка дома (GetHouseSummaryResponseParameters) по точкам учета дома и его помещений: число точек по состоянию (без данных - NoData,
+    /// с открытой нештатной ситуацией - Error или Warning по ее важности, иначе Normal) и по получению данных, открытые нештатные ситуации
+    /// дома и его точек по типу, суточное теплопотребление (Q_delta) точек отопления за текущий месяц и их договорное на этот месяц.
+    /// </summary>
+    private JObject HouseSummary(string id)
+    {
+        var rooms = RoomsOf(id);
+        var points = L("core/measurepoints", e => Eq("NodeId", id)(e) || rooms.Contains(e["RoomId"]?.ToString() ?? ""));
+        var ids = points.Select(p => p["Id"].ToString()).ToHashSet();
+        var incidents = L("incidents", e => Active(e) && (Eq("NodeId", id)(e) || ids.Contains(e["MeasurePointId"]?.ToString() ?? "")));
+        bool HasData(JToken mp) => LastData((int)mp["Id"])["Consumption"].Type != JTokenType.Null;
+        int State(JToken mp)
+        {
+            var own = incidents.OfType<JObject>().Where(Eq("MeasurePointId", mp["Id"])).ToList();
+            return !HasData(mp) ? 0 : own.Any(i => i["Importance"]?.ToString() is "4" or "Critical") ? 3 : own.Count > 0 ? 2 : 1;
+        }
+        var month = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+        var heat = points.Where(p => (int?)p["SystemType"] == 1).Select(p => p["Id"]).ToList();
+        return O("MeasurePointStateSummary", new JArray(points.GroupBy(State).Select(g => O("State", g.Key, "Count", g.Count()))),
+            "IncidentTypeSummary", new JArray(incidents.GroupBy(i => i["IncidentType"]?.ToString()).Select(g => O("Type", g.First()["IncidentType"] ?? 0, "Count", g.Count()))),
+            "MeasurePointPollStateSummary", new JArray(points.GroupBy(p => HasData(p) ? "Данные получены" : "Нет данных").Select(g => O("State", g.Key, "Count", g.Count()))),
+            "ConsumptionCompareSummary", O("HeatConsumption", new JArray(heat.SelectMany(p => InPeriod(_s.Dated("data/" + p + "/64"), month, month.AddMonths(1).AddTicks(-1)))
+                .GroupBy(x => (DateTime)x["DateTime"]).OrderBy(g => g.Key).Select(g => O("Date", g.Key, "Value", g.Sum(x => Value(x, 11) ?? 0)))),
+                "HeatContractConsumption", heat.Sum(p => (float?)Contract("measurepoint/" + p)["Contract"]
+                    .FirstOrDefault(x => (int)x["ContractDataParameter"] == 11 && (int)x["Year"] == month.Year)?[MonthFields[month.Month - 1]] ?? 0)));
+    }
+
+    /// <summary>
+    /// График температур (TemperatureChartResponseParameters): нормы - договорные температуры объекта учета (MaxTemp, MinTemp при MinOutdoorTemp);
+    /// по записям точки учета - T1, T2, Tнв и расчетные T1, T2 по температурному графику объекта (Values, линейно между его точками) с отклонениями в процентах.
+    /// Для объекта учета - его точка отопления с наибольшим отклонением T1.
+    /// </summary>
+    private object TemperatureChart(Req r)
+    {
+        bool node = r.P["entity"].Equals("Node", StringComparison.OrdinalIgnoreCase);
+        var charts = L("core/measurepoints", e => node ? Eq("NodeId", r.P["id"])(e) && (int?)e["SystemType"] == 1 : Eq("Id", r.P["id"])(e)).Select(mp =>
+        {
+            var ct = _s.Find("core/nodes", (int?)mp["NodeId"] ?? 0)?["ContractTemperature"] as JObject ?? new JObject();
+            var table = (ct["Values"] as JArray ?? new JArray()).OrderBy(v => (double)v["T_outdoor"]).ToList();
+            double? Calc(double? t, string field)
+            {
+                var lo = table.LastOrDefault(v => (double)v["T_outdoor"] <= t) ?? table.FirstOrDefault();
+                var hi = table.FirstOrDefault(v => (double)v["T_outdoor"] >= t) ?? table.LastOrDefault();
+                if (t == null || lo == null) { return null; }
+                double tl = (double)lo["T_outdoor"], th = (double)hi["T_outdoor"];
+                return th == tl ? (double)lo[field] : (double)lo[field] + ((double)hi[field] - (double)lo[field]) * (t - tl) / (th - tl);
+            }
+            var data = new JArray(InPeriod(_s.Dated("data/" + mp["Id"] + "/" + DataType(r.P["dataType"])), r.Date("start"), r.Date("end")).Select(x =>
+            {
+                double? t1 = Value(x, 1), t2 = Value(x, 2), outdoor = Value(x, 4), t1calc = Calc(outdoor, "T_in"), t2calc = Calc(outdoor, "T_out");
+                return O("Date", x["DateTime"], "T_outdoor", outdoor, "T_in", t1, "T_out", t2, "T_in_calc", t1calc, "T_out_calc", t2calc,
+                    "T_in_deviation", (t1 - t1calc) * 100 / t1calc, "T_out_deviation", (t2 - t2calc) * 100 / t2calc);
+            }));
+            return O("MeasurePoint", mp, "NormT1", ct["MaxTemp"] ?? 130, "NormT2", ct["MinTemp"] ?? 70, "NormToutdoor", ct["MinOutdoorTemp"] ?? -31, "Data", data);
+        });
+        return charts.OrderByDescending(c => c["Data"].Select(d => Math.Abs((double?)d["T_in_deviation"] ?? 0)).DefaultIfEmpty().Max()).FirstOrDefault()
+            ?? (object)new Fail(404, 1000, "Точка учета отопления не найдена");
+    }
+
+    /// <summary>
+    /// Выполняет изменение привязок оборудования объекта учета (change) и записывает в историю его оборудования (EquipmentHistoryRecord)
+    /// привязанное к нему (InstalledToNode) и снятое с него (RemovedFromNode).
+    /// </summary>
+    private object History(int nodeId, Func<object> change)
+    {
+        HashSet<string> Bound() => NodeEquipment().Where(x => (int)x["NodeId"] == nodeId).Select(x => x["EquipmentId"].ToString()).ToHashSet();
+        var before = Bound();
+        var result = change();
+        var after = Bound();
+        foreach (var (id, action) in after.Except(before).Select(id => (id, 1)).Concat(before.Except(after).Select(id => (id, 2))))
+        {
+            var e = Store.Entity("core/equipment", _s.Find("core/equipment", int.Parse(id)));
+            _s.Add("core/equipmenthistory", O("DateTime", DateTime.UtcNow, "NodeId", nodeId, "Action", action, "EquipmentModelId", e?["EquipmentModelId"] ?? 0, "SerialNumber", e?["SerialNumber"]));
+        }
+        return result;
+    }
+
+    /// <summary>Сохраненная конфигурация оборудования (DeviceConfigParameterValue) по порядку дат.</summary>
+    private JToken[] DeviceConfig(int id)
+    {
+        var d = _s.Dated("data/deviceconfig/" + id);
+        lock (d) { return d.Properties().Select(p => p.Value).OrderBy(v => (DateTime)v["Date"]).ToArray(); }
+    }
+
     // ---- Данные точек учета: записи по типу данных (4, 32, 64, 128; 512 - итоговые), ключ - дата записи ----
 
     private static int DataType(object value) => value is JToken t && t.Type == JTokenType.Integer ? (int)t
@@ -797,7 +1042,7 @@ public sealed class Api
     {
         int measurePointId = int.Parse(key.Split('/')[1]);
         var dated = _s.Dated(key);
-        bool overwrite = !string.Equals(r.Q("OverwriteExisting") ?? r.Q("overwriteExisting"), "false", StringComparison.OrdinalIgnoreCase);
+        bool overwrite = !string.Equals(r.Q("OverwriteExisting") ?? r.Q("overwriteExisting") ?? r.Q("overwriteExistingRecords"), "false", StringComparison.OrdinalIgnoreCase);
         lock (dated)
         {
             foreach (var rec in records ?? new JArray())

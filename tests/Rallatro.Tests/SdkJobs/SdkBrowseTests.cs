@@ -60,11 +60,42 @@ namespace Rallatro.Tests.SdkJobs
             var readTotals = await point.Data.GetTotalsAsync(day, day.AddDays(3));
             var last = await server.Data.GetLastTotalsAsync(new[] { point.Id });
             var lastConsumption = await point.Data.GetLastConsumptionAsync(null);
+            var archives = (await point.Data.GetConsumptionDataInfoAsync()).Archives;
 
             Assert.Equal(new double?[] { 12.5, 13.5 }, read.Cast<MeasurePointConsumptionRecordWater>().Select(r => r.M_in));
             Assert.Equal(1000, readTotals.Cast<MeasurePointTotalsRecordWater>().Single().V_in);
             Assert.Equal(point.Id, last.Totals.Single().MeasurePointId);
             Assert.Equal(day.AddDays(1), lastConsumption.DateTime);
+            Assert.Equal(new DateTime?[] { day, day.AddDays(1) }, new[] { archives[DeviceDataType.Day].FirstDate, archives[DeviceDataType.Day].LastDate });
+            Assert.Equal(day.AddDays(2), archives[DeviceDataType.Totals].LastDate);
+            await server.DisconnectAsync();
+        }
+
+        [Fact]
+        public async Task HeatPointData_TemperatureChart_FollowsNodeContractTemperatures()
+        {
+            var server = await _standIn.ConnectAsync();
+            var node = server.Nodes.NewNode("Дом 3");
+            node.ContractTemperature.MaxTemp = 95;
+            node.ContractTemperature.MinTemp = 70;
+            node.ContractTemperature.MinOutdoorTemp = -25;
+            node.ContractTemperature.Records.Add(new ContractTemperatureRecord { T_outdoor = -25, T_in = 95, T_out = 70 });
+            node.ContractTemperature.Records.Add(new ContractTemperatureRecord { T_outdoor = 5, T_in = 55, T_out = 40 });
+            await node.SaveAsync();
+            var point = node.NewMeasurePoint("Отопление", SystemType.Heat);
+            await point.SaveAsync();
+            var day = new DateTime(2026, 1, 12);
+            await point.Data.SetConsumptionAsync(new MeasurePointConsumptionRecordCollection(DeviceDataType.Day)
+            {
+                new MeasurePointConsumptionRecordWater(day) { T_in = 90, T_out = 55, T_outdoor = -10 }
+            }, new MeasurePointSetConsumptionOptions { PressureType = PressureType.Absolute });
+
+            var chart = await node.GetTemperatureChartDataAsync(DeviceDataType.Day, day, day);
+
+            Assert.Equal(point.Id, chart.MeasurePoint.Id);
+            Assert.Equal(new float[] { 95, 70, -25 }, new[] { chart.NormT1, chart.NormT2, chart.NormToutdoor });
+            Assert.Equal(75, chart.Data.Single().T_in_calc);
+            Assert.Equal(15, chart.Data.Single().T_in_delta);
             await server.DisconnectAsync();
         }
     }
