@@ -1222,7 +1222,6 @@ public sealed class Api
         }));
     }
 
-
     // ---- Договоры и их анализ, мощность и XML 80020, сводка дома, график температур, история и конфигурация оборудования ----
 
     /// <summary>Части договорного потребления точки и объекта учета (ContractConsumptionContainer, NodeContractConsumptionContainer).</summary>
