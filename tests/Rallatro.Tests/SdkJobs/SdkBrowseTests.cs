@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Rallatro.Core;
 using Rallatro.Data;
-using Rallatro.Http.Api;
 using Rallatro.Http.Core;
 using Xunit;
 
@@ -51,8 +50,7 @@ namespace Rallatro.Tests.SdkJobs
             var server = await _standIn.ConnectAsync();
             var node = server.Nodes.NewNode("Котельная 3", "ул. Мира, 3");
             await node.SaveAsync();
-            await new NodeFilesClient(server.RestClient).UploadAsync(node.Id, null, "схема.txt", new DateTime(2026, 1, 5), true,
-                new FileParameter(new MemoryStream(new byte[] { 1, 2, 3 }), "схема.txt"));
+            await node.CreateNodeFileAsync("схема.txt", true, new DateTime(2026, 1, 5), null, new MemoryStream(new byte[] { 1, 2, 3 }));
 
             var newForm = await server.RestClient.GetNewNodePropertyFormData();
             var view = await server.RestClient.GetExistingNodeViewPropertyFormData(node.Id);
