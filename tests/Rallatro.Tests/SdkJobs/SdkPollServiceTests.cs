@@ -28,6 +28,7 @@ namespace Rallatro.Tests.SdkJobs
             watcher.Subscribe();
             viewer.Equipment.DeviceTimeDifference += (sender, e) => clock.TrySetResult(e);
             viewer.Equipment.SubscribeEvents();
+            await StandInFixture.SubscriptionsAcceptedAsync(viewer);
 
             async Task<PollPort> NewPort(string title, string token)
             {

@@ -22,6 +22,7 @@ namespace Rallatro.Tests.SdkJobs
             var watcher = new PollSessionLogWatcher(server);
             watcher.LogRecordAdded += (sender, e) => logLine.TrySetResult(e);
             watcher.Subscribe();
+            await StandInFixture.SubscriptionsAcceptedAsync(server);
             var service = server.PollPorts.NewPollService("Служба опроса");
             service.IpAddress = System.Net.IPAddress.Loopback;
             await service.SaveAsync();

@@ -1,5 +1,6 @@
 using System;
 using System.Threading.Tasks;
+using Rallatro.Interop;
 using Rallatro.Networking;
 using Rallatro.Tests.ServerCopy;
 
@@ -37,6 +38,13 @@ namespace Rallatro.Tests.SdkJobs
             await server.ConnectAsync(Address, new BasicAuthenticationInfo(login, password));
             return server;
         }
+
+        /// <summary>
+        /// Ждет, пока сервер примет подписки на рассылки, уже отправленные соединением: SDK отправляет подписку, не дожидаясь ответа,
+        /// а снятие подписки ждет ответа сервера, который выполняет вызовы одного соединения по очереди.
+        /// </summary>
+        internal static Task SubscriptionsAcceptedAsync(RallatroServer server) =>
+            server.RemoveNotification(server.AddNotification(Operation.NOTIFY_POLL_LOG_MESSAGE, EntityType.PollSession, 0, data => { }));
 
         public void Dispose() => Server.Dispose();
     }
