@@ -944,11 +944,9 @@ public sealed class Api
         var nodeId = node?["Id"].ToString();
         var system = SystemParameters(null);
         var calculation = system["SystemParameters"]["Calculation"];
-        var files = L("core/nodefiles", Eq("NodeId", nodeId)).Select(f => { var c = (JObject)f.DeepClone();
-            c["File"] = Store.Entity("inventory/files", _s.Find("inventory/files", (int?)f["FileId"] ?? 0)) ?? f["File"]; return c; });
         return O("ReportList", L("reporting/reports"), "ReportTemplateList", L("reporting/reporttemplates"), "DefaultDiagParams", system["DefaultNodeDiagParameters"],
             "DefaultColdWaterSummerTemp", calculation["DefaultColdWaterSummerTemp"] ?? 0, "DefaultColdWaterWinterTemp", calculation["DefaultColdWaterWinterTemp"] ?? 0,
-            "Node", node, "Files", new JArray(files), "NodeReports", NodeReports(node ?? new JObject()), "AllEquipment", EquipmentList(_ => true),
+            "Node", node, "Files", NodeFiles(nodeId)["Files"], "NodeReports", NodeReports(node ?? new JObject()), "AllEquipment", EquipmentList(_ => true),
             "Equipment", new JArray(L("core/equipment", OnNode(nodeId)).Select(e => e["Id"])), "Connections", _s.Value("core/equipment/connections/" + nodeId) ?? new JArray(),
             "Signaling", new JArray(), "DefaultNodeParameters", system["SystemParameters"]["DefaultNodeParameters"]);
     }
