@@ -95,22 +95,22 @@ namespace Rallatro.Data
         /// <summary>
         /// Потребленная активная мощность.
         /// </summary>
-        public double? Pp { get { return GetValue(DataParameter.Pp); } set { SetValue(DataParameter.Pp, value); } }
+        public double? Pp { get { return GetValue(DataParameter.PowerProfile_Pp); } set { SetValue(DataParameter.PowerProfile_Pp, value); } }
 
         /// <summary>
         /// Выработанная активная мощность.
         /// </summary>
-        public double? Pn { get { return GetValueEx(DataParameter.Pn)?.Value; } set { SetValue(DataParameter.Pn, value); } }
+        public double? Pn { get { return GetValueEx(DataParameter.PowerProfile_Pn)?.Value; } set { SetValue(DataParameter.PowerProfile_Pn, value); } }
 
         /// <summary>
         /// Потребленная реактивная мощность.
         /// </summary>
-        public double? Qp { get { return GetValueEx(DataParameter.Qp)?.Value; } set { SetValue(DataParameter.Qp, value); } }
+        public double? Qp { get { return GetValueEx(DataParameter.PowerProfile_Qp)?.Value; } set { SetValue(DataParameter.PowerProfile_Qp, value); } }
 
         /// <summary>
         /// Выработанная реактивная мощность.
         /// </summary>
-        public double? Qn { get { return GetValueEx(DataParameter.Qn)?.Value; } set { SetValue(DataParameter.Qn, value); } }
+        public double? Qn { get { return GetValueEx(DataParameter.PowerProfile_Qn)?.Value; } set { SetValue(DataParameter.PowerProfile_Qn, value); } }
 
         /// <summary>
         /// Бракованные параметры записи.

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Rallatro.Common;
 using Rallatro.Core;
 using Rallatro.Data;
 using Rallatro.Diag;
@@ -36,6 +37,15 @@ namespace Rallatro.Tests.SdkJobs
             await gym.SaveAsync();
             var point = gym.NewMeasurePoint("Отопление спортзала", SystemType.Heat);
             await point.SaveAsync();
+            var watcher = await _standIn.ConnectAsync("operator", "operator");
+            var created = new TaskCompletionSource<string>();
+            var closing = new TaskCompletionSource<EntityOperationType>();
+            watcher.Incidents.IncidentChanged += (sender, e) =>
+            {
+                if (e.Operation == EntityOperationType.New) { created.TrySetResult(e.Incident.Description); }
+                else if (e.Incident?.IsClosed == true) { closing.TrySetResult(e.Operation); }
+            };
+            await StandInFixture.SubscriptionsAcceptedAsync(watcher);
             var route = ApiRouteBuilder.CreateDefault("Incidents").ToString();
             await server.RestClient.PostAsync(route, new Models.Incident { NodeId = school.Id, IncidentType = IncidentType.FlowGreaterThanMax,
                 Importance = IncidentImportance.Warning, StartDate = new DateTime(2026, 3, 1), Description = "Расход выше максимального" });
@@ -53,6 +63,11 @@ namespace Rallatro.Tests.SdkJobs
             Assert.True(closed.IsClosed);
             Assert.Single(closed.Log);
             Assert.Equal(new[] { ofSchool.Single().Id }, active.Select(i => i.Id));
+            await Task.WhenAny(Task.WhenAll(created.Task, closing.Task), Task.Delay(TimeSpan.FromSeconds(10)));
+            Assert.True(created.Task.IsCompleted && closing.Task.IsCompleted);
+            Assert.Equal("Расход выше максимального", created.Task.Result);
+            Assert.Equal(EntityOperationType.Updated, closing.Task.Result);
+            await watcher.DisconnectAsync();
             await server.DisconnectAsync();
         }
 

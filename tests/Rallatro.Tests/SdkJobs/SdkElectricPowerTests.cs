@@ -36,7 +36,7 @@ namespace Rallatro.Tests.SdkJobs
             var xml = XDocument.Parse(Encoding.UTF8.GetString(await point.Data.ExportElectricPowerToXml80020Async(hour.Date, hour.Date.AddDays(1), ElectricDataKind.Real, ElectricPowerAveraging.Hourly)));
 
             Assert.Equal(new[] { hour, hour.AddHours(1) }, hourly.Select(r => r.DateTime));
-            Assert.Equal(new double?[] { 4, 10 }, hourly.Select(r => r.GetValue(DataParameter.PowerProfile_Pp)));
+            Assert.Equal(new double?[] { 4, 10 }, hourly.Select(r => r.Pp));
             Assert.Equal(new[] { "1000:4", "1100:10" }, xml.Descendants("period").Select(p => p.Attribute("start").Value + ":" + p.Element("value").Value));
             await server.DisconnectAsync();
         }
