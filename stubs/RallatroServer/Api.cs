@@ -49,6 +49,7 @@ public sealed class Api
     public Api(Store store)
     {
         _s = store;
+        _s.IncidentView = incident => (JObject)IncidentViews(new JArray(incident))[0];
 
         // Вход, выход, сведения о сервере, восстановление пароля.
         R("POST Login", Login);

@@ -51,6 +51,9 @@ public sealed class Store
     public readonly ConcurrentDictionary<string, (Session Session, List<Subscription> Subscriptions)> Connections = new();
     public IHubContext<ServerHub> Hub;
 
+    /// <summary>Нештатная ситуация в форме IncidentView (строит Api), в которой SDK читает ее изменения.</summary>
+    public Func<JObject, JObject> IncidentView;
+
     /// <summary>Загружает учетные записи из файла настроек: { "Accounts": [ { Id, Login, Password, DisplayName, IsAdmin, EMail, Permissions: [имена AccessRight] } ] }.</summary>
     public Store(string accountsFile)
     {
@@ -197,12 +200,13 @@ public sealed class Store
 
     /// <summary>
     /// Рассылает Notify подписчикам типа сущности вида, одно уведомление на соединение и операцию; для операции ENTITY_CHANGED (EntityChanged) -
-    /// EntityChangedNotifyParameters (для группы объектов учета с ее участниками, NodeGroupChangedParameters), иначе сама сущность.
+    /// EntityChangedNotifyParameters (для группы объектов учета с ее участниками, NodeGroupChangedParameters; нештатная ситуация, кроме удаленной,
+    /// в форме IncidentView), иначе сама сущность.
     /// </summary>
     public void Notify(string kind, int id, string operation, JObject record)
     {
         if (Hub == null || !Kinds.TryGetValue(kind, out var k)) { return; }
-        var entity = Entity(kind, record)?.ToString(Formatting.None);
+        var entity = (kind == "incidents" && operation != "Deleted" ? IncidentView(record) : Entity(kind, record))?.ToString(Formatting.None);
         var additional = kind == "core/nodegroups" ? new JObject { ["NodesId"] = record?["Nodes"] ?? new JArray() }.ToString(Formatting.None) : null;
         foreach (var c in Connections)
         {
