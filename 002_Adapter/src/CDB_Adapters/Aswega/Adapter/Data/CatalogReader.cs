@@ -32,7 +32,7 @@ namespace Rallatro.Plugins.AswegaAdapter
             backgroundWorker.DoWork += backgroundWorker_DoWork;
             backgroundWorker.RunWorkerCompleted += backgroundWorker_RunWorkerCompleted;
             backgroundWorker.WorkerReportsProgress = false;
-            backgroundWorker.WorkerSupportsCancellation = false;
+            backgroundWorker.WorkerSupportsCancellation = true;
         }
         #endregion
 
