@@ -78,7 +78,7 @@ namespace Rallatro.Data {
 		IA = 0x0001 << 21, // 1 << 21
 
 		[ShortDescription("Iʙ")]
-		IB = 0x0001 << 20 | 0x0001 << 21, // 1 << 20 | 1 << 21
+		IB = 0x0001 << 23, // 1 << 23
 
 		[ShortDescription("Iᴄ")]
 		IC = 0x0001 << 22, // 1 << 22
