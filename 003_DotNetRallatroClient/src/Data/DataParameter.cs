@@ -415,7 +415,7 @@ namespace Rallatro.Data
 
                  // Хроматографы
                  new DataParameterDescriptor(DataParameter.CorrectionCoeff, DataParameterCategory.Coefficient, gasValue: GasRecordValues.CorrectionCoeff, isEav: true),
-                 new DataParameterDescriptor(DataParameter.CalorificValue, DataParameterCategory.CalorificValue, gasValue: GasRecordValues.CorrectionCoeff, systemTypes: SystemType.Gas, isEav: true),
+                 new DataParameterDescriptor(DataParameter.CalorificValue, DataParameterCategory.CalorificValue, gasValue: GasRecordValues.CalorificValue, systemTypes: SystemType.Gas, isEav: true),
                  new DataParameterDescriptor(DataParameter.CalorificValueControl, DataParameterCategory.CalorificValue, waterValue: WaterRecordValues.CalorificValue, isEav: true, validUnits: Array.Empty<Unit>(), systemTypes: SystemType.Control),
                  new DataParameterDescriptor(DataParameter.CarbonDioxideContent, DataParameterCategory.CarbonDioxideContent, waterValue: WaterRecordValues.CarbonDioxideContent, gasValue: GasRecordValues.CO2, systemTypes: SystemType.Control | SystemType.Gas, isEav: true),
                  new DataParameterDescriptor(DataParameter.NitrogenContent, DataParameterCategory.NitrogenContent, gasValue: GasRecordValues.N2, systemTypes: SystemType.Gas, isEav: true),
