@@ -546,7 +546,7 @@ namespace Rallatro.Diag
         RoomHotWaterMeterMalfunction = 106,
 
         [System.ComponentModel.Description("Нет потребления электричества")]
-        [Rallatro.Core.WaterResourceKind]
+        [Rallatro.Core.ElectricityResourceKind]
         [IncidentCategory(IncidentCategory.Room)]
         RoomElectricMeterMalfunction = 107,
 
@@ -601,12 +601,12 @@ namespace Rallatro.Diag
         PowerSourceImbalanceColdWater = 117,
 
         [System.ComponentModel.Description("Нарушение баланса электроэнергии по источнику")]
-        [Rallatro.Core.WaterResourceKind]
+        [Rallatro.Core.ElectricityResourceKind]
         [IncidentCategory(IncidentCategory.PowerSourceImbalance)]
         PowerSourceImbalanceElectricity = 118,
 
         [System.ComponentModel.Description("Нарушение баланса газа по источнику")]
-        [Rallatro.Core.WaterResourceKind]
+        [Rallatro.Core.GasResourceKind]
         [IncidentCategory(IncidentCategory.PowerSourceImbalance)]
         PowerSourceImbalanceGas = 119,
 
