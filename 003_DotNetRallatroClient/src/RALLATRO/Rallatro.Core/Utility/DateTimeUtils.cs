@@ -156,7 +156,7 @@ namespace Rallatro.Utils
 					{
 						if (reportingHour < MiddleDayHour)
 						{
-							if (dateTime.Hour <= reportingHour)
+							if (dateTime.Hour < reportingHour)
 							{
 								day = day.AddDays(-1);
 							}
