@@ -109,11 +109,11 @@ namespace Rallatro.Common
         [Description("Последние показания интеграторов")]
         LastTotals = 0x1000000000000,
         [Description("Коммуникационное оборудование (модем)")]
-        ComDevice = 0x200000000000,
+        ComDevice = 0x2000000000000,
         [Description("Порт опроса")]
-        PollPort = 0x400000000000,
+        PollPort = 0x4000000000000,
         [Description("Опрос оборудования")]
-        PollSettings = 0x800000000000,
+        PollSettings = 0x8000000000000,
 
         [Description("Последние считанные параметры оборудования")]
         EquipmentLastReadParameters = 0x10000000000000,
