@@ -82,6 +82,7 @@ namespace Rallatro.Utils
                 throw new ArgumentException("minor");
 
             OSVERSIONINFOEX version = new OSVERSIONINFOEX();
+            version.dwOSVersionInfoSize = Marshal.SizeOf(typeof(OSVERSIONINFOEX));
             version.dwMajorVersion = major;
             version.dwMinorVersion = minor;
             version.wServicePackMajor = servicePack;
