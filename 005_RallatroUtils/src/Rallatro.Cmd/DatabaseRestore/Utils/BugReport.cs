@@ -122,6 +122,11 @@ namespace Rallatro.Common
 
         public async Task SendReportAsync()
         {
+            properties["recipiendId"] = RecepientId;
+            if (attachmentContent != null)
+            {
+                TelemetryUtils.FillAttachmentProperties(properties, attachmentContent, attachmentFileName);
+            }
             properties["useremail"] = UserEmail;
             properties["userdescription"] = UserDescription;
             properties["IsTrackedByUser"] = string.IsNullOrEmpty(UserDescription) ? "no" : "yes";
