@@ -76,6 +76,8 @@ namespace Rallatro.Tools.DatabaseRestore
                     if (restoreSettings.AccessMode != RallatroServerAccess.None && !string.IsNullOrEmpty(restoreSettings.serverSqlLogin))
                     {
                         GrantAccessToSqlServer(e);
+                        if (e.Cancel)
+                            return;
                     }
                     else
                     {
@@ -85,6 +87,7 @@ namespace Rallatro.Tools.DatabaseRestore
 				}
 				catch (SqlException)
 				{
+					Connection.RollbackTransaction();
 					SignalLogger.LogMessage("Транзакция откачена.");
 					throw;
 				}
