@@ -328,7 +328,14 @@ namespace Rallatro.Common
 			}
 			else if (!e.Cancelled)
 			{
-				await SendAsync();
+				try
+				{
+					await SendAsync();
+				}
+				catch (Exception exception)
+				{
+					OnSendReportFinished(exception);
+				}
 			}
 			else
 			{
