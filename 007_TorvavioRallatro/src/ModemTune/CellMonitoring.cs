@@ -244,7 +244,7 @@ namespace Rallatro.Tools.ModemTune
                 string stationCode = "";
                 int signalLevel;
                 int channelNumber;
-                for (int i = 0; i < cellNumber - 1; i++)
+                for (int i = 0; i < cellNumber; i++)
                 {
                     stationCode = values[i * 9 + 4];
                     if ( i == 0 )
@@ -303,7 +303,7 @@ namespace Rallatro.Tools.ModemTune
                     if (values[5] != "??" && values[1] != "??")
                     {
                         string stationCode = values[1];
-                        int signalLevel = values[5] == "" ? -113 : int.Parse( values[5].Substring( 0,3 ));
+                        int signalLevel = values[5] == "" ? -113 : int.Parse( Regex.Match( values[5], "-?[0-9]+" ).Value );
                         int channelNumber = values[4] == "" ? 0 : int.Parse( values[4] );
                         AddGsmSignalInfo(stationCode, 0.0f, signalLevel, channelNumber);
                     }
