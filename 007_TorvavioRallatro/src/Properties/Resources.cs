@@ -24,7 +24,10 @@ namespace Rallatro.Tools.ModemTune.Properties
 		{
 			using (var stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("Rallatro.Tools.ModemTune.Properties." + name))
 			{
-				return new Bitmap(stream);
+				using (var source = new Bitmap(stream))
+				{
+					return new Bitmap(source);
+				}
 			}
 		}
 	}
