@@ -124,7 +124,7 @@ namespace Rallatro.Tools.ModemTune {
                     this.buffer.Length > 0 &&
                     CommandResponseParser.ContainsResultCode( buffer, command ) ) {
 
-                    this.buffer = this.buffer.Substring( ( command + terminator ).Length );
+                    this.buffer = this.buffer.Substring( Math.Min( ( command + terminator ).Length, this.buffer.Length ) );
                     isMessageReceived = this.dataReceivedEvent.WaitOne( 400 );
                 }
 
