@@ -414,7 +414,7 @@ namespace Rallatro.Tools.ModemTune
 
 			if (type.NeedATE0 && type.ATESupported)
 			{
-				// Повторяем команду отключения эхо, пока она не выполнится
+				// Повторяем команду отключения эхо, пока она не выполнится или не будет отменена
 				while (true)
 				{
 					try
@@ -425,6 +425,15 @@ namespace Rallatro.Tools.ModemTune
 					catch (ExecuteCommandException ex)
 					{
 						AppLogger.LogError(ex.Message);
+						error = true;
+						if (errorHandler == null)
+						{
+							break;
+						}
+						if (errorHandler() == false)
+						{
+							return;
+						}
 					}
 				}
 			}
