@@ -21,6 +21,7 @@ namespace Rallatro.Tests.SdkJobs
             var equipment = server.Equipment.NewEquipment(model, "100500");
             await equipment.SaveAsync();
             model.Title = "ВКТ-7 (исп. 2)";
+            model.StateRegisterTitle = "Пломба";
             await model.SaveAsync();
             var node = server.Nodes.NewNode("Котельная без прибора");
             await node.SaveAsync();
@@ -32,6 +33,7 @@ namespace Rallatro.Tests.SdkJobs
 
             Assert.Equal("ВКТ-7 (исп. 2)", models.Single().Title);
             Assert.Equal("ВКТ-7М", models.Single().Modifications.Single().Title);
+            Assert.Equal("Пломба", models.Single().StateRegisterTitle);
             Assert.Equal("100500", read.SerialNumber);
             Assert.Equal(model.Id, read.Model.Id);
             Assert.Equal(equipment.Id, list.Single().Id);

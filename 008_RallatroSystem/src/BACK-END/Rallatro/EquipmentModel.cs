@@ -585,6 +585,7 @@ public sealed class EquipmentModel : EditableRecord
             SerialNumberFormat = _serialNumberFormat,
             SerialNumberComment = _serialNumberComment,
             StateRegisterNumbers = StateRegisterNumbers,
+            StateRegisterTypeTitle = _stateRegisterTitle,
             CalibrationInterval = _calibrationInterval,
             SupportedSystemTypes = _supportedSystemTypes,
             IsTemperatureSensor = _isTemperatureSensor,
