@@ -135,6 +135,12 @@ namespace Rallatro.Core
                 if (protocol != null && deviceType.GetProtocolById(protocol.Id) == null)
                     protocol = null;
 
+                if (adapter != null && deviceType.GetAdapterByModel(adapter.Model) == null)
+                {
+                    adapter = null;
+                    adapterAddress = 0;
+                }
+
                 SetModified();
             }
         }
@@ -308,6 +314,13 @@ namespace Rallatro.Core
             set
             {
                 EnsureNotDeleted();
+
+                if (value != null && DeviceType.GetAdapterByModel(value.Model) == null)
+                {
+                    throw new ArgumentException("Адаптер не пренадлежит текущей модели устройства.",
+                        "value");
+                }
+
                 adapter = value;
 
                 // если адаптер - null, сбросить его адрес
