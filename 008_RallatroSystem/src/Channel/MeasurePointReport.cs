@@ -57,6 +57,7 @@ namespace Rallatro.Core
 					throw new ArgumentNullException("value");
 				}
 				report = value;
+				IsModified = true;
 			}
 		}
 
