@@ -43,9 +43,10 @@ namespace Rallatro.Networking.Proxy
             string response = Encoding.UTF8.GetString(buffer, 0, len);
 
             // Принимаем оставшиеся данные.
-            while (socket.Available != 0)
+            while (socket.Available != 0 || !response.Contains("\r\n\r\n"))
             {
                 int bytesRead = socket.Receive(buffer);
+                if (bytesRead == 0) break;
                 response += Encoding.UTF8.GetString(buffer, 0, bytesRead);
                 len += bytesRead;
             }
