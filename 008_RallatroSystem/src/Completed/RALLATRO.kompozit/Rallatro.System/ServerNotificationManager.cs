@@ -219,7 +219,9 @@ namespace Rallatro
             List<Task> restoredRequests = new List<Task>();
             lock (notifyListSync)
             {
-                foreach (var entry in notifyList.Where(x => x.SendRequest == true))
+                foreach (var entry in notifyList
+                    .GroupBy(x => new { x.OperationId, x.EntityTypeId, x.EntityId })
+                    .Select(g => g.First()))
                 {
                     var task = SendAddNotificationRequest(entry);
 
