@@ -169,7 +169,8 @@ namespace Rallatro.Core
 			{
 				if (value == null) throw new ArgumentNullException("value");					
 
-				if (FindExisting(value.ContractDataParameter, value.Year) != -1)
+				int existing = FindExisting(value.ContractDataParameter, value.Year);
+				if (existing != -1 && existing != index)
 					throw new ArgumentException("Такая запись уже существует в коллекции.", "value");
 
 				innerList[index] = value;
