@@ -629,6 +629,12 @@ namespace Rallatro.Core
             baseModel = nEq.baseModel;
             modification = nEq.modification;
             PollSettings = nEq.PollSettings;
+            CommDevice = nEq.CommDevice;
+            SignalDescriptions.Clear();
+            foreach (var sd in nEq.SignalDescriptions)
+            {
+                SignalDescriptions.Add(sd.Key, sd.Value);
+            }
             LastReadParameters = nEq.LastReadParameters;
             Nodes = nEq.Nodes;
             if (info.HasFlag(EquipmentInfo.Bindings))
@@ -684,7 +690,7 @@ namespace Rallatro.Core
         /// <returns> Связанные точки учета.</returns>
         public async Task<MeasurePoint[]> GetRelatedMeasurePointsAsync(MeasurePointInfoFlags measurePointFlags)
         {
-            if (_equipmentUsage == null)
+            if (_equipmentUsage == null || measurePointFlags != MeasurePointInfoFlags.None)
             {
                 MeasurePointEquipmentUsage[] usage = await Server.MeasurePoints.GetEquipmentRelatedMeasurePoints(this, measurePointFlags).ConfigureAwait(false);
                 _equipmentUsage = usage;
