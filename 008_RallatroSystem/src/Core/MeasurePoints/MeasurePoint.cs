@@ -1213,7 +1213,7 @@ namespace Rallatro.Core
                     return true;
                 if (AutoPoll.IsModified)
                     return true;
-                if (Reports.IsModified)
+                if (Reports?.IsModified ?? false)
                     return true;
                 if (ContractConsumption != null && ContractConsumption.IsModified)
                     return true;
