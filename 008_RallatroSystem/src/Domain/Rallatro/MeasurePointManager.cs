@@ -621,7 +621,8 @@ namespace Rallatro.Core
             var equipmentList = await Server.Equipment.CreateEquipmentDictionaryFromInteropObjectsArray(equipmentResponse.List, equipmentResponse.ModelList);
             foreach (var mp in measurePoints.Where(m => m.Model.DeviceId.HasValue))
             {
-                mp.SetDeviceInternal(equipmentList[mp.Model.DeviceId.Value], null);
+                if (equipmentList.TryGetValue(mp.Model.DeviceId.Value, out Equipment device))
+                    mp.SetDeviceInternal(device, null);
             }
             foreach (var item in equipmentUsageSource)
             {
