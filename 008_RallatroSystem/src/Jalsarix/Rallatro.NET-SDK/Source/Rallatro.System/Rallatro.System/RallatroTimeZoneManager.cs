@@ -23,7 +23,7 @@ namespace Rallatro
             {
                 lock (syncObject)
                 {
-                    return list;
+                    return list ?? throw new NoConnectionException();
                 }
             }
         }
