@@ -103,10 +103,10 @@ namespace Rallatro.Core
 		/// </summary>
 		private string FindDuplicate(ContractTemperatureRecord item)
 		{
-			for(int i = 1; i < innerList.Count; i++)
+			for(int i = 0; i < innerList.Count; i++)
 			{
 				ContractTemperatureRecord prevRecord = innerList[i];
-				for(int j = i - 1; j >= 0; j--)
+				for(int j = i; j >= 0; j--)
 				{
 					if(item.T_outdoor == prevRecord.T_outdoor)
 						return string.Format("Запись с Tнв = {0} уже существует в этом температурном графике."
@@ -173,7 +173,10 @@ namespace Rallatro.Core
 				if (value == null) throw new ArgumentNullException("value");
 
 				// Проверка на повторы temp
+				ContractTemperatureRecord oldRecord = innerList[index];
+				innerList.RemoveAt(index);
 				string msg = FindDuplicate(value);
+				innerList.Insert(index, oldRecord);
 				if(!string.IsNullOrEmpty(msg)) throw new ArgumentException(msg,"value");
 
 				innerList[index] = value;
