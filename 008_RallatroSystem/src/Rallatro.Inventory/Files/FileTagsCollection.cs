@@ -16,6 +16,10 @@ namespace Rallatro.Inventory.Files
 			: base(collection)
 		{
 			CollectionChanged += FileTagsCollection_CollectionChanged;
+			foreach (FileTag item in Items)
+			{
+				item.PropertyChanged += Item_PropertyChanged;
+			}
 		}
 
 		private void FileTagsCollection_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
