@@ -42,7 +42,7 @@ namespace Rallatro.Http.Api
         /// </summary>
         public Task<CurrentLoginInfo> GetCurrentLoginAsync(string clientVersion)
         {
-            return GetJsonAsync<CurrentLoginInfo>(Route("Login/Current").AddParameter("clientVersion", Uri.EscapeDataString(clientVersion ?? string.Empty)));
+            return GetJsonAsync<CurrentLoginInfo>(Route("Login/Current").AddParameter("clientVersion", clientVersion));
         }
 
         /// <summary>

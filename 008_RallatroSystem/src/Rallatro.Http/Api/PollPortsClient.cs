@@ -34,7 +34,7 @@ namespace Rallatro.Http.Api
         /// </summary>
         public Task<GetPollPortGsmStatisticsResponseParameters> GetStatisticsByIdAsync(int id, DateTime startDate, DateTime endDate, string timeZone)
         {
-            return GetJsonAsync<GetPollPortGsmStatisticsResponseParameters>(Route("Poll/PollPorts").AddRoute(id).AddRoute("Statistics").AddDateInterval(startDate, endDate).AddParameter("timeZone", Uri.EscapeDataString(timeZone ?? string.Empty)));
+            return GetJsonAsync<GetPollPortGsmStatisticsResponseParameters>(Route("Poll/PollPorts").AddRoute(id).AddRoute("Statistics").AddDateInterval(startDate, endDate).AddParameter("timeZone", timeZone));
         }
 
         /// <summary>

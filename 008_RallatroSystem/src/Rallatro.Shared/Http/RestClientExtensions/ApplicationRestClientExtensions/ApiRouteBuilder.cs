@@ -110,7 +110,7 @@ namespace Rallatro.Http
             {
                 _apiRoute += "&";
             }
-            _apiRoute += $"{name}={value}";
+            _apiRoute += $"{name}={Uri.EscapeDataString(value?.ToString() ?? string.Empty)}";
             _hasParameters = true;
             return this;
         }
