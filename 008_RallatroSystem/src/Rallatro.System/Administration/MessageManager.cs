@@ -43,6 +43,7 @@ namespace Rallatro.Administration
         {
             add
             {
+                if (messageChanged == null)
                 try
                 {
                     _notification = Server.AddEntityChanged<MessageEntry>(EntityType.MessagesStorage, -1,
