@@ -120,7 +120,7 @@ namespace Rallatro
             getResultCalled = true;
          }
 
-         WaitForCompletion ();
+         waitEvent.WaitOne ();
 
          waitEvent.Dispose ();
          waitEvent = null;
