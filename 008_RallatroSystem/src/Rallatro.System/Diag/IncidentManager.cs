@@ -28,6 +28,7 @@ namespace Rallatro.Diag
             else
             {
                 var incidentView = notifyParam.Entity.Deserialize<IncidentView>();
+                incidentView.Incident.DiagDate = incidentView.Incident.DiagDate.ToLocalTime();
                 incident = new Incident(incidentView.Incident, Server,
                     incidentView.ServiceCompanyTitle,
                     incidentView.ServicemanName,
