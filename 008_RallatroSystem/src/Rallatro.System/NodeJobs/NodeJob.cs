@@ -544,7 +544,7 @@ namespace Rallatro.Core
                     new InsNodeJobCommentRequestParameters
                     {
                         Text = text
-                    });
+                    }).ConfigureAwait(false);
             return new NodeJobComment(response.Id, Id, response.DateTime.Value, Server.Accounts.Current, text, Server);
 		}
 
