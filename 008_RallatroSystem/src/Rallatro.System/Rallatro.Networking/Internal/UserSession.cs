@@ -83,6 +83,12 @@ namespace Rallatro.Networking
                 connection.MessageReceived -= new MessageReceivedHandler(connection_MessageReceived);
                 connection.Disconnected -= new DisconnectedHandler(connection_Disconnected);
 
+                Thread waitingThread = timeoutThread;
+                if (waitingThread != null && waitingThread != Thread.CurrentThread)
+                {
+                    waitingThread.Join();
+                }
+
                 sessionClosedEvent.Dispose();
             }
 
