@@ -56,6 +56,11 @@ namespace Rallatro.Serialization
                         "type");
                 }
 
+                if (IsSerializableType(value.GetType()))
+                {
+                    type = value.GetType();
+                }
+
                 if (!IsSerializableType(type))
                 {
                     throw new RallatroSerializationException(string.Format(
