@@ -23,6 +23,7 @@ namespace Rallatro.Administration
         {
             add
             {
+                if (accountLogAdded == null)
                 try
                 {
                     _notification = Server.AddEntityChanged<AccountLog>(EntityType.AccountLog, -1, AccountLogAddedCallback);
