@@ -994,7 +994,7 @@ namespace Rallatro.Core
             using (var restCopy = measurePoint.Client.CreateCopy())
             {
                 restCopy.Timeout = TimeSpan.FromSeconds(measurePoint.Server.DefaultRequestTimeout * 2);
-                await new MeasurePointConsumptionClient(restCopy).PutDeleteConsumptionAsync(measurePoint.Id, dataType, SerializeDateTimeIntervals(intervals));
+                await new MeasurePointConsumptionClient(restCopy).PutDeleteConsumptionAsync(measurePoint.Id, dataType, SerializeDateTimeIntervals(intervals)).ConfigureAwait(false);
             }
         }
 
