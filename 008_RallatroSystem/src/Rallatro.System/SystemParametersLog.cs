@@ -35,7 +35,10 @@ namespace Rallatro.Administration
 
         public SystemParametersLog()
         {
-            Model = new Models.SystemParametersLog();
+            Model = new Models.SystemParametersLog { SystemLog = new Models.SystemParametersSystemLog() };
+
+            SystemLogParameters = new SystemParametersSystemLog(Model.SystemLog);
+            SystemLogParameters.Modified += SystemLogParameters_Modified;
         }
 
         /// <summary>
