@@ -11,7 +11,13 @@ namespace Rallatro.Administration
         /// <summary>
         /// Признак того, что параметры были изменены
         /// </summary>
-        public bool IsModified { get; private set; }
+        public bool IsModified
+        {
+            get => _isModified || SmsGate.IsModified;
+            private set => _isModified = value;
+        }
+
+        private bool _isModified;
 
         public SystemParametersSmsGate SmsGate { get; }
 
