@@ -15,7 +15,7 @@ namespace Rallatro.Tests.SdkJobs
         public SdkNodeFileTests(StandInFixture standIn) { _standIn = standIn; }
 
         [Fact]
-        public async Task NodeFiles_AreUploadedListedTaggedCopiedAndDeleted()
+        public async Task NodeFiles_AreUploadedReadListedTaggedCopiedAndDeleted()
         {
             var server = await _standIn.ConnectAsync();
             var node = server.Nodes.NewNode("Котельная 11");
@@ -31,11 +31,15 @@ namespace Rallatro.Tests.SdkJobs
             var nodeFiles = await node.GetNodeFileListAsync(new GetNodeFileListOptions());
             var files = await server.Files.GetListAsync();
             var tagged = await server.Files.GetByIdAsync(act.BoundFile);
+            var content = new MemoryStream();
+            using (var stream = act.GetStreamForRead())
+                stream.CopyTo(content);
             await scheme.CopyToNode(other);
             await act.DeleteAsync(false);
 
             Assert.Equal(new[] { "акт.txt", "схема.txt" }, nodeFiles.Select(f => f.FileName).OrderBy(n => n));
             Assert.Equal(2, files.Length);
+            Assert.Equal(new byte[] { 1, 2 }, content.ToArray());
             Assert.Equal("Акты", tagged.Tags.Single().Title);
             Assert.Equal("схема.txt", (await node.GetNodeFileListAsync(new GetNodeFileListOptions())).Single().FileName);
             Assert.Equal("схема.txt", (await other.GetNodeFileListAsync(new GetNodeFileListOptions())).Single().FileName);

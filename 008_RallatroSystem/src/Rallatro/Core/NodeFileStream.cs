@@ -100,7 +100,7 @@ namespace Rallatro.Core
                 }
                 else
                 {
-                    throw new ArgumentException("Не удалось получить ответ от сервера.");
+                    break;
                 }
             }
 
