@@ -201,7 +201,7 @@ namespace Rallatro.Core
                     throw new ArgumentException("Эта группа объектов уже есть в коллекции.", nameof(value));
                 }
 
-                if (!value.BelongsTo(_node.Server))
+                if (_node != null && !value.BelongsTo(_node.Server))
                 {
                     throw new ArgumentException("Эта группа объектов принадлежит другому серверу.", nameof(value));
                 }
