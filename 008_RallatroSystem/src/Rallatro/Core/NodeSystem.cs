@@ -200,9 +200,9 @@ namespace Rallatro.Core
 
             measurePointList.Remove(measurePoint);
 
-            orderNumber = Math.Min(orderNumber, (byte)measurePointList.Count);
+            int index = Math.Min(Math.Max(orderNumber - 1, 0), measurePointList.Count);
 
-            measurePointList.Insert(orderNumber, measurePoint);
+            measurePointList.Insert(index, measurePoint);
 
             UpdateMeasurePointOrders();
             SetModified();
