@@ -136,12 +136,19 @@ namespace Rallatro
 
         private async void OnNotification(string jsonData)
         {
-            var parameters = jsonData.Deserialize<EntityChangedNotifyParameters>();
-            if (parameters == null)
+            try
             {
-                return;
+                var parameters = jsonData.Deserialize<EntityChangedNotifyParameters>();
+                if (parameters == null)
+                {
+                    return;
+                }
+                await _notifyHandler(parameters).ConfigureAwait(false);
             }
-            await _notifyHandler(parameters).ConfigureAwait(false);
+            catch (Exception)
+            {
+                // Ошибка обработки рассылки не должна завершать процесс.
+            }
         }
     }
 }
