@@ -125,7 +125,10 @@ namespace Rallatro.Http
         /// </summary>
         public RestClient()
         {
-            _handler = new HttpClientHandler();
+            _handler = new HttpClientHandler()
+            {
+                AutomaticDecompression = DecompressionMethods.Deflate | DecompressionMethods.GZip,
+            };
             _client = new HttpClient(_handler);
         }
 
@@ -271,7 +274,7 @@ namespace Rallatro.Http
             }
             else if (authInfo is WindowsAuthenticationInfo)
             {
-                var tempClient = new RestClient(_webProxy, true)
+                var tempClient = new RestClient(_handler.UseProxy ? (_handler.Proxy ?? WebRequest.DefaultWebProxy) : null, true)
                 {
                     BaseAddress = BaseAddress,
                     Version = Version
