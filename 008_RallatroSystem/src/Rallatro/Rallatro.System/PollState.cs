@@ -62,6 +62,13 @@ namespace Rallatro.Data.PollState
 		}
 		#endregion
 
+		private DateTime ToDate( int timeMark )
+		{
+			return pollState.DataType == DeviceDataType.Hour
+				? pollState.StartDate.AddHours( timeMark )
+				: pollState.StartDate.AddDays( timeMark );
+		}
+
 		private void AddRange( DataStatusPeriod[] periods )
 		{
 			foreach( var item in periods )
@@ -134,7 +141,7 @@ namespace Rallatro.Data.PollState
 						if( this[i].EndTimeMark < timeMark )
 						{
 							start = this[i].EndTimeMark + 1;
-							startDate = pollState.StartDate.AddDays( this[i].StartTimeMark );
+							startDate = ToDate( start );
 							break;
 						}
 					}
@@ -144,7 +151,7 @@ namespace Rallatro.Data.PollState
 						if( this[i].StartTimeMark > timeMark )
 						{
 							end = this[i].StartTimeMark - 1;
-							endDate = pollState.StartDate.AddDays( this[i].EndTimeMark );
+							endDate = ToDate( end );
 							break;
 						}
 					}
@@ -156,8 +163,8 @@ namespace Rallatro.Data.PollState
 
 					int current = IndexOf( period );
 					// Двигаемся по списку назад пока длина не изменится
-					startDate = pollState.StartDate.AddDays( period.StartTimeMark );
-					endDate = pollState.StartDate.AddDays( period.EndTimeMark );
+					startDate = ToDate( period.StartTimeMark );
+					endDate = ToDate( period.EndTimeMark );
 					for( int i = current - 1; i >= 0; i-- )
 					{
 						if( this[i].DataStatus != period.DataStatus )
@@ -165,7 +172,7 @@ namespace Rallatro.Data.PollState
 							break;
 						}
 						result += this[i].Length;
-						startDate = pollState.StartDate.AddDays( this[i].StartTimeMark );
+						startDate = ToDate( this[i].StartTimeMark );
 					}
 					// Двигаемся по списку вперед пока длина не изменится
 					for( int i = current + 1; i < _list.Count; i++ )
@@ -175,7 +182,7 @@ namespace Rallatro.Data.PollState
 							break;
 						}
 						result += this[i].Length;
-						endDate = pollState.StartDate.AddDays( this[i].EndTimeMark );
+						endDate = ToDate( this[i].EndTimeMark );
 					}
 					return result;
 				}
