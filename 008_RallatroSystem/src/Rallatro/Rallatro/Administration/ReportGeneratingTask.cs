@@ -678,6 +678,15 @@ namespace Rallatro.Administration
             _overwriteExistingFiles = task.OverwriteExistingFiles;
             _mailingList = task.MailingList;
             _requiresApproval = task.RequiresApproval;
+            _skipOnMissingData = task.SkipOnMissingData;
+            _notifyTrusteeId = task.NotifyTrusteeId;
+            _period.DataType = task.DataType;
+            _period.Type = task.PeriodType;
+            _period.StartDayOrHour = task.PeriodStartDayOrHour;
+            _period.StartMonthOrDay = task.PeriodStartMonthOrDay;
+            _period.EndDayOrHour = task.PeriodEndDayOrHour;
+            _period.EndMonthOrDay = task.PeriodEndMonthOrDay;
+            _period.LastDays = task.PeriodLastDays;
             _balanceGroupIds = task.BalanceGroupIds;
             _registerTemplateId = task.RegisterTemplateId;
             _sign = task.Sign;
@@ -685,6 +694,7 @@ namespace Rallatro.Administration
             if (flags.HasFlag(ReportGeneratingTaskInfoFlags.Nodes))
             {
                 Nodes = task._nodes;
+                _nodeGroups = task._nodeGroups;
             }
 
             if (flags.HasFlag(ReportGeneratingTaskInfoFlags.Accounts))
@@ -701,7 +711,8 @@ namespace Rallatro.Administration
                 return base.IsModified ||
                     _schedule.IsModified ||
                     _nodes != null && _nodes.IsModified ||
-                    _emailAccounts != null && _emailAccounts.IsModified;
+                    _emailAccounts != null && _emailAccounts.IsModified ||
+                    _telegramAccounts != null && _telegramAccounts.IsModified;
             }
         }
 
@@ -711,6 +722,7 @@ namespace Rallatro.Administration
             _schedule.SetUnmodified();
             _nodes?.SetUnmodified();
             _emailAccounts?.SetUnmodified();
+            _telegramAccounts?.SetUnmodified();
         }
     }
 }
