@@ -31,8 +31,9 @@ namespace Rallatro.Administration
             {
                 try
                 {
-                    _notification = Server.AddEntityChanged<Models.SystemLogRecord>(EntityType.SystemLog, 
-                        -1, LogAddedCallback);
+                    if (_logRecordAdded == null)
+                        _notification = Server.AddEntityChanged<Models.SystemLogRecord>(EntityType.SystemLog, 
+                            -1, LogAddedCallback);
                 }
                 catch
                 {
