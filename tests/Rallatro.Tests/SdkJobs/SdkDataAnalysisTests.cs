@@ -101,13 +101,17 @@ namespace Rallatro.Tests.SdkJobs
             await node.SaveAsync();
             var day = new DateTime(2026, 4, 1);
             var point = await PointWithDaysAsync(node, "ХВС дома 8", (day, 1), (day.AddDays(1), 1), (day.AddDays(3), 1));
+            var polled = await PointWithDaysAsync(node, "ХВС дома 8, кв. 1", Enumerable.Range(0, 5).Select(i => (day.AddDays(i), 1.0)).ToArray());
 
             var state = await server.PollState.GetPollStateInfoAsync(day, day.AddDays(4), DeviceDataType.Day);
             state.MeasurePointsPollState.TryGetValue(point.Id, out var info);
+            state.MeasurePointsPollState.TryGetValue(polled.Id, out var polledInfo);
             var status = await point.Data.GetDataStatusAsync(DeviceDataType.Day, day, day.AddDays(4));
 
             Assert.Equal("Valid None Valid None", string.Join(" ", info.PollPeriods.Select(p => p.DataStatus)));
             Assert.Equal(new[] { 2, 1, 1, 1 }, info.PollPeriods.Select(p => p.Length));
+            Assert.True(info.IsProblem);
+            Assert.False(polledInfo.IsProblem);
             Assert.Equal(new[] { day, day.AddDays(2), day.AddDays(3), day.AddDays(4) }, status.DayDataStatus.Select(s => s.StartDate));
             await server.DisconnectAsync();
         }

@@ -106,7 +106,7 @@ namespace Rallatro.Data.PollState
                 int pollLength = 0;
                 foreach (var pollPeriod in this.PollPeriods)
                 {
-                    if (pollPeriod.DataStatus == DataStatus.Lost ||
+                    if (pollPeriod.DataStatus == DataStatus.Valid ||
                     pollPeriod.DataStatus == DataStatus.Lost)
                     {
                         pollLength += pollPeriod.Length;
@@ -127,8 +127,7 @@ namespace Rallatro.Data.PollState
                 return this.PollState.PollIntervalLength -
                 (this.PollPeriods.GetSummaryLength(DataStatus.Lost) +
                 this.PollPeriods.GetSummaryLength(DataStatus.CalculatedAndAbsent) +
-                this.PollPeriods.GetSummaryLength(DataStatus.Valid) +
-                this.PollPeriods.GetSummaryLength(DataStatus.Lost));
+                this.PollPeriods.GetSummaryLength(DataStatus.Valid));
             }
         }
 
