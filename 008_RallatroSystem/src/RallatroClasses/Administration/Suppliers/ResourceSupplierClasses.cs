@@ -246,7 +246,8 @@ namespace Rallatro.Core
             {
                 try
                 {
-                    _notification = Server.AddEntityChanged<Models.ServiceCompany>(Interop.EntityType.ServiceCompany, -1, ServiceCompanyChangedCallback);
+                    if (serviceCompanyChanged == null)
+                        _notification = Server.AddEntityChanged<Models.ServiceCompany>(Interop.EntityType.ServiceCompany, -1, ServiceCompanyChangedCallback);
                 }
                 catch { }
                 serviceCompanyChanged += value;
@@ -341,7 +342,8 @@ namespace Rallatro.Core
             var servicemanList = new List<Serviceman>();
             foreach (var serviceCompany in serviceCompanies)
             {
-                servicemanList.AddRange(serviceCompany.ServicemanAccountList.Select(x => new Serviceman(x, serviceCompany, Server)));
+                if (serviceCompany.ServicemanAccountList != null)
+                    servicemanList.AddRange(serviceCompany.ServicemanAccountList.Select(x => new Serviceman(x, serviceCompany, Server)));
             }
             var unassignedAccounts = (await Server.Accounts.GetListByAccountGroupAsync(2)).Where(x => !servicemanList.Any(y => y.Id == x.Id)).ToList();
             servicemanList.AddRange(unassignedAccounts.Select(x => new Serviceman(x.Model, null, Server)));
