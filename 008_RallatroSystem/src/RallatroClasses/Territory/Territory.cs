@@ -148,6 +148,7 @@ namespace Rallatro.Core
         {
             Territory t = await Server.Territories.GetByIdAsync(Id).ConfigureAwait(false);
             _model = t._model;
+            timeZone = t.timeZone;
         }
 
         protected Rallatro.RallatroTimeZone timeZone;
