@@ -206,6 +206,10 @@ namespace Rallatro.Core
 			var servicingStatusTask = Server.ServicingStatus.GetListAsync().ConfigureAwait(false);
 
 			var node = CreateNodeFromResponse(response, inspectorList, await servicingStatusTask, flags, Server);
+			if (node == null)
+			{
+				return null;
+			}
 
 			if (flags.HasFlag(NodeInfoFlags.UserDiagSettings))
 			{
