@@ -41,10 +41,16 @@ namespace Rallatro.Administration
 
             // настройка получения результата как SingalR-события
             var tcs = new TaskCompletionSource<string>();
-            var hub = await SubscribeCreateBackupResult(result => tcs.SetResult(result));
+            var hub = await SubscribeCreateBackupResult(result => tcs.TrySetResult(result));
 
             try
             {
+                hub.Closed += ex =>
+                {
+                    tcs.TrySetException(ex ?? new InvalidOperationException("Соединение с сервером закрыто."));
+                    return Task.CompletedTask;
+                };
+
                 // старт операции создания резервной копии
                 var rsp = await client.RunBackupCreateAsync(new BackupDatabaseRequestParameters()
                 {
@@ -54,7 +60,9 @@ namespace Rallatro.Administration
                 }, cancellationToken);
 
                 // ждем завершения операции
-                var hubResult = await tcs.Task;
+                string hubResult;
+                using (cancellationToken.Register(() => tcs.TrySetCanceled(cancellationToken)))
+                    hubResult = await tcs.Task;
 
                 // обработка результата операции
                 if (!string.IsNullOrWhiteSpace(hubResult))
