@@ -40,7 +40,8 @@ namespace Rallatro.Administration
 
         public void AddRange(PermissionInfoEx[] items)
         {
-			innerList.AddRange(items);
+			foreach (PermissionInfoEx item in items)
+				Add(item);
 		}
 		
         public void Insert(int index, PermissionInfoEx item)
