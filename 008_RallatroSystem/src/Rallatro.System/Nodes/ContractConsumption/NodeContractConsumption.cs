@@ -15,6 +15,12 @@ namespace Rallatro.Core.Nodes.ContractConsumption
 			}
 		}
 
+		internal void SetUnmodified()
+		{
+			foreach (var value in this._internalDictionary.Values)
+				value.SetUnmodified();
+		}
+
 		private Dictionary<SystemType, SystemContractConsumption> _internalDictionary { get; } =
 			new Dictionary<SystemType, SystemContractConsumption>()
 			{

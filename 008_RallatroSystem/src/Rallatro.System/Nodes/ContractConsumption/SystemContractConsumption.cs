@@ -16,6 +16,12 @@ namespace Rallatro.Core.Nodes.ContractConsumption
 			}
 		}
 
+		internal void SetUnmodified()
+		{
+			foreach (var value in this._internalDictionary.Values)
+				value.SetUnmodified();
+		}
+
 		private readonly Dictionary<DataParameter, YearlyContractConsumption> _internalDictionary;
 
 		public YearlyContractConsumption this[DataParameter key] => this._internalDictionary[key];

@@ -13,6 +13,12 @@ namespace Rallatro.Core.Nodes.ContractConsumption
 			}
 		}
 
+		internal void SetUnmodified()
+		{
+			foreach (var value in this.Values)
+				value.SetUnmodified();
+		}
+
 		internal YearlyContractConsumption(Models.YearlyContractConsumption yearlyContract)
 		{
 			foreach(var m in yearlyContract.MonthlyContractConsumption)

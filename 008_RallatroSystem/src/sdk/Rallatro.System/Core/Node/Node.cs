@@ -140,6 +140,9 @@ namespace Rallatro.Core
 				attributes.SetUnmodified();
 
 			FileParameters?.SetUnmodified();
+			userDiagSettings?.SetUnmodified();
+			ConsumptionLimit?.SetUnmodified();
+			ContractConsumption?.SetUnmodified();
 		}
 
 		/// <summary>
