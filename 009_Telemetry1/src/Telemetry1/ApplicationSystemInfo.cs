@@ -100,7 +100,7 @@ namespace Rallatro.Telemetry.Utils
 
         internal static string GetWebApplicationTitle()
         {            
-            var executingAssemly = System.Reflection.Assembly.GetExecutingAssembly();
+            var executingAssemly = System.Reflection.Assembly.GetEntryAssembly();
             if (executingAssemly != null)
             {
                 object[] attr = executingAssemly.GetCustomAttributes(typeof(System.Reflection.AssemblyTitleAttribute), false);
