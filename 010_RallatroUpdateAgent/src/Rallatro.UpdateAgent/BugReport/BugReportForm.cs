@@ -282,7 +282,7 @@ namespace Rallatro.UpdateAgent.BugReport
                 return;
             }
 
-            if ((!e.Cancelled))
+            if ((!e.Cancelled) && !cancelled)
                 Send();
             else
                 ResetControls();
@@ -307,6 +307,13 @@ namespace Rallatro.UpdateAgent.BugReport
             btnSend.Text = "Отправить";
             userMessageMemoEdit.Enabled = true;
             contactInfoTextEdit.Enabled = true;
+            btnSave.Enabled = true;
+            btnDontSend.Enabled = true;
+            screenshotCheckBox.Enabled = true;
+            browseButton.Enabled = true;
+            userMessageMemoEdit.ReadOnly = false;
+            contactInfoTextEdit.ReadOnly = false;
+            attachmentTextBox.ReadOnly = false;
             lblSending.Visible = false;
             progressBarControl.Visible = false;
             timerProgressBar.Stop();
