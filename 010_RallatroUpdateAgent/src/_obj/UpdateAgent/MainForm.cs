@@ -328,7 +328,8 @@ namespace Rallatro.UpdateAgent
                 return;
             }
 
-            SetFormState(FormState.SelfUpdateDownloading);
+            if (state == FormState.SelfUpdateInstalling && Result != UpdateResult.SelfRestartRequired)
+                SetFormState(FormState.SelfUpdateDownloading);
         }
 
         private void SelfRestart()
@@ -374,6 +375,7 @@ namespace Rallatro.UpdateAgent
             {
                 MessageBox.Show(this, "Не удалось начать загрузку обновления.\r\n\r\n" + ex.Message,
                     Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                SetFormState(FormState.ErrorOccurred);
             }
         }
 
@@ -436,6 +438,7 @@ namespace Rallatro.UpdateAgent
             {
                 MessageBox.Show(this, "Не удалось начать установку обновления.\r\n\r\n" + ex.Message,
                                Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                SetFormState(FormState.ErrorOccurred);
             }
         }
 
@@ -797,6 +800,7 @@ namespace Rallatro.UpdateAgent
                     if (String.IsNullOrEmpty(versions))
                     {
                         this.ShowWarning("Не удалось найти резервную копию.");
+                        SetFormState(FormState.Default);
                         return;
                     }
                     if (MessageBox.Show(
