@@ -84,10 +84,15 @@ namespace Rallatro.UpdateService
 			_logger.Info("Остановка процессов");
 			shutdown.Shutdown();
 
-			UpdateBackupper.RestoreBackup(rootDir, backupFile);
-
-			_logger.Info("Перезапуск процессов");
-			shutdown.Restart(false);
+			try
+			{
+				UpdateBackupper.RestoreBackup(rootDir, backupFile);
+			}
+			finally
+			{
+				_logger.Info("Перезапуск процессов");
+				shutdown.Restart(false);
+			}
 		}
 	}
 }
