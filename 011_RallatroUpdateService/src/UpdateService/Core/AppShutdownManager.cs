@@ -46,17 +46,30 @@ namespace Rallatro.UpdateService.Core
         {
             serviceRestartList.Clear();
 
-            foreach (var serviceName in GetFullServiceNames(this.Services))
+            try
             {
-                if (ShutdownService(serviceName) == true)
+                foreach (var serviceName in GetFullServiceNames(this.Services))
                 {
-                    serviceRestartList.Add(serviceName);
+                    if (ShutdownService(serviceName) == true)
+                    {
+                        serviceRestartList.Add(serviceName);
+                    }
+                }
+
+                foreach (var processName in this.Processes)
+                {
+                    ShutdownProcess(processName);
                 }
             }
-
-            foreach (var processName in this.Processes)
+            catch
             {
-                ShutdownProcess(processName);
+                foreach (var serviceName in serviceRestartList)
+                {
+                    StartService(serviceName);
+                }
+
+                serviceRestartList.Clear();
+                throw;
             }
 
             this.isShutdownFulfilled = true;
@@ -240,7 +253,7 @@ namespace Rallatro.UpdateService.Core
         /// <returns> true - имя совпадает шаблоном, иначе - false. </returns>
         private bool IsNameMatch(string serviceName, string searchPattern)
         {
-            var regex = new Regex(searchPattern.Replace(".", "[.]").Replace("*", ".*").Replace("?", "."));
+            var regex = new Regex("^" + searchPattern.Replace(".", "[.]").Replace("*", ".*").Replace("?", ".") + "$", RegexOptions.IgnoreCase);
             return regex.IsMatch(serviceName);
         }
 
