@@ -229,6 +229,7 @@ namespace Rallatro.UpdateService.Core
                             {
                                 FileUtils.ScheduleDeleteFileAfterReboot(destFileName);
                                 logger.Warn(String.Format("Файл {0} используется и будет удален после перезагрузки компьютера.", destFileName));
+                                HasDelayedOperations = true;
                                 break;
                             }
                         }
@@ -286,6 +287,7 @@ namespace Rallatro.UpdateService.Core
                             {
                                 FileUtils.ScheduleDeleteFileAfterReboot(destDirName);
                                 logger.Warn(String.Format("Папка {0} используется и будет удалена после перезагрузки компьютера.", destDirName));
+                                HasDelayedOperations = true;
                                 break;
                             }
                         }
