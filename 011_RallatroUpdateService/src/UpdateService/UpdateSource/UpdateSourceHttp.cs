@@ -92,7 +92,7 @@ namespace Rallatro.UpdateService.Core
         private void AppendUpdatesRoute()
         {
 	        var uriBuilder = new UriBuilder(Uri);
-	        uriBuilder.Path += RallatroServerUpdatesRoute;
+	        uriBuilder.Path = uriBuilder.Path.TrimEnd('/') + "/" + RallatroServerUpdatesRoute;
 	        Uri = uriBuilder.Uri;
         }
 
@@ -171,7 +171,7 @@ namespace Rallatro.UpdateService.Core
                 }
                 await fileStream.FlushAsync();
             }
-			catch (Exception exception) when (exception is IOException || exception is UnauthorizedAccessException)
+			catch (Exception exception) when (exception is IOException || exception is UnauthorizedAccessException || exception is HttpRequestException || exception is TaskCanceledException)
             {
                 throw new UpdateException(exception.Message);
 			}
