@@ -36,7 +36,7 @@ namespace Rallatro.UpdateService.Core
             var lastSegment = uri.Segments.LastOrDefault();
             if (string.IsNullOrEmpty(lastSegment)) return false;
 
-            lastSegment = lastSegment.ToUpperInvariant();
+            lastSegment = lastSegment.TrimEnd('/').ToUpperInvariant();
 
             var markers = new[] { "RC", "BETA", "ALPHA", "NEXT", "TEST" };
 
