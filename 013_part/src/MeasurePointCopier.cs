@@ -101,7 +101,7 @@ namespace ServerCopy
             });
             var newMpId = res.Id;
             List<AutoPollParameters> autoPollParameters = new List<AutoPollParameters>();
-            foreach (var sourcePollTask in sourceMp.PollTaskList.Where(x => sourceMp.MeasurePoint.Device.PollSettings.Connections.Any(y => y.Id == x.PollConnectionId)))
+            foreach (var sourcePollTask in sourceMp.PollTaskList.Where(x => sourceMp.MeasurePoint.Device?.PollSettings?.Connections?.Any(y => y.Id == x.PollConnectionId) == true))
             {
                 if (oldNewPollRelations.TryGetValue(sourcePollTask.PollConnectionId, out int newPollConnectionId))
                 {
