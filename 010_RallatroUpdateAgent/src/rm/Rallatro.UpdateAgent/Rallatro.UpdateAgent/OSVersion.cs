@@ -114,6 +114,7 @@ namespace Rallatro.Utils
 			mask = VerSetConditionMask(mask, VER_SERVICEPACKMAJOR, VER_GREATER_EQUAL);
 			var newOsInfo = new OSVERSIONINFOEX
 			{
+				dwOSVersionInfoSize = Marshal.SizeOf(typeof(OSVERSIONINFOEX)),
 				dwMajorVersion = major,
 				dwMinorVersion = minor,
 				wServicePackMajor = servicePack
