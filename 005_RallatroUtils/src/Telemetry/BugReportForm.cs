@@ -326,7 +326,7 @@ namespace Rallatro.Common
 					OnSendReportFinished(e.Error);
 				}
 			}
-			else if (!e.Cancelled)
+			else if (!e.Cancelled && !cancelled)
 			{
 				try
 				{
@@ -360,6 +360,13 @@ namespace Rallatro.Common
 			btnSend.Text = "Отправить";
 			userMessageMemoEdit.Enabled = true;
 			contactInfoTextEdit.Enabled = true;
+			btnSave.Enabled = true;
+			btnDontSend.Enabled = true;
+			screenshotCheckBox.Enabled = true;
+			browseButton.Enabled = true;
+			userMessageMemoEdit.ReadOnly = false;
+			contactInfoTextEdit.ReadOnly = false;
+			attachmentTextBox.ReadOnly = false;
 			lblSending.Visible = false;
 			progressBarControl.Visible = false;
 			timerProgressBar.Stop();
