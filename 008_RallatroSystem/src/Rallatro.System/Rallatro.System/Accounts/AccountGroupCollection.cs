@@ -47,7 +47,8 @@ namespace Rallatro.Administration
         /// <param name="items">Учетные записи</param>
         public void AddRange(AccountGroup[] items)
         {
-            innerList.AddRange(items);
+            foreach (AccountGroup item in items)
+                Add(item);
         }
 
         /// <summary>
