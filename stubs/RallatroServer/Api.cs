@@ -859,7 +859,7 @@ public sealed class Api
         return record;
     }
 
-    // ---- Службы опроса: их порты, журнал сеансов опроса, данные и события сеансов (issue 24) ----
+    // ---- Службы опроса: их порты, журнал сеансов опроса, данные и события сеансов ----
 
     /// <summary>Порт опроса с его сеансами опроса (PollPortView).</summary>
     private JObject PollPortView(JToken port)
@@ -913,7 +913,7 @@ public sealed class Api
         return null;
     }
 
-    // ---- Параметры отчетов, формы свойств объекта учета (issue 23) ----
+    // ---- Параметры отчетов, формы свойств объекта учета ----
 
     private static Fail NoReportParameter => new(404, 1000, "Параметр отчета не найден");
 
@@ -952,7 +952,7 @@ public sealed class Api
             "Signaling", new JArray(), "DefaultNodeParameters", system["SystemParameters"]["DefaultNodeParameters"]);
     }
 
-    // ---- Списки и настройки в формах SDK (issue 21): состояния точек учета, уведомления, группы и общедоступные сведения учетных записей ----
+    // ---- Списки и настройки в формах SDK: состояния точек учета, уведомления, группы и общедоступные сведения учетных записей ----
 
     /// <summary>Имена значений NotificationType (индекс - значение), в которых SDK передает типы уведомлений.</summary>
     private static readonly string[] NotificationTypes = "None NewVersionAvailable UpdateSubscriptionExpired Announcement EquipmentCalibrationRequired NodeJobAssigned".Split(' ');
@@ -992,7 +992,7 @@ public sealed class Api
     private JObject GroupMembers(IEnumerable<JObject> groups) => O("Accounts", new JArray(_s.Entities("admin/accounts").Select(PublicAccount)),
         "AccountGroupMembership", new JArray(groups.SelectMany(g => (g["Members"] as JArray ?? new JArray()).Select(a => O("AccountId", a, "AccountGroupId", g["Group"]["Id"])))));
 
-    // ---- Файлы объектов учета (issue 19) ----
+    // ---- Файлы объектов учета ----
 
     /// <summary>
     /// Файлы объекта учета (GetNodeFileListResponseParameters): его файлы с текущими данными файла (удаленные файлы пропускаются)
@@ -1019,7 +1019,7 @@ public sealed class Api
         lock (this) { return (int?)_s.Entities("inventory/filetags").FirstOrDefault(Eq("Title", title))?["Id"] ?? _s.Add("inventory/filetags", O("Title", title, "IsSystem", false)); }
     }
 
-    // ---- Контроллеры GPRS, нештатные ситуации, балансовые группы, состояние опроса, статистика опроса оборудования (issues 19.6, 20) ----
+    // ---- Контроллеры GPRS, нештатные ситуации, балансовые группы, состояние опроса, статистика опроса оборудования ----
 
     /// <summary>
     /// Представление оборудования (EquipmentView): модель с признаками ее возможностей (Capabilities; коммуникационное устройство поддерживает GPRS),
