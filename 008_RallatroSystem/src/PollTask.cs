@@ -51,7 +51,7 @@ namespace Rallatro.Poll
         /// </summary>
         public bool IsAutoPoll
         {
-            get { return Type == PollTaskType.Auto || Type == PollTaskType.Auto; }
+            get { return Type == PollTaskType.Auto; }
         }
 
         /// <summary>

@@ -403,7 +403,7 @@ namespace Rallatro.Poll
                 return PollPortState.Disabled;
             }
 
-            if (CommLinkType == CommunicationLink.Ip || CommLinkType == CommunicationLink.Ip)
+            if (CommLinkType == CommunicationLink.Ip)
             {
                 if (MaxConnectionsCount != 0 && PollSessionCount == MaxConnectionsCount)
                 {
@@ -489,7 +489,7 @@ namespace Rallatro.Poll
 
             if (!IsNewRecord)
             {
-                _model.Id = (int)Id;
+                _model.Id = Id;
             }
 
             if (CommLinkType == CommunicationLink.Ip)

@@ -38,7 +38,7 @@ namespace Rallatro.Poll
         /// <inheritdoc />
         protected override Task<BaseSaveResponseParameters> SaveCore(SaveOptions options)
         {
-            var model = new Models.PollPortGroup { Id = IsNewRecord ? 0 : Id, Title = Title };
+            var model = new Models.PollPortGroup { Id = Id, Title = Title };
             return IsNewRecord ? Client.CreatePollPortGroup(model) : Client.UpdatePollPortGroup(model);
         }
 

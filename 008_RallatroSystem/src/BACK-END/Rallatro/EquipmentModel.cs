@@ -437,8 +437,7 @@ public sealed class EquipmentModel : EditableRecord
     /// <summary>
     /// Возвращает значение, определяющее, использует ли модель устройства идентификатор.
     /// </summary>
-    public bool RequiresIdentifier => SupportedCommLinks.HasFlag(Poll.CommunicationLink.Ip)
-        || SupportedCommLinks.HasFlag(Poll.CommunicationLink.Ip);
+    public bool RequiresIdentifier => SupportedCommLinks.HasFlag(Poll.CommunicationLink.Ip);
 
     /// <summary>
     /// Возвращает или задает количество сухих контактов, доступных для подключения к двоично-числовому выходу модема.

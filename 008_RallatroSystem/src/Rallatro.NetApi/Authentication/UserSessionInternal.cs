@@ -227,8 +227,7 @@ namespace Rallatro.Networking
         {
             return (exc.Error == ErrorCode.AccessDenied ||
                 exc.Error == ErrorCode.InvalidPassword ||
-                exc.Error == ErrorCode.InvalidLogin ||
-                exc.Error == ErrorCode.AccessDenied);
+                exc.Error == ErrorCode.InvalidLogin);
         }
 
         public async Task CloseAsync(int logoutTimeout, bool removeToken)
