@@ -247,9 +247,9 @@ namespace Rallatro.Common
 				}
 				try
 				{
-					if (new FileInfo(attachmentFileName).Length > 52428800L)
+					if (new FileInfo(attachmentFileName).Length > MaxAttachmentSize)
 					{
-						MessageBox.Show(this, $"Файл слишком большой. Нельзя прикладывать файлы размером более {50L} Мб.", Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+						MessageBox.Show(this, $"Файл слишком большой. Нельзя прикладывать файлы размером более {MaxAttachmentSize / 1024 / 1024} Мб.", Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						return false;
 					}
 				}
@@ -269,7 +269,7 @@ namespace Rallatro.Common
 			{
 				try
 				{
-					if (new FileInfo(text).Length > 52428800L)
+					if (new FileInfo(text).Length > MaxAttachmentSize)
 					{
 						throw new TooBigFileException();
 					}

@@ -572,7 +572,7 @@ namespace Rallatro.Poll
 
             foreach (var objStats in objArray)
             {
-                statsList.Add(new PollPortGsmStatisticsRecord(objStats.Date, objStats.CallCount, objStats.TotalCallsDuration / 60));
+                statsList.Add(new PollPortGsmStatisticsRecord(objStats.Date, objStats.CallCount, objStats.TotalCallsDuration / SecondsInMinute));
             }
 
             return statsList.ToArray();

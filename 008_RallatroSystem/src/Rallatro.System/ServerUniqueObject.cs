@@ -113,7 +113,7 @@ namespace Rallatro
         /// </summary>
         protected void RemoveIdentifier()
         {
-            Id = -1;
+            Id = InvalidRecordId;
         }
 
         private static Exception CreateInvalidIdentifierExeption()

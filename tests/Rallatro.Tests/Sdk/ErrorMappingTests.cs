@@ -28,20 +28,20 @@ namespace Rallatro.Tests.Sdk
         [Fact]
         public async Task ErrorCode200_IsForceRequired()
         {
-            var ex = await Assert.ThrowsAsync<ForceRequiredException>(() => Send(ExtendedError((HttpStatusCode)422, 200, "Нужно подтверждение"), out _));
+            var ex = await Assert.ThrowsAsync<ForceRequiredException>(() => Send(ExtendedError((HttpStatusCode)422, (int)ErrorCode.ForceRequired, "Нужно подтверждение"), out _));
             Assert.Equal("Нужно подтверждение", ex.Message);
         }
 
         [Fact]
         public async Task ErrorCode201_IsForceDeleteRequired()
         {
-            await Assert.ThrowsAsync<ForceDeleteRequiredException>(() => Send(ExtendedError(HttpStatusCode.BadRequest, 201, "Объект используется"), out _));
+            await Assert.ThrowsAsync<ForceDeleteRequiredException>(() => Send(ExtendedError(HttpStatusCode.BadRequest, (int)ErrorCode.ForceDeleteRequired, "Объект используется"), out _));
         }
 
         [Fact]
         public async Task ErrorCode4000_IsPermissionDenied()
         {
-            await Assert.ThrowsAsync<PermissionDeniedException>(() => Send(ExtendedError(HttpStatusCode.Forbidden, 4000, "Доступ запрещен"), out _));
+            await Assert.ThrowsAsync<PermissionDeniedException>(() => Send(ExtendedError(HttpStatusCode.Forbidden, (int)ErrorCode.AccessDenied, "Доступ запрещен"), out _));
         }
 
         [Fact]

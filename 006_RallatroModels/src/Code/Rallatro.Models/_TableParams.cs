@@ -37,7 +37,7 @@ namespace Rallatro.Models
         /// Значение параметра
         /// </summary>
         [Required(AllowEmptyStrings = true)]
-        [StringLength(50)]
+        [StringLength(ParamValue_Length)]
         public string ParamValue { get; set; } = string.Empty;
     }
 }

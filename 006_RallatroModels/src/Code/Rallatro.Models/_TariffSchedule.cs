@@ -25,7 +25,7 @@ namespace Rallatro.Models
         /// Название
         /// </summary>
         [Required(AllowEmptyStrings = false)]
-        [StringLength(250)]
+        [StringLength(MaxTitleLength)]
         public string Title { get; set; }
 
         /// <summary>

@@ -1261,7 +1261,7 @@ namespace Rallatro.Core
         {
             get
             {
-                if (Id == 0 || Id == -1)
+                if (IsNewRecord || IsInvalidRecord)
                     throw new InvalidOperationException("Операции над данными возможны только для существующей точки учета.");
                 return data;
             }

@@ -447,7 +447,7 @@ namespace Rallatro.Reports
         /// <returns>Имя столбца для отношения с таблицами точки учета.</returns>
         public static string GetRelationColumnName(Rallatro.Core.SystemType systemType, int i)
         {
-            return string.Format("MeasurePointID{0:0}{1:0}", (int) ((byte) systemType), i);
+            return string.Format("MeasurePointID{0:0}{1:0}", (int)systemType, i);
         }
 
         /// <summary>

@@ -339,15 +339,15 @@ namespace Rallatro.Http
                         result.StatusCode == HttpStatusCode.ServiceUnavailable ||
                         result.StatusCode == HttpStatusCode.BadRequest)
                     {
-                        if (response.ErrorCode == 200)
+                        if (response.ErrorCode == (int)ErrorCode.ForceRequired)
                         {
                             return new ForceRequiredException(response.ErrorMessage);
                         }
-                        else if (response.ErrorCode == 201)
+                        else if (response.ErrorCode == (int)ErrorCode.ForceDeleteRequired)
                         {
                             return new ForceDeleteRequiredException(response.ErrorMessage);
                         }
-                        else if (response.ErrorCode == 4000)
+                        else if (response.ErrorCode == (int)ErrorCode.AccessDenied)
                         {
                             return new PermissionDeniedException(response.ErrorMessage);
                         }

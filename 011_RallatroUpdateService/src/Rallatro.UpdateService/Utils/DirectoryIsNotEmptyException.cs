@@ -5,7 +5,7 @@ namespace Rallatro.UpdateService.Utils
 	internal class DirectoryIsNotEmptyException : Win32Exception
 	{
 		public DirectoryIsNotEmptyException()
-			: base(145)
+			: base(Win32Api.ERROR_DIR_NOT_EMPTY)
 		{
 		}
 	}

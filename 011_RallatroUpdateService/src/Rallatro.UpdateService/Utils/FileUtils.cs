@@ -16,7 +16,7 @@ namespace Rallatro.UpdateService.Utils
 			if (!Win32Api.MoveFileEx(sourceFileName, destFileName, moveFileFlags))
 			{
 				int lastWin32Error = Marshal.GetLastWin32Error();
-				if (lastWin32Error == 5 || lastWin32Error == 32)
+				if (lastWin32Error == Win32Api.ERROR_ACCESS_DENIED || lastWin32Error == Win32Api.ERROR_SHARING_VIOLATION)
 				{
 					throw new FileSharingViolationException();
 				}
@@ -29,7 +29,7 @@ namespace Rallatro.UpdateService.Utils
 			if (!Win32Api.CopyFile(sourceFileName, destFileName, !overwriteExisting))
 			{
 				int lastWin32Error = Marshal.GetLastWin32Error();
-				if (lastWin32Error == 32)
+				if (lastWin32Error == Win32Api.ERROR_SHARING_VIOLATION)
 				{
 					throw new FileSharingViolationException();
 				}
@@ -42,7 +42,7 @@ namespace Rallatro.UpdateService.Utils
 			if (!Win32Api.DeleteFile(fileName))
 			{
 				int lastWin32Error = Marshal.GetLastWin32Error();
-				if (lastWin32Error == 5 || lastWin32Error == 32)
+				if (lastWin32Error == Win32Api.ERROR_ACCESS_DENIED || lastWin32Error == Win32Api.ERROR_SHARING_VIOLATION)
 				{
 					throw new FileSharingViolationException();
 				}
@@ -55,11 +55,11 @@ namespace Rallatro.UpdateService.Utils
 			if (!Win32Api.RemoveDirectory(directoryName))
 			{
 				int lastWin32Error = Marshal.GetLastWin32Error();
-				if (lastWin32Error == 5 || lastWin32Error == 32)
+				if (lastWin32Error == Win32Api.ERROR_ACCESS_DENIED || lastWin32Error == Win32Api.ERROR_SHARING_VIOLATION)
 				{
 					throw new FileSharingViolationException();
 				}
-				if (lastWin32Error == 145)
+				if (lastWin32Error == Win32Api.ERROR_DIR_NOT_EMPTY)
 				{
 					throw new DirectoryIsNotEmptyException();
 				}

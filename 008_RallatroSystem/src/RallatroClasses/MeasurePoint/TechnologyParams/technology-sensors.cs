@@ -87,14 +87,14 @@ namespace Rallatro.Core
         /// <exception cref="ArgumentOutOfRangeException">Параметр <paramref name="parameter"/> указан неверно.</exception>
         public Sensor(DataParameter parameter, Equipment equipment = null)
         {
-            if (parameter != (DataParameter)7 && parameter != (DataParameter)8 && parameter != (DataParameter)1 &&
-                parameter != (DataParameter)2 && parameter != (DataParameter)12 && parameter != (DataParameter)13 &&
-                parameter != (DataParameter)18 && parameter != (DataParameter)17 && parameter != (DataParameter)16 &&
-                parameter != (DataParameter)77 && parameter != (DataParameter)78 &&
-                parameter != (DataParameter)79 && parameter != (DataParameter)80 &&
-                parameter != (DataParameter)73 && parameter != (DataParameter)74 &&
-                parameter != (DataParameter)75 && parameter != (DataParameter)76 &&
-                parameter != (DataParameter)48)
+            if (parameter != DataParameter.V_in && parameter != DataParameter.V_out && parameter != DataParameter.T_in &&
+                parameter != DataParameter.T_out && parameter != DataParameter.P_in && parameter != DataParameter.P_out &&
+                parameter != DataParameter.V && parameter != DataParameter.P && parameter != DataParameter.T &&
+                parameter != DataParameter.I && parameter != DataParameter.IA &&
+                parameter != DataParameter.IB && parameter != DataParameter.IC &&
+                parameter != DataParameter.U && parameter != DataParameter.UA &&
+                parameter != DataParameter.UB && parameter != DataParameter.UC &&
+                parameter != DataParameter.P_delta)
                 throw new ArgumentOutOfRangeException("parameter", parameter, "Данный параметр не может измерятся датчиком.");
 
             ParameterDescriptor = DataParameterDescriptor.Get(parameter);

@@ -168,13 +168,13 @@ namespace Rallatro.UpdateService.Core
 			try
 			{
 				// Бесконечное ожидание (INFINITE)
-				uint result = Win32Api.WaitForSingleObject(hProcess, uint.MaxValue);
+				uint result = Win32Api.WaitForSingleObject(hProcess, Win32Api.INFINITE);
 				int lastError = Marshal.GetLastWin32Error();
 				
 				switch (result)
 				{
 					// WAIT_OBJECT_0
-					case 0:
+					case Win32Api.WAIT_OBJECT_0:
 						int exitCode = -1;
 						if (!Win32Api.GetExitCodeProcess(hProcess, out exitCode))
 						{
@@ -185,7 +185,7 @@ namespace Rallatro.UpdateService.Core
 						break;
 					
 					// WAIT_FAILED
-					case uint.MaxValue:
+					case Win32Api.WAIT_FAILED:
 						logger.Error($"Ошибка ожидания завершения процесса установщика самообновления. Код ошибки: {lastError}");
 						break;
 				}

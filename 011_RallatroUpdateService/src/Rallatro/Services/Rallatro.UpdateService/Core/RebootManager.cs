@@ -72,10 +72,10 @@ namespace Rallatro.UpdateService.Core
 
                     lastError = Win32Api.InitiateShutdown(null, message, (uint)timeOut.TotalSeconds, flags, reason);
 
-                    if (lastError == 0)
+                    if (lastError == Win32Api.ERROR_SUCCESS)
                         return;
 
-                    if (lastError == 21)
+                    if (lastError == Win32Api.ERROR_NOT_READY)
                     {
                         Thread.Sleep(2000);
                         continue;
@@ -84,7 +84,7 @@ namespace Rallatro.UpdateService.Core
                     break;
                 }
 
-                if (lastError == 1115 || lastError == 1190)
+                if (lastError == Win32Api.ERROR_SHUTDOWN_IN_PROGRESS || lastError == Win32Api.ERROR_SHUTDOWN_IS_SCHEDULED)
                     throw new ShutdownIsInProgressException("Завершение работы системы уже было запланировано или выполняется в данный момент.");
                 
                 throw new Win32Exception(lastError);
