@@ -701,14 +701,12 @@ namespace Rallatro.Core
 
         async Task<IMeasurePoint[]> IEquipment.GetRelatedMeasurePointsAsync()
         {
-            var r = await GetRelatedMeasurePointsAsync(MeasurePointInfoFlags.None);
-            return r;
+            return await GetRelatedMeasurePointsAsync(MeasurePointInfoFlags.None);
         }
 
         async Task<IMeasurePoint[]> IEquipment.GetRelatedMeasurePointsAsync(MeasurePointInfoFlags measurePointFlags)
         {
-            var r = await GetRelatedMeasurePointsAsync(measurePointFlags);
-            return r;
+            return await GetRelatedMeasurePointsAsync(measurePointFlags);
         }
 
         public async Task<Rallatro.Data.CounterReportingMonthTotals[]> GetTotalsAsync(DateTime start, DateTime end)

@@ -244,8 +244,7 @@ namespace Rallatro.Models
         {
             get
             {
-                var formatting = ConditionalFormatting;
-                return formatting;
+                return ConditionalFormatting;
             }
         }
 
@@ -362,8 +361,7 @@ namespace Rallatro.Models
         {
             get
             {
-                var formatting = ConditionalFormatting;
-                return formatting;
+                return ConditionalFormatting;
             }
         }
 
@@ -710,8 +708,7 @@ namespace Rallatro.Models
         {
             get
             {
-                var formatting = ConditionalFormatting;
-                return formatting;
+                return ConditionalFormatting;
             }
         }
 

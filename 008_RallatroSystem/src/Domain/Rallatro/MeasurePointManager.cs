@@ -383,8 +383,7 @@ namespace Rallatro.Core
         }
         async Task<IMeasurePoint[]> IMeasurePointManager.GetListAsync()
         {
-            var ret = await GetListAsync().ConfigureAwait(false);
-            return ret;
+            return await GetListAsync().ConfigureAwait(false);
         }
 
         /// <summary>
@@ -414,8 +413,7 @@ namespace Rallatro.Core
 
         async Task<IMeasurePoint[]> IMeasurePointManager.GetListAsync(MeasurePointType type, MeasurePointInfoFlags flags)
         {
-            var ret = await GetListAsync(type, flags).ConfigureAwait(false);
-            return ret;
+            return await GetListAsync(type, flags).ConfigureAwait(false);
         }
 
         public Task<MeasurePoint[]> GetListAsync(MeasurePointType type, MeasurePointInfoFlags flags)

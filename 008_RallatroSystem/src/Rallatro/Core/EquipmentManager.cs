@@ -733,8 +733,7 @@ namespace Rallatro.Core
 
         async Task<IEquipment[]> IEquipmentManager.GetListAsync()
         {
-            var res = await this.GetListAsync();
-            return res;
+            return await this.GetListAsync();
         }
 
         public async Task<ModemTypeCollection> GetModemTypesAsync()
