@@ -328,7 +328,7 @@ namespace Rallatro.Plugins.ValtaVo
             string[] names = GetParamSystemNames();
             double[,] values = ReadParamValues();
 
-            HasDateParam();
+            CheckDateParam();
 
             DateTime minDateTime = DateTime.MaxValue;
             DateTime maxDateTime = DateTime.MinValue;
@@ -358,7 +358,7 @@ namespace Rallatro.Plugins.ValtaVo
             return minDateTime.ToShortDateString() + " - " + maxDateTime.ToShortDateString();
         }
 
-        private void HasDateParam()
+        private void CheckDateParam()
         {
             string[] names = GetParamSystemNames();
             foreach (string name in names)

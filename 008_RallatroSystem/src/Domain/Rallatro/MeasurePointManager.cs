@@ -596,15 +596,15 @@ namespace Rallatro.Core
         public async Task<MeasurePointEquipmentUsage[]> GetEquipmentRelatedMeasurePoints(Equipment equipment, MeasurePointInfoFlags infoFlags)
         {
             var measurePointClient = new MeasurePointsClient(Client);
-            var egmrResponse = await measurePointClient.GetEquipmentRelatedMeasurePointsAsync(equipment?.Id).ConfigureAwait(false);
+            var relatedPointsResponse = await measurePointClient.GetEquipmentRelatedMeasurePointsAsync(equipment?.Id).ConfigureAwait(false);
             var equipmentUsage = new List<MeasurePointEquipmentUsage>();
-            var measurePoints = await EquipmentrelatedMeasurePointsFromResponse(egmrResponse);
+            var measurePoints = await EquipmentrelatedMeasurePointsFromResponse(relatedPointsResponse);
 
             if (infoFlags.HasFlag(MeasurePointInfoFlags.Equipment))
             {
                 var equipmentClient = new EquipmentClient(Client);
                 var equipmentResponse = await equipmentClient.GetEquipmentListAsync(equipment == null ? null : equipment.Id.Yield()).ConfigureAwait(false);
-                await FillUsageWithEquipmentAsync(equipmentResponse, egmrResponse.EquipmentUsage, equipmentUsage, measurePoints).ConfigureAwait(false);
+                await FillUsageWithEquipmentAsync(equipmentResponse, relatedPointsResponse.EquipmentUsage, equipmentUsage, measurePoints).ConfigureAwait(false);
             }
             else
             {

@@ -655,11 +655,11 @@ namespace Rallatro.Http
 
         private static HttpTransportType GetSupportedSignalRTransports()
         {
-            var vista = new Version(6, 1, 7601);
+            var windows7Sp1 = new Version(6, 1, 7601);
             var cur = Environment.OSVersion.Version;
             var curComp = new Version(cur.Major, cur.Minor, cur.Build);
 
-            if (vista.CompareTo(curComp) < 0)
+            if (windows7Sp1.CompareTo(curComp) < 0)
             {
                 //Websockets, SSE and longpolling are supported.
                 return HttpTransportType.WebSockets | HttpTransportType.ServerSentEvents | HttpTransportType.LongPolling;

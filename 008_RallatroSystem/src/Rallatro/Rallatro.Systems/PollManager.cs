@@ -95,7 +95,7 @@ namespace Rallatro.Poll {
                                 var pollTask = new PollTask(model, node, Server);
                                 var args = EntityChangedEventArgs.Create(notifyParam.Operation, notifyParam.EntityId, pollTask);
                                 taskChangedHandler?.Raise(args);
-                            } catch (RallatroServerException lex) when (lex.ErrorCategory == Core.ErrorCategory.System || lex.ErrorCategory == Core.ErrorCategory.ItemNotFound) {
+                            } catch (RallatroServerException ex) when (ex.ErrorCategory == Core.ErrorCategory.System || ex.ErrorCategory == Core.ErrorCategory.ItemNotFound) {
                             }
                         }
                     }

@@ -104,8 +104,8 @@ namespace Rallatro.Tools.DatabaseRestore
         private static TypeT LoadXml<TypeT>(string xmlFile)
         {
             XmlSerializer serializer = new XmlSerializer(typeof(TypeT));
-            var cerrr = File.ReadAllText(xmlFile, Encoding.UTF8);
-            var reader = new XmlTextReader(cerrr, XmlNodeType.Document, null)
+            var xmlText = File.ReadAllText(xmlFile, Encoding.UTF8);
+            var reader = new XmlTextReader(xmlText, XmlNodeType.Document, null)
             {
                 DtdProcessing = DtdProcessing.Ignore,
                 XmlResolver = null
