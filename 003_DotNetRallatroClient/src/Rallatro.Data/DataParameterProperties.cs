@@ -1,28 +1,11 @@
 namespace Rallatro.Data {
-
 	/// <summary>
-	///  Хранитель свойств параметра данных
+	/// Свойства параметра данных, хранимые в IDataParameterPropertiesStore.
 	/// </summary>
-	public interface IDataParameterPropertiesStore : System.Collections.Generic.IEnumerable<DataParameterProperties> {
-
+	public class DataParameterProperties {
 		/// <summary>
-		/// Получить параметр
+		/// Id параметра.
 		/// </summary>
-		/// <param name="paramId">Id параметра</param>
-		DataParameterProperties GetParam(int paramId);
-
-		/// <summary>
-		/// Задать параметр
-		/// </summary>
-		/// <param name="props">Свойства параметра</param>
-		void SetParam(DataParameterProperties props);
-
-		/// <summary>
-		/// Удалить параметр
-		/// </summary>
-		/// <param name="paramId">Id параметра</param>
-		bool RemoveParam(int paramId);
-
+		public int ParamId { get; set; }
 	}
-
 }
