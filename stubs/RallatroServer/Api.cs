@@ -112,7 +112,9 @@ public sealed class Api
 
         // Объекты учета, группы, секции, точки учета.
         R("POST Core/Nodes", r => { int id = Create(r, "core/nodes"); SetGroups(id, r.B["NodeGroups"]); return Saved(id, "Number", Number("core/nodes", "Number", id)); });
-        R("PUT Core/Nodes/{id}", r => { if (!_s.Replace("core/nodes", r.Id(), r.B)) { return NotFound("core/nodes", r.Id()); }
+        // Температурный график, которого нет в запросе, не изменился: сервер оставляет сохраненный.
+        R("PUT Core/Nodes/{id}", r => { if (r.B["ContractTemperature"] is not JObject) { r.B["ContractTemperature"] = _s.Find("core/nodes", r.Id())?["ContractTemperature"]; }
+            if (!_s.Replace("core/nodes", r.Id(), r.B)) { return NotFound("core/nodes", r.Id()); }
             SetGroups(r.Id(), r.B["NodeGroups"]); History(r.Id(), () => { BindEquipment(r.Id(), r.B["Equipment"]?["Equipment"]); return null; });
             return Saved(r.Id(), "Number", Number("core/nodes", "Number", r.Id())); });
         R("PUT Core/Nodes/{id}/Equipment", r => Find("core/nodes", r.Id()) ?? History(r.Id(), () => Each(r.B["Equipment"], e => _s.Patch("core/equipment", e, O("NodeId", r.Id())))) ?? Saved(r.Id()));
@@ -146,8 +148,8 @@ public sealed class Api
         R("GET Core/NodeSections/Node/{nodeId}", r => L("core/nodesections", Eq("NodeId", r.P["nodeId"])));
         R("GET Core/NodeSections/{id}/Info", r => { var e = _s.Find("core/nodesections", r.Id());
             return e == null ? NotFound("core/nodesections", r.Id()) : O("Id", r.Id(), "NodeSection", e, "Node", Store.Entity("core/nodes", _s.Find("core/nodes", (int?)e["NodeId"] ?? 0))); });
-        R("POST Core/MeasurePoints", r => { int id = Create(r, "core/measurepoints"); return Saved(id, "Number", Number("core/measurepoints", "ServiceNumber", id)); });
-        R("PUT Core/MeasurePoints/{id}", r => _s.Replace("core/measurepoints", r.Id(), r.B) ? Saved(r.Id()) : NotFound("core/measurepoints", r.Id()));
+        R("POST Core/MeasurePoints", r => { PointWithDevice(r); int id = Create(r, "core/measurepoints"); return Saved(id, "Number", Number("core/measurepoints", "ServiceNumber", id)); });
+        R("PUT Core/MeasurePoints/{id}", r => _s.Replace("core/measurepoints", r.Id(), PointWithDevice(r)) ? Saved(r.Id()) : NotFound("core/measurepoints", r.Id()));
         R("GET Core/MeasurePoints/Node/{nodeId}", r => MeasurePoints(Eq("NodeId", r.P["nodeId"])));
         R("GET Core/MeasurePoints/Room/{roomId}", r => MeasurePoints(Eq("RoomId", r.P["roomId"])));
         R("GET Core/MeasurePoints/PollConnection/{pollConnectionId}", r => MeasurePoints(Eq("PollConnectionId", r.P["pollConnectionId"])));
@@ -247,7 +249,9 @@ public sealed class Api
                 "StartDate", TimeMark(r.Date("start"), type, p.Start), "EndDate", TimeMark(r.Date("start"), type, p.End), "DataStatus", p.Valid ? "Valid" : "None")));
             return O("MonthDataStatus", Of(32), "DayDataStatus", Of(64), "HourDataStatus", Of(128)); });
         R("GET Data/DataStatus/House/{houseId}/{dataType}/{start}/{end}", r => DataStatus(r, e => RoomsOf(r.P["houseId"]).Contains(e["RoomId"]?.ToString() ?? "")));
-        R("GET Data/DataStatus/{dataType}/{start}/{end}", r => DataStatus(r, _ => true));
+        R("GET Data/DataStatus/{dataType}/{start}/{end}", r => { var group = r.Q("nodeGroupId");
+            var members = group == null ? null : Members(_s.Find("core/nodegroups", int.Parse(group)) ?? new JObject())["Members"].Select(x => x.ToString()).ToHashSet();
+            return DataStatus(r, e => members == null || members.Contains(e["NodeId"]?.ToString() ?? "")); });
         R("PUT Data/MeasurePointElectricPower/{id}", r => { if (Find("core/measurepoints", r.Id()) is Fail f) { return f; } Save("data/" + r.Id() + "/256", r.A, r); return null; });
         R("PUT Data/MeasurePointElectricPower/{id}/Delete", r => DeleteDated("data/" + r.Id() + "/256", r.A));
         R("GET Data/MeasurePointElectricPower/{id}/{start}/{end}", r => Find("core/measurepoints", r.Id()) ?? Power(r.Id(), r.Date("start"), r.Date("end"), r.Q("dataKind"), r.Q("averaging")));
@@ -302,6 +306,12 @@ public sealed class Api
             return e == null ? NotFound("inventory/inspectors", r.Id()) : O("Inspector", e, "Supplier", _s.Find("inventory/suppliers", (int?)e["SupplierId"] ?? 0)); });
         R("GET Inventory/Files", r => Files(_ => true));
         R("GET Inventory/Files/{id}", r => Find("inventory/files", r.Id()) ?? Files(Eq("Id", r.P["id"])));
+        // Файл, прикрепленный к объектам учета, удаляется только принудительно (force=true), вместе с прикреплениями.
+        R("DELETE Inventory/Files/{id}", r => { var links = L("core/nodefiles", Eq("FileId", r.P["id"]));
+            if (Find("inventory/files", r.Id()) is Fail fail) { return fail; }
+            if (links.Count > 0 && !string.Equals(r.Q("force"), "true", StringComparison.OrdinalIgnoreCase)) { return new Fail(400, 201, "Файл прикреплен к объектам учета."); }
+            foreach (var link in links) { _s.Remove("core/nodefiles", (int)link["Id"]); }
+            _s.Remove("inventory/files", r.Id()); return null; });
         R("PUT Inventory/Files/{id}", r => !_s.Replace("inventory/files", r.Id(), (JObject)r.B["File"]) ? NotFound("inventory/files", r.Id())
             : Set("inventory/files/tags/" + r.Id(), new JArray(r.B["Tags"].Select(t => FileTag((string)t)))) ?? Saved(r.Id()));
         R("GET Inventory/Files/Tags", r => O("Tags", L("inventory/filetags"), "FilesTags",
@@ -329,7 +339,7 @@ public sealed class Api
         R("POST Core/MeasurePoints/{id}/AutoPoll", SetAutoPoll);
         R("POST Poll/PollTasks/{id}/Start", r => StartPoll(r, r.Id()));
         R("POST Poll/PollTasks/{id}/Stop", r => Find("poll/polltasks", r.Id()));
-        R("GET Poll/PollPorts", r => new JArray(L("poll/pollports", e => r.Q("linkType") == null || Eq("CommLinkType", r.Q("linkType"))(e)).Select(PollPortView)));
+        R("GET Poll/PollPorts", r => new JArray(L("poll/pollports", e => r.Q("linkType") == null || Eq("CommLinkType", CommLinks.GetValueOrDefault(r.Q("linkType"), -1))(e)).Select(PollPortView)));
         R("GET Poll/PollPorts/{id}", r => Find("poll/pollports", r.Id()) ?? PollPortView(_s.Find("poll/pollports", r.Id())));
         R("GET Poll/PollPorts/Statistics", r => new JArray());
         R("GET Poll/PollPorts/Status", r => new JObject());
@@ -671,7 +681,7 @@ public sealed class Api
             new JArray(_s.Records("core/nodegroups").Where(g => (g["Nodes"] as JArray)?.Any(x => x.ToString() == id) == true).Select(Members)),
             "Equipment", L("core/equipment", OnNode(id)), "EquipmentModels", L("core/equipmentmodels"), "PollConnections", _s.Value("core/equipment/connections/" + id) ?? new JArray(),
             "Rooms", new JArray(), "RoomsMeasurePoints", new JArray(), "Signaling", new JArray(), "NodeSuppliers", new JArray(), "Suppliers", new JObject(), "DiagParams", new JArray(),
-            "NodeReports", NodeReports(node), "BalanceFormulas", new JArray(), "NodeAttributes", new JArray(),
+            "NodeReports", NodeReports(node), "BalanceFormulas", new JArray(), "NodeAttributes", new JArray(), "ContractTemperature", _s.Find("core/nodes", (int)node["Id"])?["ContractTemperature"] as JObject ?? new JObject(),
             "Territory", Store.Entity("core/territories", _s.Find("core/territories", (int?)node["TerritoryId"] ?? 0)));
     }
 
@@ -683,12 +693,27 @@ public sealed class Api
         var chosen = (node["NodeReports"] as JArray ?? new JArray()).OfType<JObject>().ToDictionary(x => x["ReportId"].ToString(), x => x["ReportTemplateId"]);
         return new JArray(_s.Entities("reporting/reports").Select(report => (report, template: chosen.TryGetValue(report["Id"].ToString(), out var t) ? t : report["ReportTemplateId"]))
             .Where(x => x.template != null && x.template.Type != JTokenType.Null)
-            .Select(x => O("Report", x.report, "Template", Store.Entity("reporting/reporttemplates", _s.Find("reporting/reporttemplates", (int)x.template))))
+            .Select(x => O("Report", ReportWithParameters(x.report), "Template", Store.Entity("reporting/reporttemplates", _s.Find("reporting/reporttemplates", (int)x.template))))
             .Where(x => x["Template"].Type != JTokenType.Null));
+    }
+
+    /// <summary>Отчет с его сохраненными параметрами (ReportParameters).</summary>
+    private JObject ReportWithParameters(JObject report)
+    {
+        var copy = (JObject)report.DeepClone();
+        copy["ReportParameters"] = L("reporting/reportparameters", Eq("ReportId", report["Id"]));
+        return copy;
     }
 
     /// <summary>Отчет, который формирует задание рассылки (ReportingSettings.ReportId).</summary>
     private JObject TaskReport(JObject task) => Store.Entity("reporting/reports", _s.Find("reporting/reports", (int?)task["Task"]?["ReportingSettings"]?["ReportId"] ?? 0));
+
+    /// <summary>Тело сохранения точки учета; прибор, который оно задает (SetDevice, Device.DeviceId), - в DeviceId точки, как его отдает сервер.</summary>
+    private static JObject PointWithDevice(Req r)
+    {
+        if (r.B["SetDevice"]?.Type == JTokenType.Boolean && (bool)r.B["SetDevice"]) { Store.Entity("core/measurepoints", r.B)["DeviceId"] = r.B["Device"]?["DeviceId"] ?? JValue.CreateNull(); }
+        return r.B;
+    }
 
     /// <summary>
     /// Точка учета со связанными данными (GetMeasurePointResponseParameters): прибор с его подключениями, привязка к прибору
@@ -1232,6 +1257,10 @@ public sealed class Api
     /// <summary>Значения DataParameter параметров договорного анализа и графика температур (в записях данных они числом, в договоре объекта - именем).</summary>
     private static readonly Dictionary<string, int> DataParameters = new()
     { ["T_in"] = 1, ["T_out"] = 2, ["T_outdoor"] = 4, ["M_in"] = 5, ["V_in"] = 7, ["Q_delta"] = 11, ["Ap"] = 36, ["V_delta"] = 49, ["M_delta"] = 50 };
+
+    /// <summary>Значения CommunicationLink по именам (фильтр linkType портов опроса).</summary>
+    private static readonly Dictionary<string, int> CommLinks = new(StringComparer.OrdinalIgnoreCase)
+    { ["None"] = 0, ["Direct"] = 1, ["Dialup"] = 2, ["Gsm"] = 4, ["Gprs"] = 8, ["Ip"] = 16, ["NBIoT"] = 32, ["Integration"] = 64 };
 
     /// <summary>Значения SystemType по именам (ключам договора объекта учета).</summary>
     private static readonly Dictionary<string, int> SystemTypes = new()

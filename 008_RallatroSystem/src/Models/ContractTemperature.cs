@@ -86,7 +86,7 @@ namespace Rallatro.Core
             get
             {
                 if (isModified) return true;
-                foreach (ContractTemperatureRecord a in records) if (a.IsModified) return true;
+                if (records.IsModified) return true;
                 return false;
             }
         }
@@ -94,7 +94,7 @@ namespace Rallatro.Core
         internal void SetUnmodified()
         { // Сбрасываем признаки изменения объекта и всех его элементов
             isModified = false;
-            foreach (ContractTemperatureRecord a in records) a.SetUnmodified();
+            records.SetUnmodified();
         }
         #endregion
 

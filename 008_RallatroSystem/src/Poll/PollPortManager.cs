@@ -127,9 +127,9 @@ namespace Rallatro.Poll
             return GetListInternal(commLinkType);
         }
 
-        public Task<PollPort[]> GetEnabledPortsAsync(CommunicationLink commLinkType)
+        public async Task<PollPort[]> GetEnabledPortsAsync(CommunicationLink commLinkType)
         {
-            return GetListInternal(commLinkType);
+            return (await GetListInternal(commLinkType).ConfigureAwait(false)).Where(x => x.IsEnabled).ToArray();
         }
 
         private async Task<PollPort[]> GetListInternal(CommunicationLink? commLinkType)

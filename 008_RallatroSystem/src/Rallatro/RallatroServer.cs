@@ -279,8 +279,8 @@ namespace Rallatro
                 {
                     _closingSession = null;
                 }
+                ReleaseSession(session, null, _closingCode);
             }
-            ReleaseSession(session, null, _closingCode);
         }
 
         /// <summary>

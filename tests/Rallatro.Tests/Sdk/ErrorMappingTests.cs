@@ -4,6 +4,7 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using Rallatro.Http;
 using Rallatro.Networking;
+using Rallatro.Utils;
 using Xunit;
 
 namespace Rallatro.Tests.Sdk
@@ -42,6 +43,16 @@ namespace Rallatro.Tests.Sdk
         public async Task ErrorCode4000_IsPermissionDenied()
         {
             await Assert.ThrowsAsync<PermissionDeniedException>(() => Send(ExtendedError(HttpStatusCode.Forbidden, (int)ErrorCode.AccessDenied, "Доступ запрещен"), out _));
+        }
+
+        [Fact]
+        public async Task ServerStartErrorAndCanceledOperation_AreToldApart()
+        {
+            var started = await Assert.ThrowsAsync<RallatroServerException>(() => Send(ExtendedError(HttpStatusCode.BadRequest, (int)ErrorCode.ServerStartError, "Сервер не запущен"), out _));
+            var canceled = await Assert.ThrowsAsync<RallatroServerException>(() => Send(ExtendedError(HttpStatusCode.BadRequest, (int)ErrorCode.OperationCanceled, "Отменено"), out _));
+
+            Assert.Equal("Server is not started. Please check detailed description.", started.Error.GetDescription());
+            Assert.Equal("Операция отменена пользователем.", canceled.Error.GetDescription());
         }
 
         [Fact]

@@ -37,5 +37,22 @@ namespace Rallatro.Tests.Sdk
             Assert.Contains("Редактирование отчетных форм запрещено", ex.Message);
             await server.DisconnectAsync();
         }
+
+        [Fact]
+        public async Task MeasurePointSave_ByOperatorWhoOnlyViewsData_IsDenied()
+        {
+            var admin = await _standIn.ConnectAsync();
+            var node = admin.Nodes.NewNode("Котельная 30");
+            await node.SaveAsync();
+            var server = await _standIn.ConnectAsync("operator", "operator");
+            var point = (await server.Nodes.GetByIdAsync(node.Id)).NewMeasurePoint("ХВС", SystemType.ColdWater);
+
+            var ex = await Assert.ThrowsAsync<PermissionDeniedException>(() => point.SaveAsync());
+
+            Assert.Contains("Редактирование точек учета запрещено", ex.Message);
+            Assert.Empty(await admin.MeasurePoints.GetListByNodeAsync(node.Id));
+            await server.DisconnectAsync();
+            await admin.DisconnectAsync();
+        }
     }
 }

@@ -121,6 +121,10 @@ namespace Rallatro.Tests.SdkJobs
             Assert.Equal(new float[] { 95, 70, -25 }, new[] { chart.NormT1, chart.NormT2, chart.NormToutdoor });
             Assert.Equal(75, chart.Data.Single().T_in_calc);
             Assert.Equal(15, chart.Data.Single().T_in_delta);
+            var read = await server.Nodes.GetByIdAsync(node.Id, NodeInfoFlags.ContractTemperature);
+            read.ContractTemperature.Records.RemoveAt(1);
+            await read.SaveAsync();
+            Assert.Single((await server.Nodes.GetByIdAsync(node.Id, NodeInfoFlags.ContractTemperature)).ContractTemperature.Records);
             await server.DisconnectAsync();
         }
 

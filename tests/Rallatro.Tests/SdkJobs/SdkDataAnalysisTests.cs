@@ -102,17 +102,27 @@ namespace Rallatro.Tests.SdkJobs
             var day = new DateTime(2026, 4, 1);
             var point = await PointWithDaysAsync(node, "ХВС дома 8", (day, 1), (day.AddDays(1), 1), (day.AddDays(3), 1));
             var polled = await PointWithDaysAsync(node, "ХВС дома 8, кв. 1", Enumerable.Range(0, 5).Select(i => (day.AddDays(i), 1.0)).ToArray());
+            var neighbour = server.Nodes.NewNode("Дом 9");
+            await neighbour.SaveAsync();
+            var outside = await PointWithDaysAsync(neighbour, "ХВС дома 9", (day, 1));
+            var group = server.NodeGroups.NewNodeGroup("Дом 8", "");
+            group.Nodes = new[] { node.Id };
+            await group.SaveAsync();
 
             var state = await server.PollState.GetPollStateInfoAsync(day, day.AddDays(4), DeviceDataType.Day);
             state.MeasurePointsPollState.TryGetValue(point.Id, out var info);
             state.MeasurePointsPollState.TryGetValue(polled.Id, out var polledInfo);
             var status = await point.Data.GetDataStatusAsync(DeviceDataType.Day, day, day.AddDays(4));
+            var groupState = await server.PollState.GetPollStateInfoAsync(day, day.AddDays(4), DeviceDataType.Day, group.Id);
 
             Assert.Equal("Valid None Valid None", string.Join(" ", info.PollPeriods.Select(p => p.DataStatus)));
             Assert.Equal(new[] { 2, 1, 1, 1 }, info.PollPeriods.Select(p => p.Length));
             Assert.True(info.IsProblem);
             Assert.False(polledInfo.IsProblem);
             Assert.Equal(new[] { day, day.AddDays(2), day.AddDays(3), day.AddDays(4) }, status.DayDataStatus.Select(s => s.StartDate));
+            Assert.True(state.MeasurePointsPollState.TryGetValue(outside.Id, out _));
+            Assert.True(groupState.MeasurePointsPollState.TryGetValue(polled.Id, out _));
+            Assert.False(groupState.MeasurePointsPollState.TryGetValue(outside.Id, out _));
             await server.DisconnectAsync();
         }
     }

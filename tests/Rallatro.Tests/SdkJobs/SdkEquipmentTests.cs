@@ -39,5 +39,26 @@ namespace Rallatro.Tests.SdkJobs
             Assert.Equal(equipment.Id, list.Single().Id);
             await server.DisconnectAsync();
         }
+
+        [Fact]
+        public async Task MeasurePoints_AreListedByTheirDevice()
+        {
+            var server = await _standIn.ConnectAsync();
+            var model = server.Equipment.NewEquipmentModel("ТВ-7");
+            await model.SaveAsync();
+            var device = server.Equipment.NewEquipment(model, "700701");
+            await device.SaveAsync();
+            var node = server.Nodes.NewNode("Котельная с прибором");
+            await node.SaveAsync();
+            var point = node.NewMeasurePoint("Отопление", SystemType.Heat);
+            point.Device = device;
+            await point.SaveAsync();
+            await node.NewMeasurePoint("ГВС", SystemType.HotWater).SaveAsync();
+
+            var points = await server.MeasurePoints.GetListByDeviceAsync(device.Id);
+
+            Assert.Equal(point.Id, points.Single().Id);
+            await server.DisconnectAsync();
+        }
     }
 }

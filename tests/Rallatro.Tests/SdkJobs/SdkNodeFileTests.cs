@@ -44,6 +44,11 @@ namespace Rallatro.Tests.SdkJobs
             Assert.Equal("схема.txt", (await node.GetNodeFileListAsync(new GetNodeFileListOptions())).Single().FileName);
             Assert.Equal("схема.txt", (await other.GetNodeFileListAsync(new GetNodeFileListOptions())).Single().FileName);
             Assert.Equal(2, (await server.Files.GetByIdAsync(scheme.BoundFile)).Nodes.Count);
+            var attached = await server.Files.GetByIdAsync(scheme.BoundFile);
+            await Assert.ThrowsAsync<ForceDeleteRequiredException>(() => attached.DeleteAsync(false));
+            await attached.DeleteAsync(true);
+            Assert.Empty(await other.GetNodeFileListAsync(new GetNodeFileListOptions()));
+            Assert.Single(await server.Files.GetListAsync());
             await server.DisconnectAsync();
         }
     }

@@ -85,6 +85,28 @@ namespace Rallatro.Tests.SdkJobs
         }
 
         [Fact]
+        public async Task EnabledPortsOfALinkType_LeaveDisabledPortsOut()
+        {
+            var server = await _standIn.ConnectAsync();
+            var service = server.PollPorts.NewPollService("Служба опроса GSM");
+            service.IpAddress = System.Net.IPAddress.Loopback;
+            await service.SaveAsync();
+            foreach (var (title, enabled) in new[] { ("COM7", true), ("COM8", false) })
+            {
+                var port = server.PollPorts.NewPollPort(title);
+                port.PollService = service;
+                port.CommLinkType = CommunicationLink.Gsm;
+                port.IsEnabled = enabled;
+                await port.SaveAsync();
+            }
+
+            var ports = await server.PollPorts.GetEnabledPortsAsync(CommunicationLink.Gsm);
+
+            Assert.Equal("COM7", ports.Single().Title);
+            await server.DisconnectAsync();
+        }
+
+        [Fact]
         public async Task SummaryCurrentsMonitorParameters_AreSetAndReadBack()
         {
             var server = await _standIn.ConnectAsync();

@@ -45,6 +45,20 @@ namespace Rallatro.Tests.SdkJobs
         }
 
         [Fact]
+        public async Task ServicingStatus_ChangedWithoutSaving_IsReadAsStored()
+        {
+            var server = await _standIn.ConnectAsync();
+            var status = (await server.ServicingStatus.GetListAsync()).First();
+            var title = status.Title;
+
+            status.Title = "На ремонте";
+
+            Assert.Equal(title, (await server.ServicingStatus.GetListAsync()).Single(s => s.Id == status.Id).Title);
+            Assert.Equal(title, (await server.ServicingStatus.GetByIdAsync(status.Id)).Title);
+            await server.DisconnectAsync();
+        }
+
+        [Fact]
         public async Task CustomAttribute_IsSavedAndChangedByAdmin_AndRefusedToOperator()
         {
             var admin = await _standIn.ConnectAsync();

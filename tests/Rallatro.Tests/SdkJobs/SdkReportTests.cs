@@ -21,7 +21,10 @@ namespace Rallatro.Tests.SdkJobs
             var server = await _standIn.ConnectAsync();
             var template = new ReportTemplate(server) { Title = "Ведомость (форма)", IsUser = true, Type = ReportType.Summary, Entity = ReportEntity.Node };
             await template.SaveAsync();
-            await server.RestClient.CreateReport(new Models.Report { Title = "Ведомость учета", ReportType = ReportType.Summary, Entity = ReportEntity.Node, ReportTemplateId = template.Id });
+            var reportId = (await server.RestClient.CreateReport(new Models.Report { Title = "Ведомость учета", ReportType = ReportType.Summary, Entity = ReportEntity.Node, ReportTemplateId = template.Id })).Id;
+            var property = new ReportParameterProperty(server) { ParameterName = "Ответственный", Comment = "", ReportType = ReportType.Summary, ReportEntity = ReportEntity.Node };
+            await property.SaveAsync();
+            await new ReportParameter(reportId, property.Id, "Иванов И. И.", server).SaveAsync();
             var node = server.Nodes.NewNode("Котельная 9");
             await node.SaveAsync();
             await server.Nodes.NewNode("Котельная 10", "ул. Мира, 10").SaveAsync();
@@ -39,6 +42,7 @@ namespace Rallatro.Tests.SdkJobs
             var newTemplate = await server.RestClient.GetNewReportTemplate(new Models.ReportTemplate { Title = "Новая форма", ReportType = ReportType.Summary, ReportEntity = ReportEntity.Node });
 
             Assert.Equal("Ведомость (форма)", nodeReport.ReportTemplate.Title);
+            Assert.Equal("Иванов И. И.", nodeReport.Report.ReportParameters.Single().Value);
             Assert.Equal("Ведомость за месяц", tasks.Single().Title);
             Assert.Equal("Ведомость учета", read.Report.Title);
             Assert.Equal(new[] { "Котельная 9", "Котельная 10" }, usage.Select(u => u.ObjectTitle));

@@ -45,7 +45,7 @@ namespace Rallatro
         Unspecified =  100,
 
         [Description("Server is not started. Please check detailed description.")]
-        ServerStartError = 102,
+        ServerStartError = 101,
 
         [Description("Операция отменена пользователем.")]
         OperationCanceled = 102,

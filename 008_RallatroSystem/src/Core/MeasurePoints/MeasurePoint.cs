@@ -1145,7 +1145,7 @@ namespace Rallatro.Core
 
         private void CheckSaveIsAllowed()
         {
-            if (!Server.IsPermissionGranted(AccessRight.ViewData))
+            if (!Server.IsPermissionGranted(AccessRight.EditMeasurePoint))
                 throw new PermissionDeniedException("Редактирование точек учета запрещено для текущего пользователя.");
             if (SystemType != SystemType.Electricity && CalculateOptions.CalculateMissingHourConsumption == MissingConsumptionCalculationMode.ByPowerProfile)
                 throw new InvalidOperationException("Расчет часового архива по профилю мощности возможен только для систем электроснабжения.");

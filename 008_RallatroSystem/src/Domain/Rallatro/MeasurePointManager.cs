@@ -457,8 +457,8 @@ namespace Rallatro.Core
         public async Task<MeasurePoint[]> GetListByDeviceAsync(int deviceId)
         {
             var client = new MeasurePointsClient(Client);
-            var  response = await client.GetMeasurePointsByNodeIdAsync(deviceId).ConfigureAwait(false);
-            return await CreateListFromResponse(response, MeasurePointInfoFlags.None).ConfigureAwait(false);
+            var  response = await client.GetEquipmentRelatedMeasurePointsAsync(deviceId).ConfigureAwait(false);
+            return (await EquipmentrelatedMeasurePointsFromResponse(response).ConfigureAwait(false)).ToArray();
         }
 
         public async Task<MeasurePoint[]> GetListByPollConnectionAsync(int pollConnectionId)

@@ -146,7 +146,7 @@ namespace Rallatro.Core.ServicingStatus
                 throw new ArgumentNullException(nameof(status));
             }
 
-            return new ServicingStatus(status, Server);
+            return new ServicingStatus(new Models.ServicingStatus { Id = status.Id, Title = status.Title, State = status.State, DisableAutoPoll = status.DisableAutoPoll, DisableDiag = status.DisableDiag }, Server);
         }
     }
 }

@@ -48,9 +48,9 @@ namespace Rallatro.Http.Api
         /// <summary>
         /// Получает состояние данных всех точек учета за период.
         /// </summary>
-        public Task<GetDataStatusResponseParameters> GetDataStatusAsync(DeviceDataType dataType, DateTime startDate, DateTime endDate)
+        public Task<GetDataStatusResponseParameters> GetDataStatusAsync(DeviceDataType dataType, DateTime startDate, DateTime endDate, int? nodeGroupId)
         {
-            return GetJsonAsync<GetDataStatusResponseParameters>(Route("Data/DataStatus").AddRoute(dataType).AddDateInterval(startDate, endDate));
+            return GetJsonAsync<GetDataStatusResponseParameters>(AddOptional(Route("Data/DataStatus").AddRoute(dataType).AddDateInterval(startDate, endDate), "nodeGroupId", nodeGroupId));
         }
     }
 }

@@ -94,7 +94,7 @@ namespace Rallatro.Inventory.Files
 		protected override Task DeleteCore(bool force)
 		{
 			EnsureNotDeleted();
-			return Client.DeleteFile(Id.ToId());
+			return Client.DeleteFile(Id.ToId(), force);
 		}
 
 		/// <summary>

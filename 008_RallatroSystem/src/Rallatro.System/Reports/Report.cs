@@ -397,6 +397,7 @@ namespace Rallatro.Reports
             return new Report(report, server)
             {
                 reportTemplate = template,
+                reportParameters = report.ReportParameters?.Select(x => new ReportParameter(x.Id, x.ReportId, x.ReportParameterPropertyId, x.Value, server)).ToArray(),
             };
         }
     }

@@ -31,9 +31,9 @@ namespace Rallatro.Http.Inventory
             return client.PutAsync<BaseSaveResponseParameters>(builder.ToString(), param);
         }
 
-        public static Task DeleteFile(this RestClient client, EntityIdentifier id)
+        public static Task DeleteFile(this RestClient client, EntityIdentifier id, bool force)
         {
-           return client.DeleteAsync(BaseRoute.AddRoute(id.Value).ToString());
+           return client.DeleteAsync(BaseRoute.AddRoute(id.Value).AddParameter("force", force).ToString());
         }
 
         public static Task<IList<FileTag>> GetFileTags(this RestClient client, EntityIdentifier id)

@@ -87,7 +87,7 @@ namespace Rallatro.Data.PollState
                 result = await client.GetHouseDataStatusAsync(houseId.Value, dataType, startDate, endDate).ConfigureAwait(false);
             } else
             {
-                result = await client.GetDataStatusAsync(dataType, startDate, endDate).ConfigureAwait(false);
+                result = await client.GetDataStatusAsync(dataType, startDate, endDate, nodeGroupId).ConfigureAwait(false);
             }
 
             return new ObjectsPollState
